@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.app.deployment;
+
+public enum RemoveEntitiesMode
+{
+    /// <summary>
+    /// Deactivate is zero and is the default.
+    /// </summary>
+    Deactivate,
+    Purge
+}

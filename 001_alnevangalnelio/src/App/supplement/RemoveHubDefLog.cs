@@ -1,0 +1,96 @@
+namespace alnevan.galnelio.app.supplement;
+
+/**
+ * RemoveHubDefLog - Remove named HubDef Log from HubDef during application of a Supplement
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using alnevan.galnelio;
+using alnevan.galnelio.collection;
+using alnevan.galnelio.hub.definition;
+using alnevan.galnelio.property;
+
+/// <summary>
+/// A HubDefLog under the property name "Remove"; its children are Fields read from the same
+/// property tree, so one entry can name several Fields to drop.
+/// </summary>
+public class RemoveHubDefLog : HubDefLog, IOrdered<Field>
+{
+   private PropertiedCollection<Field> _fields;
+
+   internal class Names
+   {
+      public const String Remove = "Remove";
+   }
+
+   public RemoveHubDefLog() : base(Names.Remove) { }
+
+   public RemoveHubDefLog(PropertyCollection properties) : base(properties) { }
+
+   protected override void onPropertiesSet()
+   {
+      // This must run once Properties is assigned; the fields collection stays null until then and
+      // every member below depends on it.
+      _fields = new PropertiedCollection<Field>(Properties);
+
+   }
+
+   #region IOrdered<Field>
+
+   public Int32 Count => ((ICollection<Field>)_fields).Count;
+
+   public bool IsReadOnly => ((ICollection<Field>)_fields).IsReadOnly;
+
+   public Field this[Int32 index]
+   {
+      get => ((IList<Field>)_fields)[index];
+      set => ((IList<Field>)_fields)[index] = value;
+   }
+
+   public bool CanMoveUp(Field t) => _fields.CanMoveUp(t);
+  
+   public bool Up(Field t) => _fields.Up(t);
+  
+   public bool CanMoveDown(Field t) => _fields.CanMoveDown(t);
+  
+   public bool Down(Field t) => _fields.Down(t);
+  
+   public void MoveTo(Field t, int index) => _fields.MoveTo(t, index);
+  
+   public Field Get(Int32 index) => _fields.Get(index);
+  
+   /// <summary>
+   /// Remove(Int32) removes by position and Remove(Field) removes by item; with an int argument the
+   /// compiler picks the index overload.
+   /// </summary>
+   public void Remove(Int32 index) => _fields.Remove(index);
+   
+   public void Replace(Int32 index, Field t) => _fields.Replace(index, t);
+  
+   public Int32 IndexOf(Field item) => _fields.IndexOf(item);
+
+   public void Insert(Int32 index, Field item) => _fields.Insert(index, item);
+   
+   public void RemoveAt(Int32 index) => ((IList<Field>)_fields).RemoveAt(index);
+  
+   public void Add(Field item) => _fields.Add(item);
+
+   public void Clear() => _fields.Clear();
+  
+   public bool Contains(Field item) => _fields.Contains(item);
+  
+   public void CopyTo(Field[] array, Int32 arrayIndex) => ((ICollection<Field>)_fields).CopyTo(array, arrayIndex);
+   
+   public bool Remove(Field item) => _fields.Remove(item);
+  
+   /// <summary>
+   /// The "new" modifier hides an enumerator declared by HubDefLog, so which sequence a caller gets
+   /// depends on the static type it holds.
+   /// </summary>
+   public new IEnumerator<Field> GetEnumerator() => _fields.GetEnumerator();
+
+   IEnumerator IEnumerable.GetEnumerator() => _fields.GetEnumerator();
+   #endregion
+
+}

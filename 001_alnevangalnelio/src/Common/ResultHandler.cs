@@ -1,0 +1,8 @@
+namespace alnevan.galnelio.common
+{
+	/// <summary>
+	/// A method that is called to handle the results.
+	/// </summary>
+	/// <param name="result">The result object that carries back the requested data.</param>
+	public delegate void ResultHandler(Result result);
+}

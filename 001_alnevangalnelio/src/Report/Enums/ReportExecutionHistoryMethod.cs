@@ -1,0 +1,12 @@
+namespace alnevan.galnelio.Report.Enums;
+
+/// <summary>
+/// How a report run was started, as written to execution history.
+/// </summary>
+public enum ReportExecutionHistoryMethod
+{
+    View,
+    Download,
+    Scheduled,
+    LogView
+}

@@ -1,0 +1,11 @@
+namespace alnevan.galnelio.Report.Enums;
+
+/// <summary>
+/// Report engine that produced a history entry. Adhoc is the first member and takes value zero.
+/// </summary>
+public enum ReportExecutionHistoryType
+{
+    Adhoc,
+    Stimulsoft,
+    DevExpress
+}

@@ -1,0 +1,25 @@
+using alnevan.galnelio.property;
+
+namespace alnevan.galnelio.accessLevel
+{
+    /// <summary>
+    /// Property-backed collection whose children are always built as AccessLevelValue.
+    /// </summary>
+    public class AccessLevelCollection : PropertiedCollection<AccessLevelValue>
+    {
+        public AccessLevelCollection(string name)
+            : base(name, createAnnotation)
+        {
+        }
+
+        public AccessLevelCollection(PropertyCollection properties)
+            : base(properties, createAnnotation)
+        {
+        }
+
+        private static AccessLevelValue createAnnotation(PropertyCollection properties)
+        {
+            return new AccessLevelValue(properties);
+        }
+    }
+}

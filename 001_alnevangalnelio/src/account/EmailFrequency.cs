@@ -1,0 +1,7 @@
+namespace alnevan.galnelio.account;
+
+public enum EmailFrequency
+{
+    Daily,
+    Weekly
+}

@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.approvals
+{
+    public static class ApprovalHelper
+    {
+        /// <summary>
+        /// Separator character placed between approval paths.
+        /// </summary>
+        public const char ApprovalPathsToken = '|';
+    }
+}

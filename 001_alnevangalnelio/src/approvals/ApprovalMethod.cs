@@ -1,0 +1,11 @@
+namespace alnevan.galnelio.approvals
+{
+    public enum ApprovalMethod
+    {
+        /// <summary>
+        /// ApprovalLimit or FirstApprover.
+        /// </summary>
+        ApprovalLimit,
+        FirstApprover
+    }
+}

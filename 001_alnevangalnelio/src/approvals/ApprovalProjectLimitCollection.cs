@@ -1,0 +1,32 @@
+using alnevan.galnelio.property;
+
+namespace alnevan.galnelio.approvals
+{
+	/// <summary>
+	/// Holds PartitionApprovalProjectLimit items, not ApprovalProjectLimit, because every stored
+	/// child is wrapped through createApprovalProjectLimit.
+	/// </summary>
+	public class ApprovalProjectLimitCollection : PropertiedCollection<PartitionApprovalProjectLimit>
+	{
+		/// <summary>
+		/// The name argument is ignored; the collection is always named "ApprovalProjectLimits".
+		/// </summary>
+		public ApprovalProjectLimitCollection(string name) : base("ApprovalProjectLimits", createApprovalProjectLimit)
+		{
+		}
+
+		public ApprovalProjectLimitCollection(PropertyCollection properties) : base(properties,
+			createApprovalProjectLimit)
+		{
+		}
+
+		private static PartitionApprovalProjectLimit createApprovalProjectLimit(PropertyCollection properties)
+		{
+			return new PartitionApprovalProjectLimit(properties);
+		}
+		private static class Names
+		{
+			public const string ApprovalProjectLimits = "ApprovalProjectLimits";
+		}
+	}
+}

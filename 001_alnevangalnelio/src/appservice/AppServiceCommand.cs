@@ -1,0 +1,20 @@
+using alnevan.galnelio.controller;
+using alnevan.galnelio.property;
+using alnevan.galnelio.service;
+using alnevan.galnelio.service.loader;
+using alnevan.galnelio.serialization;
+
+namespace alnevan.galnelio.appservice
+{
+	public enum AppServiceCommand
+	{
+		/// <summary>
+		/// Commands for the app service.
+		/// </summary>
+		GetAllItems,
+		SetUser,
+		RemoveUser,
+		GetUsers,
+
+	}
+}

@@ -1,0 +1,12 @@
+namespace alnevan.galnelio.authorization
+{
+	public enum AuthorizationType
+	{
+		/// <summary>
+		/// Outbound, inbound or SFTP authorization.
+		/// </summary>
+		Outbound,
+		Inbound,
+		Sftp
+	}
+}

@@ -1,0 +1,13 @@
+namespace alnevan.galnelio.automation
+{
+	public enum FrequencyType
+	{
+		/// <summary>
+		/// Daily, weekly, monthly or yearly.
+		/// </summary>
+		Daily,
+		Weekly,
+		Monthly,
+		Yearly
+	}
+}

@@ -1,0 +1,11 @@
+namespace alnevan.galnelio.automation
+{
+	public enum OccurrenceType
+	{
+		/// <summary>
+		/// Once or multiple occurrences.
+		/// </summary>
+		Once,
+		Multiple
+	}
+}

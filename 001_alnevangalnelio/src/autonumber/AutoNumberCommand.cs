@@ -1,0 +1,27 @@
+using alnevan.galnelio.controller;
+using alnevan.galnelio.property;
+using alnevan.galnelio.service;
+using alnevan.galnelio.serialization;
+
+namespace alnevan.galnelio.autonumber
+{
+	public enum AutoNumberCommand
+	{
+		/// <summary>
+		/// Commands for auto numbers.
+		/// </summary>
+		GetAppAutoNumberConfiguration,
+		
+		SaveAutoNumber,
+		
+		SetCurrentValue,
+		
+		RemoveAutoNumber,
+		
+		GetAutoNumberForDataSourceField,
+		
+		GetAutoNumberForAttribute,
+
+		PredictCurrentValue,
+	}
+}

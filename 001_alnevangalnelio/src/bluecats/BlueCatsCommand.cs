@@ -1,0 +1,15 @@
+using alnevan.galnelio.controller;
+using alnevan.galnelio.property;
+using alnevan.galnelio.service;
+using alnevan.galnelio.serialization;
+
+namespace alnevan.galnelio.bluecats
+{
+	public enum BlueCatsCommand
+	{
+		/// <summary>
+		/// The only command.
+		/// </summary>
+		AddGatewayEvent
+	}
+}

@@ -1,0 +1,27 @@
+namespace alnevan.galnelio.condition
+{
+	/// <summary>
+	/// Enumerations of conditional type.
+	/// </summary>
+	public enum ConditionalType
+	{
+		/// <summary>
+		/// And = 0 is the default value of an unset conditional.
+		/// </summary>
+		And = 0, 
+		Or, 
+		Attribute, 
+		Parameter, 
+		Parentheses,
+        Property,
+		Expression,
+		Literal,
+		Script,
+        AlwaysTrue,
+		Role, 
+		Group,
+        App,
+        Step,
+        Hub
+	}
+}

@@ -1,0 +1,13 @@
+namespace alnevan.galnelio.cost.feature.markups
+{
+  /// <summary>
+  /// Implicit values from 0; order fixes the numbers.
+  /// </summary>
+  public enum CostMarkupApplyWhenType
+  {
+    Default,
+    Always,
+    Conditional,
+    WhenCalculatedAmountGreaterThanZero
+  }
+}

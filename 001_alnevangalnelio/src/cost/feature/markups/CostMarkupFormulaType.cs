@@ -1,0 +1,12 @@
+namespace alnevan.galnelio.cost.feature.markups
+{
+  /// <summary>
+  /// Implicit values from 0; order fixes the numbers.
+  /// </summary>
+  public enum CostMarkupFormulaType
+  {
+    Default,
+    Fixed,
+    Percentage
+  }
+}

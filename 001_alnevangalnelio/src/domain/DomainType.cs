@@ -1,0 +1,33 @@
+namespace alnevan.galnelio.domain
+{
+    /// <summary>
+    /// Defines the types of a domain.
+    /// </summary>
+    public enum DomainType
+    {
+        /// <summary>
+        /// The default type.
+        /// </summary>
+        Default,
+
+        /// <summary>
+        /// A personal domain.
+        /// </summary>
+        Personal,
+
+        /// <summary>
+        /// A company domain.
+        /// </summary>
+        Company,
+
+        /// <summary>
+        /// A community domain.
+        /// </summary>
+        Community,
+
+        /// <summary>
+        /// A contact domain.
+        /// </summary>
+        Contact
+    }
+}

@@ -1,0 +1,8 @@
+namespace alnevan.galnelio.environmentcopy
+{
+  public enum JobMode
+  {
+    Export,
+    Import
+  }
+}

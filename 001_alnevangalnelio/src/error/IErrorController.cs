@@ -1,0 +1,6 @@
+namespace alnevan.galnelio.error
+{
+	internal class IErrorController
+	{
+	}
+}

@@ -1,0 +1,14 @@
+namespace alnevan.galnelio.feature.analytics
+{
+  public enum FactCostType
+  {
+    /// <summary>
+    /// None is the default cost type.
+    /// </summary>
+    None,
+    Actual,
+    Budget,
+    Expense,
+    EarnedValue
+  }
+}

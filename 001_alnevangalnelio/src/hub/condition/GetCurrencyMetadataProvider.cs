@@ -1,0 +1,6 @@
+namespace alnevan.galnelio.hub.condition {
+  /// <summary>
+  /// Lets a caller fetch the currency provider lazily, only when needed.
+  /// </summary>
+  public delegate ICurrencyMetadataProvider GetCurrencyMetadataProvider();
+}

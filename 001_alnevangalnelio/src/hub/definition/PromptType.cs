@@ -1,0 +1,12 @@
+namespace alnevan.galnelio.hub.definition {
+  /// <summary>
+  /// Default is zero, so it is the unset value.
+  /// </summary>
+  public enum PromptType {
+    Default,
+    StampPin,
+    DocumentsEdit,
+    EmbeddedWorksheet,
+    UpdateAssetType,
+  }
+}

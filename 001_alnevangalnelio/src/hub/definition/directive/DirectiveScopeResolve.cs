@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.hub.definition.directive {
+  /// <summary>
+  /// Default is zero, so it is the unset value.
+  /// </summary>
+  public enum DirectiveScopeResolve {
+    Default,
+    Current,
+    AppName
+  }
+}

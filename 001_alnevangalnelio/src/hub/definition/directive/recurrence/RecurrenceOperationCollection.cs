@@ -1,0 +1,32 @@
+using alnevan.galnelio.property;
+
+
+namespace alnevan.galnelio.hub.definition.directive.recurrence
+{
+	public class RecurrenceOperationCollection : PropertiedCollection<RecurrenceOperation>
+	{
+		public RecurrenceOperationCollection(string name) : base(name, createAssignment)
+		{
+		}
+
+		public RecurrenceOperationCollection(PropertyCollection properties) : base(properties, createAssignment)
+		{
+		}
+
+		/// <summary>
+		/// Maps a stored property name to its step type; only the reconcile name is known here.
+		/// </summary>
+		private static RecurrenceOperation createAssignment(PropertyCollection properties)
+		{
+			switch (properties.PropertyName)
+			{
+				case ReconcileOperation.Names.Reconcile:
+					return new ReconcileOperation(properties);
+
+			}
+			// Unlike the other collections here, an unknown name throws rather than returning
+			// null.
+			throw new DefinitionException("Unknown assignment " + properties.PropertyName);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.hub.definition.embeddedworksheet {
+  /// <summary>
+  /// Default is zero, so it is the unset value.
+  /// </summary>
+  public enum EmbeddedWorksheetEmptyAssignmentBehavior {
+    Default,
+    EmptyRangeCell,
+    EmptyRangeColumn,
+  }
+}

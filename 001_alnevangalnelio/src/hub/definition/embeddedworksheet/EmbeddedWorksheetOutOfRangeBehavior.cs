@@ -1,0 +1,11 @@
+namespace alnevan.galnelio.hub.definition.embeddedworksheet {
+  /// <summary>
+  /// Default is zero, so it is the unset value.
+  /// </summary>
+  public enum EmbeddedWorksheetOutOfRangeBehavior {
+    Default,
+    Exception,
+    Suppress,
+    TerminateIteration
+  }
+}

@@ -1,0 +1,24 @@
+using System.ComponentModel;
+
+using alnevan.galnelio.property;
+using alnevan.galnelio.hub.entity;
+using alnevan.galnelio.resourcebuilder;
+using alnevan.galnelio.resource;
+
+namespace alnevan.galnelio.hub.definition.form
+{
+    /// <summary>
+    /// Form action with no settings of its own. The name passed to the base class is "BidLeveling".
+    /// </summary>
+    [Bindable(true)]
+    public class BidAggregates : Form<BidAggregates>
+    {
+        public BidAggregates() : base("BidLeveling")
+        {
+        }
+
+        public BidAggregates(PropertyCollection properties) : base(properties)
+        {
+        }
+    }     
+}

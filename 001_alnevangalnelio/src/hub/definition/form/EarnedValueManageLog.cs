@@ -1,0 +1,25 @@
+using System.ComponentModel;
+
+using alnevan.galnelio.property;
+using alnevan.galnelio.hub.entity;
+using alnevan.galnelio.resourcebuilder;
+using alnevan.galnelio.resource;
+
+namespace alnevan.galnelio.hub.definition.form
+{
+    /// <summary>
+    /// Form action with no settings of its own. The name passed to the base class is
+    /// "CashflowManageLog".
+    /// </summary>
+    [Bindable(true)]
+    public class EarnedValueManageLog : Form<EarnedValueManageLog>
+    {
+        public EarnedValueManageLog() : base("CashflowManageLog")
+        {
+        }
+
+        public EarnedValueManageLog(PropertyCollection properties) : base(properties)
+        {
+        }
+    }     
+}

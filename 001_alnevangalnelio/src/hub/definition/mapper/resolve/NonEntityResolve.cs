@@ -1,0 +1,54 @@
+using System.ComponentModel;
+using alnevan.galnelio.resourcebuilder.attribute;
+
+using alnevan.galnelio.property;
+
+namespace alnevan.galnelio.hub.definition.mapper.resolve
+{
+    /// <summary>
+    /// Resolves non-entity data at a path, stored under the "NonEntity" node.
+    /// </summary>
+    [Bindable(true)]
+    public class NonEntityResolve : Resolve
+    {
+        [Bindable(true)]
+        [PathEditor]
+        public string Path() => Properties.String(Names.Path);
+
+        public NonEntityResolve Path(string path)
+        {
+            Properties.String(Names.Path, path);
+            return this;
+        }
+
+        /// <summary>
+        /// A raw string stored as given. Its format is interpreted elsewhere.
+        /// </summary>
+        [Bindable(true)]
+        public string FieldPaths() => Properties.String(Names.FieldPaths);
+
+        public NonEntityResolve FieldPaths(string fieldPaths)
+        {
+            Properties.String(Names.FieldPaths, fieldPaths);
+            return this;
+        }
+
+        public NonEntityResolve() : base(Names.NonEntity)
+        {
+        }
+
+        public NonEntityResolve(PropertyCollection properties) : base(properties)
+        {
+        }
+
+        /// <summary>
+        /// These are the property-store keys. The node name identifies the resolve kind.
+        /// </summary>
+        public static class Names
+        {
+            public const string NonEntity = "NonEntity";
+            public const string Path = "Path";
+            public const string FieldPaths = "FieldPaths";
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using alnevan.galnelio.property;
+
+namespace alnevan.galnelio.hub.definition.mapping
+{
+   /// <summary>
+   /// Creates a MappingLink over each stored entry when the collection is read.
+   /// </summary>
+   public class MappingLinkCollection : PropertiedCollection<MappingLink>
+   {
+      public MappingLinkCollection(string name)
+         : base(name, createMapping)
+      {
+      }
+
+      public MappingLinkCollection(PropertyCollection properties)
+         : base(properties, createMapping)
+      {
+      }
+
+      private static MappingLink createMapping(PropertyCollection properties)
+      {
+         return new MappingLink(properties);
+      }
+   }
+}

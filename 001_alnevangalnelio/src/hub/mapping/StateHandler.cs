@@ -1,0 +1,20 @@
+using alnevan.galnelio.entity;
+using alnevan.galnelio.hub.context;
+using alnevan.galnelio.hub.definition.mapping;
+
+namespace alnevan.galnelio.hub.mapping
+{
+    /// <summary>
+    /// A handler whose onMap does nothing, so state mappings copy no value.
+    /// </summary>
+    public class StateHandler : MappingHandler
+    {
+        public StateHandler(IMappingHandler next, Mapping mapping, EntityDefAttribute fromAttribute, EntityDefAttribute toAttribute, IRuntimeMappingContext mappingContext = null) : base(next, mapping, fromAttribute, toAttribute, mappingContext)
+        {
+        }
+
+        protected override void onMap(IRuntimeMappingContext mappingContext)
+        {
+        }
+    }
+}

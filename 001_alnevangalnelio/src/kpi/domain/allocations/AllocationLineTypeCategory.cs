@@ -1,0 +1,31 @@
+using System;
+
+namespace alnevan.galnelio.kpi.domain.allocations
+{
+    /// <summary>
+    /// A static class representing the possible allocation line type categories that can be used.
+    /// </summary>
+    [Serializable]
+    public static class AllocationLineTypeCategory
+    {
+        /// <summary>
+        /// The category of budget type allocation lines.
+        /// </summary>
+        public const string Budget = "Budget";
+
+        /// <summary>
+        /// The category of expense type allocation lines
+        /// </summary>
+        public const string Expense = "Expense";
+
+        /// <summary>
+        /// The category of actual type allocation lines
+        /// </summary>
+        public const string Actuals = "Actuals";
+
+        /// <summary>
+        /// The category of earned value type allocation lines
+        /// </summary>
+        public const string EarnedValue = "EarnedValue";
+    }
+}

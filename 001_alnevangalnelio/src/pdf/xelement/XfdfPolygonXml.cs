@@ -1,0 +1,25 @@
+namespace alnevan.galnelio.pdf.xelement
+{
+    /// <summary>
+    /// Attribute names for polygon markup in XFDF, matched case-sensitively.
+    /// </summary>
+    public static class XfdfPolygonXml
+    {
+        public const string Color = "color";
+        public const string Creationdate = "creationdate";
+        public const string Date = "date";
+        public const string Flags = "flags";
+        public const string Intensity = "intensity";
+        public const string IT = "IT";
+        public const string Name = "name";
+        public const string Opacity = "opacity";
+        public const string Page = "page";
+        public const string Rect = "rect";
+        public const string Style = "style";
+        public const string Subject = "subject";
+        public const string Title = "title";
+        public const string Width = "width";
+        public const string Rotation = "rotation";
+        public const string Vertices = "vertices";
+    }
+}

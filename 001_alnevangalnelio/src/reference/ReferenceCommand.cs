@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.reference
+{
+    public enum ReferenceCommand
+    {
+        None,
+        SaveReference,
+        GetReferencesByIdList,
+        RenderCompositeReference
+    }
+}

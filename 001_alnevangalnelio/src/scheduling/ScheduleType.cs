@@ -1,0 +1,11 @@
+namespace alnevan.galnelio.scheduling
+{
+    /// <summary>
+    /// A one-time item runs once; a recurring item is rescheduled after each run.
+    /// </summary>
+    public enum ScheduleType
+    {
+        OneTime, 
+        Recurring
+    }
+}

@@ -1,0 +1,13 @@
+using alnevan.galnelio.utility;
+using alnevan.galnelio.interaction;
+
+namespace alnevan.galnelio.share
+{
+  /// <summary>
+  /// Holds names of command parameters so callers do not repeat the literal.
+  /// </summary>
+  public class ShareCommandParameters
+  {
+    public const string AutoNavigate = "AutoNavigate";
+  }
+}

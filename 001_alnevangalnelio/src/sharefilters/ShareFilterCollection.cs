@@ -1,0 +1,26 @@
+using System.ComponentModel;
+
+using alnevan.galnelio.property;
+using alnevan.galnelio.resourcebuilder.attribute;
+
+namespace alnevan.galnelio.sharefilters
+{
+    /// <summary>
+    /// Collection of share filters stored as properties. Every entry is recreated as a ShareFilter.
+    /// </summary>
+    [Bindable(true)]
+    public class ShareFilterCollection : PropertiedCollection<ShareFilter>
+    {
+        #region constructors
+
+        public ShareFilterCollection(string name) : base(name, createField) { }
+        public ShareFilterCollection(PropertyCollection properties) : base(properties, createField) { }
+
+        #endregion
+
+        private static ShareFilter createField(PropertyCollection properties)
+        {
+            return new ShareFilter(properties);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace alnevan.galnelio.ui
+{
+	/// <summary>
+	/// Apps is value 0, not Default, so an unset field reads as Apps.
+	/// </summary>
+	public enum MenuItemType
+	{
+		Apps,
+		Auto,
+		ButtonBar,
+		Default,
+        EntityActions,
+        EntityActionList,
+		Favorites,
+		Group,
+		Workflow,
+        Flyout,
+        Separator
+	}
+}

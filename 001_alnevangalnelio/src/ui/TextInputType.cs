@@ -1,0 +1,12 @@
+namespace alnevan.galnelio.ui
+{
+	/// <summary>
+	/// Default is value 0.
+	/// </summary>
+	public enum TextInputType
+	{
+		Default,
+		Numeric,
+		AlphaNumeric
+	}
+}

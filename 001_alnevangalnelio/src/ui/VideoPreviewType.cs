@@ -1,0 +1,11 @@
+namespace alnevan.galnelio.ui
+{
+	/// <summary>
+	/// Default is value 0.
+	/// </summary>
+	public enum VideoPreviewType
+	{
+		Default,
+		Thumbnail
+	}
+}

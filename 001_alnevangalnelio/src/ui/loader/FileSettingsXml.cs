@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.ui.loader;
+
+/// <summary>
+/// Names used by FileSettingsLoader.
+/// </summary>
+public class FileSettingsXml
+{
+    public const string File        = "File";
+    public const string Filter      = "Filter";
+}

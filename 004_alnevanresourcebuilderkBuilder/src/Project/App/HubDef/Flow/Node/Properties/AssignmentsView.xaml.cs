@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+
+namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Flow.Node.Properties
+{
+    public partial class AssignmentsView : UserControl
+    {
+        public AssignmentsView()
+        {
+            // Loads the XAML that this type's view is defined by.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,155 @@
+using alnevan.galnelio.reporting.filtering;
+
+namespace alnevan.reporting.Filtering
+{
+    public sealed class DateTimeFilterValueViewModel : FilterValueViewModel
+    {
+        public DateTimeFilterValue DateTimeFilterValue => (DateTimeFilterValue)FilterValue;
+
+        public DateTimeFilterValue.DateTimeFilterComparison Comparison
+        {
+            get => DateTimeFilterValue.Comparison();
+            set
+            {
+                if (DateTimeFilterValue.Comparison() != value)
+                {
+                    // Equality and null tests only make sense against a fixed value, so the value
+                    // type is forced back from an offset before the comparison changes.
+                    if (value == DateTimeFilterValue.DateTimeFilterComparison.Eq || value == DateTimeFilterValue.DateTimeFilterComparison.Neq ||
+                        value == DateTimeFilterValue.DateTimeFilterComparison.IsNull || value == DateTimeFilterValue.DateTimeFilterComparison.IsNotNull)
+                    {
+                        DateTimeFilterValue.ValueType(DateTimeValueType.Value);
+                    }
+
+                    DateTimeFilterValue.Comparison(value);
+                    OnPropertyChanged(nameof(Comparison));
+                    // All visibility flags depend on the comparison, so each is re-raised with it.
+                    OnPropertyChanged(nameof(ShouldShowDate));
+                    OnPropertyChanged(nameof(ShouldShowTime));
+                    OnPropertyChanged(nameof(ShouldShowValueType));
+                    OnPropertyChanged(nameof(ShouldShowOffset));
+                }
+            }
+        }
+
+        public bool IsDate
+        {
+            get => DateTimeFilterValue.IsDate();
+            set
+            {
+                if (DateTimeFilterValue.IsDate() != value)
+                {
+                    DateTimeFilterValue.IsDate(value);
+                    OnPropertyChanged(nameof(IsDate));
+                    // ShouldShowOffset and ShouldShowValueType also read IsDate but are not raised
+                    // here.
+                    OnPropertyChanged(nameof(ShouldShowDate));
+                }
+            }
+        }
+
+        public bool IsTime
+        {
+            get => DateTimeFilterValue.IsTime();
+            set
+            {
+                if (DateTimeFilterValue.IsTime() != value)
+                {
+                    DateTimeFilterValue.IsTime(value);
+                    OnPropertyChanged(nameof(IsTime));
+                    OnPropertyChanged(nameof(ShouldShowTime));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Date input shows only for a fixed value on a date field when the comparison needs an
+        /// operand.
+        /// </summary>
+        public bool ShouldShowDate => IsDate && 
+                                      ValueType == DateTimeValueType.Value && 
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNull && 
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotNull;
+
+        public bool ShouldShowTime => IsTime && 
+                                      ValueType == DateTimeValueType.Value &&
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNull && 
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotNull;
+
+        /// <summary>
+        /// Relative offsets apply to dates only, e.g. value 3 with a day period.
+        /// </summary>
+        public bool ShouldShowOffset => IsDate && ValueType == DateTimeValueType.Offset;
+
+        /// <summary>
+        /// Choosing between a fixed value and an offset is offered only for ordering comparisons on
+        /// date fields.
+        /// </summary>
+        public bool ShouldShowValueType => IsDate && 
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.Eq && 
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.Neq &&
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNull && 
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotNull;
+
+        public DateTimeValueType ValueType
+        {
+            get => DateTimeFilterValue.ValueType();
+            set
+            {
+                if (DateTimeFilterValue.ValueType() != value)
+                {
+                    DateTimeFilterValue.ValueType(value);
+                    // ShouldShowValueType does not depend on the value type, so it is not raised.
+                    OnPropertyChanged(nameof(ValueType));
+                    OnPropertyChanged(nameof(ShouldShowDate));
+                    OnPropertyChanged(nameof(ShouldShowTime));
+                    OnPropertyChanged(nameof(ShouldShowOffset));
+                }
+            }
+        }
+
+        public DateTime Value
+        {
+            get => DateTimeFilterValue.Value();
+            set
+            {
+                if (DateTimeFilterValue.Value() != value)
+                {
+                    DateTimeFilterValue.Value(value);
+                    OnPropertyChanged(nameof(Value));
+                }
+            }
+        }
+
+        public int OffsetValue
+        {
+            get => DateTimeFilterValue.OffsetValue();
+            set
+            {
+                if (DateTimeFilterValue.OffsetValue() != value)
+                {
+                    DateTimeFilterValue.OffsetValue(value);
+                    OnPropertyChanged(nameof(OffsetValue));
+                }
+            }
+        }
+
+        public DateTimeOffsetPeriod OffsetPeriod
+        {
+            get => DateTimeFilterValue.OffsetPeriod();
+            set
+            {
+                if (DateTimeFilterValue.OffsetPeriod() != value)
+                {
+                    DateTimeFilterValue.OffsetPeriod(value);
+                    OnPropertyChanged(nameof(OffsetPeriod));
+                }
+            }
+        }
+
+        public DateTimeFilterValueViewModel(DataFilterItemViewModel parent, DateTimeFilterValue? dateTimeFilterValue = null)
+            : base(parent, dateTimeFilterValue ?? new DateTimeFilterValue())
+        {
+        }
+    }
+}
