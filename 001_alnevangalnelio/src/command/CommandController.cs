@@ -37,7 +37,7 @@ namespace alnevan.galnelio.command
                 platformService = DomainServiceFactory.Create(Settings.ServiceSettings);
             else if (command.ServiceType == ServiceType.Gateway)
                 platformService = GatewayServiceFactory.Create(Settings.ServiceSettings);
-            else if (command.ServiceType == ServiceType.Auth)
+            else if (command.ServiceType == ServiceType.Authentication)
                 platformService = AuthenticationServiceFactory.Create(Settings.ServiceSettings.Session.CurrentServiceUri, Settings.ServiceSettings);
 
             if (platformService != null)

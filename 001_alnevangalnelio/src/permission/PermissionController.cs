@@ -1,7 +1,6 @@
 using alnevan.galnelio.command;
 using alnevan.galnelio.common;
 using alnevan.galnelio.controller;
-using alnevan.galnelio.response;
 using alnevan.galnelio.service.execute;
 
 namespace alnevan.galnelio.permission

@@ -2,6 +2,7 @@ using System.Text;
 using System.Xml.Linq;
 
 using alnevan.galnelio.utility;
+using XmlAttributes = alnevan.galnelio.plangrid.PlanGridSettingsXml;
 
 namespace alnevan.galnelio.plangrid
 {

@@ -1,6 +1,7 @@
 using System.Xml.Linq;
 
 using alnevan.galnelio.utility;
+using XmlAttributes = alnevan.galnelio.plangrid.PlanGridSyncFolderRequestXml;
 
 namespace alnevan.galnelio.plangrid
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using alnevan.galnelio.common;
 using alnevan.galnelio.session;
-using alnevan.galnelio.logging;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.service

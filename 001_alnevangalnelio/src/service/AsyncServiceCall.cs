@@ -13,7 +13,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
-using alnevan.galnelio.logging;
 using alnevan.galnelio.common;
 using alnevan.galnelio.net;
 using alnevan.galnelio.fx;

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Timers;
 
 using alnevan.galnelio.common;
-using alnevan.galnelio.logging;
 using alnevan.galnelio.net;
 
 // A GALNELIO service using the DomainService format

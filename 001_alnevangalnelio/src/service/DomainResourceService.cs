@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using alnevan.galnelio.common;
 using alnevan.galnelio.file;
-using alnevan.galnelio.logging;
 using alnevan.galnelio.net;
 using alnevan.galnelio.service.loader;
 

@@ -6,7 +6,6 @@ using System.Timers;
 
 using alnevan.galnelio.common;
 using alnevan.galnelio.session;
-using alnevan.galnelio.logging;
 using alnevan.galnelio.net;
 
 // A GALNELIO service using the DomainService format

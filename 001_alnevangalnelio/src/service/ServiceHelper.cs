@@ -1,4 +1,3 @@
-using alnevan.galnelio.assembly;
 using alnevan.galnelio.compression;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;

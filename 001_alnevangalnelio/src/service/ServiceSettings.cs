@@ -50,6 +50,15 @@ namespace alnevan.galnelio.service
             UseLegacyServices = session == null || !(session.Session.ServiceVersion > 1);
         }
 
+        /// <summary>
+        /// Settings with no session; what is not given comes from the Service defaults, and no
+        /// service version means the legacy services.
+        /// </summary>
+        public ServiceSettings(int serviceVersion = 0, ThreadingType? threading = null, ServiceErrorHandler errorHandler = null, int? timeout = null)
+            : this(serviceVersion, threading ?? Service.DefaultThreading, errorHandler, timeout ?? Service.DefaultTimeout)
+        {
+        }
+
         public ServiceSettings(int serviceVersion, ThreadingType threading, ServiceErrorHandler errorHandler, int timeout)
         {
             Session = null;

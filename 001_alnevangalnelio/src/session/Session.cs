@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using alnevan.galnelio.accent;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.environment;
 using alnevan.galnelio.partition;

@@ -1,20 +1,20 @@
-using Alnevan.Galnelio.Command;
-using Alnevan.Galnelio.Common;
-using Alnevan.Galnelio.Controller;
-using Alnevan.Galnelio.Domain;
-using Alnevan.Galnelio.Entity;
-using Alnevan.Galnelio.Service;
-using Alnevan.Galnelio.Service.Execute;
-using Alnevan.Galnelio.Session.Loader;
-using Alnevan.Galnelio.Utility;
-using Alnevan.Galnelio.Account;
-using Alnevan.Galnelio.Crypto;
+using alnevan.galnelio.command;
+using alnevan.galnelio.common;
+using alnevan.galnelio.controller;
+using alnevan.galnelio.domain;
+using alnevan.galnelio.entity;
+using alnevan.galnelio.service;
+using alnevan.galnelio.service.execute;
+using alnevan.galnelio.session.loader;
+using alnevan.galnelio.utility;
+using alnevan.galnelio.account;
+using alnevan.galnelio.crypto;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Xml.Linq;
 using System.Threading.Tasks;
 
-namespace Alnevan.Galnelio.Session
+namespace alnevan.galnelio.session
 {
     public class SessionController : ControllerBase
     {
@@ -572,7 +572,7 @@ namespace Alnevan.Galnelio.Session
             });
         }
 
-        public void PublishProfile(Alnevan.Galnelio.Entity.EntityKey communityEntityKey, ResultHandler resultHandler)
+        public void PublishProfile(alnevan.galnelio.entity.entitykey communityEntityKey, ResultHandler resultHandler)
         {
             // communityEntityKey must not be null, because ToString is called on it directly. The
             // same applies to UnpublishProfile.
@@ -588,7 +588,7 @@ namespace Alnevan.Galnelio.Session
             });
         }
 
-        public void UnpublishProfile(Alnevan.Galnelio.Entity.EntityKey communityEntityKey, ResultHandler resultHandler)
+        public void UnpublishProfile(alnevan.galnelio.entity.entitykey communityEntityKey, ResultHandler resultHandler)
         {
             var command = new Command.Command(PlatformFeature.Session, SessionCommand.UnpublishProfile);
 

@@ -1,4 +1,4 @@
-namespace Alnevan.Galnelio.Session
+namespace alnevan.galnelio.session
 {
     /// <summary>
     /// A plain holder for the values that SessionInfoLoader reads from a Session.GetInfo response.

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using alnevan.galnelio.data;
 using alnevan.galnelio.domain;
-using alnevan.galnelio.format;
-using alnevan.galnelio.resources;
-using alnevan.galnelio.role;
 
 namespace alnevan.galnelio.setting
 {

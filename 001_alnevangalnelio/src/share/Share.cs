@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.condition;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.interaction;
 using alnevan.galnelio.ui;
 
 namespace alnevan.galnelio.share

@@ -1,5 +1,4 @@
 using alnevan.galnelio.utility;
-using alnevan.galnelio.interaction;
 
 namespace alnevan.galnelio.share
 {

@@ -1,5 +1,4 @@
 using System;
-using alnevan.galnelio.interaction;
 
 namespace alnevan.galnelio.share
 {

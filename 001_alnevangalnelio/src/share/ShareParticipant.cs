@@ -1,6 +1,5 @@
 using System;
 using alnevan.galnelio.contact;
-using alnevan.galnelio.interaction;
 
 namespace alnevan.galnelio.share
 {

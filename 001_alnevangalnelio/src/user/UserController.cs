@@ -2,7 +2,6 @@ using alnevan.galnelio.command;
 using alnevan.galnelio.company;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.ListSetup;
 using alnevan.galnelio.property;
 using alnevan.galnelio.service.execute;
 

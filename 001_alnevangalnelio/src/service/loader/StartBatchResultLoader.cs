@@ -1,5 +1,4 @@
 using System;
-using alnevan.galnelio.service.upload;
 using alnevan.galnelio.utility;
 using System.Xml.Linq;
 

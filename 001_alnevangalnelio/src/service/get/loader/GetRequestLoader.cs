@@ -3,7 +3,6 @@ using alnevan.galnelio.context;
 using alnevan.galnelio.data;
 using alnevan.galnelio.data.loader;
 using alnevan.galnelio.loader;
-using alnevan.galnelio.service.upload;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;
 using System.Xml.Linq;

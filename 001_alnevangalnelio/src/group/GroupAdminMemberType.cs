@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.group
+{
+    /// <summary>
+    /// The kind of a group administrator.
+    /// </summary>
+    public enum GroupAdminMemberType
+    {
+        Default
+    }
+}

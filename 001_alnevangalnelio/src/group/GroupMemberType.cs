@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.group
+{
+    /// <summary>
+    /// The kind of a group member.
+    /// </summary>
+    public enum GroupMemberType
+    {
+        Unknown
+    }
+}

@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.guard
+{
+    /// <summary>
+    /// The operation a guard watches.
+    /// </summary>
+    public enum GuardOperation
+    {
+        Update
+    }
+}
