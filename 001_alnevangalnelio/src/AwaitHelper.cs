@@ -9,7 +9,6 @@ namespace alnevan.galnelio
     /// The callbacks are mainly used to indicate that code is running and should not be interupted. 
     /// Callback has an ID that can be matched to indicate start and end
     /// </summary>
-    public delegate void AsynchronousExecutionEventHandler(Guid id);
     public static class AwaitHelper
     {
         public static event AsynchronousExecutionEventHandler BeginEvent;

@@ -1,5 +1,4 @@
 using alnevan.galnelio.entity;
-using alnevan.galnelio.entity.definition;
 using alnevan.galnelio.parameter;
 using alnevan.galnelio.property;
 using alnevan.galnelio.scheduling;

@@ -1,5 +1,3 @@
-using alnevan.galnelio.entity.definition;
-
 namespace alnevan.galnelio.automation
 {
     /// <summary>

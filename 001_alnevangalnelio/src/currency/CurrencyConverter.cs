@@ -7,6 +7,7 @@ using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.formatter;
+using DateTime = System.DateTime;
 
 namespace alnevan.galnelio.currency
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using file = alnevan.galnelio.file;
+using @file = alnevan.galnelio.file;
 
 namespace alnevan.galnelio.invitation
 {

@@ -1,7 +1,5 @@
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.kpi.domain.allocations;
-using alnevan.galnelio.predicates;
-using alnevan.galnelio.predicates.filters;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -572,7 +572,7 @@ namespace alnevan.galnelio.session
             });
         }
 
-        public void PublishProfile(alnevan.galnelio.entity.entitykey communityEntityKey, ResultHandler resultHandler)
+        public void PublishProfile(alnevan.galnelio.entity.EntityKey communityEntityKey, ResultHandler resultHandler)
         {
             // communityEntityKey must not be null, because ToString is called on it directly. The
             // same applies to UnpublishProfile.
@@ -588,7 +588,7 @@ namespace alnevan.galnelio.session
             });
         }
 
-        public void UnpublishProfile(alnevan.galnelio.entity.entitykey communityEntityKey, ResultHandler resultHandler)
+        public void UnpublishProfile(alnevan.galnelio.entity.EntityKey communityEntityKey, ResultHandler resultHandler)
         {
             var command = new Command.Command(PlatformFeature.Session, SessionCommand.UnpublishProfile);
 

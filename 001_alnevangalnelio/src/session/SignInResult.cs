@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 
 namespace alnevan.galnelio.session
 {
-	using server;
 	using domain;
 
     /// <summary>

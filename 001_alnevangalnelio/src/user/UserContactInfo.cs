@@ -1,5 +1,3 @@
-using alnevan.galnelio.security;
-
 namespace alnevan.galnelio.user
 {
 	/// <summary>

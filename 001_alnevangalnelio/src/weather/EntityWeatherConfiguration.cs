@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using alnevan.galnelio.common;
 
 namespace alnevan.galnelio.weather

@@ -1,3 +1,5 @@
+using System;
+
 namespace alnevan.galnelio.weather
 {
     public class GetConditionsRequest

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace alnevan.galnelio.web
 {
     public static class HttpHelper

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.company.loader;
-using alnevan.galnelio.domain.settings;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.file;

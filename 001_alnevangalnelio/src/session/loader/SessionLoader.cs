@@ -13,7 +13,6 @@ namespace alnevan.galnelio.session.loader
     using alnevan.galnelio.timezone.loader;
     using loader;
     using partition.loader;
-    using server;
     using timezone;
     using utility;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using alnevan.generators;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.json;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 

@@ -47,6 +47,14 @@ namespace alnevan.galnelio.service.save.loader
 
         }
 
+        /// <summary>
+        /// Save results only come from the service, as execute results do; none is written.
+        /// </summary>
+        protected override void createXml(SaveResult saveResult, XElement saveResultXml)
+        {
+            throw new System.NotSupportedException();
+        }
+
     }
 
 }
