@@ -9,7 +9,6 @@ using alnevan.galnelio.file.loader;
 using alnevan.galnelio.reference;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.feature;
-using alnevan.galnelio.system;
 
 namespace alnevan.galnelio.file
 {

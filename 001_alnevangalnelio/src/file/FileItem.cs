@@ -12,9 +12,7 @@ using alnevan.galnelio.accessLevel;
 using alnevan.galnelio.common;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.feature;
-using alnevan.galnelio.integration.module;
 using alnevan.galnelio.loader;
-using alnevan.galnelio.security.encryption;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.utility;
 

@@ -1,7 +1,6 @@
 using alnevan.galnelio.appresource;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.loader;
-using alnevan.galnelio.move;
 using alnevan.galnelio.portableview.loader;
 using System;
 

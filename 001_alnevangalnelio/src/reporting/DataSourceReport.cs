@@ -5,7 +5,6 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.datasource;
 using alnevan.galnelio.property;
 using alnevan.galnelio.reporting.filtering;
-using alnevan.galnelio.reporting.printing;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
 

@@ -2,7 +2,6 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.property;
 using alnevan.galnelio.report.enums;
-using alnevan.galnelio.util;
 
 using System;
 using System.Collections.Generic;

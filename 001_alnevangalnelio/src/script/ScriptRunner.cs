@@ -10,7 +10,7 @@ using Jint.Parser;
 using Jint.Parser.Ast;
 using Jint.Runtime;
 using Jint.Runtime.Debugger;
-using PlatformException = alnevan.galnelio.common.PlatformException;
+using PlatformException = alnevan.galnelio.PlatformException;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.script

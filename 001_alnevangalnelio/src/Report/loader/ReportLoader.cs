@@ -19,7 +19,6 @@ using alnevan.galnelio.xml;
 using alnevan.galnelio.@file;
 using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.data;
-using alnevan.galnelio.security.loader;
 using alnevan.galnelio.data.loader;
 using alnevan.galnelio.export;
 using alnevan.galnelio.entity.data;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using alnevan.galnelio.entity.index;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.validation;
 using alnevan.galnelio.property;

@@ -1,4 +1,3 @@
-using alnevan.galnelio.codeanalysis;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 using alnevan.galnelio.utility;

@@ -1,7 +1,6 @@
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
-using alnevan.galnelio.resourcebuilders.caching;
 using System;
 using System.ComponentModel;
 using static alnevan.galnelio.cost.feature.ColumnDefinition;

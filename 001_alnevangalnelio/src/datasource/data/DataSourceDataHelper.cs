@@ -1,5 +1,4 @@
 using alnevan.galnelio.session;
-using alnevan.galnelio.visualization.shapes;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using System.Linq;

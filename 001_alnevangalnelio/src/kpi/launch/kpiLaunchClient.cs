@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using alnevan.galnelio.common;
-using alnevan.galnelio.common.Extensions;
 using alnevan.galnelio.launch;
 using alnevan.galnelio.mfa;
 

@@ -43,6 +43,23 @@ namespace alnevan.galnelio.pdf.fdf
 		}
 
 		/// <summary>
+		/// The annotation flag bits of the /F entry.
+		/// </summary>
+		[System.Flags]
+		public enum AnnotationFlags
+		{
+			Invisible = 1,
+			Hidden = 2,
+			Print = 4,
+			NoZoom = 8,
+			NoRotate = 16,
+			NoView = 32,
+			ReadOnly = 64,
+			Locked = 128,
+			ToggleNoView = 256
+		}
+
+		/// <summary>
 		/// Indexed by BorderStyle, so these letters must stay in the same order as that enum's
 		/// members.
 		/// </summary>

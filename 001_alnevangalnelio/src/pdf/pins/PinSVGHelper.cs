@@ -1,4 +1,3 @@
-using alnevan.galnelio.desktop;
 using alnevan.galnelio.pdf.overlay;
 using alnevan.galnelio.pdf.overlay.annotations;
 using Org.BouncyCastle.Asn1.Ocsp;

@@ -1,7 +1,5 @@
 using alnevan.galnelio.geometry;
-using alnevan.galnelio.pdf.annotationModel;
 using alnevan.galnelio.pdf.color;
-using alnevan.galnelio.pdf.drawing;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

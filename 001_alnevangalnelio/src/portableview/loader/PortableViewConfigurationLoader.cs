@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.entity.loader;
-using alnevan.galnelio.entity.serializer;
 using alnevan.galnelio.file.loader;
-using alnevan.galnelio.file.serializer;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;

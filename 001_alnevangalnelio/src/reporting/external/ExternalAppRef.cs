@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.entity.attribute;
 using alnevan.galnelio.kpi.domain.reports;
 using alnevan.galnelio.property;
 

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using alnevan.galnelio.property;
-using alnevan.galnelio.util;
 
 namespace alnevan.galnelio.reporting.filtering
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using alnevan.galnelio.property;
-using alnevan.galnelio.util;
 
 namespace alnevan.galnelio.reporting.filtering
 {

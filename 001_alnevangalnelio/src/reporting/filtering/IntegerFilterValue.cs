@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.attribute;
-using alnevan.galnelio.entity.attribute;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.reporting.filtering

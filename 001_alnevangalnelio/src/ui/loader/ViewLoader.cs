@@ -1,4 +1,3 @@
-using alnevan.galnelio.appresource.loader;
 using alnevan.galnelio.appresource;
 using alnevan.galnelio.blockscript;
 using alnevan.galnelio.data.loader;

@@ -1,5 +1,4 @@
 using alnevan.galnelio.loader;
-using alnevan.galnelio.ui.menu;
 using alnevan.galnelio.utility;
 using System.Xml.Linq;
 

@@ -1,5 +1,4 @@
 using alnevan.galnelio.loader;
-using alnevan.galnelio.ui.literal;
 using alnevan.galnelio.utility;
 using System;
 using System.Xml.Linq;

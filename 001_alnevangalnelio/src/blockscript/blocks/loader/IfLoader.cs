@@ -1,5 +1,4 @@
 using alnevan.galnelio.blockscript.blocks;
-using alnevan.galnelio.blockscript.utility;
 using alnevan.galnelio.condition;
 using alnevan.galnelio.utility;
 using System.Xml.Linq;

@@ -2,11 +2,9 @@ using Newtonsoft.Json;
 using System.Xml.Linq;
 
 using alnevan.galnelio.blockscript;
-using alnevan.galnelio.blockscript.utility;
 using alnevan.galnelio.blockscript.blocks;
 using alnevan.galnelio.utility;
 
-using alnevan.galnelio.traits;
 using alnevan.galnelio.setting;
 using alnevan.galnelio.setting.loader;
 

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using System.Xml.Linq;
 
 using alnevan.galnelio.blockscript;
-using alnevan.galnelio.blockscript.utility;
 using alnevan.galnelio.blockscript.blocks;
 using alnevan.galnelio.utility;
 

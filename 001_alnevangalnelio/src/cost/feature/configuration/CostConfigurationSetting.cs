@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.cost.feature.values;
-using alnevan.galnelio.cost.property;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.cost.feature.configuration

@@ -1,6 +1,5 @@
 using System;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.cost.property;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.cost.feature.f2

@@ -1,5 +1,4 @@
 using System;
-using alnevan.galnelio.cost.property;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.cost.feature.f2

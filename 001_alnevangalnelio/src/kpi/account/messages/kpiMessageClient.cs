@@ -6,7 +6,6 @@ using alnevan.galnelio.messaging;
 using alnevan.galnelio.messaging.loader;
 using alnevan.galnelio.messaging.log;
 using alnevan.galnelio.staticapplication.log;
-using alnevan.galnelio.staticapplication.log.attachments;
 using alnevan.galnelio.staticapplication.share;
 using alnevan.galnelio.storage;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using alnevan.galnelio.hub;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using alnevan.galnelio.staticapplication.log;
-using alnevan.galnelio.staticapplication.log.attachments;
 using alnevan.galnelio.staticapplication.share;
 
 namespace alnevan.galnelio.kpi.account.staticapplication

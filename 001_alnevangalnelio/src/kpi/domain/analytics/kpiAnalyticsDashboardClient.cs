@@ -1,4 +1,3 @@
-using alnevan.galnelio.analytics;
 using System.Threading.Tasks;
 
 namespace alnevan.galnelio.kpi.domain.analytics

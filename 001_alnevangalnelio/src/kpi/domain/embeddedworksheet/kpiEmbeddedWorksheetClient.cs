@@ -9,7 +9,6 @@ using alnevan.galnelio.feature.embeddedworksheet;
 using alnevan.galnelio.hub.embeddedworksheet;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.kpi.domain.file;
-using alnevan.galnelio.kpi.domain.report;
 using alnevan.galnelio.property;
 using Newtonsoft.Json;
 

@@ -1,10 +1,7 @@
 using System;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.entityaccess;
 using alnevan.galnelio.hub.definition;
-using alnevan.galnelio.hub.definition.hubinfo;
-using alnevan.galnelio.hub.definition.temporal;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.property;
 using alnevan.galnelio.hub;

@@ -1,4 +1,3 @@
-using alnevan.galnelio.kpi.domain.patching;
 using System.Collections.Generic;
 
 namespace alnevan.galnelio.kpi.domain.filemanager

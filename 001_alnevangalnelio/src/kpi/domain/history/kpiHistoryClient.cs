@@ -1,4 +1,3 @@
-using alnevan.galnelio.history;
 using System.Threading.Tasks;
 
 namespace alnevan.galnelio.kpi.domain.history

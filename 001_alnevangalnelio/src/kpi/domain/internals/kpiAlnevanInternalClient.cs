@@ -1,9 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using alnevan.galnelio.configuration;
-using alnevan.galnelio.count;
-using alnevan.galnelio.metadata;
-using alnevan.galnelio.project;
 using alnevan.galnelio.user;
 
 namespace alnevan.galnelio.kpi.domain.internals

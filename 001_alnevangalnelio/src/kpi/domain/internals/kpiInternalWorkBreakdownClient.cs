@@ -2,9 +2,7 @@ using System;
 using System.Threading.Tasks;
 using alnevan.galnelio.@file;
 using alnevan.galnelio.common;
-using alnevan.galnelio.count;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.workbreakdown;
 
 namespace alnevan.galnelio.kpi.domain.internals
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using alnevan.galnelio.security;
  
 namespace alnevan.galnelio.kpi.domain.invitation
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Text;
 using System.Threading.Tasks;
-using alnevan.galnelio.annotations.json;
 using alnevan.galnelio.annotations.stamps.configuration;
 using alnevan.galnelio.@file;
 using alnevan.galnelio.kpi.domain.markup;

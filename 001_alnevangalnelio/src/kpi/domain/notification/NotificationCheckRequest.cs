@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using alnevan.galnelio.consts;
 using alnevan.galnelio.domainnotification;
 using alnevan.galnelio.property;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using alnevan.galnelio.domainnotification;
 using alnevan.galnelio.hub.service;
 using alnevan.galnelio.property;
-using alnevan.galnelio.consts;
 
 namespace alnevan.galnelio.kpi.domain.notification
 {

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using alnevan.galnelio.common;
-using alnevan.galnelio.@operator;
 using alnevan.galnelio.permissionexplorer.repository;
 
 namespace alnevan.galnelio.kpi.domain.permissions

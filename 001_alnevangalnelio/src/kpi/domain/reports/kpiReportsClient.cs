@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using alnevan.galnelio.@file;
-using alnevan.galnelio.hub.environment;
 using alnevan.galnelio.Report;
 using alnevan.galnelio.reporting;
 using alnevan.galnelio.utility;

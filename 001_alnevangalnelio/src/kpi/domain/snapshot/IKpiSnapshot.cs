@@ -1,4 +1,3 @@
-using alnevan.galnelio.output;
 
 namespace alnevan.galnelio.kpi.domain.snapshot
 {

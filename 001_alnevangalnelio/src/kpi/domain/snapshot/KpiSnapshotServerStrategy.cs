@@ -1,4 +1,3 @@
-using alnevan.galnelio.output;
 using System;
 using System.Collections.Generic;
 using System.Linq;

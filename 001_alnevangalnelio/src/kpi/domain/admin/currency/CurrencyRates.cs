@@ -1,6 +1,5 @@
 namespace alnevan.galnelio.kpi.domain.admin.currency;
 
-using alnevan.galnelio.codelist;
 using System;
 using System.Collections.Generic;
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using alnevan.galnelio.configuration;
 using alnevan.galnelio.configuration.loader;
 using alnevan.galnelio.property;
-using alnevan.galnelio.security.validator;
 using System.Xml.Linq;
 
 namespace alnevan.galnelio.kpi.domain.internals.start

@@ -4,7 +4,7 @@ namespace alnevan.galnelio.ui
     /// Attribute names read from control definitions; each value equals its member name except
     /// where noted.
     /// </summary>
-    public static class ControlAttribute
+    public static class ControlXml
     {
         public const string AbsoluteX = @"AbsoluteX";
         public const string AbsoluteY = @"AbsoluteY";
@@ -324,5 +324,92 @@ namespace alnevan.galnelio.ui
         public const string StretchColumnNumber = @"StretchColumnNumber";
 
         public const string Lines = @"Lines";
+    
+
+        public const string Add = @"Add";
+
+        public const string AutomationId = @"AutomationId";
+
+        public const string Behaviors = @"Behaviors";
+
+        public const string Cardinality = @"Cardinality";
+
+        public const string CultureTemplates = @"CultureTemplates";
+
+        public const string CurrencyType = @"CurrencyType";
+
+        public const string DataSourceDirtyMessage = @"DataSourceDirtyMessage";
+
+        public const string DataSourceFields = @"DataSourceFields";
+
+        public const string DataSourceSortField = @"DataSourceSortField";
+
+        public const string DisplayHint = @"DisplayHint";
+
+        public const string DomainKey = @"DomainKey";
+
+        public const string DomainPartitionId = @"DomainPartitionId";
+
+        public const string DomainShareId = @"DomainShareId";
+
+        public const string EnabledDomainKey = @"EnabledDomainKey";
+
+        public const string EnabledWhen = @"EnabledWhen";
+
+        public const string FilterInvalidAttribute = @"FilterInvalidAttribute";
+
+        public const string HostHooks = @"HostHooks";
+
+        public const string HostScript = @"HostScript";
+
+        public const string IsActionable = @"IsActionable";
+
+        public const string IsMultiLine = @"IsMultiLine";
+
+        public const string IsMultipleCurrencyOnly = @"IsMultipleCurrencyOnly";
+
+        public const string IsTabStop = @"IsTabStop";
+
+        public const string ItemsDataSource = @"ItemsDataSource";
+
+        public const string ItemsDataSourceField = @"ItemsDataSourceField";
+
+        public const string ItemsDataSourceParameters = @"ItemsDataSourceParameters";
+
+        public const string LookupParent = @"LookupParent";
+
+        public const string MaxDecimalPlaces = @"MaxDecimalPlaces";
+
+        public const string MaxHeight = @"MaxHeight";
+
+        public const string MaxValue = @"MaxValue";
+
+        public const string MenuItems = @"MenuItems";
+
+        public const string MinHeight = @"MinHeight";
+
+        public const string MinValue = @"MinValue";
+
+        public const string MinWidth = @"MinWidth";
+
+        public const string Path = @"Path";
+
+        public const string PreActions = @"PreActions";
+
+        public const string ProjectDirectoryContactsAvailable = @"ProjectDirectoryContactsAvailable";
+
+        public const string SelectActions = @"SelectActions";
+
+        public const string Settings = @"Settings";
+
+        public const string ShowDataSourceDirtyMessage = @"ShowDataSourceDirtyMessage";
+
+        public const string Sortable = @"Sortable";
+
+        public const string TabIndex = @"TabIndex";
+
+        public const string TextAlignment = @"TextAlignment";
+
+        public const string When = @"When";
     }
 }

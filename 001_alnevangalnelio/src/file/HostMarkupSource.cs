@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.file
+{
+    /// <summary>
+    /// The host program a set of markup was made in.
+    /// </summary>
+    public enum HostMarkupSource
+    {
+        Desktop
+    }
+}
