@@ -14,6 +14,7 @@ namespace RemoteWpf {
     [pbr::OriginalName("Double")] Double = 2,
     [pbr::OriginalName("Decimal")] Decimal = 3,
     [pbr::OriginalName("Long")] Long = 4,
+    [pbr::OriginalName("Int32")] Int32 = 5,
   }
 
   /// <summary>
@@ -22,6 +23,7 @@ namespace RemoteWpf {
   public enum CurrencyFormatType {
     [pbr::OriginalName("Default")] Default = 0,
     [pbr::OriginalName("Off")] Off = 1,
+    [pbr::OriginalName("ImplicitL10NFormat")] ImplicitL10NFormat = 2,
   }
 
   /// <summary>

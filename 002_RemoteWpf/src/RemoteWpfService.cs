@@ -4,7 +4,7 @@
 using grpc = global::Grpc.Core;
 
 namespace RemoteWpf {
-  public static class RemoteWpfService
+  public static partial class RemoteWpfService
   {
     /// <summary>
     /// This string forms the first part of every method's full path, so it must match the service
