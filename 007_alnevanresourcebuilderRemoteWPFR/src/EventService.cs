@@ -95,9 +95,9 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
     }
 
     /// <summary>
-    /// async void: a failed write ends up on the thread pool and no caller observes it.
+    /// A failed write ends the task that the aggregator's publish returns.
     /// </summary>
-    async void IHandle<ReportModifiedEventMessage>.Handle(ReportModifiedEventMessage message)
+    async Task IHandle<ReportModifiedEventMessage>.HandleAsync(ReportModifiedEventMessage message, System.Threading.CancellationToken cancellationToken)
     {
       message.Info.SourceId = this.Id;
       await _duplexStreaming.RequestStream.WriteAsync(new ReportEventMessageRequest()

@@ -28,7 +28,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
 
     static AppDomain CreateAppDomain()
     {
-      return AppDomain.CreateDomain("ReportDomain", AppDomain.CurrentDomain.Evidence);
+      return AppDomain.CreateDomain("ReportDomain");
     }
   }
 }

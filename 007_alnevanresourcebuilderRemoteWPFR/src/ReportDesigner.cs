@@ -5,6 +5,8 @@ using RemoteWpf;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
@@ -105,7 +107,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
         xmlStr = xmlStr.Substring("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>\r\n".Length);
       }
 
-      ProcessProxy.EventAggregator.PublishOnCurrentThread(new ReportModifiedEventMessage()
+      ProcessProxy.EventAggregator.PublishOnCurrentThreadAsync(new ReportModifiedEventMessage()
       {
         Info = new EventMessageInfo(),
         Content = xmlStr
@@ -123,8 +125,8 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
 
     /// <summary>
     /// Dots are removed from the column name, so "a.b" becomes "ab", while the Contains checks in
-    /// callers use the raw key. Unmapped types default to string, and DataType.Decimal maps to
-    /// double whereas Money maps to decimal.
+    /// callers use the raw key. Unmapped types default to string; Double maps to double and
+    /// Decimal to decimal.
     /// </summary>
     void AddStiColumn(StiDataTableSource stiDataSource, RemoteWpf.DataType dataType, string attributeName)
     {
@@ -132,13 +134,13 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
       var type = typeof(string);
       switch (dataType)
       {
-        case RemoteWpf.DataType.DataTime:
+        case RemoteWpf.DataType.DateTime:
           type = typeof(DateTime);
           break;
-        case RemoteWpf.DataType.Decimal:
+        case RemoteWpf.DataType.Double:
           type = typeof(double);
           break;
-        case RemoteWpf.DataType.Money:
+        case RemoteWpf.DataType.Decimal:
           type = typeof(decimal);
           break;
         case RemoteWpf.DataType.Long:
@@ -191,7 +193,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
     /// MainWindowHandle is the host window that dialogs get parented to. Content that fails to
     /// parse still leaves an empty report loaded, and sets _isLoaded.
     /// </summary>
-    void IHandle<LoadReportEventMessage>.Handle(LoadReportEventMessage message)
+    async Task IHandle<LoadReportEventMessage>.HandleAsync(LoadReportEventMessage message, CancellationToken cancellationToken)
     {
       MainWindowHandle = new IntPtr(message.Handle);
 
@@ -219,7 +221,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
       _isLoaded = true;
     }
 
-    void IHandle<GenerateEntityAttributesEventMessage>.Handle(GenerateEntityAttributesEventMessage generateEntityAttributes)
+    async Task IHandle<GenerateEntityAttributesEventMessage>.HandleAsync(GenerateEntityAttributesEventMessage generateEntityAttributes, CancellationToken cancellationToken)
     {
       var dataSourceName = ObjectNameHelper.DequalifyIfNecessary(generateEntityAttributes.LinkedEntityDefName);
 
@@ -258,9 +260,9 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
           parentDataSource.Columns.Remove(column);
         }
 
-        // Single cardinality links the sources by parent "<Attribute>_Id" to child "Id", and the
+        // One-to-one cardinality links the sources by parent "<Attribute>_Id" to child "Id", and the
         // relation is named "<Parent>_<Attribute>_Relation".
-        if (generateEntityAttributes.Cardinality == RemoteWpf.Cardinality.Single)
+        if (generateEntityAttributes.Cardinality == RemoteWpf.Cardinality.OneToOne)
         {
           if (!answerComponentDataSource.Columns.Contains("Id"))
           {
@@ -288,7 +290,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
       answerComponentDataSource.Columns.Sort(StiSortOrder.Ascending);
 
       // The report is sent back unstripped, with the XML declaration, unlike OnRefreshDesigner.
-      ProcessProxy.EventAggregator.PublishOnCurrentThread(new ReportModifiedEventMessage()
+      await ProcessProxy.EventAggregator.PublishOnCurrentThreadAsync(new ReportModifiedEventMessage()
       {
         Info = new EventMessageInfo(),
         Content = _designer.Report.SaveToString()
@@ -298,7 +300,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
 
     }
 
-    void IHandle<GenerateDataSourceEventMessage>.Handle(GenerateDataSourceEventMessage message)
+    async Task IHandle<GenerateDataSourceEventMessage>.HandleAsync(GenerateDataSourceEventMessage message, CancellationToken cancellationToken)
     {
       var dataSourceName = message.Name.Replace("alnevan_", string.Empty);
 
@@ -311,7 +313,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
         AddStiColumn(answerComponentDataSource, attribute.Value, attribute.Key);
       }
 
-      ProcessProxy.EventAggregator.PublishOnCurrentThread(new ReportModifiedEventMessage()
+      await ProcessProxy.EventAggregator.PublishOnCurrentThreadAsync(new ReportModifiedEventMessage()
       {
         Info = new EventMessageInfo(),
         Content = _designer.Report.SaveToString()
@@ -320,7 +322,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
 
     }
 
-    void IHandle<AddEntityAttributeEventMessage>.Handle(AddEntityAttributeEventMessage addEntityAttribute)
+    async Task IHandle<AddEntityAttributeEventMessage>.HandleAsync(AddEntityAttributeEventMessage addEntityAttribute, CancellationToken cancellationToken)
     {
       // An unknown data source name is ignored, and nothing is sent back to the host.
       var dataSource = _designer!.Report.DataSources.Items.OfType<StiDataTableSource>().FirstOrDefault(i => i.Name == addEntityAttribute.DataSourceName);
@@ -333,7 +335,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
 
         dataSource.Columns.Sort(StiSortOrder.Ascending);
 
-        ProcessProxy.EventAggregator.PublishOnCurrentThread(new ReportModifiedEventMessage()
+        await ProcessProxy.EventAggregator.PublishOnCurrentThreadAsync(new ReportModifiedEventMessage()
         {
           Info = new EventMessageInfo(),
           Content = _designer.Report.SaveToString()
@@ -342,7 +344,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
       }
     }
 
-    void IHandle<ShutdownEventMessage>.Handle(ShutdownEventMessage message)
+    async Task IHandle<ShutdownEventMessage>.HandleAsync(ShutdownEventMessage message, CancellationToken cancellationToken)
     {
       System.Windows.Application.Current.Shutdown();
     }
