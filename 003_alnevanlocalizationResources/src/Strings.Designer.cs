@@ -17,8 +17,6 @@ namespace alnevan.localization.Resources {
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
-        public static string Resources { get; }
-        
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         public Strings() {
         }

@@ -535,7 +535,7 @@ namespace alnevan.reporting.devexpress.Generation
             if ((string)report.Parameters["CompanyLogo"].Value == "alnevan_snowflake")
             {
                 image.ImageSource = new ImageSource(ImageProvider.ProvideImage(Resources.alnevan_snowflake_logo));
-                image.AccessibleDescription = _localize("Label_AlnevanLogoImage");
+                image.AccessibleDescription = _localize("Label_AlnevanLogoAltText");
             }
             else
             {
@@ -577,7 +577,7 @@ namespace alnevan.reporting.devexpress.Generation
                 ImageSource = new ImageSource(ImageProvider.ProvideImage(Resources.alnevan_small_icon))
             };
 
-            image.AccessibleDescription = _localize("Label_AlnevanLogoImage");
+            image.AccessibleDescription = _localize("Label_AlnevanLogoAltText");
 
             return image;
         }
