@@ -277,13 +277,13 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 			{
 				// An error occurred
 				var appRepoException = (AppRepositoryException)e;
-				if (appRepoException.Errors.Any(error => error.ErrorType == ErrorType.ConflictDetected))
+				if (appRepoException.Errors.Any(error => error.ErrorType == ErrorType.VersionConflict))
 				{
 					var conflictPrompt = new ConflictsPromptViewModel();
 					bool autoResolved = false;
 					foreach (var error in appRepoException.Errors)
 					{
-						if (error.ErrorType == ErrorType.ConflictDetected)
+						if (error.ErrorType == ErrorType.VersionConflict)
 						{
 							if(!await AutoResolveConflict(error.App, error.DevGroup, error.ProvidedRevisionId, error.ExpectedRevisionId))
 							{

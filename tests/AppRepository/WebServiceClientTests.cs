@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using AppRepository.Client;
+using AppRepository.Client.Model;
+using AppRepositoryService;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace Program.Tests.AppRepository
+{
+    /// <summary>
+    /// Runs the client against the in-process app repository stand-in on a free port of 127.0.0.1.
+    /// </summary>
+    public class WebServiceClientTests : IAsyncLifetime
+    {
+        private WebApplication _server;
+        private string _url;
+
+        public async Task InitializeAsync()
+        {
+            var settings = new RepositorySettings();
+            settings.Users.Add(new UserSetting { Name = "dev", Password = "secret" });
+            settings.Users.Add(new UserSetting { Name = "reader", Password = "secret" });
+            settings.DevGroups.Add(new DevGroupSetting { Name = "alnevan_Main", Organization = "Alnevan", Members = { "reader" }, Publishers = { "dev" } });
+            _server = RepositoryServer(settings);
+            await _server.StartAsync();
+            _url = _server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+        }
+
+        public async Task DisposeAsync()
+        {
+            await _server.DisposeAsync();
+        }
+
+        private static WebApplication RepositoryServer(RepositorySettings settings)
+        {
+            return AppRepositoryService.Program.Create(new RepositoryStore(settings), 0);
+        }
+
+        [Fact]
+        public async Task PublishesAnAppAndReadsItBackWithItsRevisions()
+        {
+            var client = new WebServiceClient(_url, "dev", "secret");
+
+            var first = await client.Publish(null, "first", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Orders", "<App Name=\"Orders\" />", 0, null) });
+            var second = await client.Publish(null, "second", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Orders", "<App Name=\"Orders\" Version=\"2\" />", first[0].RevisionId, null) });
+
+            var definition = await client.GetDefinition("Orders", "alnevan_Main");
+            Assert.Equal("<App Name=\"Orders\" Version=\"2\" />", definition.Content);
+            Assert.Equal(second[0].RevisionId, definition.AppRevisionId);
+            Assert.Equal("<App Name=\"Orders\" />", (await client.GetDefinition("Orders", "alnevan_Main", first[0].RevisionId)).Content);
+
+            var revisions = await client.GetAppRevisions("Orders", "alnevan_Main");
+            Assert.Equal(new[] { "second", "first" }, revisions.Select(r => r.Comment));
+            Assert.All(revisions, r => Assert.Equal("dev", r.User));
+        }
+
+        [Fact]
+        public async Task AWrongPasswordRaisesAnAuthenticationException()
+        {
+            var client = new WebServiceClient(_url, "dev", "wrong");
+
+            await Assert.ThrowsAsync<AuthenticationException>(() => client.GetDevGroups());
+        }
+
+        [Fact]
+        public async Task PublishingFromAStaleRevisionReportsTheConflictWithBothRevisions()
+        {
+            var client = new WebServiceClient(_url, "dev", "secret");
+            var first = await client.Publish(null, "first", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Tasks", "<App />", 0, null) });
+
+            var error = await Assert.ThrowsAsync<AppRepositoryException>(() =>
+                client.Publish(null, "stale", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Tasks", "<App />", 0, null) }));
+
+            var conflict = Assert.Single(error.Errors);
+            Assert.Equal(ErrorType.VersionConflict, conflict.ErrorType);
+            Assert.Equal(first[0].RevisionId, conflict.ExpectedRevisionId);
+            Assert.Equal(0, conflict.ProvidedRevisionId);
+            Assert.Equal("Tasks", conflict.App);
+        }
+
+        [Fact]
+        public async Task AMemberWhoMayNotPublishGetsADevGroupAccessError()
+        {
+            var client = new WebServiceClient(_url, "reader", "secret");
+
+            Assert.False(Assert.Single((await client.GetDevGroups()).DevGroups).CanPublish);
+            var error = await Assert.ThrowsAsync<AppRepositoryException>(() =>
+                client.Publish(null, "try", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Tasks", "<App />", 0, null) }));
+            Assert.Equal(ErrorType.DevGroupAccess, Assert.Single(error.Errors).ErrorType);
+        }
+    }
+}
