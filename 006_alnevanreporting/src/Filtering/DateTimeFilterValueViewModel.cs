@@ -15,10 +15,10 @@ namespace alnevan.reporting.Filtering
                 {
                     // Equality and null tests only make sense against a fixed value, so the value
                     // type is forced back from an offset before the comparison changes.
-                    if (value == DateTimeFilterValue.DateTimeFilterComparison.Eq || value == DateTimeFilterValue.DateTimeFilterComparison.Neq ||
-                        value == DateTimeFilterValue.DateTimeFilterComparison.IsNull || value == DateTimeFilterValue.DateTimeFilterComparison.IsNotNull)
+                    if (value == DateTimeFilterValue.DateTimeFilterComparison.Equals || value == DateTimeFilterValue.DateTimeFilterComparison.NotEquals ||
+                        value == DateTimeFilterValue.DateTimeFilterComparison.IsEmpty || value == DateTimeFilterValue.DateTimeFilterComparison.IsNotEmpty)
                     {
-                        DateTimeFilterValue.ValueType(DateTimeValueType.Value);
+                        DateTimeFilterValue.ValueType(DateTimeValueType.SpecificDateTime);
                     }
 
                     DateTimeFilterValue.Comparison(value);
@@ -67,29 +67,29 @@ namespace alnevan.reporting.Filtering
         /// operand.
         /// </summary>
         public bool ShouldShowDate => IsDate && 
-                                      ValueType == DateTimeValueType.Value && 
-                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNull && 
-                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotNull;
+                                      ValueType == DateTimeValueType.SpecificDateTime && 
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsEmpty && 
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotEmpty;
 
         public bool ShouldShowTime => IsTime && 
-                                      ValueType == DateTimeValueType.Value &&
-                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNull && 
-                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotNull;
+                                      ValueType == DateTimeValueType.SpecificDateTime &&
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsEmpty && 
+                                      Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotEmpty;
 
         /// <summary>
         /// Relative offsets apply to dates only, e.g. value 3 with a day period.
         /// </summary>
-        public bool ShouldShowOffset => IsDate && ValueType == DateTimeValueType.Offset;
+        public bool ShouldShowOffset => IsDate && ValueType == DateTimeValueType.DateTimeOffset;
 
         /// <summary>
         /// Choosing between a fixed value and an offset is offered only for ordering comparisons on
         /// date fields.
         /// </summary>
         public bool ShouldShowValueType => IsDate && 
-                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.Eq && 
-                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.Neq &&
-                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNull && 
-                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotNull;
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.Equals && 
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.NotEquals &&
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsEmpty && 
+                                           Comparison != DateTimeFilterValue.DateTimeFilterComparison.IsNotEmpty;
 
         public DateTimeValueType ValueType
         {

@@ -24,8 +24,8 @@ namespace alnevan.reporting.Filtering
             }
         }
 
-        public bool ShouldShowValue => Comparison != DoubleFilterValue.DoubleFilterComparison.IsNull && 
-                                       Comparison != DoubleFilterValue.DoubleFilterComparison.IsNotNull;
+        public bool ShouldShowValue => Comparison != DoubleFilterValue.DoubleFilterComparison.IsEmpty && 
+                                       Comparison != DoubleFilterValue.DoubleFilterComparison.IsNotEmpty;
 
         public double Value
         {

@@ -61,21 +61,21 @@ namespace alnevan.reporting.Filtering
         /// StartsWith and EndsWith, which use a typed value instead.
         /// </summary>
         public bool ShouldShowTagBox =>
-            Comparison != LookupFilterValue.LookupFilterComparison.IsNull &&
-            Comparison != LookupFilterValue.LookupFilterComparison.IsNotNull &&
+            Comparison != LookupFilterValue.LookupFilterComparison.IsEmpty &&
+            Comparison != LookupFilterValue.LookupFilterComparison.IsNotEmpty &&
             Comparison != LookupFilterValue.LookupFilterComparison.EndsWith &&
             Comparison != LookupFilterValue.LookupFilterComparison.StartsWith;
 
         public bool ShouldShowValue =>
-            Comparison != LookupFilterValue.LookupFilterComparison.IsNull &&
-            Comparison != LookupFilterValue.LookupFilterComparison.IsNotNull &&
+            Comparison != LookupFilterValue.LookupFilterComparison.IsEmpty &&
+            Comparison != LookupFilterValue.LookupFilterComparison.IsNotEmpty &&
             (Comparison == LookupFilterValue.LookupFilterComparison.EndsWith || Comparison == LookupFilterValue.LookupFilterComparison.StartsWith);
 
         /// <summary>
-        /// Only ContainsOne and ContainsAll accept several keys; every other comparison allows a
+        /// Only IsInList and ContainsAll accept several keys; every other comparison allows a
         /// single selection.
         /// </summary>
-        public bool IsOneToOne => Comparison != LookupFilterValue.LookupFilterComparison.ContainsOne && Comparison != LookupFilterValue.LookupFilterComparison.ContainsAll;
+        public bool IsOneToOne => Comparison != LookupFilterValue.LookupFilterComparison.IsInList && Comparison != LookupFilterValue.LookupFilterComparison.ContainsAll;
 
         public string LookupList
         {

@@ -42,8 +42,8 @@ namespace alnevan.reporting.Filtering
         /// was typed before.
         /// </summary>
         public bool ShouldShowValue =>
-            Comparison != StringFilterValue.StringFilterComparison.IsBlank
-            && Comparison != StringFilterValue.StringFilterComparison.IsNotBlank;
+            Comparison != StringFilterValue.StringFilterComparison.IsEmpty
+            && Comparison != StringFilterValue.StringFilterComparison.IsNotEmpty;
 
         /// <summary>
         /// Without a filter value a new empty one is created, so the typed properties can always

@@ -40,7 +40,13 @@ namespace alnevan.galnelio.reporting.filtering
             [Description("Is Empty")]
             IsEmpty,
             [Description("Is Not Empty")]
-            IsNotEmpty
+            IsNotEmpty,
+            [Description("Contains All")]
+            ContainsAll,
+            [Description("Starts With")]
+            StartsWith,
+            [Description("Ends With")]
+            EndsWith
         }
 
         public LookupFilterComparison Comparison()
