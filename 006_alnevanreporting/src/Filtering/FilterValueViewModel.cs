@@ -23,10 +23,14 @@ namespace alnevan.reporting.Filtering
         {
             switch (filterValue)
             {
+                case EntityFilterValue entityFilterValue:
+                    return new EntityFilterValueViewModel(parent, entityFilterValue);
                 case BoolFilterValue boolFilterValue:
                     return new BoolFilterValueViewModel(parent, boolFilterValue);
                 case DateTimeFilterValue dateTimeFilterValue:
                     return new DateTimeFilterValueViewModel(parent, dateTimeFilterValue);
+                case IntegerFilterValue integerFilterValue:
+                    return new IntegerFilterValueViewModel(parent, integerFilterValue);
                 case DoubleFilterValue doubleFilterValue:
                     return new DoubleFilterValueViewModel(parent, doubleFilterValue);
                 case StringFilterValue stringFilterValue:
