@@ -623,8 +623,8 @@ namespace alnevan.galnelio.utility
 
         public static void SetValue(this XElement element, XName attributeName, BooleanType value)
         {
-            // Unknown is treated as "not set" and is written as a missing attribute.
-            if (value == BooleanType.Unknown)
+            // Default is "not set" and is written as a missing attribute.
+            if (value == BooleanType.Default)
             {
                 element.SetAttributeValue(attributeName, null);
             }
