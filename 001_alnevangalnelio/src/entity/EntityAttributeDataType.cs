@@ -165,6 +165,11 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// The image data type.
         /// </summary>
-        Image
+        Image,
+
+        /// <summary>
+        /// A stored name that matches no other data type.
+        /// </summary>
+        Unknown
     }
 }

@@ -115,5 +115,7 @@ namespace alnevan.generators
         {
 
         }
+
+        public PropertyBool DefaultState { get; set; }
     }
 }

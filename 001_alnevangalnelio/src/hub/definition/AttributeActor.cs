@@ -1,4 +1,3 @@
-using alnevan.galnelio.debug;
 
 namespace alnevan.galnelio.hub.definition;
 

@@ -23,6 +23,8 @@ using alnevan.galnelio.hub.query.processor;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
+using EmbeddedWorksheet = alnevan.galnelio.hub.definition.embeddedworksheet.EmbeddedWorksheet;
+using Form = alnevan.galnelio.hub.definition.form.Form;
 
 namespace alnevan.galnelio.hub.definition
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.extension;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.log;
 using alnevan.galnelio.hub.definition.visual;
@@ -76,7 +75,7 @@ namespace alnevan.galnelio.hub.definition
             return _dynamicFieldDefs ?? OrderedHelper<FieldDef>.Empty;
         }
 
-        public LogDef Explicit( Explicit @explicit )
+        public LogDef Explicit( query.explicits.Explicit @explicit )
         {
             createExplicits();
             _explicits.Add( @explicit );
@@ -91,9 +90,9 @@ namespace alnevan.galnelio.hub.definition
             }
         }
 
-        public IOrdered<Explicit> Explicits()
+        public IOrdered<query.explicits.Explicit> Explicits()
         {
-            return _explicits ?? OrderedHelper<Explicit>.Empty;
+            return _explicits ?? OrderedHelper<query.explicits.Explicit>.Empty;
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation.attribute;
 using System.Collections.Generic;
 using System.Linq;
 

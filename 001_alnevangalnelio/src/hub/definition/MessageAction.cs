@@ -8,7 +8,6 @@ using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using Directive = alnevan.galnelio.hub.definition.directive.Directive;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation.attribute;
 
 namespace alnevan.galnelio.hub.definition
 {

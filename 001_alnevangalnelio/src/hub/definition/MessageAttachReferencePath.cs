@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation.attribute;
 
 namespace alnevan.galnelio.hub.definition
 {

@@ -2,7 +2,6 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation.attribute;
 
 namespace alnevan.galnelio.hub.definition
 {

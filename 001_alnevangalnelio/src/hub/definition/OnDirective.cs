@@ -4,7 +4,6 @@ using alnevan.galnelio.hub.definition.directive;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation.attribute;
 using System.ComponentModel;
 
 namespace alnevan.galnelio.hub.definition

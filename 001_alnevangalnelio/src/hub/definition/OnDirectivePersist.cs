@@ -1,6 +1,5 @@
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation.attribute;
 using System.ComponentModel;
 
 namespace alnevan.galnelio.hub.definition

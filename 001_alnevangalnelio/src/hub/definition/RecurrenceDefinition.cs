@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using alnevan.galnelio.date;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;

@@ -2,7 +2,6 @@ using alnevan.galnelio.hub.definition.actors;
 
 namespace alnevan.galnelio.hub.definition;
 
-using debug;
 using property;
 using System;
 using System.ComponentModel;

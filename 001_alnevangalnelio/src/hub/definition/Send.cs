@@ -158,7 +158,7 @@ namespace alnevan.galnelio.hub.definition
                 _to = new RecipientCollection(properties);
         }
 
-        private void addExplicit(Explicit @explicit)
+        private void addExplicit(query.explicits.Explicit @explicit)
         {
             if (_explicits == null)
                 _explicits = new ExplicitCollection(Properties.New(Names.Explicits));

@@ -1,7 +1,6 @@
 using System.Linq;
 using alnevan.galnelio.app.parts;
 using alnevan.galnelio.hub.condition;
-using alnevan.galnelio.hub.runtime;
 using alnevan.galnelio.property;
 
 #nullable enable

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.definition.assignment;
 using alnevan.galnelio.hub.definition.mapping;
-using alnevan.galnelio.hub.runtime;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 

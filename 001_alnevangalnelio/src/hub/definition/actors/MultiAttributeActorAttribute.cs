@@ -3,7 +3,6 @@ namespace alnevan.galnelio.hub.definition.actors
     using System.ComponentModel;
     using System.Linq;
     using condition;
-    using entity.field;
     using property;
     using resourcebuilder.attribute;
 

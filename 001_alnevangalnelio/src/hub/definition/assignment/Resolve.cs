@@ -6,7 +6,6 @@ using alnevan.galnelio.package;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.server;
 
 namespace alnevan.galnelio.hub.definition.assignment {
     /// <summary>

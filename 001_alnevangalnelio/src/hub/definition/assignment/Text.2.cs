@@ -11,7 +11,7 @@ namespace alnevan.galnelio.hub.definition.assignment
     /// value from being tokenized.
     /// </summary>
     [Bindable(true)]
-    public class Text : VariableAssignment
+    public partial class Text : VariableAssignment
     {
 
         internal class Names

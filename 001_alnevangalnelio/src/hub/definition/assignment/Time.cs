@@ -22,9 +22,9 @@ namespace alnevan.galnelio.hub.definition.assignment
         /// Returns null when no value is stored.
         /// </summary>
         [Bindable(true)]
-        public DateTime? Value() => Properties.DateTimeOrDefault(Names.Value);
+        public System.DateTime? Value() => Properties.DateTimeOrDefault(Names.Value);
 
-        public Time Value(DateTime? value)
+        public Time Value(System.DateTime? value)
         {
             Properties.DateTime(Names.Value, value);
             return this;

@@ -65,7 +65,7 @@ namespace alnevan.galnelio.hub.definition.assignment
         /// With dateOnly the value is stored as a date through Properties.Date, otherwise as a full
         /// date and time.
         /// </summary>
-        public virtual void OverrideValueWithVariable(DateTime? variableValue, bool dateOnly = false)
+        public virtual void OverrideValueWithVariable(System.DateTime? variableValue, bool dateOnly = false)
         {
             if (dateOnly)
             {

@@ -4,7 +4,6 @@ using alnevan.galnelio.hub.definition.datalink;
 using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.service.client;
 using System;
 using System.ComponentModel;
 

@@ -97,7 +97,7 @@ public class DirectiveEntity : Propertied, IBuild
         return this;
     }
 
-    [EntityDefEditor(enableEdit: true, prefixAppName: true)]
+    [EntityDefEditor(true, true)]
     [Bindable(true)]
     public string EntityDef()
     {

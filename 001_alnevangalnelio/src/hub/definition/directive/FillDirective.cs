@@ -8,6 +8,7 @@ using alnevan.galnelio.resourcebuilder.attribute;
 
 namespace alnevan.galnelio.hub.definition.directive
 {
+    using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
     /// <summary>
     /// Builds a fill step from an ordered list of explicits, either data paths or functions.
     /// </summary>

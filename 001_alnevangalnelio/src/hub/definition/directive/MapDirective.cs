@@ -629,6 +629,7 @@ namespace alnevan.galnelio.hub.definition.directive
 			public const string ToSelf = "ToSelf";
 			public const string FromVariable = "FromVariable";
 			public const string DisableDataConstraints = "DisableDataConstraints";
+			public const string Projections = "Projections";
 		}
 	}
 

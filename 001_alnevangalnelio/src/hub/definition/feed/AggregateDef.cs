@@ -82,5 +82,11 @@ namespace alnevan.galnelio.hub.definition.feed
 
             createExpressions();
         }
+
+        private static class Names
+        {
+            public const string Expressions = nameof(Expressions);
+            public const string Aggregate = nameof(Aggregate);
+        }
     }
 }

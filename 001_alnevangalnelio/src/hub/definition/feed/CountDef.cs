@@ -16,6 +16,11 @@ namespace alnevan.galnelio.hub.definition.feed
             : base(properties)
         { }
         #endregion
+
+        private static class Names
+        {
+            public const string Count = nameof(Count);
+        }
     }
 
     public static class EntityFeedDefConverter

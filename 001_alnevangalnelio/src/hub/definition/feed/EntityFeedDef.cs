@@ -114,5 +114,13 @@ namespace alnevan.galnelio.hub.definition.feed
                 _conditions = new ConditionCollection(_conditionProperties);
             }
         }
+
+        private static class Names
+        {
+            public const string Condition = nameof(Condition);
+            public const string EntityDef = nameof(EntityDef);
+            public const string IncludePartitionChildren = nameof(IncludePartitionChildren);
+            public const string IncludeProcessors = nameof(IncludeProcessors);
+        }
     }
 }

@@ -80,5 +80,11 @@ namespace alnevan.galnelio.hub.definition.feed
         /// </summary>
         protected virtual void prepare()
         { }
+
+        private static class Names
+        {
+            public const string Label = nameof(Label);
+            public const string Name = nameof(Name);
+        }
     }
 }

@@ -74,5 +74,13 @@ namespace alnevan.galnelio.hub.definition.feed
         {
             Label(tokenizer(Label()));
         }
+
+        private static class Names
+        {
+            public const string By = nameof(By);
+            public const string Label = nameof(Label);
+            public const string Name = nameof(Name);
+            public const string Filter = nameof(Filter);
+        }
     }
 }

@@ -203,5 +203,15 @@ namespace alnevan.galnelio.hub.definition.feed
             createGroupings();
             createSeriesGroupings();
         }
+
+        private static class Names
+        {
+            public const string Groupings = nameof(Groupings);
+            public const string Group = nameof(Group);
+            public const string SeriesGroupings = nameof(SeriesGroupings);
+            public const string By = nameof(By);
+            public const string ByDatePart = nameof(ByDatePart);
+            public const string Expressions = nameof(Expressions);
+        }
     }
 }

@@ -70,5 +70,14 @@ namespace alnevan.galnelio.hub.definition.file
             : base(properties)
         { }
         #endregion
+
+        private static class Names
+        {
+            public const string IncludeWatermarkText = nameof(IncludeWatermarkText);
+            public const string WatermarkText = nameof(WatermarkText);
+            public const string IncludeMarkups = nameof(IncludeMarkups);
+            public const string FileIds = nameof(FileIds);
+            public const string CombineFilesOptions = nameof(CombineFilesOptions);
+        }
     }
 }

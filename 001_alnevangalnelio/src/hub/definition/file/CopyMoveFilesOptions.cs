@@ -79,5 +79,15 @@ namespace alnevan.galnelio.hub.definition.file
             : base(properties)
         { }
         #endregion
+
+        private static class Names
+        {
+            public const string SourceDomainKey = nameof(SourceDomainKey);
+            public const string SourceDomainShareId = nameof(SourceDomainShareId);
+            public const string FileIds = nameof(FileIds);
+            public const string FileMode = nameof(FileMode);
+            public const string Confirmed = nameof(Confirmed);
+            public const string CopyMoveFilesOptions = nameof(CopyMoveFilesOptions);
+        }
     }
 }

@@ -33,5 +33,11 @@ namespace alnevan.galnelio.hub.definition.file
             : base(properties)
         { }
         #endregion
+
+        private static class Names
+        {
+            public const string ImportDefs = nameof(ImportDefs);
+            public const string ExtractDataOptions = nameof(ExtractDataOptions);
+        }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using alnevan.galnelio.property;
-using alnevan.galnelio.hub.user;
 using alnevan.galnelio.hub.view;
-using alnevan.galnelio.hub.widget;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.hub.definition.directive;
 
@@ -23,7 +21,7 @@ namespace alnevan.galnelio.hub.definition.form
         private AppData _data;
         
         [Bindable(true)]
-        [AppNameEditor(multiValued: false)]
+        [AppNameEditor(false)]
         public string AppName()
         {
             return Properties.String(Names.AppName);

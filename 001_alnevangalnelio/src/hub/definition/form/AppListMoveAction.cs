@@ -1,9 +1,7 @@
 using alnevan.galnelio.property;
-using alnevan.galnelio.hub.extension;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.hub.view;
-using alnevan.galnelio.resource;
 
 namespace alnevan.galnelio.hub.definition.form
 {

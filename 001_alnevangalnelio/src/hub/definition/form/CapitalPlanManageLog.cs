@@ -1,15 +1,10 @@
 using System.ComponentModel;
 using alnevan.galnelio.property;
 using alnevan.galnelio.hub.view;
-using alnevan.galnelio.hub.extension;
-using alnevan.galnelio.hub.widget;
-using alnevan.galnelio.hub.user;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.query.explicits;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.hub.import;
-using alnevan.galnelio.hub.content;
 
 namespace alnevan.galnelio.hub.definition.form
 {

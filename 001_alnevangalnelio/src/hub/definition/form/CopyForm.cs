@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.mapper;
 using alnevan.galnelio.property;
-using alnevan.galnelio.resourcebuilder.token;
 
 namespace alnevan.galnelio.hub.definition.form
 {

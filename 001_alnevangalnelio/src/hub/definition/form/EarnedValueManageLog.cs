@@ -3,7 +3,6 @@ using System.ComponentModel;
 using alnevan.galnelio.property;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.resourcebuilder;
-using alnevan.galnelio.resource;
 
 namespace alnevan.galnelio.hub.definition.form
 {

@@ -44,7 +44,7 @@ namespace alnevan.galnelio.hub.definition.form {
 		}
 
 		[Bindable(true)]
-		[EntityDefEditor(useMode: true, useChanges: true)]
+		[EntityDefEditor(true, true)]
 		public string EntityDef() {
 			return Properties.String(Names.EntityDef);
 		}
@@ -249,6 +249,8 @@ namespace alnevan.galnelio.hub.definition.form {
 			public const string Behaviors = "Behaviors";
 			public const string Commands = "Commands";
 			public const string AppHosts = "AppHosts";
+			public const string CreateFieldDefs = "CreateFieldDefs";
+			public const string ReviewFieldDefs = "ReviewFieldDefs";
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using alnevan.galnelio.app.launch;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.hub.calc;
-using alnevan.galnelio.hub.calc.api;
 using alnevan.galnelio.hub.definition.variable;
 using alnevan.galnelio.property;
 using System;

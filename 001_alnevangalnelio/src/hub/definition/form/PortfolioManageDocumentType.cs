@@ -1,6 +1,4 @@
 using alnevan.galnelio.entity.cost;
-using alnevan.galnelio.hub.calc;
-using alnevan.galnelio.hub.calc.api;
 using alnevan.galnelio.hub.view;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;

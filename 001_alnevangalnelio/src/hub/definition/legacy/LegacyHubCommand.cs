@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.loader;
-using alnevan.galnelio.rule;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.hub.definition.legacy

@@ -1,4 +1,3 @@
-using alnevan.galnelio.rule;
 
 namespace alnevan.galnelio.hub.definition.legacy
 {

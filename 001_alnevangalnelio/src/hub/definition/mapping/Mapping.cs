@@ -8,6 +8,7 @@ using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.embeddedworksheet;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
+using EditorAttribute = alnevan.galnelio.resourcebuilder.attribute.EditorAttribute;
 
 namespace alnevan.galnelio.hub.definition.mapping
 {

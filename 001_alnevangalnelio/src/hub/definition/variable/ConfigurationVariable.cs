@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.condition;
@@ -6,6 +7,7 @@ using alnevan.galnelio.hub.query.explicits;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub.definition.variable;
+using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
 
 /// <summary>
 /// Reads configuration through an entity definition and a path, with optional explicits and a

@@ -94,7 +94,7 @@ public class CostVariable : Variable<CostVariable>, IList<CostVariableItem>
 	/// <summary>
 	/// Stays null until onPropertiesSet runs, and list calls made before that would throw.
 	/// </summary>
-	private CostVariableItemCollection _costVariableItems = null!;
+	private IList<CostVariableItem> _costVariableItems = null!;
 
 	private static class Names
 	{

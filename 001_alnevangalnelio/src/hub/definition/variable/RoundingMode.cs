@@ -11,5 +11,8 @@ public enum RoundingMode
 
     ToEven,
 
-    Floor
+    Floor,
+
+    [System.Obsolete]
+    Up
 }

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
 using alnevan.galnelio.entity.aggregate;
-using alnevan.galnelio.hub.aggregate;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;

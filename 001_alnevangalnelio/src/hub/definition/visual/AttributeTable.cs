@@ -106,7 +106,7 @@ public class AttributeTable : Visual<AttributeTable>, IBuild, ILabeled
     /// Optional in the editor and may point to a definition created there.
     /// </summary>
     [Bindable(true)]
-    [EntityDefEditor(optional: true, allowCreate: true)]
+    [EntityDefEditor(true, true)]
     public string EntityDefName()
     {
         return Properties.String(Names.EntityDefName);

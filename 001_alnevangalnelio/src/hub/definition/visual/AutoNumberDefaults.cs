@@ -70,12 +70,12 @@ public class AutoNumberDefaults : Propertied
     public IEnumerable<string> AutoNumbers()
     {
         // Stored flattened; an unset key yields whatever Strings returns when the key is missing.
-        return Properties.Strings(Names.AutoNumbers, flatten: true);
+        return Properties.Strings(Names.AutoNumbers, true);
     }
 
     public AutoNumberDefaults AutoNumbers(IEnumerable<string> autoNumbers)
     {
-        Properties.Strings(Names.AutoNumbers, autoNumbers, flatten: true);
+        Properties.Strings(Names.AutoNumbers, autoNumbers, true);
 
         return this;
     }
@@ -109,12 +109,12 @@ public class AutoNumberDefaults : Propertied
 
     public IEnumerable<string> DependencyPaths()
     {
-        return Properties.Strings(Names.DependencyPaths, flatten: true);
+        return Properties.Strings(Names.DependencyPaths, true);
     }
 
     public AutoNumberDefaults DependencyPaths(IEnumerable<string> dependencyPaths)
     {
-        Properties.Strings(Names.DependencyPaths, dependencyPaths, flatten: true);
+        Properties.Strings(Names.DependencyPaths, dependencyPaths, true);
 
         return this;
     }

@@ -45,7 +45,7 @@ public class CalculationTemplateSelect : Field<CalculationTemplateSelect>
     /// Required in the editor (optional: false), and a new definition may be created there.
     /// </summary>
     [Bindable(true)]
-    [EntityDefEditor(optional: false, allowCreate: true)]
+    [EntityDefEditor(false, true)]
     public string DefaultEntityDef()
     {
         return Properties.String(Names.DefaultEntityDef);

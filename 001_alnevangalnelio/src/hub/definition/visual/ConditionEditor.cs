@@ -10,6 +10,7 @@ using alnevan.galnelio.resourcebuilder.attribute;
 
 namespace alnevan.galnelio.hub.definition.visual
 {
+    using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
     /// <summary>
     /// Condition editor element whose stored explicits and query parameter paths live as nested
     /// property collections inside this element's own properties.

@@ -1,9 +1,6 @@
 using alnevan.galnelio.app.parts;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.modulator;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.hub.query.query;
-using alnevan.galnelio.hub.terminal;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 using System;

@@ -1,6 +1,4 @@
-using alnevan.galnelio.hub.modulator;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.hub.query.query;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 using System;

@@ -235,8 +235,8 @@ namespace alnevan.galnelio.hub.definition.visual
         }
 
         [Bindable(true)]
-        public entity.EntityType StatusEntityType() => Properties.EnumOrDefault(Names.StatusEntityType, entity.EntityType.Document);
-        public CostUnit StatusEntityType(entity.EntityType entityType)
+        public alnevan.galnelio.entity.EntityType StatusEntityType() => Properties.EnumOrDefault(Names.StatusEntityType, alnevan.galnelio.entity.EntityType.Document);
+        public CostUnit StatusEntityType(alnevan.galnelio.entity.EntityType entityType)
         {
             Properties.Enum(Names.StatusEntityType, entityType);
             return this;
@@ -583,8 +583,8 @@ namespace alnevan.galnelio.hub.definition.visual
         ICostUnitEdit ICostUnitEdit.Edit(CostEdit edit) => Edit(edit);
         string ICostItemStatus.EntityDef() => EntityDef();
         ICostItemStatus ICostItemStatus.EntityDef(string entityDef) => EntityDef(entityDef);
-        entity.EntityType ICostItemStatus.StatusEntityType() => StatusEntityType();
-        ICostItemStatus ICostItemStatus.StatusEntityType(entity.EntityType entityType) => StatusEntityType(entityType);
+        alnevan.galnelio.entity.EntityType ICostItemStatus.StatusEntityType() => StatusEntityType();
+        ICostItemStatus ICostItemStatus.StatusEntityType(alnevan.galnelio.entity.EntityType entityType) => StatusEntityType(entityType);
 
         #endregion ICostUnitEdit/ICostItemStatus
 

@@ -50,12 +50,12 @@ namespace alnevan.galnelio.hub.definition.visual
         }
 
         [Bindable(true)]
-        public cost.workbreakdown.WorkBreakdownAnalysisType AnalysisType()
+        public alnevan.galnelio.cost.workbreakdown.WorkBreakdownAnalysisType AnalysisType()
         {
-            return Properties.EnumOrDefault("AnalysisType", cost.workbreakdown.WorkBreakdownAnalysisType.Default);
+            return Properties.EnumOrDefault("AnalysisType", alnevan.galnelio.cost.workbreakdown.WorkBreakdownAnalysisType.Default);
         }
 
-        public CostWorkBreakdownItemAnalysis AnalysisType(cost.workbreakdown.WorkBreakdownAnalysisType analysisType)
+        public CostWorkBreakdownItemAnalysis AnalysisType(alnevan.galnelio.cost.workbreakdown.WorkBreakdownAnalysisType analysisType)
         {
             Properties.Enum("AnalysisType", analysisType);
             return this;

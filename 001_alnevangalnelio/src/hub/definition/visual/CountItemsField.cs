@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using alnevan.galnelio.entity.aggregate;
-using alnevan.galnelio.hub.aggregate;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;

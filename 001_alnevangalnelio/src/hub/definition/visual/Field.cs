@@ -1,5 +1,4 @@
 using alnevan.galnelio.entity;
-using alnevan.galnelio.name;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.ui;

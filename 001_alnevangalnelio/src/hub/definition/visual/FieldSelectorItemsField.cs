@@ -1,9 +1,7 @@
 using alnevan.galnelio.collection;
-using alnevan.galnelio.name;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.state;
 using alnevan.galnelio.ui;
 using System;
 using System.ComponentModel;

@@ -1,8 +1,6 @@
 using alnevan.galnelio.collection;
-using alnevan.galnelio.name;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.state;
 using System.ComponentModel;
 
 namespace alnevan.galnelio.hub.definition.visual

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using alnevan.galnelio.hub.definition.visual.items;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation;
 
 namespace alnevan.galnelio.hub.definition.visual;
 

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.mime;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub.definition.visual;

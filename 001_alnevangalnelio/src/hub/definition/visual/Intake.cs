@@ -14,9 +14,9 @@ using alnevan.galnelio.import.appImport;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.validation;
 
 namespace alnevan.galnelio.hub.definition.visual;
+using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
 
 /// <summary>
 /// Intake step that maps, matches and validates selected records into the To record type;

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.DataBinding;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.hub.query.explicits;
-using alnevan.galnelio.messaging.message;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
@@ -16,6 +14,7 @@ using alnevan.galnelio.ui;
 
 namespace alnevan.galnelio.hub.definition.visual
 {
+    using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
     /// <summary>
     /// A query-backed link field whose explicit paths, label paths and query parameter paths are
     /// child collections created lazily in its properties.

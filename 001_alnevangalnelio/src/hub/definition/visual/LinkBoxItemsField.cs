@@ -12,6 +12,7 @@ using alnevan.galnelio.resourcebuilder.attribute;
 
 namespace alnevan.galnelio.hub.definition.visual
 {
+    using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
     /// <summary>
     /// Per-item variant of the link box; keeps the same lazy child collections and adds a query
     /// string.

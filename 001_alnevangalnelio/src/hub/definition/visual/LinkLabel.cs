@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.DataBinding;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.hub.query.explicits;
 using alnevan.galnelio.property;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.command;
-using alnevan.galnelio.hub.DataBinding;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.hub.query.explicits;
 using alnevan.galnelio.property;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.hub.DataBinding;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.ui;

@@ -1,5 +1,4 @@
 using alnevan.galnelio.entity.aggregate;
-using alnevan.galnelio.hub.aggregate;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;

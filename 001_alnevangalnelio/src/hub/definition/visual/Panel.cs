@@ -1,6 +1,5 @@
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub;
-using alnevan.galnelio.hub.definition.userInterfaceLanguage;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 using System;

@@ -140,6 +140,7 @@ namespace alnevan.galnelio.hub.definition.visual
 
 			public const string Section = nameof(Section);
 			public const string StartCollapsed = nameof(StartCollapsed);
+			public const string HorizontalLabelSizing = nameof(HorizontalLabelSizing);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using assembly = alnevan.galnelio.assembly;
+using alnevan.galnelio.assembly;
 using alnevan.galnelio.collection;
 using ItemsFiled = alnevan.galnelio.hub.definition.visual.ItemsField<alnevan.galnelio.hub.definition.visual.TableItemsField>;
 

@@ -12,6 +12,7 @@ using alnevan.galnelio.resourcebuilder.attribute;
 using ExplicitCollection = alnevan.galnelio.hub.query.explicits.ExplicitCollection;
 
 namespace alnevan.galnelio.hub.definition.visual;
+using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
 
 /// <summary>
 /// A query-backed tag selector; each list-valued setting lives in its own child property set and is

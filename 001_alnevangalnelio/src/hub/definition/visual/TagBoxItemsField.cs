@@ -12,6 +12,7 @@ using ExplicitCollection = alnevan.galnelio.hub.query.explicits.ExplicitCollecti
 using ItemsField_ = alnevan.galnelio.hub.definition.visual.ItemsField<alnevan.galnelio.hub.definition.visual.TagBoxItemsField>;
 
 namespace alnevan.galnelio.hub.definition.visual;
+using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
 
 /// <summary>
 /// Items-field version of the tag selector; it also stores a query string and can replace its data

@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using alnevan.galnelio.function;
-using alnevan.galnelio.hub.query.qbe;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 

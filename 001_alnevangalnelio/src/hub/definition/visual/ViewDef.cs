@@ -15,6 +15,7 @@ using alnevan.galnelio.resourcebuilder.attribute;
 
 namespace alnevan.galnelio.hub.definition.visual
 {
+    using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
   /// <summary>
   /// Root definition of a screen. Each nested collection is cached in a field and backed by a named
   /// entry in Properties.

@@ -18,7 +18,7 @@ namespace alnevan.galnelio.hub.definition.visual
     /// serializes with the element; typed wrappers such as Border or the condition collections are
     /// cached in fields and rebuilt from the bag in onPropertiesSet.
     /// </summary>
-    [IsCollection(false, requires: new Type[] { })]
+    [IsCollection(false, new Type[] { })]
     [IsSorted(false)]
     [TrimBaseName]
     public abstract class Visual : PropertiedCollection<Visual>, IVisualElement, IDataTagged, IPartContainer<Visual>

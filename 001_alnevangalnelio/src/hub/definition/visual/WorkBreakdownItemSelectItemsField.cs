@@ -1,5 +1,4 @@
 using alnevan.galnelio.hub;
-using alnevan.galnelio.hub.action;
 using System;
 using System.ComponentModel;
 using alnevan.galnelio.property;

@@ -6,9 +6,6 @@ namespace alnevan.galnelio.hub.definition.activity.flow
     using definition.variable;
     using definition.visual;
     using entity;
-    using entity.field;
-    using entity.security;
-    using mathparser;
     using property;
     using query.explicits;
     using resourcebuilder;

@@ -2,9 +2,7 @@ namespace alnevan.galnelio.hub.definition.activity.flow
 {
     using collection;
     using directive;
-    using mathparser;
     using property;
-    using query.order;
     using resourcebuilder;
 
     /// <summary>

@@ -6,8 +6,6 @@ namespace alnevan.galnelio.hub.definition.activity.flow
     using System.ComponentModel;
     using collection;
     using definition.directive;
-    using mathparser;
-    using query.order;
     using resourcebuilder;
 
     /// <summary>

@@ -20,7 +20,7 @@ namespace alnevan.galnelio.hub.definition.directive.recurrence
 		{
 			switch (properties.PropertyName)
 			{
-				case ReconcileOperation.Names.Reconcile:
+				case ReconcileOperation.Names.ReconcileOperation:
 					return new ReconcileOperation(properties);
 
 			}

@@ -19,5 +19,10 @@ namespace alnevan.galnelio.hub.definition.feed.expression
             : base(properties)
         { }
         #endregion
+
+        private static class Names
+        {
+            public const string Count = nameof(Count);
+        }
     }
 }

@@ -34,5 +34,10 @@ namespace alnevan.galnelio.hub.definition.feed.expression
             : base(properties)
         { }
         #endregion
+
+        private static class Names
+        {
+            public const string Sum = nameof(Sum);
+        }
     }
 }

@@ -5,7 +5,6 @@ using alnevan.galnelio.property;
 using System.ComponentModel;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.util;
 
 namespace alnevan.galnelio.hub.definition.form.action
 {

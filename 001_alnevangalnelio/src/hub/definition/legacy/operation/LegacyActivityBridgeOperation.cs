@@ -4,7 +4,6 @@ using alnevan.galnelio.condition;
 using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.task.notification;
-using alnevan.galnelio.workflow.notification;
 
 namespace alnevan.galnelio.hub.definition.legacy.operation
 {

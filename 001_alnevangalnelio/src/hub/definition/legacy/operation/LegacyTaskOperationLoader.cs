@@ -33,78 +33,78 @@ namespace alnevan.galnelio.hub.definition.legacy.operation
 		{
 			// Scalar settings are read first. A missing value leaves the getter's default, and the
 			// enum fields fall back to their Default member.
-			taskOperation.NotifyParticipants = taskOperationXml.GetBool(LegacyTaskOperation.Names.NotifyParticipants);
-			taskOperation.Actor = taskOperationXml.GetString(LegacyTaskOperation.Names.Actor);
-			taskOperation.Name = taskOperationXml.GetString(LegacyTaskOperation.Names.Name);
-			taskOperation.Subject = taskOperationXml.GetString(LegacyTaskOperation.Names.Subject);
-			taskOperation.WorkflowForm = taskOperationXml.GetString(LegacyTaskOperation.Names.WorkflowForm);
-			taskOperation.WorkflowFormData = taskOperationXml.GetString(LegacyTaskOperation.Names.WorkflowFormData);
-			taskOperation.EntityTransformName = taskOperationXml.GetString(LegacyTaskOperation.Names.EntityTransformName);
-			taskOperation.OnCloseWorkflowForm = taskOperationXml.GetString(LegacyTaskOperation.Names.OnCloseWorkflowForm);
+			taskOperation.NotifyParticipants = taskOperationXml.GetBool(LegacyTaskOperationXml.NotifyParticipants);
+			taskOperation.Actor = taskOperationXml.GetString(LegacyTaskOperationXml.Actor);
+			taskOperation.Name = taskOperationXml.GetString(LegacyTaskOperationXml.Name);
+			taskOperation.Subject = taskOperationXml.GetString(LegacyTaskOperationXml.Subject);
+			taskOperation.WorkflowForm = taskOperationXml.GetString(LegacyTaskOperationXml.WorkflowForm);
+			taskOperation.WorkflowFormData = taskOperationXml.GetString(LegacyTaskOperationXml.WorkflowFormData);
+			taskOperation.EntityTransformName = taskOperationXml.GetString(LegacyTaskOperationXml.EntityTransformName);
+			taskOperation.OnCloseWorkflowForm = taskOperationXml.GetString(LegacyTaskOperationXml.OnCloseWorkflowForm);
 			// Unlike the three settings below, this one and ParticipantMode are parsed from raw
 			// strings through EnumHelper. Both forms fall back to Default.
-			taskOperation.AddNavigateLinkToNotification = EnumHelper<BooleanType>.Parse(taskOperationXml.GetString(LegacyTaskOperation.Names.AddNavigateLinkToNotification), BooleanType.Default);
-			taskOperation.ParticipantMode = EnumHelper<WorkflowParticipantMode>.Parse(taskOperationXml.GetString(LegacyTaskOperation.Names.ParticipantMode), WorkflowParticipantMode.Default);
-			taskOperation.UpdateIfExists = taskOperationXml.GetEnum<BooleanType>(LegacyTaskOperation.Names.UpdateIfExists, BooleanType.Default);
-			taskOperation.UniqueParticipants = taskOperationXml.GetEnum<BooleanType>(LegacyTaskOperation.Names.UniqueParticipants, BooleanType.Default);
-			taskOperation.ReassignDisabled = taskOperationXml.GetEnum<BooleanType>(LegacyTaskOperation.Names.ReassignDisabled, BooleanType.Default);
+			taskOperation.AddNavigateLinkToNotification = EnumHelper<BooleanType>.Parse(taskOperationXml.GetString(LegacyTaskOperationXml.AddNavigateLinkToNotification), BooleanType.Default);
+			taskOperation.ParticipantMode = EnumHelper<WorkflowParticipantMode>.Parse(taskOperationXml.GetString(LegacyTaskOperationXml.ParticipantMode), WorkflowParticipantMode.Default);
+			taskOperation.UpdateIfExists = taskOperationXml.GetEnum<BooleanType>(LegacyTaskOperationXml.UpdateIfExists, BooleanType.Default);
+			taskOperation.UniqueParticipants = taskOperationXml.GetEnum<BooleanType>(LegacyTaskOperationXml.UniqueParticipants, BooleanType.Default);
+			taskOperation.ReassignDisabled = taskOperationXml.GetEnum<BooleanType>(LegacyTaskOperationXml.ReassignDisabled, BooleanType.Default);
 			// A Step is always created, even when no step name is present. Its Name is then
 			// whatever GetString returns for a missing value.
-			taskOperation.Step = new WorkflowStepDef { Name = taskOperationXml.GetString(LegacyTaskOperation.Names.StepName)};
+			taskOperation.Step = new WorkflowStepDef { Name = taskOperationXml.GetString(LegacyTaskOperationXml.StepName)};
 
 			// Child lists are assigned only when their container element exists. Otherwise the
 			// operation keeps its previous list, which may be null.
-			var notificationsXml = taskOperationXml.Element(LegacyTaskOperation.Names.Notifications);
+			var notificationsXml = taskOperationXml.Element(LegacyTaskOperationXml.Notifications);
 			if (notificationsXml != null)
 			{
 				var notificationLoader = new TaskNotificationLoader();
 				taskOperation.Notifications = notificationLoader.CreateListFromXml(notificationsXml, "Notification").ToList();
 			}
 
-			var autoActionsXml = taskOperationXml.Element(LegacyTaskOperation.Names.AutoActions);
+			var autoActionsXml = taskOperationXml.Element(LegacyTaskOperationXml.AutoActions);
 			if (autoActionsXml != null)
 			{
 				var autoActionLoader = new WorkflowAutoActionLoader();
 				taskOperation.AutoActions = autoActionLoader.CreateListFromXml(autoActionsXml).ToList();
 			}
 			
-			var _commandsXml = taskOperationXml.Element(LegacyTaskOperation.Names.Commands);
+			var _commandsXml = taskOperationXml.Element(LegacyTaskOperationXml.Commands);
 			if (_commandsXml != null)
 			{
 		        taskOperation.Commands = new LegacyHubCommandLoader().CreateListFromXml(_commandsXml).ToList();
 			}
 			
 			// The final argument is false. Its meaning belongs to ScriptSettingsLoader.
-			taskOperation.PlatformScript = _scriptSettingsLoader.CreateFromParentXml(taskOperationXml, LegacyTaskOperation.Names.PlatformScript, false);
+			taskOperation.PlatformScript = _scriptSettingsLoader.CreateFromParentXml(taskOperationXml, LegacyTaskOperationXml.PlatformScript, false);
 		}
 
 		public void CreateXml(LegacyTaskOperation taskOperation, XElement taskOperationXml)
 		{
 			// NotifyParticipants is written with false as the default argument. Enum settings
 			// below pass their Default member in the same position.
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.NotifyParticipants, taskOperation.NotifyParticipants, false);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.Name, taskOperation.Name);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.Actor, taskOperation.Actor);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.Subject, taskOperation.Subject);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.WorkflowForm, taskOperation.WorkflowForm);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.WorkflowFormData, taskOperation.WorkflowFormData);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.EntityTransformName, taskOperation.EntityTransformName);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.OnCloseWorkflowForm, taskOperation.OnCloseWorkflowForm);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.NotifyParticipants, taskOperation.NotifyParticipants, false);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.Name, taskOperation.Name);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.Actor, taskOperation.Actor);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.Subject, taskOperation.Subject);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.WorkflowForm, taskOperation.WorkflowForm);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.WorkflowFormData, taskOperation.WorkflowFormData);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.EntityTransformName, taskOperation.EntityTransformName);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.OnCloseWorkflowForm, taskOperation.OnCloseWorkflowForm);
 			// This is written as plain text through ToString, to match the string parse used when
 			// reading.
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.AddNavigateLinkToNotification, taskOperation.AddNavigateLinkToNotification.ToString());
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.UniqueParticipants, taskOperation.UniqueParticipants, BooleanType.Default);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.UpdateIfExists, taskOperation.UpdateIfExists, BooleanType.Default);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.ReassignDisabled, taskOperation.ReassignDisabled, BooleanType.Default);
-			taskOperationXml.SetValue(LegacyTaskOperation.Names.ParticipantMode, taskOperation.ParticipantMode, WorkflowParticipantMode.Default);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.AddNavigateLinkToNotification, taskOperation.AddNavigateLinkToNotification.ToString());
+			taskOperationXml.SetValue(LegacyTaskOperationXml.UniqueParticipants, taskOperation.UniqueParticipants, BooleanType.Default);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.UpdateIfExists, taskOperation.UpdateIfExists, BooleanType.Default);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.ReassignDisabled, taskOperation.ReassignDisabled, BooleanType.Default);
+			taskOperationXml.SetValue(LegacyTaskOperationXml.ParticipantMode, taskOperation.ParticipantMode, WorkflowParticipantMode.Default);
 			
-			_scriptSettingsLoader.CreateInParentXml(taskOperationXml, LegacyTaskOperation.Names.PlatformScript, taskOperation.PlatformScript);
+			_scriptSettingsLoader.CreateInParentXml(taskOperationXml, LegacyTaskOperationXml.PlatformScript, taskOperation.PlatformScript);
 			
 			// Step is written only when present, so a null Step round-trips as an absent step
 			// name.
 			if (taskOperation.Step != null)
 			{
-				taskOperationXml.SetValue(LegacyTaskOperation.Names.StepName, taskOperation.Step.Name);
+				taskOperationXml.SetValue(LegacyTaskOperationXml.StepName, taskOperation.Step.Name);
 			}
 			
 			// Empty notification and auto-action lists are not written, so on reload they stay at

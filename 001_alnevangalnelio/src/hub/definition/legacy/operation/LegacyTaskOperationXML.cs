@@ -9,6 +9,8 @@ public static class LegacyTaskOperationXml
 {
     public const string NotifyParticipants = nameof(NotifyParticipants);
 
+    public const string Name = nameof(Name);
+
     public const string Actor = nameof(Actor);
 
     public const string Subject = nameof(Subject);
@@ -34,6 +36,8 @@ public static class LegacyTaskOperationXml
     public const string Notification = nameof(Notification);
 
     public const string AutoActions = nameof(AutoActions);
+
+    public const string Commands = nameof(Commands);
 
     /// <summary>
     /// Same text as HubOperationXML.TaskOperation.

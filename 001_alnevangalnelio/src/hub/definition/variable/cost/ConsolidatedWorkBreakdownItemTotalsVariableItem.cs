@@ -5,7 +5,6 @@ using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.property;
 using alnevan.galnelio.utility;
 using Action = System.Action;
-using Environment = alnevan.galnelio.hub.definition.visual.Environment;
 
 namespace alnevan.galnelio.hub.definition.variable.cost
 {

@@ -13,7 +13,7 @@ public class AutoSumBehavior : VisualBehavior
 	/// Contains the names of properties used in <see cref="AutoSumBehavior"/>
 	/// class.
 	/// </summary>
-	private static class Names
+	internal static class Names
 	{
 		/// <summary>
 		/// The auto-sum behavior.

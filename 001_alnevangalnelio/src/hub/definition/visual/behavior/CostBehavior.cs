@@ -7,6 +7,7 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.cost.feature.configuration;
 using alnevan.galnelio.entity.cost;
 using alnevan.galnelio.property;
+using alnevan.galnelio.resourcebuilder;
 
 /// <summary>
 /// Provides behavior for the Cost visual.

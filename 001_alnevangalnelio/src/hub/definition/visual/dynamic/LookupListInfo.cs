@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using alnevan.generators;
-using alnevan.galnelio.freight;
 using alnevan.galnelio.hub.view;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
@@ -23,10 +22,10 @@ public partial class LookupListInfo : Propertied, IBuild
     /// <summary>
     /// Returns an empty sequence when nothing is stored, never null.
     /// </summary>
-    public IEnumerable<string> DynamicAttributesUsingLookupList() => Properties.Strings("DynamicAttributesUsingLookupList", lazyMaterialization: true) ?? Enumerable.Empty<string>();
+    public IEnumerable<string> DynamicAttributesUsingLookupList() => Properties.Strings("DynamicAttributesUsingLookupList", true) ?? Enumerable.Empty<string>();
     public LookupListInfo DynamicAttributesUsingLookupList(IEnumerable<string> names)
     {
-        Properties.Strings("DynamicAttributesUsingLookupList", names, lazyMaterialization: true);
+        Properties.Strings("DynamicAttributesUsingLookupList", names, true);
 
         return this;
     }

@@ -7,7 +7,6 @@ using alnevan.generators;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.assignment;
-using alnevan.galnelio.hub.query.filter;
 using alnevan.galnelio.hub.query.sort;
 using alnevan.galnelio.hub.validation;
 using alnevan.galnelio.property;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
-using alnevan.galnelio.reflection.reference;
 
 namespace alnevan.galnelio.hub.definition.visual.system
 {

@@ -1,7 +1,5 @@
-using System.Data;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
-using alnevan.galnelio.reflection.reference;
 
 namespace alnevan.galnelio.hub.definition.visual.system
 {
