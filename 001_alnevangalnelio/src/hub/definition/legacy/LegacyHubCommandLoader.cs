@@ -35,7 +35,7 @@ namespace alnevan.galnelio.hub.definition.legacy
             var visibleWhenXml = hubCommandXml.Element("VisibleWhen");
             if (visibleWhenXml != null)
             {
-                var visibleWhenLoader = new condition.loader.ConditionalLoader();
+                var visibleWhenLoader = new alnevan.galnelio.condition.loader.ConditionalLoader();
                 // Replaces the list that was created by the constructor.
                 hubCommand.VisibleWhen = visibleWhenLoader.CreateListFromXml(visibleWhenXml, false);
             }
@@ -60,7 +60,7 @@ namespace alnevan.galnelio.hub.definition.legacy
             // saving fail.
             if (hubCommand.VisibleWhen.Count > 0)
             {
-                var visibleWhenLoader = new condition.loader.ConditionalLoader();
+                var visibleWhenLoader = new alnevan.galnelio.condition.loader.ConditionalLoader();
                 hubCommandXml.Add(visibleWhenLoader.CreateXmlFromList(hubCommand.VisibleWhen, "VisibleWhen"));
             }
         }

@@ -5,7 +5,6 @@ using alnevan.galnelio.hub.query.grouping;
 using alnevan.galnelio.property;
 using System.ComponentModel;
 using System.Linq;
-using static alnevan.galnelio.hub.definition.dashboard.widget.data.DataSourceDef;
 
 namespace alnevan.galnelio.hub.definition.dashboard.widget.data
 {

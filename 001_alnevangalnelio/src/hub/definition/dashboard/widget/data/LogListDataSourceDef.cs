@@ -1,6 +1,5 @@
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
-using static alnevan.galnelio.hub.definition.dashboard.widget.data.DataSourceDef;
 using System.Collections.Generic;
 
 namespace alnevan.galnelio.hub.definition.dashboard.widget.data
