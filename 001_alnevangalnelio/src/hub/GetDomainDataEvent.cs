@@ -1,4 +1,5 @@
 using System;
+using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub
 {

@@ -1,3 +1,4 @@
+using alnevan.galnelio.property;
 namespace alnevan.galnelio.hub
 {
     /// <summary>

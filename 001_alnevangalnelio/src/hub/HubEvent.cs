@@ -5,9 +5,9 @@ using alnevan.galnelio.hostservicelog;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.directive;
 using alnevan.galnelio.hub.bindingSource;
-using alnevan.galnelio.transaction;
 using alnevan.galnelio.service;
 using alnevan.galnelio.userevent;
+using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub
 {

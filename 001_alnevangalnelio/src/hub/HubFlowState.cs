@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
-using alnevan.galnelio.app.framework;
 using alnevan.galnelio.hub.definition.activity;
 using alnevan.galnelio.hub.data;
 using alnevan.galnelio.hub.step;
 using alnevan.galnelio.property;
-using alnevan.galnelio.sharing;
 using alnevan.galnelio.hub.entity;
 
 namespace alnevan.galnelio.hub

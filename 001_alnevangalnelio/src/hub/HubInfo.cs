@@ -9,16 +9,13 @@ using alnevan.galnelio.hub.definition.activity;
 using alnevan.galnelio.hub.definition.navigation;
 using alnevan.galnelio.hub.definition.request;
 using alnevan.galnelio.hub.delete;
-using alnevan.galnelio.hub.event_;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.application;
 using alnevan.galnelio.hub.form;
 using alnevan.galnelio.hub.definition.feed;
 using alnevan.galnelio.hub.data;
 using alnevan.galnelio.data;
 using alnevan.galnelio.hub.step;
 using alnevan.galnelio.property;
-using alnevan.galnelio.sharing;
 
 namespace alnevan.galnelio.hub
 {

@@ -11,6 +11,7 @@ using alnevan.galnelio.hub.query.sort;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.hub.condition;
+using Explicit = alnevan.galnelio.hub.query.explicits.Explicit;
 
 namespace alnevan.galnelio.hub
 {

@@ -17,6 +17,7 @@ using Boolean = alnevan.galnelio.hub.definition.assignment.Boolean;
 using DateTime = alnevan.galnelio.hub.definition.assignment.DateTime;
 using MappingHandler = alnevan.galnelio.hub.mapping.MappingHandler;
 using Number = alnevan.galnelio.hub.definition.assignment.Number;
+using Resolve = alnevan.galnelio.hub.definition.assignment.Resolve;
 
 namespace alnevan.galnelio.hub
 {

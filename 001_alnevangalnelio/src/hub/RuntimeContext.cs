@@ -181,6 +181,8 @@ namespace alnevan.galnelio.hub {
 
     public abstract string Username { get; }
 
+    public abstract bool IsPartitionHosted { get; }
+
     /// <summary>
     /// Unlike PartitionId, this can be set from outside the class hierarchy.
     /// </summary>

@@ -1,5 +1,6 @@
 using System;
 using alnevan.galnelio.hub.currency;
+using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub
 {

@@ -1,10 +1,8 @@
 using alnevan.galnelio.collection;
 using alnevan.galnelio.entity.cost;
-using alnevan.galnelio.hub.resources;
 using alnevan.galnelio.property;
 using System;
 
-using PropertyNamesResource = alnevan.galnelio.entity.cost.Properties;
 
 namespace alnevan.galnelio.hub.aspect
 {

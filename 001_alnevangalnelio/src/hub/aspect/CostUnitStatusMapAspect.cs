@@ -1,6 +1,5 @@
 using alnevan.galnelio;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.hub.mxparser;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;

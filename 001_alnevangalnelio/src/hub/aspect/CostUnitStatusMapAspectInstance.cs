@@ -3,14 +3,12 @@ using alnevan.galnelio.hub.context;
 using alnevan.galnelio.hub.definition.directive;
 using alnevan.galnelio.hub.directive;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.exception;
-using alnevan.galnelio.hub.mxparser;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.hub.entity.aspect;
-using MathParser.org.mXparser.Syntax;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using alnevan.galnelio.hub.cost;
 
 namespace alnevan.galnelio.hub.aspect
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using alnevan.galnelio.hub.definition.cost;
-using alnevan.galnelio.kql.castx;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 

@@ -1,13 +1,8 @@
 using alnevan.galnelio.entity.cost;
 using alnevan.galnelio.hub.cost;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.extension;
-using alnevan.galnelio.kql.castx;
-using alnevan.galnelio.kql.castx.printer;
-using alnevan.galnelio.log;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.parser.attribute;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

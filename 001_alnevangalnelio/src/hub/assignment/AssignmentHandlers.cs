@@ -7,13 +7,12 @@ using alnevan.galnelio.hub.context;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.assignment;
 using alnevan.galnelio.hub.definition.mapping;
-using alnevan.galnelio.hub.definition.tasks;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.expression;
-using alnevan.galnelio.hub.transaction;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.hub.condition;
+using Resolve = alnevan.galnelio.hub.definition.assignment.Resolve;
 
 namespace alnevan.galnelio.hub.assignment
 {

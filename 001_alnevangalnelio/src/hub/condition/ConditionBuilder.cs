@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.publishpoint;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub.condition

@@ -2,7 +2,6 @@ using System.Linq;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.utility.property;
 
 namespace alnevan.galnelio.hub.condition
 {

@@ -9,12 +9,9 @@ using alnevan.galnelio.hub.formatter;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.threading;
-using alnevan.galnelio.hub.link;
-using alnevan.galnelio.hub.environment;
 using alnevan.galnelio.hub.service;
 using alnevan.galnelio.cost;
 using alnevan.galnelio.cost.workbreakdown;
-using alnevan.galnelio.job;
 using alnevan.galnelio.hub.expression;
 
 namespace alnevan.galnelio.hub.condition

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.expression;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub.condition

@@ -3,7 +3,6 @@ using alnevan.galnelio.property;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.view;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.utility.property;
 
 namespace alnevan.galnelio.hub.config
 {

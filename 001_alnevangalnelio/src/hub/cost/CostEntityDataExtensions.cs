@@ -1,4 +1,3 @@
-using alnevan.galnelio.cost.attribute;
 using alnevan.galnelio.cost.feature;
 using alnevan.galnelio.cost.feature.configuration;
 using alnevan.galnelio.hub.entity;

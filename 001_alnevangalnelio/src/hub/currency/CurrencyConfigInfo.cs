@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using alnevan.galnelio.currency;
-using alnevan.galnelio.field;
 using alnevan.galnelio.property;
 using PropertyCollection = alnevan.galnelio.property.PropertyCollection;
 

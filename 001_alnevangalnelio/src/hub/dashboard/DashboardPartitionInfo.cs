@@ -1,3 +1,4 @@
+using alnevan.galnelio.currency;
 namespace alnevan.galnelio.hub.dashboard
 {
     using System.Linq;

@@ -1,3 +1,4 @@
+using alnevan.galnelio.parameter;
 namespace alnevan.galnelio.hub.data
 {
     using System.Collections.Generic;

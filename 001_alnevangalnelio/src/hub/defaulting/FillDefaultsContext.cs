@@ -3,7 +3,6 @@ namespace alnevan.galnelio.hub.defaulting
     using System.Collections.Generic;
     using definition.visual;
     using entity;
-    using entity.field;
     using threading;
 
     /// <summary>

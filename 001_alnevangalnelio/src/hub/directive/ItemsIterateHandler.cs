@@ -9,7 +9,6 @@ using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.entityevents;
 using alnevan.galnelio.hub.expression;
 using alnevan.galnelio.hub.formatter;
-using alnevan.galnelio.hub.metadata;
 using alnevan.galnelio.threading;
 
 namespace alnevan.galnelio.hub.directive

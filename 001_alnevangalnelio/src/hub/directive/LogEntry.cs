@@ -37,8 +37,8 @@ namespace alnevan.galnelio.hub.directive
         /// Wraps whatever collection sits under "LogInfo"; if none was stored, the wrapper receives
         /// that missing value as is.
         /// </summary>
-        public alnevan.galnelio.hub.directive.LogInfo LogInfo() => new alnevan.galnelio.hub.directive.LogInfo(Properties.Properties("LogInfo"));
-        public LogEntry LogInfo(alnevan.galnelio.hub.directive.LogInfo logInfo)
+        public alnevan.galnelio.hub.LogInfo LogInfo() => new alnevan.galnelio.hub.LogInfo(Properties.Properties("LogInfo"));
+        public LogEntry LogInfo(alnevan.galnelio.hub.LogInfo logInfo)
         {
             Properties.Properties("LogInfo", logInfo.Properties);
             return this;

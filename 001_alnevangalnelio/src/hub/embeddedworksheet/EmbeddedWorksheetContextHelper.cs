@@ -2,7 +2,6 @@ using System;
 using alnevan.galnelio.common;
 using alnevan.galnelio.feature.embeddedworksheet;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.environment;
 using alnevan.galnelio.property;
 using alnevan.galnelio.utility;
 

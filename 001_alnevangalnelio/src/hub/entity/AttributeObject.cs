@@ -1,5 +1,4 @@
 using alnevan.galnelio.dictionary;
-using alnevan.galnelio.hub.entity.mutation;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

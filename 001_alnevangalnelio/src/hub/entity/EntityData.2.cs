@@ -6,6 +6,7 @@ using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.entity.pack;
 using alnevan.galnelio.utility;
+using DateTime = System.DateTime;
 
 namespace alnevan.galnelio.hub.entity
 {

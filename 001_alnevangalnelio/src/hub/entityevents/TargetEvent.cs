@@ -1,7 +1,6 @@
 using System;
 using alnevan.galnelio.property;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.hub.environment;
 
 namespace alnevan.galnelio.hub.entityevents
 {

@@ -1,6 +1,5 @@
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.hub.query.junction;
 using alnevan.galnelio.property;
 using System;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.property;
-using alnevan.galnelio.schedule;
 
 namespace alnevan.galnelio.hub.file
 {

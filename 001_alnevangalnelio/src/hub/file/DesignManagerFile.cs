@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.json;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub.file

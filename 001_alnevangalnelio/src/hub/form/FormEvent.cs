@@ -1,10 +1,6 @@
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.modeldiff;
-using alnevan.galnelio.json;
-using alnevan.galnelio.context.message;
 using alnevan.galnelio.property;
-using alnevan.galnelio.validation;
 using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.collection;

@@ -4,11 +4,8 @@ using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.form;
 using alnevan.galnelio.hub.definition.form.behavior;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.utility;
 using alnevan.galnelio.hub.view;
-using alnevan.galnelio.json;
 using alnevan.galnelio.property;
-using alnevan.galnelio.runtime;
 using System;
 using System.Linq;
 
@@ -28,8 +25,8 @@ namespace alnevan.galnelio.hub.form
          public const string Title = nameof(Title);
          public const string Type = nameof(Type);
          public const string OperationInfos = nameof(OperationInfos);
-         public const string SourceEntityDataStrings = nameof(EntityDataExtension.SourceEntityDataStrings);
-         public const string SourceEntityDataPack = nameof(EntityDataExtension.SourceEntityDataPack);
+         public const string SourceEntityDataStrings = nameof(SourceEntityDataStrings);
+         public const string SourceEntityDataPack = nameof(SourceEntityDataPack);
          public const string ViewEvent = nameof(ViewEvent);
          public const string Files = nameof(Files);
          public const string Behaviors = nameof(Behaviors);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using alnevan.galnelio.expression;
 using alnevan.galnelio.hub.directive;
 using alnevan.galnelio.hub.context;
 using alnevan.galnelio.hub.condition;

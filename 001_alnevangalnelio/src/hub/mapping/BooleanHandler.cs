@@ -1,10 +1,7 @@
-using alnevan.galnelio.extension;
 using alnevan.galnelio.hub.context;
 using alnevan.galnelio.hub.definition.mapping;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.exception;
-using alnevan.galnelio.kdm.loader.interpreter;
 using alnevan.galnelio.threading;
 using System;
 using alnevan.galnelio.hub.condition;

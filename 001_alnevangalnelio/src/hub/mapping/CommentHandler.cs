@@ -1,14 +1,10 @@
-using alnevan.galnelio.extension;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.context;
-using alnevan.galnelio.kdm.loader;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.hub.definition.mapping;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.exception;
-using alnevan.galnelio.kdm.loader.interpreter;
 using System;
 using System.Collections.Generic;
 using alnevan.galnelio.utility;

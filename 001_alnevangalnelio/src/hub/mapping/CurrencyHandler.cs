@@ -1,11 +1,8 @@
-using alnevan.galnelio.extension;
 using alnevan.galnelio.hub.context;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.mapping;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.hub.exception;
-using alnevan.galnelio.kdm.loader.interpreter;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;
 

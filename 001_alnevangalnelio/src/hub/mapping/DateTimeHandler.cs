@@ -1,7 +1,6 @@
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.context;
-using alnevan.galnelio.hub.definition.context;
 using alnevan.galnelio.hub.definition.mapping;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.threading;

@@ -8,7 +8,6 @@ using alnevan.galnelio.property;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.hub.expression;
-using alnevan.galnelio.json;
 using Jint;
 
 namespace alnevan.galnelio.hub.mapping

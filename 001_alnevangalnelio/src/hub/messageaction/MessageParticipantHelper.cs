@@ -10,10 +10,8 @@ using alnevan.galnelio.email;
 using alnevan.galnelio.common;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.hub.condition;
-using alnevan.galnelio.kdm.loader;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.extension;
 using alnevan.galnelio.group;
 
 namespace alnevan.galnelio.hub.messageaction

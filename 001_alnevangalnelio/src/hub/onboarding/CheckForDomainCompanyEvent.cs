@@ -1,4 +1,3 @@
-using alnevan.galnelio.hub.hubevent;
 using alnevan.galnelio.property;
 using System;
 

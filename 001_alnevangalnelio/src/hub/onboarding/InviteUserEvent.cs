@@ -1,5 +1,4 @@
 using System;
-using alnevan.galnelio.hub.hubevent;
 using alnevan.galnelio.onboarding;
 using alnevan.galnelio.property;
 

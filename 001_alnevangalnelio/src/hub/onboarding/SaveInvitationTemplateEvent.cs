@@ -1,6 +1,5 @@
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.property;
-using alnevan.galnelio.util;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.task;
 using alnevan.galnelio.onboarding;
 using alnevan.galnelio.property;
-using alnevan.galnelio.resource.rest;
-using alnevan.galnelio.util;
 
 namespace alnevan.galnelio.hub.onboarding
 {

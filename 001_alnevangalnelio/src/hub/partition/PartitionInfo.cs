@@ -4,7 +4,6 @@ using System.Linq;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.contact;
 using alnevan.galnelio.property;
-using alnevan.galnelio.tools;
 using alnevan.galnelio.weather;
 
 namespace alnevan.galnelio.hub.partition

@@ -1,4 +1,3 @@
-using alnevan.galnelio.hub.hubevent;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.property;
 using System.Collections.Generic;

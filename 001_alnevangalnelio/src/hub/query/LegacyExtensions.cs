@@ -5,7 +5,6 @@ using alnevan.galnelio.data;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.query.sort;
-using alnevan.galnelio.log;
 
 namespace alnevan.galnelio.hub.query
 {

@@ -13,7 +13,6 @@ using alnevan.galnelio.hub.query.match;
 using alnevan.galnelio.hub.query.processor;
 using alnevan.galnelio.hub.query.scalarexplicits;
 using alnevan.galnelio.hub.query.sort;
-using alnevan.galnelio.hub.task;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;
 

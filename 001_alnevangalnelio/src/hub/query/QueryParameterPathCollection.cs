@@ -1,5 +1,4 @@
 using alnevan.galnelio.collection;
-using alnevan.galnelio.hub.conditions;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.hub.query

@@ -1,6 +1,7 @@
 using alnevan.galnelio.app.documenttask;
 using alnevan.galnelio.parameter;
 using alnevan.galnelio.property;
+using System.Collections.Generic;
 
 namespace alnevan.galnelio.hub.step;
 

@@ -1,3 +1,4 @@
+using System;
 namespace alnevan.galnelio.hub.validation;
 
 /// <summary>

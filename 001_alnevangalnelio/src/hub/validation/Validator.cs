@@ -1,6 +1,7 @@
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.expression;
+using System;
 
 namespace alnevan.galnelio.hub.validation
 {

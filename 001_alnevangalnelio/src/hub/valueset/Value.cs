@@ -1,6 +1,7 @@
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
+using System;
 
 namespace alnevan.galnelio.hub.valueset;
 

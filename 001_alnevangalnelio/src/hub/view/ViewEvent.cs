@@ -7,8 +7,6 @@ using alnevan.galnelio.hub.location;
 using alnevan.galnelio.hub.query.processor;
 using alnevan.galnelio.entity;
 
-using alnevan.galnelio.px.compat;
-using alnevan.galnelio.px.compat.dictionary;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 
@@ -19,8 +17,6 @@ using alnevan.galnelio.dictionary;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.hub.security;
-using alnevan.galnelio.hub.visual;
 using alnevan.galnelio.hub.cost;
 using alnevan.galnelio.hub.command;
 using alnevan.galnelio.hub.definition.cost;

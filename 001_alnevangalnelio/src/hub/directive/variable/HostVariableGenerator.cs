@@ -7,7 +7,6 @@ using alnevan.galnelio.calendar;
 using alnevan.galnelio.cost.workbreakdown;
 using alnevan.galnelio.currency;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.entity.datamodel;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.variable;

@@ -5,7 +5,6 @@ using alnevan.galnelio.data.builder;
 using alnevan.galnelio.data;
 using alnevan.galnelio.dictionary;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.helpers;
 using alnevan.galnelio.hub.context;
 using alnevan.galnelio.hub.definition.directive;
 using alnevan.galnelio.hub.definition.variable;
@@ -14,7 +13,6 @@ using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.entityevents;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.hub.query;
-using alnevan.galnelio.hub.querychain;
 using alnevan.galnelio.hub.query.datafunction;
 using alnevan.galnelio.hub.query.processor;
 

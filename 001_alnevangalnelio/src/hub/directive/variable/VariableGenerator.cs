@@ -10,7 +10,6 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.currency;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.data;
-using alnevan.galnelio.entity.data.filter;
 using alnevan.galnelio.hub.directive.variable;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.condition;
@@ -23,9 +22,11 @@ using alnevan.galnelio.hub.query;
 using alnevan.galnelio.hub.query.explicits;
 using alnevan.galnelio.hub.query.sort;
 using alnevan.galnelio.kpi.domain.admin.calendar;
-using alnevan.galnelio.kpi.domain.admin.configuration;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;
+using CalendarConfiguration = alnevan.galnelio.calendar.CalendarConfiguration;
+using CalendarRuleConfiguration = alnevan.galnelio.calendar.CalendarRuleConfiguration;
+using DateTime = System.DateTime;
 
 namespace alnevan.galnelio.hub.directive.variable
 {

@@ -1,4 +1,3 @@
-using alnevan.galnelio.hub.@event;
 using alnevan.galnelio.hub.expression;
 using alnevan.galnelio.hub.definition.variable;
 

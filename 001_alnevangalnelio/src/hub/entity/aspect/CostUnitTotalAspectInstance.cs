@@ -3,7 +3,6 @@ using alnevan.galnelio.hub.aspect;
 using alnevan.galnelio.hub.cost;
 using alnevan.galnelio.hub.definition.cost;
 using alnevan.galnelio.hub.entity;
-using alnevan.galnelio.hub.mxparser;
 using System;
 using System.Linq;
 

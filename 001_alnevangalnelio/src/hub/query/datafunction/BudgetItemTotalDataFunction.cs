@@ -1,5 +1,4 @@
 using System;
-using alnevan.galnelio.hub.query.filter;
 using alnevan.galnelio.parameter;
 using alnevan.galnelio.property;
 using alnevan.galnelio.hub.entity;
