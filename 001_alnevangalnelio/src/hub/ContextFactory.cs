@@ -160,6 +160,17 @@ namespace alnevan.galnelio.hub
             }
         }
         /// <summary>
+        /// Starts the argument builders of the contexts that handlers create for nested runs.
+        /// </summary>
+        public static class ModelContext
+        {
+            public static MappingContextBuilder Mapping(IHubContextProvider contextProvider)
+            {
+                return new MappingContextBuilder(contextProvider);
+            }
+        }
+
+        /// <summary>
         /// Keyed by interface type. Registering the same interface again replaces the earlier
         /// entry.
         /// </summary>

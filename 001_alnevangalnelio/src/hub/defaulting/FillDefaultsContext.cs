@@ -20,9 +20,14 @@ namespace alnevan.galnelio.hub.defaulting
         public bool FillHubPath { get; protected set; }
         public NewEntityBatchDefaultContext NewEntityBatchDefaultContext { get; protected set; }
 
+        /// <summary>
+        /// False fills only the entity itself and creates no child entities from required defaults.
+        /// </summary>
+        public bool FillChildren { get; protected set; }
+
         public FillDefaultsContext(EntityData parent, alnevan.galnelio.entity.EntityDefAttribute parentEntityDefAttribute,
-            bool suggestAdditionalAutoNumbers, bool suppressAutoNumberParent = false, bool fillHubPath = false,
-            NewEntityBatchDefaultContext newEntityBatchDefaultContext = null) : base(true)
+            bool suggestAdditionalAutoNumbers = false, bool suppressAutoNumberParent = false, bool fillHubPath = false,
+            NewEntityBatchDefaultContext newEntityBatchDefaultContext = null, bool fillChildren = true) : base(true)
         {
             Parent = parent;
             ParentEntityDefAttribute = parentEntityDefAttribute;
@@ -33,6 +38,7 @@ namespace alnevan.galnelio.hub.defaulting
             AutoNumberDefaults = new List<AutoNumberDefaults>();
             FillHubPath = fillHubPath;
             NewEntityBatchDefaultContext = newEntityBatchDefaultContext;
+            FillChildren = fillChildren;
         }
     }
 }

@@ -13,7 +13,7 @@ using alnevan.galnelio.hub.query;
 using alnevan.galnelio.navigation;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;
-using ContextFactory=alnevan.galnelio.hub.context.ContextFactory;
+using ContextFactory=alnevan.galnelio.hub.ContextFactory;
 
 namespace alnevan.galnelio.hub.mapping
 {
