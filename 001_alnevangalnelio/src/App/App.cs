@@ -1,12 +1,10 @@
 using alnevan.galnelio.appresource;
 using alnevan.galnelio.appservice;
 using alnevan.galnelio.loader;
-using alnevan.galnelio.validate;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using alnevan.galnelio.@static;
 using alnevan.galnelio.sorting;
 using alnevan.galnelio.feature;
 using alnevan.galnelio.import.appImport;
@@ -29,10 +27,11 @@ using alnevan.galnelio.property;
 using alnevan.galnelio.app.launch;
 using alnevan.galnelio.license;
 using alnevan.galnelio.hub.definition.feed;
-using alnevan.galnelio.content.resolve;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.app.dynamic;
 using alnevan.galnelio.script;
+using HubDef = alnevan.galnelio.hub.definition.HubDef;
+using HubDefCollection = alnevan.galnelio.hub.definition.HubDefCollection;
 
 namespace alnevan.galnelio.app
 {

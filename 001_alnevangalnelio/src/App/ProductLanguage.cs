@@ -1,4 +1,3 @@
-using alnevan.galnelio.attribute;
 using System.ComponentModel;
 
 namespace alnevan.galnelio.app

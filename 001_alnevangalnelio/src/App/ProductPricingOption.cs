@@ -1,4 +1,3 @@
-using alnevan.galnelio.attribute;
 using alnevan.galnelio.resourcebuilder.attribute;
 using System.ComponentModel;
 

@@ -1,4 +1,3 @@
-using alnevan.galnelio.attribute;
 using System.Collections.Generic;
 using System.ComponentModel;
 

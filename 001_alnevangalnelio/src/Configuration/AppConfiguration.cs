@@ -7,11 +7,9 @@ using alnevan.galnelio.data;
 using alnevan.galnelio.dataview;
 using alnevan.galnelio.configuration.loader;
 using alnevan.galnelio.eula;
-using alnevan.galnelio.exportimport;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.publishing;
 using alnevan.galnelio.property;
-using alnevan.galnelio.sharing;
 
 namespace alnevan.galnelio.configuration
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.enumerated;
 using alnevan.galnelio.group;
 using alnevan.galnelio.property;
 

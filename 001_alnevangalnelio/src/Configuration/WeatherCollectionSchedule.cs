@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using alnevan.galnelio.entity;
-using alnevan.galnelio.serialization;
 using alnevan.galnelio.weather;
 
 namespace alnevan.galnelio.configuration

@@ -4,7 +4,6 @@ using alnevan.galnelio.configuration.loader;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.serialization;
 
 namespace alnevan.galnelio.configuration
 {

@@ -2,7 +2,7 @@ using alnevan.environment;
 using alnevan.galnelio.navigation;
 using System;
 
-namespace alnevan.galnelio.Launch
+namespace alnevan.galnelio.launch
 {
     public static class LaunchLinkHelper
     {

@@ -1,7 +1,6 @@
 using alnevan.galnelio.controller;
 using alnevan.galnelio.property;
 using alnevan.galnelio.service;
-using alnevan.galnelio.serialization;
 using alnevan.galnelio.app;
 
 namespace alnevan.galnelio.applist

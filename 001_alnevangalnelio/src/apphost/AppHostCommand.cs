@@ -1,8 +1,6 @@
 using alnevan.galnelio.controller;
-using alnevan.galnelio.hub.appinfo;
 using alnevan.galnelio.property;
 using alnevan.galnelio.service;
-using alnevan.galnelio.serialization;
 using System.Runtime.Serialization;
 
 namespace alnevan.galnelio.apphost

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Linq;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.loader;
-using alnevan.galnelio.validation;
 
 namespace alnevan.galnelio.appresource
 {

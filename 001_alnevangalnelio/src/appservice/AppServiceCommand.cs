@@ -2,7 +2,6 @@ using alnevan.galnelio.controller;
 using alnevan.galnelio.property;
 using alnevan.galnelio.service;
 using alnevan.galnelio.service.loader;
-using alnevan.galnelio.serialization;
 
 namespace alnevan.galnelio.appservice
 {

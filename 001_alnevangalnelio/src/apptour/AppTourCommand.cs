@@ -1,6 +1,5 @@
 using alnevan.galnelio.property;
 using alnevan.galnelio.service;
-using alnevan.galnelio.serialization;
 
 namespace alnevan.galnelio.apptour
 {

@@ -1,7 +1,6 @@
 using alnevan.galnelio.controller;
 using alnevan.galnelio.property;
 using alnevan.galnelio.service;
-using alnevan.galnelio.serialization;
 
 namespace alnevan.galnelio.autonumber
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Text;
 using loader = alnevan.galnelio.data.loader;
-using Loader = alnevan.galnelio.loader.Loader;
+using Loader = alnevan.galnelio.loader.LoaderAttribute;
 
 namespace alnevan.galnelio.data
 {

@@ -18,7 +18,6 @@ using alnevan.galnelio.service.save;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.workflow;
-using StringExtensions = alnevan.galnelio.utility.StringExtensions;
 
 namespace alnevan.galnelio.data
 {

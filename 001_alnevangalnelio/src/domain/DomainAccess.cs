@@ -10,6 +10,7 @@ using alnevan.galnelio.environmentcopy.access;
 using alnevan.galnelio.property;
 using alnevan.galnelio.timezone;
 using alnevan.galnelio.timezone.loader;
+using TimeZone = alnevan.galnelio.timezone.TimeZone;
 
 namespace alnevan.galnelio.domain
 {

@@ -1,7 +1,4 @@
-using alnevan.galnelio.logging;
-using alnevan.galnelio.value;
 using System.Collections.Generic;
-using static alnevan.galnelio.entity.EntityConstants;
 
 
 namespace alnevan.galnelio.entity

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using alnevan.generators;
-using alnevan.galnelio.attributes;
-using alnevan.galnelio.invalidation;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 

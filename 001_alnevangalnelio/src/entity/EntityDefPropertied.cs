@@ -24,8 +24,6 @@ using alnevan.galnelio.permission;
 using alnevan.galnelio.property;
 using alnevan.galnelio.script;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.security.fingerprint;
-using alnevan.galnelio.services.data;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.app;
 using alnevan.galnelio.capablity;

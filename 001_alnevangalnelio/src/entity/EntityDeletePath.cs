@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.data.file;
-using alnevan.galnelio.entity.metadata;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 

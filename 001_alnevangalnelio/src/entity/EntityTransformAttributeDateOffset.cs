@@ -1,5 +1,3 @@
-using alnevan.galnelio.datatype;
-using alnevan.galnelio.logging;
 
 namespace alnevan.galnelio.entity
 {

@@ -1,11 +1,6 @@
-using alnevan.galnelio.entity.def;
-using alnevan.galnelio.entity.def.attribute;
-using alnevan.galnelio.entity.def.option;
-using alnevan.galnelio.localization;
 using alnevan.galnelio.option;
 using alnevan.galnelio.permission;
 using System.Collections.Generic;
-using static alnevan.galnelio.entity.EntityConstants;
 
 namespace alnevan.galnelio.entity
 {

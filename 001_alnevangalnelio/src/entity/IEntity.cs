@@ -1,8 +1,3 @@
-using alnevan.galnelio.entity.def;
-using alnevan.galnelio.entity.def.attribute;
-using alnevan.galnelio.localization;
-using alnevan.galnelio.logging;
-using alnevan.galnelio.util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

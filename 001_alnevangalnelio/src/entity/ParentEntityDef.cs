@@ -39,5 +39,10 @@ namespace alnevan.galnelio.entity
 		{
 			base.onPropertiesSet();
 		}
+
+		// Every setting here is a single value, so there is no list collection to create before building.
+		void IBuild.Prepare()
+		{
+		}
 	}
 }

@@ -3,6 +3,7 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.share;
+using alnevan.galnelio.entityflow.loader;
 
 namespace alnevan.galnelio.entityflow
 {

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.session;
 using alnevan.galnelio.property;
-using alnevan.galnelio.query;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.import

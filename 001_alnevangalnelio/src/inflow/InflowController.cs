@@ -1,7 +1,6 @@
 using alnevan.galnelio.command;
 using alnevan.galnelio.common;
 using alnevan.galnelio.controller;
-using alnevan.galnelio.controller.response;
 using alnevan.galnelio.inflow.loader;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.utility;

@@ -1,3 +1,4 @@
+using alnevan.galnelio.inflow;
 using System.Collections.Generic;
 using alnevan.galnelio.parameter;
 

@@ -1,4 +1,4 @@
-using alnevan.galnelio.outflow.operation;
+using alnevan.galnelio.inflow.operation;
 using System.Collections.Generic;
 
 namespace alnevan.galnelio.outflow

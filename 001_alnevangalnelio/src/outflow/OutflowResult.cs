@@ -1,4 +1,3 @@
-using alnevan.galnelio.serialization;
 using System.Collections.Generic;
 
 namespace alnevan.galnelio.outflow

@@ -1,5 +1,4 @@
 using alnevan.galnelio.entity;
-using alnevan.galnelio.serialization;
 using System;
 using System.Collections.Generic;
 

@@ -6,9 +6,7 @@ using System.Linq.Expressions;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.common;
 using alnevan.galnelio.culture.propertied;
-using alnevan.galnelio.exception;
 using alnevan.galnelio.property;
-using alnevan.galnelio.serialization;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.package

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using alnevan.galnelio.exception;
 using alnevan.galnelio.common;
 
 using alnevan.galnelio.property;

@@ -1,6 +1,4 @@
 using alnevan.galnelio.property;
-using alnevan.galnelio.serialization;
-using alnevan.galnelio.exception;
 using alnevan.galnelio.common;
 
 namespace alnevan.galnelio.package

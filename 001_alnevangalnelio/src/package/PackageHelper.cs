@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using alnevan.galnelio.common;
 using alnevan.galnelio.property;
-using alnevan.galnelio.serialization;
 using alnevan.galnelio.storage;
-using alnevan.galnelio.exception;
 using System.IO;
 
 namespace alnevan.galnelio.package

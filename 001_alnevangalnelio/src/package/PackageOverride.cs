@@ -1,5 +1,4 @@
 using alnevan.galnelio.property;
-using alnevan.galnelio.exception;
 using alnevan.galnelio.common;
 using alnevan.galnelio.utility;
 

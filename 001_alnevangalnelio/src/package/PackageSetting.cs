@@ -1,6 +1,5 @@
 using alnevan.galnelio.common;
 using alnevan.galnelio.property;
-using alnevan.galnelio.exception;
 
 namespace alnevan.galnelio.package
 {

@@ -1,7 +1,5 @@
 using alnevan.galnelio.property;
-using alnevan.galnelio.exception;
 using alnevan.galnelio.common;
-using alnevan.galnelio.localization;
 
 namespace alnevan.galnelio.package
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 
 using alnevan.galnelio.property;
-using alnevan.galnelio.exception;
 using alnevan.galnelio.common;
 using alnevan.galnelio.resourcebuilder.attribute;
 

@@ -3,7 +3,6 @@ using alnevan.galnelio.common;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.directive;
-using alnevan.galnelio.serialization;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.ui.loader;

@@ -1,7 +1,6 @@
 using alnevan.galnelio.appresource;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.ui;
-using alnevan.galnelio.ui.base_;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.workflow.loader;
 using System.Collections.Generic;

@@ -1,4 +1,6 @@
 using System;
+using alnevan.galnelio.collection;
+using alnevan.galnelio.hub.definition.mapping;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.resourcebuilder.attribute;

@@ -1,6 +1,5 @@
 using System;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.entitydef;
 using alnevan.galnelio.hub.definition.mapper;
 using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.property;

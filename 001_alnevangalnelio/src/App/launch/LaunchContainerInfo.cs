@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 using alnevan.generators;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;

@@ -15,7 +15,6 @@ using alnevan.galnelio.eula;
 using alnevan.galnelio.eula.loader;
 using alnevan.galnelio.feature;
 using alnevan.galnelio.hub.definition.chronicle;
-using alnevan.galnelio.id;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.license.loader;
 using alnevan.galnelio.mobile;

@@ -14,18 +14,14 @@ using alnevan.galnelio.sharefilters;
 using alnevan.galnelio.triggers;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.property;
-using alnevan.galnelio.property.loader;
 using alnevan.galnelio.app.supplement;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.sorting;
 using alnevan.galnelio.mobile;
 using alnevan.galnelio.autosequence;
 using alnevan.galnelio.app.deployment;
-using alnevan.galnelio.app.licensing.loader;
-using alnevan.galnelio.app.version.loader;
 using alnevan.galnelio.attributegroup;
 using alnevan.galnelio.import.appImport;
-using alnevan.galnelio.helper;
 using alnevan.galnelio.app.launch;
 using alnevan.galnelio.app.media;
 using alnevan.galnelio.hub.definition.feed;
@@ -34,15 +30,12 @@ using alnevan.galnelio.cost;
 using alnevan.galnelio.appservice;
 using alnevan.galnelio.package;
 using alnevan.galnelio.app.package;
-using alnevan.galnelio.loader.cache;
 using alnevan.galnelio.app.documenttask;
 using alnevan.galnelio.app.setting;
 using alnevan.galnelio.app.calculation;
 using alnevan.galnelio.app.parts;
 using alnevan.galnelio.App.recurrence;
-using alnevan.galnelio.Session;
-using alnevan.galnelio.app.cosmos;
-using alnevan.galnelio.json;
+using alnevan.galnelio.session;
 
 namespace alnevan.galnelio.app.loader
 {

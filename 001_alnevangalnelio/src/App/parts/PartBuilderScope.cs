@@ -1,9 +1,4 @@
-using alnevan.galnelio.env;
-using alnevan.galnelio.env.net;
-using alnevan.galnelio.http;
-using alnevan.galnelio.model;
 using alnevan.galnelio.property;
-using alnevan.galnelio.resource;
 using alnevan.galnelio.session;
 using alnevan.galnelio.threading;
 using System.Collections.Generic;

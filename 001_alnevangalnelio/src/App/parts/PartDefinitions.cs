@@ -14,6 +14,8 @@ using alnevan.galnelio.hub.query;
 using alnevan.galnelio.property;
 using System.Collections.Generic;
 using System.Linq;
+using Form = alnevan.galnelio.hub.definition.form.Form;
+using Log = alnevan.galnelio.hub.definition.Log;
 
 namespace alnevan.galnelio.app.parts
 {

@@ -3,12 +3,10 @@ using alnevan.galnelio.common;
 using alnevan.galnelio.command;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.cost.feature.configuration;
-using alnevan.galnelio.portal;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 using alnevan.galnelio.service;
 using alnevan.galnelio.service.execute;
-using alnevan.galnelio.types;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.app.setting

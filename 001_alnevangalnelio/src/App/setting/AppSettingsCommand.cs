@@ -3,12 +3,6 @@ using alnevan.galnelio.app.setting;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 using alnevan.galnelio.service;
-using alnevan.galnelio.serialization;
-using alnevan.galnelio.app.setting.command;
-using alnevan.galnelio.log;
-using alnevan.galnelio.runtime;
-using alnevan.galnelio.shell;
-using alnevan.galnelio.employee;
 
 namespace alnevan.galnelio.app.setting
 {

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.portal;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.types;
 
 namespace alnevan.galnelio.app.snapshot
 {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using alnevan.generators;
 using alnevan.galnelio.collection;
-using alnevan.galnelio.configuration.hotspot;
 using alnevan.galnelio.resourcebuilder;
 
 namespace alnevan.galnelio.app.supplement

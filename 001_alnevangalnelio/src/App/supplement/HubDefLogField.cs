@@ -1,5 +1,4 @@
 using alnevan.galnelio.property;
-using alnevan.galnelio.hub.definition.property.value;
 using System;
 
 namespace alnevan.galnelio.app.supplement

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using alnevan.galnelio.property;
 using System.Xml.Linq;
-using alnevan.DataAccess;
-using alnevan.galnelio.property.assign;
-using alnevan.galnelio.security;
-using alnevan.loader;
 using alnevan.galnelio.loader;
 
 namespace alnevan.galnelio.app.supplement

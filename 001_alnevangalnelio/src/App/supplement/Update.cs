@@ -5,10 +5,8 @@ using System.Linq;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.visual;
-using alnevan.galnelio.portal;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.types;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.app.supplement

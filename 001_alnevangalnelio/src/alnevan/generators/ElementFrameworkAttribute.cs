@@ -31,6 +31,8 @@ namespace alnevan.generators
         /// Defaults to true unless a property opts out.
         /// </summary>
         public bool AppBuilderSupport { get; set; } = true;
+        public string PropertyName { get; set; }
+        public string GetDefaultExpression { get; set; }
     }
 
     sealed class StringPropertyAttribute : PropertyAttribute<string>

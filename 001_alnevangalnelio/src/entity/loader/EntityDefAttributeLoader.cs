@@ -1,7 +1,6 @@
 #region Using Statements
 
 using alnevan.galnelio.common;
-using alnevan.galnelio.enumerated;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.utility;
 
@@ -16,7 +15,6 @@ using alnevan.galnelio.property;
 using alnevan.galnelio.hub.expression;
 using alnevan.galnelio.entity.aggregate;
 using alnevan.galnelio.attributegroup;
-using alnevan.galnelio.common.exceptions;
 #endregion
 
 namespace alnevan.galnelio.entity.loader

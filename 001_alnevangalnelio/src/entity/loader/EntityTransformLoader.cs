@@ -6,8 +6,6 @@ using alnevan.galnelio.appresource;
 using alnevan.galnelio.blockscript.loader;
 using alnevan.galnelio.common;
 using alnevan.galnelio.condition.loader;
-using alnevan.galnelio.document.loader;
-using alnevan.galnelio.projection.loader;
 using alnevan.galnelio.script.loader;
 using alnevan.galnelio.utility;
 

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using alnevan.galnelio.entity.defaults;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.session;
 

@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using alnevan.galnelio.hub.input;
-using alnevan.galnelio.io;
 using alnevan.galnelio.property;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.resourcebuilder;

@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.io;
 using alnevan.galnelio.property;
-using alnevan.galnelio.hub.input;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.resourcebuilder;
 

@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.io;
 using alnevan.galnelio.property;
-using alnevan.galnelio.hub.input;
 using alnevan.galnelio.hub.condition;
 
 namespace alnevan.galnelio.feature.analytics

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using alnevan.galnelio.resourcebuilder.attribute;
-using alnevan.galnelio.io;
 using alnevan.galnelio.property;
 
 namespace alnevan.galnelio.feature.analytics

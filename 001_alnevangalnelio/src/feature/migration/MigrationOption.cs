@@ -1,4 +1,3 @@
-using alnevan.galnelio.migration.definition;
 using alnevan.galnelio.property;
 using System.Collections.Generic;
 

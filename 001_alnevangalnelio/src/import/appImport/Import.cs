@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using alnevan.galnelio.property;
-using alnevan.galnelio.migration;
 
 namespace alnevan.galnelio.import.appImport
 {

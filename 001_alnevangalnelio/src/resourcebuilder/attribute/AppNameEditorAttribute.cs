@@ -8,11 +8,14 @@ namespace alnevan.galnelio.resourcebuilder.attribute
         /// <summary>
         /// IncludeSelf defaults to false, so the current app is left out unless it is asked for.
         /// </summary>
-        public AppNameEditorAttribute(bool includeSelf = false)
+        public AppNameEditorAttribute(bool includeSelf = false, bool multiValued = false)
         {
             IncludeSelf = includeSelf;
+            MultiValued = multiValued;
         }
 
         public bool IncludeSelf { get; private set; }
+
+        public bool MultiValued { get; private set; }
     }
 }

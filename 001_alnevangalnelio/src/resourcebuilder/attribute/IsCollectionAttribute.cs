@@ -18,10 +18,10 @@ namespace alnevan.galnelio.resourcebuilder.attribute
         /// <summary>
         /// Passing false marks the member as not being a collection.
         /// </summary>
-        public IsCollectionAttribute(bool isCollection = true, params Type[] collectionTypes)
+        public IsCollectionAttribute(bool isCollection = true, params Type[] requires)
         {
             IsCollection = isCollection;
-            CollectionTypes = collectionTypes;
+            CollectionTypes = requires;
         }
 
         public bool IsCollection { get; private set; }

@@ -1,4 +1,3 @@
-using alnevan.galnelio.exceptions;
 
 namespace alnevan.galnelio.scheduling.EventScript
 {

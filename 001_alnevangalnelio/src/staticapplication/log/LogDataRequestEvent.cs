@@ -3,7 +3,6 @@ using alnevan.galnelio.condition;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.query.sort;
-using alnevan.galnelio.hub.query.property;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.share;

@@ -13,7 +13,6 @@ using alnevan.galnelio.script.loader;
 using alnevan.galnelio.property;
 using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;
-using alnevan.Interfaces;
 using alnevan.galnelio.workflow.migration;
 
 namespace alnevan.galnelio.workflow.loader

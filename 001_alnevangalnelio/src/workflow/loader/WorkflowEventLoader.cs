@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.workflow.activity.loader;
-using alnevan.Interfaces;
 
 namespace alnevan.galnelio.workflow.loader
 {

@@ -8,7 +8,6 @@ using alnevan.galnelio.session;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.ui.loader;
 using alnevan.galnelio.utility;
-using alnevan.Interfaces;
 
 namespace alnevan.galnelio.workflow.loader
 {

@@ -3,8 +3,6 @@ using System.Xml.Linq;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.loader;
-using alnevan.Interfaces;
-using alnevan.Interfaces.Workflow;
 
 namespace alnevan.galnelio.workflow.loader
 {

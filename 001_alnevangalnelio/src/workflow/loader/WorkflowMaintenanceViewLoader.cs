@@ -1,7 +1,6 @@
 using System.Xml.Linq;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.utility;
-using alnevan.Interfaces;
 
 namespace alnevan.galnelio.workflow.loader
 {

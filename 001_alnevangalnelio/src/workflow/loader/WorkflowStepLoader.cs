@@ -2,8 +2,6 @@ using System.Xml.Linq;
 using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.message.loader;
-using alnevan.galnelio.message.parameter.loader;
-using alnevan.galnelio.security.loader;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.workflow.loader

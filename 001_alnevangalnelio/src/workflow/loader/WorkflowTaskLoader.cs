@@ -1,5 +1,6 @@
 using System.Xml.Linq;
 using alnevan.galnelio.entity;
+using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;
@@ -101,6 +102,32 @@ namespace alnevan.galnelio.workflow.loader
             }
 
             return entity;
+        }
+
+        /// <summary>
+        /// The task is carried as its entity, one Entity child element, read and written through
+        /// CreateFromEntity and CreateEntity.
+        /// </summary>
+        protected override void createFromXml( XElement workflowTaskXml, WorkflowTask workflowTask )
+        {
+            var entityXml = workflowTaskXml.Element( "Entity" );
+            if ( entityXml == null )
+            {
+                return;
+            }
+
+            var loaded = CreateFromEntity( new EntityLoader( Session ).CreateFromXml( entityXml ) );
+            workflowTask.Key = loaded.Key;
+            workflowTask.WorkflowContext = loaded.WorkflowContext;
+            workflowTask.WorkflowForm = loaded.WorkflowForm;
+            workflowTask.ShortLabel = loaded.ShortLabel;
+            workflowTask.LongLabel = loaded.LongLabel;
+            workflowTask.DetailLabel = loaded.DetailLabel;
+        }
+
+        protected override void createXml( WorkflowTask workflowTask, XElement workflowTaskXml )
+        {
+            workflowTaskXml.Add( new EntityLoader( Session ).CreateXml( CreateEntity( workflowTask ) ) );
         }
 
         /// <summary>

@@ -11,6 +11,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing.Design;
 using System.Linq;
+using alnevan.galnelio.collection;
+using PropertyCollection = alnevan.galnelio.property.PropertyCollection;
 
 namespace alnevan.galnelio.app.deployment.migratedata
 {

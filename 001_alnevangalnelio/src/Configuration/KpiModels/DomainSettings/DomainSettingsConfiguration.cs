@@ -3,8 +3,6 @@ using Newtonsoft.Json.Converters;
 using alnevan.galnelio.group;
 using alnevan.galnelio.common;
 
-using ContactManager = alnevan.galnelio.user.ContactManager;
-using ContactType = alnevan.galnelio.user.ContactType;
 
 namespace alnevan.galnelio.Configuration.KpiModels.DomainSettings
 {

@@ -1,7 +1,6 @@
 using alnevan.galnelio.culture;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.validation;
-using alnevan.galnelio.validation;
 using System;
 
 namespace alnevan.galnelio.entity.data.defaultvalue

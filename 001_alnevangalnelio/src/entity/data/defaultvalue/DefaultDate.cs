@@ -2,7 +2,6 @@ using System;
 using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.session;
-using alnevan.galnelio.translation.type;
 
 namespace alnevan.galnelio.entity.data.defaultvalue
 {

@@ -1,6 +1,4 @@
 using alnevan.galnelio.hub.condition;
-using alnevan.galnelio.translation;
-using alnevan.galnelio.translation.type;
 
 namespace alnevan.galnelio.entity.data.defaultvalue
 {

@@ -1,6 +1,5 @@
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.session;
-using alnevan.galnelio.translation.type;
 
 namespace alnevan.galnelio.entity.data.defaultvalue
 {

@@ -2,7 +2,6 @@ using System;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.session;
-using alnevan.galnelio.translation.type;
 using Newtonsoft.Json.Linq;
 
 namespace alnevan.galnelio.entity.data.defaultvalue

@@ -7,7 +7,6 @@ using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder;
 using alnevan.galnelio.entity.data.defaultvalue;
-using alnevan.galnelio.translation.type;
 using alnevan.generators;
 
 namespace alnevan.galnelio.entity.data.defaultvalue

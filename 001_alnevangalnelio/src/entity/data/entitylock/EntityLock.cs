@@ -3,8 +3,6 @@ using alnevan.galnelio.entity.data.state;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.appresource;
 using alnevan.galnelio.entity.data;
-using alnevan.galnelio.entity.ordernotes;
-using alnevan.galnelio.step;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.entity.loader;

@@ -1,6 +1,5 @@
 using System;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.config;
 using alnevan.galnelio.entity.data.state.loader;
 
 namespace alnevan.galnelio.entity.data.state

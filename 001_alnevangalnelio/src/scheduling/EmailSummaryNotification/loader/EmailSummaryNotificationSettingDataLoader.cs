@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Linq;
 using alnevan.galnelio.account;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.exceptions;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.scheduling.ExtractReport;
 

@@ -28,11 +28,11 @@ namespace alnevan.galnelio.workflow.activity.loader
         protected override void createFromXml(XElement activityXml, Activity activity)
         {
             string typeString = activityXml.GetString("Type");
-            // "WebHookNotification" is accepted as an alias and mapped to WebNotification before
-            // parsing, so XML using that name still loads; writing always emits WebNotification.
+            // "WebHookNotification" is accepted as an alias and mapped to WebNotificationActivity before
+            // parsing, so XML using that name still loads; writing always emits WebNotificationActivity.
             if (typeString == "WebHookNotification")
             {
-                typeString = ActivityType.WebNotification.ToString();
+                typeString = ActivityType.WebNotificationActivity.ToString();
             }
 
             // Parse has no fallback here, unlike Mode and UseSource, so Type is effectively

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.config;
 using System.Globalization;
 
 

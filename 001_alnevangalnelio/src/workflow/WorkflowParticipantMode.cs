@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.workflow
+{
+    /// <summary>
+    /// How the participants of a workflow task are chosen.
+    /// </summary>
+    public enum WorkflowParticipantMode
+    {
+        Default
+    }
+}
