@@ -1,6 +1,5 @@
 using alnevan.galnelio.collection;
 using alnevan.galnelio.entity.data;
-using KCOOL;
 
 namespace alnevan.galnelio.cost.costcodeindex
 {

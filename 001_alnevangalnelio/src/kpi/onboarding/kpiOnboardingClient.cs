@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using alnevan.galnelio.account;
+using alnevan.galnelio.company;
 
 namespace alnevan.galnelio.kpi.onboarding
 {

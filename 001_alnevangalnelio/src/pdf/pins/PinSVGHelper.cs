@@ -1,3 +1,4 @@
+using alnevan.galnelio.desktop;
 using alnevan.galnelio.pdf.overlay;
 using alnevan.galnelio.pdf.overlay.annotations;
 using Org.BouncyCastle.Asn1.Ocsp;

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace alnevan.galnelio.kpi.domain.analytics
+{
+    /// <summary>
+    /// The analytics dashboard information of a partition. The service's fields are kept as they arrive, so the object goes back unchanged when it is sent.
+    /// </summary>
+    public class AnalyticsDashboardPartitionInfo
+    {
+        [JsonExtensionData]
+        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace alnevan.galnelio.kpi.onboarding
+{
+    /// <summary>
+    /// The service's answer to completing an onboarding invitation. The service's fields are kept as they arrive, so the object goes back unchanged when it is sent.
+    /// </summary>
+    public class CompleteInvitationResult
+    {
+        [JsonExtensionData]
+        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
+    }
+}
