@@ -1186,7 +1186,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     break;
 
                 case alnevan.galnelio.entity.EntityAttributeDataType.LongInteger:
-                    dataType = DataType.Int64;
+                    dataType = DataType.Long;
                     break;
 
                 case alnevan.galnelio.entity.EntityAttributeDataType.Integer:
