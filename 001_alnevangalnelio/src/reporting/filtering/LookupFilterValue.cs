@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using alnevan.galnelio.attribute;
-using alnevan.galnelio.entity.attribute;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
 
@@ -40,7 +38,13 @@ namespace alnevan.galnelio.reporting.filtering
             [Description("Is Empty")]
             IsEmpty,
             [Description("Is Not Empty")]
-            IsNotEmpty
+            IsNotEmpty,
+            [Description("Contains All")]
+            ContainsAll,
+            [Description("Starts With")]
+            StartsWith,
+            [Description("Ends With")]
+            EndsWith
         }
 
         public LookupFilterComparison Comparison()
