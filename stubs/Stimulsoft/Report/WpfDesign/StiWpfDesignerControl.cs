@@ -8,28 +8,15 @@ namespace Stimulsoft.Report.WpfDesign
 {
     /// <summary>
     /// The report designer. The stand-in draws no designer: it shows its title ("ribbonWindowTitle")
-    /// above the dictionary tree ("tvData"), whose DataSources item lists the report's data sources.
+    /// above the dictionary tree ("tvData") with its DataSources item.
     /// </summary>
     public class StiWpfDesignerControl : UserControl
     {
-        StiReport _report;
         readonly StiTreeViewItem _dataSources = new StiTreeViewItem { Header = "Data Sources", InternalTag = "DataSources" };
 
         public event EventHandler RefreshDesigner;
 
-        public StiReport Report
-        {
-            get { return _report; }
-            set
-            {
-                _report = value;
-                _dataSources.Items.Clear();
-                foreach (var dataSource in value?.DataSources.Items ?? new System.Collections.Generic.List<Dictionary.StiDataSource>())
-                {
-                    _dataSources.Items.Add(new TreeViewItem { Header = dataSource.Name });
-                }
-            }
-        }
+        public StiReport Report { get; set; }
 
         public void InitializeComponent()
         {
