@@ -1,0 +1,14 @@
+// Stand-in for EO.WebBrowser.Wpf: namespaces kBuilder imports without using a type of them.
+namespace EO.WebBrowser.Wpf
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace EO.WebBrowser.Runtime
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
