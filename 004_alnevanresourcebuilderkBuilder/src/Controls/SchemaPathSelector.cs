@@ -1,3 +1,5 @@
+using System.Windows.Controls;
+using System.Windows;
 using alnevan.galnelio.reporting.filtering;
 using alnevan.galnelio.utility;
 using alnevan.reporting.DataSource.Schema;

@@ -1,3 +1,7 @@
+using System.Windows.Controls;
+using System.Windows;
+using System.Linq;
+using System.Collections.Generic;
 using ICSharpCode.TreeView;
 using alnevan.resourcebuilder.kBuilder.Core;
 using System.Windows.Interactivity;

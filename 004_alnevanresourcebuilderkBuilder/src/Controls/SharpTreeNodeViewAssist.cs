@@ -1,3 +1,4 @@
+using System.Windows;
 namespace alnevan.resourcebuilder.kBuilder.Controls;
 
 /// <summary>

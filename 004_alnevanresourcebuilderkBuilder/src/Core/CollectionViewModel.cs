@@ -7,7 +7,7 @@ using System.ComponentModel;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Services;
-using alnevan.resourcebuilder.kBuilder.ViewModel.Shell;
+using alnevan.resourcebuilder.kBuilder.Shell;
 using Caliburn.Micro;
 
 

@@ -12,3 +12,15 @@ namespace alnevan.resourcebuilder.kBuilder.Core
         OwnerObservableCollection<TreeItemMenuViewModel> TreeMenuItems { get; }
     }
 }
+
+namespace alnevan.resourcebuilder.kBuilder.Core
+{
+    /// <summary>
+    /// A tree node holding a collection of view models of one type.
+    /// </summary>
+    public interface ICollectionViewModel<TViewModel> : ICollectionViewModel, System.Collections.Generic.IEnumerable<TViewModel>
+        where TViewModel : IViewModel
+    {
+        void Add(TViewModel viewModel);
+    }
+}

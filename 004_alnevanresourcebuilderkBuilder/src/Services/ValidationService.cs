@@ -1,3 +1,8 @@
+using System.Threading.Tasks;
+using System.Threading;
+using System.Linq;
+using System.Collections.Generic;
+using System;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
 using Gemini.Modules.ErrorList;

@@ -10,6 +10,8 @@ using System.Windows.Controls;
 
 namespace alnevan.resourcebuilder.kBuilder.Settings
 {
+    using Properties = alnevan.resourcebuilder.kBuilder.Settings;
+
     /// <summary>
     /// Interaction logic for ApplicationSettingsView.xaml
     /// </summary>

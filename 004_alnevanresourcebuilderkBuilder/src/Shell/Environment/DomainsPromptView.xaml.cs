@@ -1,7 +1,7 @@
 using alnevan.galnelio.domain;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Core.Model;
+using Model = alnevan.resourcebuilder.kBuilder.Shell.Environment;
 
 using MahApps.Metro.Controls;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using alnevan.galnelio.domain;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Core.Model;
+using Model = alnevan.resourcebuilder.kBuilder.Shell.Environment;
 using alnevan.resourcebuilder.kBuilder.Settings;
 
 namespace alnevan.resourcebuilder.kBuilder.Shell.Environment

@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+using System;
 using Caliburn.Micro;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Settings;
