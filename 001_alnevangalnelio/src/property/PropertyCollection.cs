@@ -848,7 +848,7 @@ namespace alnevan.galnelio.property
             return guid;
         }
 
-        public Guid? GuidOrDefault(string name, Guid? defaultValue)
+        public Guid? GuidOrDefault(string name, Guid? defaultValue = null)
         {
             Guid? ret = defaultValue;
             if (_simple.TryGetValue(name, out string retString) && System.Guid.TryParse(retString, out Guid retGuid))
@@ -973,7 +973,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public int? IntOrDefault(string name, int? defaultValue)
+        public int? IntOrDefault(string name, int? defaultValue = null)
         {
             int? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1008,7 +1008,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public double? DoubleOrDefault(string name, double? defaultValue)
+        public double? DoubleOrDefault(string name, double? defaultValue = null)
         {
             double? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1041,7 +1041,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public decimal? DecimalOrDefault(string name, decimal? defaultValue)
+        public decimal? DecimalOrDefault(string name, decimal? defaultValue = null)
         {
             decimal? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1074,7 +1074,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public bool? BoolOrDefault(string name, bool? defaultValue)
+        public bool? BoolOrDefault(string name, bool? defaultValue = null)
         {
             bool? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1126,7 +1126,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public DateTime? DateOrDefault(string name, DateTime? defaultValue)
+        public DateTime? DateOrDefault(string name, DateTime? defaultValue = null)
         {
             DateTime? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1164,7 +1164,7 @@ namespace alnevan.galnelio.property
             return ret.UtcDateTime;
         }
 
-        public DateTime? DateTimeOrDefault(string name, DateTime? defaultValue)
+        public DateTime? DateTimeOrDefault(string name, DateTime? defaultValue = null)
         {
             DateTime? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1241,7 +1241,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public long? LongOrDefault(string name, long? defaultValue)
+        public long? LongOrDefault(string name, long? defaultValue = null)
         {
             long? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);
@@ -1274,7 +1274,7 @@ namespace alnevan.galnelio.property
             return ret;
         }
 
-        public TimeSpan? TimeSpanOrDefault(string name, TimeSpan? defaultValue)
+        public TimeSpan? TimeSpanOrDefault(string name, TimeSpan? defaultValue = null)
         {
             TimeSpan? ret = defaultValue;
             _simple.TryGetValue(name, out string retString);

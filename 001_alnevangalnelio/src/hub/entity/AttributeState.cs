@@ -9,5 +9,11 @@ public enum AttributeState : byte
 
     Modified = 0x01,
 
-    Defaulted = 0x02
+    Defaulted = 0x02,
+
+    Current = 0x04,
+
+    Added = 0x08,
+
+    Copy = 0x10
 }

@@ -11,5 +11,23 @@ public enum EntityAttributeDataItemState : byte
 
     Existing = 2,
 
-    Removed = 3
+    Removed = 3,
+
+    New = 4,
+
+    Update = 5,
+
+    Unchanged = 6,
+
+    Loaded = 7,
+
+    Unpaired = 8,
+
+    CommitNew = 9,
+
+    SuppressFilter = 10,
+
+    DataExplicitOnly = 11,
+
+    CLEAR = 12
 }

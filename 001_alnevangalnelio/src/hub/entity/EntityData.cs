@@ -1099,7 +1099,7 @@ namespace alnevan.galnelio.hub.entity
             return (bool)answer;
         }
 
-        public bool BooleanOrDefault(string name, bool defaultValue)
+        public bool BooleanOrDefault(string name, bool defaultValue = false)
         {
             bool? answer = getBoolean(name);
 
@@ -1296,7 +1296,7 @@ namespace alnevan.galnelio.hub.entity
             return (decimal)answer;
         }
 
-        public decimal DecimalOrDefault(string name, decimal defaultValue)
+        public decimal DecimalOrDefault(string name, decimal defaultValue = 0m)
         {
             decimal? answer = getDecimal(name);
 
@@ -1313,7 +1313,7 @@ namespace alnevan.galnelio.hub.entity
             return getDecimal(name);
         }
 
-        public decimal CurrencyOrDefault(string name, decimal defaultValue)
+        public decimal CurrencyOrDefault(string name, decimal defaultValue = 0m)
         {
             decimal? answer = getCurrency(name);
 

@@ -1,11 +1,11 @@
 namespace alnevan.galnelio.hub.entity.pack
 {
     /// <summary>
-    /// Base of the sinks a pack reader reports to. By default each entity read becomes a new
+    /// The sink a pack reader reports to, and the base of the others. By default each entity read becomes a new
     /// EntityData, entities are not tracked, and the other callbacks leave the data as read;
     /// subclasses override the callbacks they need.
     /// </summary>
-    public abstract class PackReaderEventSink : IPackReaderEventSink
+    public class PackReaderEventSink : IPackReaderEventSink
     {
         public virtual bool TrackEntities => false;
 
