@@ -907,7 +907,7 @@ namespace alnevan.galnelio.property
             return EnumHelper<T>.Parse(ret);
         }
 
-        public T EnumOrDefault<T>(string name, T defaultValue)
+        public T EnumOrDefault<T>(string name, T defaultValue = default)
         {
             T ret;
             if (TryEnum(name, out ret) == false)
