@@ -94,6 +94,7 @@ namespace alnevan.galnelio.command
 		public const string LoadTokens = "LoadTokens";
 		public const string LockKey = "LockKey";
 		public const string LogDataRequestEvent = "LogDataRequestEvent";
+		public const string Name = "Name";
 		public const string OnlyLastChanges = "OnlyLastChanges";
 		public const string Parameters = "Parameters";
 		public const string PartitionId = "PartitionId";

@@ -7,6 +7,7 @@ using alnevan.galnelio.controller;
 using alnevan.galnelio.outflow.loader;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.utility;
+using CP = alnevan.galnelio.command.CommandParameter;
 
 namespace alnevan.galnelio.outflow
 {

@@ -1,4 +1,4 @@
-using alnevan.galnelio.inflow.operation;
+using alnevan.galnelio.outflow.operation;
 using System.Collections.Generic;
 
 namespace alnevan.galnelio.outflow

@@ -1,0 +1,10 @@
+namespace alnevan.galnelio.outflow.operation
+{
+  /// <summary>
+  /// How a transform operation turns its source entities into target items.
+  /// </summary>
+  public enum TransformType
+  {
+    Default
+  }
+}
