@@ -117,5 +117,7 @@ namespace alnevan.generators
         {
 
         }
+
+        public PropertyBool DefaultState { get; set; }
     }
 }
