@@ -208,7 +208,8 @@ public enum InstallType : byte
     /// <summary>
     /// A choice of install type for apps that do not require user data.
     /// </summary>
-    None = 2
+    None = 2,
+    Game = 3
 }
 
 /// <summary>
@@ -266,6 +267,7 @@ public enum ProductDeliveryType : byte
 /// </summary>
 public enum ProductImageType : byte
 {
+    Image = 0,
     /// <summary>
     /// There is no zero member, so the default value of this type is not a named member.
     /// </summary>
@@ -282,7 +284,8 @@ public enum ProductPriceType : byte
     /// </summary>
     Unknown = 0,
     Renewal = 1,
-    Flat = 2
+    Flat = 2,
+    NotForSale = 3
 }
 
 public enum ProductType : byte
@@ -295,6 +298,7 @@ public enum ProductType : byte
     Host = 3,
     Service = 4,
     Integration = 5,
+    Free = 6,
 }
 
 public enum ReleaseStatus

@@ -18,6 +18,10 @@ namespace alnevan.galnelio.data
     /// <summary>
     /// Include the default setting.
     /// </summary>
-    Include = 2
+    Include = 2,
+
+    AlwaysInclude = 3,
+
+    IncludeIfNonNull = 4
   }
 }

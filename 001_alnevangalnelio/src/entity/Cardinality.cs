@@ -14,6 +14,10 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// The one to many cardinality.
         /// </summary>
-        OneToMany
+        OneToMany,
+
+        ManyToMany,
+
+        ZeroToMany
     }
 }

@@ -170,6 +170,17 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// A stored name that matches no other data type.
         /// </summary>
-        Unknown
+        Unknown,
+
+        // The names below are the ones the loaders and helpers write and read; the first three
+        // stand for a value that was never set.
+        None,
+        Null,
+        Unassigned,
+        String,
+        NVarChar,
+        ShortText,
+        RecordIdentity,
+        OscSlotPosting
     }
 }

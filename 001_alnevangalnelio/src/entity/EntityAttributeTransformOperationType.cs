@@ -8,6 +8,8 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// Appends a one or more values.
         /// </summary>
+        Assign = 1,
+
         Append = 2,
 
         /// <summary>

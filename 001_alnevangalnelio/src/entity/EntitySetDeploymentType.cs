@@ -20,7 +20,8 @@ namespace alnevan.galnelio.entity
     {
         Default,
         Link,
-        Owner
+        Owner,
+        OneToOne
     }
 
     public enum EntityStorageType : byte

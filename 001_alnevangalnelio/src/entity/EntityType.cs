@@ -16,7 +16,8 @@ namespace alnevan.galnelio.entity
         Index = 5,
         Partition = 6,
         System = 7,
-        FundingExpenseItem = 8
+        FundingExpenseItem = 8,
+        Default = 9
     }
 
     /// <summary>
