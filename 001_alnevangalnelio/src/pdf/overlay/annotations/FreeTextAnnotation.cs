@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using alnevan.galnelio.geometry;
 using alnevan.galnelio.pdf.arrows;
 using alnevan.galnelio.pdf.color;
+using alnevan.galnelio.pdf.overlay.annotations.MarkupConverter;
 using alnevan.galnelio.pdf.overlay.annotations.pdfOperations;
 using alnevan.galnelio.pdf.overlay.annotations.rotation;
 using alnevan.galnelio.pdf.xelement;
