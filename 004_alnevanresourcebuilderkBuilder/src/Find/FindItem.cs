@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 using alnevan.resourcebuilder.kBuilder.Helpers;
-using alnevan.resourcebuilder.kBuilder.Services.WorkspaceService;
+using static alnevan.resourcebuilder.kBuilder.Services.WorkspaceService;
 using System;
 
 namespace alnevan.resourcebuilder.kBuilder.Find

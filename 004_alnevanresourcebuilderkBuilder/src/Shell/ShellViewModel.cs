@@ -693,10 +693,10 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
             EventAggregator.PublishOnUIThread(new EnvironmentChangedEventMessage());
         }
 
-        private static string GetConfigPath(Environment.SpecialFolder specialFolder)
+        private static string GetConfigPath(System.Environment.SpecialFolder specialFolder)
         {
             string companyName = "alnevan\\kBuilder";
-            return Path.Combine(Environment.GetFolderPath(specialFolder), companyName);
+            return Path.Combine(System.Environment.GetFolderPath(specialFolder), companyName);
         }
 
         #region IPartImportsSatisfiedNotification Members

@@ -14,6 +14,7 @@ using Gemini.Framework;
 using Gemini.Framework.Services;
 using Gemini.Modules.Inspector.Conventions;
 using Gemini.Modules.Inspector.Inspectors;
+using Gemini.Modules.Inspector.ViewModels;
 
 namespace Gemini.Modules.Inspector
 {
@@ -22,15 +23,6 @@ namespace Gemini.Modules.Inspector
         string Name { get; }
 
         bool IsReadOnly { get; }
-    }
-
-    public interface IEditor : IInspector
-    {
-        BoundPropertyDescriptor BoundPropertyDescriptor { get; set; }
-    }
-
-    public interface ILabelledInspector
-    {
     }
 
     public interface IInspectableObject
@@ -195,29 +187,6 @@ namespace Gemini.Modules.Inspector
         bool IsEnabled { get; set; }
     }
 
-    [Export(typeof(IInspectorTool))]
-    public class InspectorViewModel : Tool, IInspectorTool
-    {
-        private IInspectableObject _selectedObject;
-
-        public InspectorViewModel()
-        {
-            DisplayName = "Properties";
-        }
-
-        public override PaneLocation PreferredLocation => PaneLocation.Right;
-
-        public IInspectableObject SelectedObject
-        {
-            get => _selectedObject;
-            set
-            {
-                _selectedObject = value;
-                NotifyOfPropertyChange(() => SelectedObject);
-            }
-        }
-    }
-
     public static class DefaultPropertyInspectors
     {
         private static readonly List<PropertyEditorBuilder> Builders = new List<PropertyEditorBuilder>();
@@ -287,6 +256,15 @@ namespace Gemini.Modules.Inspector.Conventions
 
 namespace Gemini.Modules.Inspector.Inspectors
 {
+    public interface IEditor : IInspector
+    {
+        BoundPropertyDescriptor BoundPropertyDescriptor { get; set; }
+    }
+
+    public interface ILabelledInspector
+    {
+    }
+
     public class CollapsibleGroupBuilder : InspectorBuilder<CollapsibleGroupBuilder>
     {
         internal CollapsibleGroupViewModel ToCollapsibleGroup(string name)
@@ -529,7 +507,26 @@ namespace Gemini.Modules.Inspector.Editors
 
 namespace Gemini.Modules.Inspector.ViewModels
 {
-    internal static class NamespaceMarker
+    [Export(typeof(IInspectorTool))]
+    public class InspectorViewModel : Tool, IInspectorTool
     {
+        private IInspectableObject _selectedObject;
+
+        public InspectorViewModel()
+        {
+            DisplayName = "Properties";
+        }
+
+        public override PaneLocation PreferredLocation => PaneLocation.Right;
+
+        public IInspectableObject SelectedObject
+        {
+            get => _selectedObject;
+            set
+            {
+                _selectedObject = value;
+                NotifyOfPropertyChange(() => SelectedObject);
+            }
+        }
     }
 }

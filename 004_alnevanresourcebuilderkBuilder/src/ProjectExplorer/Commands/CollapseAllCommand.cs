@@ -1,3 +1,4 @@
+using alnevan.resourcebuilder.kBuilder.Core;
 using Caliburn.Micro;
 using Gemini.Framework.Commands;
 using Gemini.Framework.Services;

@@ -1,3 +1,4 @@
+using alnevan.resourcebuilder.kBuilder.Core;
 using AppRepository.Client.Model;
 using Caliburn.Micro;
 using Gemini.Framework.Commands;

@@ -25,7 +25,6 @@ using alnevan.resourcebuilder.kBuilder.Services.Error;
 using static alnevan.resourcebuilder.kBuilder.Services.WorkspaceService;
 using alnevan.resourcebuilder.kBuilder.Settings;
 using alnevan.resourcebuilder.kBuilder.Shell.Environment;
-using alnevan.resourcebuilder.kBuilder.Shell.Project;
 using alnevan.resourcebuilder.kBuilder.Tools.Output;
 using MahApps.Metro.IconPacks;
 

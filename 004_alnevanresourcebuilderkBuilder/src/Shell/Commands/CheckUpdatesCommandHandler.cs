@@ -1,3 +1,4 @@
+using alnevan.resourcebuilder.kBuilder.Core;
 using Gemini.Framework.Commands;
 using alnevan.resourcebuilder.kBuilder.Services;
 using System.ComponentModel.Composition;

@@ -14,7 +14,6 @@ using alnevan.galnelio.domain;
 using alnevan.galnelio.partition;
 using alnevan.galnelio.page;
 using alnevan.galnelio.session;
-using alnevan.resourcebuilder.kBuilder.AppRepository;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Helpers;
