@@ -1,0 +1,23 @@
+// Stand-in for DevExpress.Xpf.Printing's preview control as alnevan.reporting.devexpress calls it: the two
+// commands a report sends it. The preview itself is not rebuilt, so no command is set until a host sets one.
+using System.Windows.Input;
+
+namespace DevExpress.Xpf.Printing
+{
+    public enum CursorModeType
+    {
+        Pointer,
+        HandTool,
+        TextSelection,
+        Marquee
+    }
+
+    public class DocumentPreviewControl
+    {
+        public ICommand SetCursorModeCommand { get; set; }
+
+        public ICommand ShowFindTextCommand { get; set; }
+
+        public object DocumentSource { get; set; }
+    }
+}
