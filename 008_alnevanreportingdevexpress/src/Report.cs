@@ -109,12 +109,11 @@ namespace alnevan.reporting.devexpress
 		{
 			switch (resourceFormat)
 			{
-				case ResourceFormat.pdf:
+				case ResourceFormat.Pdf:
 
 					await exportPdfAsync(stream, token);
 					break;
-				case ResourceFormat.csv:
-				case ResourceFormat.csv_raw:
+				case ResourceFormat.Csv:
 					// Log reports export from the separate CSV report, dropping empty columns and
 					// ignoring the report layout.
 					if (isLogReport) // Export with custom options for logs reports
@@ -136,10 +135,10 @@ namespace alnevan.reporting.devexpress
 
 					break;
 
-				case ResourceFormat.xlsx:
+				case ResourceFormat.Xlsx:
 					await XtraReport?.ExportToXlsxAsync(stream, null, token);
 					break;
-				case ResourceFormat.text:
+				case ResourceFormat.Txt:
 					await XtraReport?.ExportToTextAsync(stream, null, token);
 					break;
 
@@ -150,24 +149,24 @@ namespace alnevan.reporting.devexpress
 
 		public async Task ExportDataAsync(ResourceFormat resourceFormat, Stream stream, bool isLogReport)
 		{
-			// Raw and CSV requests get formatted json, while the json request gets jsonRaw.
-			DataSourceDataFormat dataSourceDataFormat = DataSourceDataFormat.jsonRaw;
+			// Every request gets the holder's JSON; 001's DataSourceDataFormat has one Json member for the
+			// formatted and the raw form.
+			DataSourceDataFormat dataSourceDataFormat = DataSourceDataFormat.Json;
 
 			// Disposing the writer also closes the caller's stream.
 			using var streamWriter = new StreamWriter(stream);
 			{
 				switch (resourceFormat)
 				{
-					case ResourceFormat.raw:
-					case ResourceFormat.csv:
-					case ResourceFormat.csv_raw:
-						dataSourceDataFormat = DataSourceDataFormat.json;
+					case ResourceFormat.SourceData:
+					case ResourceFormat.Csv:
+						dataSourceDataFormat = DataSourceDataFormat.Json;
 						break;
-					case ResourceFormat.json:
-						dataSourceDataFormat = DataSourceDataFormat.jsonRaw;
+					case ResourceFormat.Json:
+						dataSourceDataFormat = DataSourceDataFormat.Json;
 						break;
 					default:
-						dataSourceDataFormat = DataSourceDataFormat.json;
+						dataSourceDataFormat = DataSourceDataFormat.Json;
 						break;
 				}
 

@@ -21,7 +21,7 @@ namespace alnevan.reporting.devexpress
 		{
 			switch (dataHolder.DataSourceType)
 			{
-				case ReportDataSourceType.json:
+				case ReportDataSourceType.JSON:
 				{
 					var jsonDataSource = dataSource as JsonDataSource ?? new JsonDataSource();
 					switch (dataHolder)
@@ -42,7 +42,7 @@ namespace alnevan.reporting.devexpress
 					dataSource = jsonDataSource;
 					break;
 				}
-				case ReportDataSourceType.dataObject:
+				case ReportDataSourceType.ObjectBased:
 				{
 					switch (dataHolder)
 					{

@@ -6,15 +6,15 @@ using alnevan.galnelio.host;
 using alnevan.galnelio.reporting;
 using System;
 using alnevan.galnelio.datasource.data;
-using alnevan.galnelio.reporting.specifications.presentation.fields;
-using alnevan.galnelio.reporting.specifications.presentation.format;
+using alnevan.galnelio.parameter;
+using alnevan.galnelio.report.enums;
 using DevExpress.DataAccess.Json;
 using DevExpress.DataAccess.Sql;
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraPrinting.Caching;
-using PageOrientation = alnevan.galnelio.reporting.specifications.presentation.format.PageOrientation;
-using PageSize = alnevan.galnelio.reporting.specifications.presentation.format.PageSize;
-using Parameter = alnevan.galnelio.reporting.specifications.presentation.fields.Parameter;
+using PageOrientation = alnevan.galnelio.report.enums.OrientationEnum;
+using PageSize = alnevan.galnelio.report.enums.PageSizeEnum;
+using Parameter = alnevan.galnelio.parameter.Parameter;
 
 namespace alnevan.reporting.devexpress
 {

@@ -784,10 +784,10 @@ namespace alnevan.reporting.devexpress.Generation
                 case EntityAttributeDataType.Time:
                     cell.TextFormatString = "{0:" + culture.ShortTimePattern + "}";
                     break;
-                case EntityAttributeDataType.Datetime:
+                case EntityAttributeDataType.DateTime:
                     cell.TextFormatString = $"{{0:{culture.ShortDatePattern} {culture.ShortTimePattern}}}";
                     break;
-                case EntityAttributeDataType.Float:
+                case EntityAttributeDataType.Number:
                     // Floats always show two decimals with group separators in the culture used
                     // for the report.
                     cell.TextFormatString = "{0:n2}";

@@ -14,7 +14,7 @@ namespace alnevan.galnelio.datasource.data
         /// Decimal megabytes of 1,000,000 bytes, not 1,048,576.
         /// </summary>
         private static readonly decimal BytesInMB = 1000 * 1000M;
-        public static decimal SizeInMBs(string json)
+        public static decimal SizeInMBs(this string json)
         {
             // Counts UTF-16 bytes, two per char for most text, roughly the in-memory string size
             // rather than the UTF-8 file size.
