@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 
-namespace alnevan.galnelio.Report
+namespace alnevan.galnelio.report
 {
     /// <summary>
     /// A named, labelled group of report manager apps. It is stored in a PropertyCollection; the

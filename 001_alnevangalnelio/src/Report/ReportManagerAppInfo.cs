@@ -7,7 +7,7 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 using alnevan.galnelio.utility;
 
-namespace alnevan.galnelio.Report
+namespace alnevan.galnelio.report
 {
     /// <summary>
     /// Describes one launchable app or app group for the report manager, with optional sub-apps.

@@ -4,9 +4,9 @@ using System.Linq;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.property;
 using alnevan.galnelio.recurrence;
-using alnevan.galnelio.Report.Enums;
+using alnevan.galnelio.report.enums;
 
-namespace alnevan.galnelio.Report
+namespace alnevan.galnelio.report
 {
     /// <summary>
     ///     A type that implements a structured means to define a ReportSubscription.

@@ -1,7 +1,7 @@
 using System;
 using alnevan.galnelio.property;
 
-namespace alnevan.galnelio.Report
+namespace alnevan.galnelio.report
 {
     /// <summary>
     /// One stored run of a subscription, holding its time, status, message and details.

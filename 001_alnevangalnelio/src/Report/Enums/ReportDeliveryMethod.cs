@@ -1,4 +1,4 @@
-namespace alnevan.galnelio.Report.Enums;
+namespace alnevan.galnelio.report.enums;
 
 /// <summary>
 /// Defines how report notification is delivered.

@@ -1,4 +1,4 @@
-namespace alnevan.galnelio.Report.Enums;
+namespace alnevan.galnelio.report.enums;
 
 /// <summary>
 /// Report output formats kept in execution history. Data marks a data reference rather than a

@@ -1,4 +1,4 @@
-namespace alnevan.galnelio.Report.Enums;
+namespace alnevan.galnelio.report.enums;
 
 /// <summary>
 /// How a report run was started, as written to execution history.

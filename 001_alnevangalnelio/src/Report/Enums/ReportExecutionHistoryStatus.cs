@@ -1,4 +1,4 @@
-namespace alnevan.galnelio.Report.Enums;
+namespace alnevan.galnelio.report.enums;
 
 /// <summary>
 /// Only two outcomes are recorded, so a run is either Completed or Failed.

@@ -1,4 +1,4 @@
-namespace alnevan.galnelio.Report.Enums;
+namespace alnevan.galnelio.report.enums;
 
 /// <summary>
 /// Report engine that produced a history entry. Adhoc is the first member and takes value zero.

@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using alnevan.galnelio.@file;
-using alnevan.galnelio.Report;
+using alnevan.galnelio.report;
 using alnevan.galnelio.reporting;
 using alnevan.galnelio.utility;
 
