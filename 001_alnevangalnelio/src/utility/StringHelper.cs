@@ -35,6 +35,16 @@ namespace alnevan.galnelio.utility
             return WebUtility.UrlEncode(text);
         }
 
+        /// <summary>Writes every line ending, "\n", "\r" or "\r\n", as "\r\n".</summary>
+        public static string UseFullNewLineEndings(this string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            return text.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
+        }
+
         public static string NullIfEmpty(this string text)
         {
             return string.IsNullOrEmpty(text) ? null : text;
