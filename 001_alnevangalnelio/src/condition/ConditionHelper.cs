@@ -123,7 +123,7 @@ namespace alnevan.galnelio.condition
                     }
                     else
                     {
-                        value = dataContext.GetFieldValueFromObject(conditional.Name);
+                        value = DataHelper.GetFieldValueFromObject(dataContext, conditional.Name);
                     }
                 }
                 else if (conditional.Type == ConditionalType.Property)

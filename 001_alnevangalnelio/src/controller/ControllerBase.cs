@@ -35,7 +35,7 @@ namespace alnevan.galnelio.controller
 			_logger = Logger.Create(className);
 		}
 
-		protected void processResult(Result result, ResultHandler resultHandler)
+		protected void processResult(Result result, ResultHandler resultHandler = null)
 		{
 			// Set before any handler runs, so error handlers and result handlers both see the
 			// caller's state.
@@ -99,7 +99,7 @@ namespace alnevan.galnelio.controller
 			}
 		}
 
-		protected void processDataResult<T>(DataResult<T> dataResult, DataResultHandler<T> dataResultHandler)
+		protected void processDataResult<T>(DataResult<T> dataResult, DataResultHandler<T> dataResultHandler = null)
 		{
 			dataResult.ControllerState = State;
 

@@ -2,6 +2,7 @@ using alnevan.galnelio.contact;
 using alnevan.galnelio.file;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.file;
+using FileHelper = alnevan.galnelio.hub.file.FileHelper;
 using alnevan.galnelio.utility;
 using System.Collections.Generic;
 using System.Linq;

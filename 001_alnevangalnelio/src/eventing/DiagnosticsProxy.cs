@@ -1,4 +1,5 @@
 using alnevan.galnelio.eventing.model;
+using Microsoft.AspNet.SignalR.Client;
 
 using System;
 

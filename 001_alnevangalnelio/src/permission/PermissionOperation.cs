@@ -22,6 +22,7 @@ namespace alnevan.galnelio.permission
         Update              = 64,
         Markup              = 128,
         Send                = 256,
+        Invoke              = 512,
         /// <summary>
         /// Download is 1024, the bit after 512. Every member must stay a distinct power of two for
         /// the bit tests to work.

@@ -3,6 +3,7 @@ using alnevan.galnelio.command;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.utility;
+using XmlAttributes = alnevan.galnelio.plangrid.PlanGridSettingsXml;
 
 namespace alnevan.galnelio.plangrid
 {

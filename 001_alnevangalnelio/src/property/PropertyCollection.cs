@@ -111,8 +111,8 @@ namespace alnevan.galnelio.property
             _maintainElementStructure = maintainElementStructure ?? PropertiedSettings.MaintainElementStructure;
             if (_maintainElementStructure)
             {
-                _simple = new OrderedDictionary<string, string>();
-                _complex = new OrderedDictionary<string, PropertyCollection>();
+                _simple = new alnevan.galnelio.dictionary.OrderedDictionary<string, string>();
+                _complex = new alnevan.galnelio.dictionary.OrderedDictionary<string, PropertyCollection>();
             }
             else
             {
@@ -610,7 +610,7 @@ namespace alnevan.galnelio.property
             _propertiedXmlHandlers = new Dictionary<string, PropertiedXmlHandler>();
 
             _propertiedXmlHandlers["LegacyDataSource.DataSourceXml"] = new AppResourceLoaderHandler<DataSource>("LegacyDataSource.DataSourceXml", new DataSourceLoader());
-            _propertiedXmlHandlers["LegacyReport.ReportXml"] = new AppResourceLoaderHandler<Report>("LegacyReport.ReportXml", new ReportLoader());
+            _propertiedXmlHandlers["LegacyReport.ReportXml"] = new AppResourceLoaderHandler<alnevan.galnelio.report.Report>("LegacyReport.ReportXml", new ReportLoader());
             _propertiedXmlHandlers["ReportXml"] = new AppResourceLoaderHandler<XElementAppResource>("ReportXml", new XElementAppResourceLoader("ReportXml", "ReportXmls"));
         }
 

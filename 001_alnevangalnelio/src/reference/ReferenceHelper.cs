@@ -7,6 +7,8 @@ using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.file;
+using FileHelper = alnevan.galnelio.hub.file.FileHelper;
+using DateTime = System.DateTime;
 using alnevan.galnelio.reference.loader;
 using alnevan.galnelio.session;
 

@@ -269,7 +269,7 @@ namespace alnevan.galnelio.session
             {
                 if (r.CompletedWithoutErrors)
                 {
-                    var domainController = new DomainController(new ControllerSettings(new SessionInstance(r.Result, null, null)));
+                    var domainController = new DomainController(new ControllerSettings(new SessionInstance(r.Result, null, null)), new ControllerState());
 
                     domainController.GetDomains(result =>
                     {
@@ -305,7 +305,7 @@ namespace alnevan.galnelio.session
                 Environment = resultXml.GetString("Environment"),
                 ProfileImageUrl = resultXml.GetElementString("ProfilePictureUrl"),
                 UserFullName = resultXml.GetElementString("UserFullName"),
-                AccountType = resultXml.GetElementEnum<Account.AccountType>("AccountType", Account.AccountType.Associated),
+                AccountType = resultXml.GetElementEnum<AccountType>("AccountType", AccountType.Associated),
                 SsoEnabled = resultXml.GetElementBool("SsoEnabled"),
                 SsoConnectionName = resultXml.GetElementString("SsoConnectionName"),
                 SsoIsAlnevanSp = resultXml.GetElementBool("SsoIsAlnevanSp"),
@@ -531,7 +531,7 @@ namespace alnevan.galnelio.session
         /// </summary>
         public async Task<Result> EndSessionAsync()
         {
-            var command = new Command.Command("Session.End");
+            var command = new Command("Session.End");
 
             command.ServiceType = ServiceType.Gateway;
 
@@ -546,9 +546,9 @@ namespace alnevan.galnelio.session
 
         public void GetSessionInfo(DataResultHandler<SessionInfo> dataResultHandler)
         {
-            var command = new Command.Command("Session.GetInfo");
+            var command = new Command("Session.GetInfo");
 
-            command.ServiceType = Service.ServiceType.Gateway;
+            command.ServiceType = ServiceType.Gateway;
 
             var commandController = new CommandController(Settings, State);
 
@@ -576,7 +576,7 @@ namespace alnevan.galnelio.session
         {
             // communityEntityKey must not be null, because ToString is called on it directly. The
             // same applies to UnpublishProfile.
-            var command = new Command.Command(PlatformFeature.Session, SessionCommand.PublishProfile);
+            var command = new Command(PlatformFeature.Session, SessionCommand.PublishProfile);
 
             command.AddParameter("CommunityEntityKey", communityEntityKey.ToString());
 
@@ -590,7 +590,7 @@ namespace alnevan.galnelio.session
 
         public void UnpublishProfile(alnevan.galnelio.entity.EntityKey communityEntityKey, ResultHandler resultHandler)
         {
-            var command = new Command.Command(PlatformFeature.Session, SessionCommand.UnpublishProfile);
+            var command = new Command(PlatformFeature.Session, SessionCommand.UnpublishProfile);
 
             command.AddParameter("CommunityEntityKey", communityEntityKey.ToString());
 
@@ -607,7 +607,7 @@ namespace alnevan.galnelio.session
         /// </summary>
         public async Task<string> GetSysAdminTokenAsync()
         {
-            var command = new Command.Command("SysAdmin.CreateToken");
+            var command = new Command("SysAdmin.CreateToken");
 
             command.ServiceType = ServiceType.Authentication;
 

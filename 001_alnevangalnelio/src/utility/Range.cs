@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace alnevan.galnelio.utility
 {
@@ -27,6 +29,12 @@ namespace alnevan.galnelio.utility
         public bool Overlaps(Range<T> other)
         {
             return other != null && Min.CompareTo(other.Max) <= 0 && other.Min.CompareTo(Max) <= 0;
+        }
+
+        /// <summary>True where the range overlaps any other range of the list than itself.</summary>
+        public bool OverlapsAny(IEnumerable<Range<T>> ranges)
+        {
+            return ranges != null && ranges.Any(r => !ReferenceEquals(r, this) && Overlaps(r));
         }
     }
 }

@@ -45,6 +45,11 @@ namespace alnevan.galnelio.utility
             return text.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
         }
 
+        public static string UrlDecode(this string text)
+        {
+            return WebUtility.UrlDecode(text);
+        }
+
         public static string NullIfEmpty(this string text)
         {
             return string.IsNullOrEmpty(text) ? null : text;

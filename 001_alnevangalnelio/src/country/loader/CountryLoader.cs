@@ -49,7 +49,7 @@ namespace alnevan.galnelio.country.loader
 		public List<Country> CreateListFromXml(XElement countriesXml)
 		{
 			// Only direct Country children are read; any other elements are ignored.
-			return countriesXml.Elements(singularXmlName).Select(CreateFromXml).ToList();
+			return countriesXml.Elements(SingularXmlName).Select(CreateFromXml).ToList();
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace alnevan.galnelio.country.loader
 		/// <param name="countries">A list of Countries</param>
 		public XElement CreateXmlFromList(List<Country> countries)
 		{
-			XElement xml = new XElement(pluralXmlName);
+			XElement xml = new XElement(PluralXmlName);
 			foreach(Country country in countries)
 			{
 				// The countries are written in list order.

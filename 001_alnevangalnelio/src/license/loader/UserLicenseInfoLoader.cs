@@ -2,6 +2,8 @@ using alnevan.galnelio.account;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;
 using System.Xml.Linq;
+using ResourceNames = alnevan.galnelio.license.loader.LicenseXml;
+using XNames = alnevan.galnelio.license.loader.LicenseXml;
 
 namespace alnevan.galnelio.license.loader
 {

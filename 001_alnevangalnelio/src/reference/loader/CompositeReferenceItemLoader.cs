@@ -1,4 +1,6 @@
 using System.Xml.Linq;
+using static alnevan.galnelio.reference.loader.ReferenceXNames;
+using Xml = alnevan.galnelio.reference.loader.ReferenceXml;
 using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.session;

@@ -7,6 +7,8 @@ using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.file;
 using alnevan.galnelio.loader;
 using System.Xml.Linq;
+using static alnevan.galnelio.reference.loader.ReferenceXNames;
+using Xml = alnevan.galnelio.reference.loader.ReferenceXml;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.hub;

@@ -56,5 +56,7 @@ namespace alnevan.galnelio.reference.loader
         public const string IsChildReference = "IsChildReference";
         public const string Identifier = "Identifier";
         public const string Id = "Id";
+        public const string FileItem = "FileItem";
+        public const string EntitySet = "EntitySet";
     }
 }

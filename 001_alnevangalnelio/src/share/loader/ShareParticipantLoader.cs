@@ -42,7 +42,7 @@ namespace alnevan.galnelio.share.loader
             XElement contactXml = shareParticipantXml.Element("Contact");
             if (contactXml != null)
             {
-                shareParticipant.Contact = new ContactHeaderLoader().CreateFromXml(contactXml);
+                shareParticipant.Contact = new ContactHeaderLoader(Session).CreateFromXml(contactXml);
             }
 
             shareParticipant.CommunityContactId = shareParticipantXml.GetLong("CommunityContactId", 0);
@@ -63,7 +63,7 @@ namespace alnevan.galnelio.share.loader
 
             if (shareParticipant.Contact != null)
             {
-                shareParticipantXml.Add(new ContactHeaderLoader().CreateXml(shareParticipant.Contact));
+                shareParticipantXml.Add(new ContactHeaderLoader(Session).CreateXml(shareParticipant.Contact));
             }
             shareParticipantXml.SetValue("CommunityContactId", shareParticipant.CommunityContactId);
 
