@@ -5,10 +5,3 @@ namespace EO.WebBrowser.Wpf
     {
     }
 }
-
-namespace EO.WebBrowser.Runtime
-{
-    internal static class NamespaceMarker
-    {
-    }
-}

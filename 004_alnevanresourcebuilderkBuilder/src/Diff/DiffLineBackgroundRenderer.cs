@@ -78,7 +78,7 @@ namespace alnevan.resourcebuilder.kBuilder.Diff
                         // The left side of a change shows the deleted colour. Any other direction
                         // shows the added colour.
                         case DiffType.Change:
-                            if (line.ChangeDirection == DiffDirection.Left)
+                            if (line.ChangeDirection == DiffPartLineViewModel.ChangeDirectionType.Left)
                                 background = DeletedBackground;
                             else
                                 background = AddedBackground;

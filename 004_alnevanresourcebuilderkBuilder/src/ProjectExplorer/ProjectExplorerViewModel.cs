@@ -207,6 +207,12 @@ namespace alnevan.resourcebuilder.kBuilder.ProjectExplorer
             Progress = message.PercentComplete;
         }
 
+        Task IHandle<ProjectProgressEventMessage>.HandleAsync(ProjectProgressEventMessage message, CancellationToken cancellationToken)
+        {
+            Handle(message);
+            return Task.CompletedTask;
+        }
+
         /// <summary>
         /// Keeps up to 10 recent entries, newest first, without duplicates, stored without the
         /// .kbproj extension.

@@ -763,7 +763,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 
         #region IHandle Implementations
 
-        void IHandle<ViewModelChangedEventMessage>.Handle(ViewModelChangedEventMessage message)
+        Task IHandle<ViewModelChangedEventMessage>.HandleAsync(ViewModelChangedEventMessage message, CancellationToken cancellationToken)
         {
             // Validation is skipped while a project is changing or an app is opening, and for
             // uninitialised view models, so bulk loads do not start a pass on every change.
@@ -780,9 +780,10 @@ namespace alnevan.resourcebuilder.kBuilder.Services
                     Execute.BeginOnUIThread(() => ValidateApplication(app));
                 }
             }
+            return Task.CompletedTask;
         }
 
-        void IHandle<AppLoadEventMessage>.Handle(AppLoadEventMessage message)
+        Task IHandle<AppLoadEventMessage>.HandleAsync(AppLoadEventMessage message, CancellationToken cancellationToken)
         {
             switch (message.Type)
             {
@@ -792,6 +793,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
                     ClearValidations(message.App.Name);
                     break;
             }
+            return Task.CompletedTask;
         }
 
         #endregion

@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using System;
 using System.ComponentModel.Composition;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace alnevan.resourcebuilder.kBuilder.Shell
@@ -75,10 +76,14 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
         /// Runs the work once when the dialog first initializes, then closes it; CanClose blocks
         /// closing until PercentComplete reaches 100.
         /// </summary>
-        protected override async void OnInitialize()
+        protected override Task OnInitializeAsync(CancellationToken cancellationToken)
         {
-            base.OnInitialize();
+            OnInitialize();
+            return Task.CompletedTask;
+        }
 
+        private async void OnInitialize()
+        {
             DateTime time = DateTime.Now; 
             
             try
@@ -99,7 +104,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
 
                 Execute.BeginOnUIThread(() =>
                 {
-                    TryClose();
+                    this.TryClose();
                 });
 
                 throw;
@@ -123,34 +128,40 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
 
             Execute.BeginOnUIThread(() =>
             {
-                TryClose();
+                this.TryClose();
             });
         }
 
-        protected override void OnActivate()
+        protected override Task OnActivateAsync(CancellationToken cancellationToken)
         {
             this._eventAggregator.Subscribe(this);
-            base.OnActivate();
+            return base.OnActivateAsync(cancellationToken);
         }
 
-        protected override void OnDeactivate(bool close)
+        protected override Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
         {
             this._eventAggregator.Unsubscribe(this);
-            base.OnDeactivate(close);
+            return base.OnDeactivateAsync(close, cancellationToken);
         }
 
         /// <summary>
         /// The user cannot close the dialog until progress is complete.
         /// </summary>
-        public override void CanClose(Action<bool> callback)
+        public override Task<bool> CanCloseAsync(CancellationToken cancellationToken = default)
         {
-            callback.Invoke(this.PercentComplete == 100);
+            return Task.FromResult(this.PercentComplete == 100);
         }
 
         /// <summary>
         /// Messages arrive only while active; reaching 100 closes the dialog early, after the same
         /// one-second pause when a bar is shown.
         /// </summary>
+        Task IHandle<ProgressEventMessage>.HandleAsync(ProgressEventMessage message, CancellationToken cancellationToken)
+        {
+            Handle(message);
+            return Task.CompletedTask;
+        }
+
         public async void Handle(ProgressEventMessage message)
         {
             Text = message.Text;
@@ -163,7 +174,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
                     await Task.Delay(1000);
                 }
 
-                TryClose();
+                this.TryClose();
             }
         }
     }

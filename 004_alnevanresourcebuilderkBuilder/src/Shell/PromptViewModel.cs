@@ -1,6 +1,8 @@
 using Caliburn.Micro;
 using MahApps.Metro.IconPacks;
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Media;
@@ -185,6 +187,35 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
         public virtual void Cancel()
         {
             this.TryClose(false);
+        }
+
+        // Caliburn.Micro 5 runs the screen's lifecycle asynchronously; these hand it to the
+        // synchronous members that the prompts override.
+        protected override Task OnInitializeAsync(CancellationToken cancellationToken)
+        {
+            OnInitialize();
+            return base.OnInitializeAsync(cancellationToken);
+        }
+
+        protected virtual void OnInitialize()
+        {
+        }
+
+        public override Task<bool> CanCloseAsync(CancellationToken cancellationToken = default)
+        {
+            var result = new TaskCompletionSource<bool>();
+            CanClose(result.SetResult);
+            return result.Task;
+        }
+
+        public virtual void CanClose(Action<bool> callback)
+        {
+            callback(true);
+        }
+
+        public virtual void TryClose(bool? dialogResult = null)
+        {
+            _ = TryCloseAsync(dialogResult);
         }
     }
 }

@@ -24,6 +24,7 @@ using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -724,16 +725,17 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
 
         #region IHandle<ErrorListChanged> Members
 
-        void IHandle<ErrorListChanged>.Handle(ErrorListChanged message)
+        Task IHandle<ErrorListChanged>.HandleAsync(ErrorListChanged message, CancellationToken cancellationToken)
         {
             // Guard against echoing error list changes back into settings; when set, this handler
             // does nothing.
             if (_changingErrorList)
-                return;
+                return Task.CompletedTask;
 
             Settings.Settings.ShowErrors = message.ShowErrors;
             Settings.Settings.ShowWarnings = message.ShowWarnings;
             Settings.Settings.ShowMessages = message.ShowMessages;
+            return Task.CompletedTask;
         }
 
         #endregion

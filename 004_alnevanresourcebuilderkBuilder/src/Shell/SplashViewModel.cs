@@ -3,6 +3,7 @@ using Gemini.Framework.Themes;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using System.ComponentModel.Composition;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace alnevan.resourcebuilder.kBuilder.Shell
@@ -83,16 +84,16 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
         /// Subscribes to progress messages only while active, so a closed splash stops receiving
         /// updates.
         /// </summary>
-        protected override void OnActivate()
+        protected override Task OnActivateAsync(CancellationToken cancellationToken)
         {
             this._eventAggregator.Subscribe(this);
-            base.OnActivate();
+            return base.OnActivateAsync(cancellationToken);
         }
 
-        protected override void OnDeactivate(bool close)
+        protected override Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
         {
             this._eventAggregator.Unsubscribe(this);
-            base.OnDeactivate(close);
+            return base.OnDeactivateAsync(close, cancellationToken);
         }
 
         protected override void OnViewReady(object view)
@@ -135,9 +136,9 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
         /// <summary>
         /// Blocks closing until progress reaches 100, which Completed sets before TryClose.
         /// </summary>
-        public override void CanClose(System.Action<bool> callback)
+        public override Task<bool> CanCloseAsync(CancellationToken cancellationToken = default)
         {
-            callback(this.PercentComplete == 100);
+            return Task.FromResult(this.PercentComplete == 100);
         }
 
         #region IHandle<SplashEventMessage> Members
@@ -147,6 +148,12 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
             this.Text = message.Text;
             // A message reporting 100 also allows the splash to be closed early.
             this.PercentComplete = message.PercentComplete;
+        }
+
+        Task IHandle<SplashEventMessage>.HandleAsync(SplashEventMessage message, CancellationToken cancellationToken)
+        {
+            Handle(message);
+            return Task.CompletedTask;
         }
 
         #endregion

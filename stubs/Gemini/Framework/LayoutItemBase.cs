@@ -36,7 +36,17 @@ namespace Gemini.Framework
 
         public string ContentId => _id.ToString();
 
-        public virtual Uri IconSource => null;
+        private Uri _iconSource;
+
+        public virtual Uri IconSource
+        {
+            get => _iconSource;
+            set
+            {
+                _iconSource = value;
+                NotifyOfPropertyChange(() => IconSource);
+            }
+        }
 
         public bool IsSelected
         {

@@ -53,6 +53,11 @@ namespace Gemini.Modules.ErrorList
 
     public class ErrorListChanged
     {
+        public bool ShowErrors { get; set; }
+
+        public bool ShowWarnings { get; set; }
+
+        public bool ShowMessages { get; set; }
     }
 
     public interface IErrorList : ITool
@@ -71,26 +76,52 @@ namespace Gemini.Modules.ErrorList
     [Export(typeof(IErrorList))]
     public class ErrorListViewModel : Tool, IErrorList
     {
+        private readonly IEventAggregator _eventAggregator;
+        private bool _showErrors = true;
+        private bool _showWarnings = true;
+        private bool _showMessages = true;
+
         [ImportingConstructor]
         public ErrorListViewModel(IEventAggregator eventAggregator)
         {
             DisplayName = "Error List";
-            Items.CollectionChanged += (s, e) => eventAggregator.PublishOnCurrentThreadAsync(new ErrorListChanged());
+            _eventAggregator = eventAggregator;
         }
 
         public override PaneLocation PreferredLocation => PaneLocation.Bottom;
 
         public BindableCollection<ErrorListItem> Items { get; } = new BindableCollection<ErrorListItem>();
 
-        public bool ShowErrors { get; set; } = true;
+        public bool ShowErrors
+        {
+            get => _showErrors;
+            set => SetFilter(ref _showErrors, value);
+        }
 
-        public bool ShowWarnings { get; set; } = true;
+        public bool ShowWarnings
+        {
+            get => _showWarnings;
+            set => SetFilter(ref _showWarnings, value);
+        }
 
-        public bool ShowMessages { get; set; } = true;
+        public bool ShowMessages
+        {
+            get => _showMessages;
+            set => SetFilter(ref _showMessages, value);
+        }
 
         public void AddItem(ErrorListItemType itemType, string description, string path = null, int? line = null, int? column = null, System.Action onClick = null)
         {
             Items.Add(new ErrorListItem(itemType, Items.Count + 1, description, path, line, column) { OnClick = onClick });
+        }
+
+        private void SetFilter(ref bool field, bool value)
+        {
+            if (field != value)
+            {
+                field = value;
+                _eventAggregator.PublishOnCurrentThreadAsync(new ErrorListChanged { ShowErrors = _showErrors, ShowWarnings = _showWarnings, ShowMessages = _showMessages });
+            }
         }
     }
 }

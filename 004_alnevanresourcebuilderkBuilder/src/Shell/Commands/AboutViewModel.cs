@@ -31,7 +31,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Commands
 
         public void Ok()
         {
-            TryClose(true);
+            this.TryClose(true);
         }
     }
 }

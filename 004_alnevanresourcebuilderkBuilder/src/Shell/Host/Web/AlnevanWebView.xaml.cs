@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using Caliburn.Micro;
 
 using EO.WebBrowser;
-using EO.WebBrowser.Runtime;
+using static EO.WebBrowser.Runtime;
 
 using Gemini.Framework.Themes;
 
