@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 
 namespace DevExpress.DataAccess
 {
@@ -72,9 +73,37 @@ namespace DevExpress.DataAccess.Json
         }
     }
 
+    public enum JsonNodeType
+    {
+        Object,
+        Array,
+        Property
+    }
+
+    /// <summary>One node of a JSON source's schema: a property, or an object or array holding nodes.</summary>
+    public class JsonSchemaNode
+    {
+        public string Name { get; set; }
+
+        public bool Selected { get; set; }
+
+        public JsonNodeType NodeType { get; set; }
+
+        public Type Type { get; set; }
+
+        public List<JsonSchemaNode> Nodes { get; } = new List<JsonSchemaNode>();
+
+        public void AddChildren(params JsonSchemaNode[] nodes)
+        {
+            Nodes.AddRange(nodes);
+        }
+    }
+
     public class JsonDataSource : DataComponentBase
     {
         public JsonSourceBase JsonSource { get; set; }
+
+        public JsonSchemaNode Schema { get; set; }
     }
 }
 
@@ -124,10 +153,148 @@ namespace DevExpress.DataAccess.DataFederation
     {
     }
 
-    /// <summary>Joins several named sources; a report's DataMember names the source it reads.</summary>
+    public enum FederationConditionType
+    {
+        Equal,
+        NotEqual,
+        Greater,
+        GreaterOrEqual,
+        Less,
+        LessOrEqual
+    }
+
+    public class FederationRelationColumnInfo
+    {
+        public string ParentKeyColumn { get; set; }
+
+        public string NestedKeyColumn { get; set; }
+
+        public FederationConditionType ConditionOperator { get; set; }
+    }
+
+    /// <summary>Joins the rows of a detail query to those of a master query on the key columns.</summary>
+    public class FederationMasterDetailInfo
+    {
+        public string MasterQueryName { get; set; }
+
+        public string DetailQueryName { get; set; }
+
+        public List<FederationRelationColumnInfo> KeyColumns { get; } = new List<FederationRelationColumnInfo>();
+    }
+
+    public abstract class QueryNode
+    {
+        public string Alias { get; set; }
+
+        /// <summary>The query's name: its alias.</summary>
+        public string ActualName => Alias;
+
+        public List<Source> Sources { get; } = new List<Source>();
+    }
+
+    /// <summary>A query that selects every column of one source.</summary>
+    public class SelectNode : QueryNode
+    {
+    }
+
+    /// <summary>Adding a query adds the sources it reads to the federation's sources, once per name.</summary>
+    public class QueryNodeCollection : Collection<QueryNode>
+    {
+        private readonly FederationDataSource _owner;
+
+        internal QueryNodeCollection(FederationDataSource owner)
+        {
+            _owner = owner;
+        }
+
+        protected override void InsertItem(int index, QueryNode item)
+        {
+            foreach (var source in item.Sources.Where(s => !_owner.Sources.Any(o => o.Name == s.Name)))
+            {
+                _owner.Sources.Add(source);
+            }
+            base.InsertItem(index, item);
+        }
+
+        public void AddRange(IEnumerable<QueryNode> queries)
+        {
+            foreach (var query in queries)
+            {
+                Add(query);
+            }
+        }
+    }
+
+    public class SelectNodeBuilder
+    {
+        private readonly Source _source;
+
+        internal SelectNodeBuilder(Source source)
+        {
+            _source = source;
+        }
+
+        public SelectNodeBuilder SelectAllColumns()
+        {
+            return this;
+        }
+
+        public SelectNode Build(string alias)
+        {
+            var node = new SelectNode { Alias = alias };
+            node.Sources.Add(_source);
+            return node;
+        }
+    }
+
+    public static class QueryBuildingExtensions
+    {
+        public static SelectNodeBuilder From(Source source)
+        {
+            return new SelectNodeBuilder(source);
+        }
+    }
+
+    /// <summary>Joins several named sources; a report's DataMember names the query (and source) it reads.</summary>
     public class FederationDataSource : DataComponentBase
     {
         public SourceNodeCollection Sources { get; } = new SourceNodeCollection();
+
+        public FederationDataSource()
+        {
+            Queries = new QueryNodeCollection(this);
+        }
+
+        public QueryNodeCollection Queries { get; }
+
+        public List<FederationMasterDetailInfo> Relations { get; } = new List<FederationMasterDetailInfo>();
+
+        /// <summary>The queries' names with the columns each reads, as of the last RebuildResultSchema.</summary>
+        public IReadOnlyDictionary<string, string[]> ResultSchema { get; private set; } = new Dictionary<string, string[]>();
+
+        /// <summary>Reads each query's columns from its source: a JSON source's schema or an object source's type.</summary>
+        public void RebuildResultSchema()
+        {
+            var schema = new Dictionary<string, string[]>();
+            foreach (var query in Queries)
+            {
+                schema[query.ActualName ?? string.Empty] = query.Sources.SelectMany(columnsOf).Distinct().ToArray();
+            }
+            ResultSchema = schema;
+        }
+
+        private static IEnumerable<string> columnsOf(Source source)
+        {
+            switch (source.DataSource)
+            {
+                case Json.JsonDataSource json when json.Schema != null:
+                    return json.Schema.Nodes.Where(n => n.Selected).Select(n => n.Name);
+                case ObjectBinding.ObjectDataSource objects when objects.DataSource is Type type:
+                    return type.GetProperties().Select(p => p.Name);
+                default:
+                    return Enumerable.Empty<string>();
+            }
+        }
     }
 }
 

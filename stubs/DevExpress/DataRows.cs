@@ -32,7 +32,8 @@ namespace DevExpress.XtraReports.Native
                 case FederationDataSource federation:
                 {
                     var name = dataMember?.Split('.')[0];
-                    var source = federation.Sources.FirstOrDefault(s => s.Name == name) ?? federation.Sources.FirstOrDefault();
+                    var source = federation.Queries.FirstOrDefault(q => q.ActualName == name)?.Sources.FirstOrDefault()
+                        ?? federation.Sources.FirstOrDefault(s => s.Name == name) ?? federation.Sources.FirstOrDefault();
                     var rest = dataMember != null && dataMember.Contains('.') ? dataMember.Substring(dataMember.IndexOf('.') + 1) : source?.DataMember;
                     return source == null ? new List<object>() : Read(source.DataSource, rest);
                 }

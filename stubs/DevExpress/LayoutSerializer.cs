@@ -61,11 +61,10 @@ namespace DevExpress.XtraReports.Native
             var element = new XElement(component.GetType().Name, new XAttribute("Name", component.Name ?? string.Empty));
             switch (component)
             {
-                case JsonDataSource json when json.JsonSource is CustomJsonSource custom:
-                    element.Add(new XElement(nameof(CustomJsonSource), custom.Json));
-                    break;
-                case JsonDataSource json when json.JsonSource is UriJsonSource uri:
-                    element.Add(new XElement(nameof(UriJsonSource), new XAttribute("Uri", uri.Uri)));
+                case JsonDataSource json:
+                    element.Add(json.JsonSource is CustomJsonSource custom ? new XElement(nameof(CustomJsonSource), custom.Json) : null,
+                        json.JsonSource is UriJsonSource uri ? new XElement(nameof(UriJsonSource), new XAttribute("Uri", uri.Uri)) : null,
+                        json.Schema == null ? null : new XElement("Schema", schemaToXml(json.Schema)));
                     break;
                 case ObjectDataSource objects:
                     var type = objects.DataSource as Type ?? objects.DataSource?.GetType();
@@ -77,9 +76,36 @@ namespace DevExpress.XtraReports.Native
                         new XAttribute("Name", s.Name ?? string.Empty),
                         (s.DataSource as DataComponentBase)?.Name == null ? null : new XAttribute("DataSource", ((DataComponentBase)s.DataSource).Name),
                         s.DataMember == null ? null : new XAttribute("DataMember", s.DataMember))));
+                    element.Add(federation.Queries.Select(q => new XElement("Query", new XAttribute("Alias", q.Alias ?? string.Empty),
+                        q.Sources.Select(s => new XElement(nameof(Source), new XAttribute("Name", s.Name ?? string.Empty))))));
+                    element.Add(federation.Relations.Select(r => new XElement("Relation",
+                        new XAttribute("Master", r.MasterQueryName ?? string.Empty), new XAttribute("Detail", r.DetailQueryName ?? string.Empty),
+                        r.KeyColumns.Select(k => new XElement("KeyColumn", new XAttribute("Parent", k.ParentKeyColumn ?? string.Empty),
+                            new XAttribute("Nested", k.NestedKeyColumn ?? string.Empty), new XAttribute("Condition", k.ConditionOperator))))));
                     break;
             }
             return element;
+        }
+
+        private static XElement schemaToXml(JsonSchemaNode node)
+        {
+            return new XElement("Node", new XAttribute("Name", node.Name ?? string.Empty), new XAttribute("NodeType", node.NodeType),
+                new XAttribute("Selected", node.Selected), node.Type == null ? null : new XAttribute("Type", node.Type.FullName),
+                node.Nodes.Select(schemaToXml));
+        }
+
+        private static JsonSchemaNode schemaFromXml(XElement element)
+        {
+            var typeName = (string)element.Attribute("Type");
+            var node = new JsonSchemaNode
+            {
+                Name = (string)element.Attribute("Name"),
+                NodeType = Enum.Parse<JsonNodeType>((string)element.Attribute("NodeType")),
+                Selected = (bool)element.Attribute("Selected"),
+                Type = typeName == null ? null : Type.GetType(typeName, false)
+            };
+            node.AddChildren(element.Elements("Node").Select(schemaFromXml).ToArray());
+            return node;
         }
 
         private static object componentFromXml(XElement element, Dictionary<string, object> components)
@@ -92,6 +118,8 @@ namespace DevExpress.XtraReports.Native
                     var custom = element.Element(nameof(CustomJsonSource));
                     var uri = (string)element.Element(nameof(UriJsonSource))?.Attribute("Uri");
                     json.JsonSource = custom != null ? new CustomJsonSource(custom.Value) : uri != null ? new UriJsonSource(new Uri(uri)) : null;
+                    var schema = element.Element("Schema")?.Element("Node");
+                    json.Schema = schema == null ? null : schemaFromXml(schema);
                     return json;
                 case nameof(ObjectDataSource):
                     var typeName = (string)element.Attribute("DataSourceType");
@@ -110,6 +138,23 @@ namespace DevExpress.XtraReports.Native
                         federation.Sources.Add(new Source((string)source.Attribute("Name"),
                             sourceName != null && components.TryGetValue(sourceName, out var found) ? found : null,
                             (string)source.Attribute("DataMember")));
+                    }
+                    foreach (var query in element.Elements("Query"))
+                    {
+                        var node = new SelectNode { Alias = (string)query.Attribute("Alias") };
+                        node.Sources.AddRange(query.Elements(nameof(Source)).Select(q => federation.Sources.FirstOrDefault(s => s.Name == (string)q.Attribute("Name"))).Where(s => s != null));
+                        federation.Queries.Add(node);
+                    }
+                    foreach (var relation in element.Elements("Relation"))
+                    {
+                        var info = new FederationMasterDetailInfo { MasterQueryName = (string)relation.Attribute("Master"), DetailQueryName = (string)relation.Attribute("Detail") };
+                        info.KeyColumns.AddRange(relation.Elements("KeyColumn").Select(k => new FederationRelationColumnInfo
+                        {
+                            ParentKeyColumn = (string)k.Attribute("Parent"),
+                            NestedKeyColumn = (string)k.Attribute("Nested"),
+                            ConditionOperator = Enum.Parse<FederationConditionType>((string)k.Attribute("Condition"))
+                        }));
+                        federation.Relations.Add(info);
                     }
                     return federation;
                 default:
