@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using alnevan.galnelio.property;
+using alnevan.galnelio.pdf.overlay.annotations;
 namespace alnevan.galnelio.annotations
 {
 	/// <summary>

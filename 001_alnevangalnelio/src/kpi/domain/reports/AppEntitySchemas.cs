@@ -85,9 +85,9 @@ public class AppEntitySchemas : Propertied
     /// Builds an App holding the name and one converted entity definition per stored schema, in the
     /// stored order.
     /// </summary>
-    public App CreateApp()
+    public alnevan.galnelio.app.App CreateApp()
     {
-        var app = new App();
+        var app = new alnevan.galnelio.app.App();
         app.Name = AppName();
 
         foreach (var edmd in EntityDefs())
