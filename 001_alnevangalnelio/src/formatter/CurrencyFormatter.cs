@@ -21,7 +21,7 @@ namespace alnevan.galnelio.formatter
 		/// <param name="showSymbol">
 		/// true to include the symbol for the currency in the formatted output; otherwise, false.
 		/// </param>
-		public CurrencyFormatter(CurrencyDefinition currencyDefinition, bool showSymbol = false)
+		public CurrencyFormatter(CurrencyDefinition currencyDefinition = null, bool showSymbol = false)
 		{
 			_currencyDefinition = currencyDefinition;
 			_showSymbol = showSymbol;

@@ -239,7 +239,7 @@ namespace alnevan.galnelio.hub
         }
 
         /// <summary>
-        /// When AppliesWhen() has not been set (AppliesWhenType.None), the mapping always applies,
+        /// When AppliesWhen() has not been set (AppliesWhenType.Always), the mapping always applies,
         /// which keeps the most permissive behaviour for existing code.
         /// Otherwise the mapping applies when the target is empty (Empty) or not empty (NotEmpty).
         /// </summary>
@@ -249,7 +249,7 @@ namespace alnevan.galnelio.hub
         public static bool IsAppliesWhenMet(Mapping mapping, IRuntimeMappingContext mappingContext)
         {
             // Callers expect a mapping without appliesWhen set to be applied.
-            if (mapping.AppliesWhen() == AppliesWhenType.None)
+            if (mapping.AppliesWhen() == AppliesWhenType.Always)
             {
                 return true;
             }
@@ -268,7 +268,7 @@ namespace alnevan.galnelio.hub
 
         public static bool IsAppliesWhenMet(Assignment assignment, IRuntimeMappingContext mappingContext)
         {
-            if (assignment.AppliesWhen() == AppliesWhenType.None)
+            if (assignment.AppliesWhen() == AppliesWhenType.Always)
             {
                 return true;
             }

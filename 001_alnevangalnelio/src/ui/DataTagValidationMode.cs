@@ -7,6 +7,7 @@ namespace alnevan.galnelio.ui
     {
         Default,
         New,
-        Modified
+        Modified,
+        None
     }
 }

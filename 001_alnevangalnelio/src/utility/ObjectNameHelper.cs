@@ -34,7 +34,7 @@ namespace alnevan.galnelio.utility
             return GetNamedParts(name).Length > 1;
         }
 
-        public static string[] GetNamedParts(string name)
+        public static string[] GetNamedParts(this string name)
         {
             return string.IsNullOrEmpty(name) ? new string[0] : name.Split(Separator);
         }
@@ -99,18 +99,18 @@ namespace alnevan.galnelio.utility
             return BuildPath(parts, 1);
         }
 
-        public static string BuildPath(string[] parts)
+        public static string BuildPath(this string[] parts)
         {
             return BuildPath(parts, 0);
         }
 
-        public static string BuildPath(string[] parts, int start)
+        public static string BuildPath(this string[] parts, int start)
         {
             return BuildPath(parts, start, parts.Length - 1);
         }
 
         /// <summary>Joins the parts from start to end, both included.</summary>
-        public static string BuildPath(string[] parts, int start, int end)
+        public static string BuildPath(this string[] parts, int start, int end)
         {
             if (start > end)
             {

@@ -80,14 +80,14 @@ namespace alnevan.galnelio.hub.aspect
             {
                 // For a composite path the related entities are summed over, e.g. all children;
                 // resolution errors are hidden and the result falls back to the entity itself.
-                attributedEntityData.Resolve(path, resolvedEntities => entityDatas = resolvedEntities, hideErrors: true);
+                attributedEntityData.Resolve(path, resolvedEntities => entityDatas = resolvedEntities);
                 attributeName = ObjectNameHelper.GetLastSegment(path);
             }
 
             foreach (var entityData in entityDatas)
             {
                 // Attributes that are missing or empty are skipped rather than counted as zero.
-                if (entityData.HasAttribute(attributeName, includeCalculated: true) && !entityData.IsEmpty(attributeName))
+                if (entityData.HasAttribute(attributeName) && !entityData.IsEmpty(attributeName))
                 {
                     switch (autoSumAttribute.DataType())
                     {

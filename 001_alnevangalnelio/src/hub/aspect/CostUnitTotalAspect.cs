@@ -3,6 +3,7 @@ using System.ComponentModel;
 using alnevan.galnelio.hub.definition.cost;
 using alnevan.galnelio.property;
 using alnevan.galnelio.resourcebuilder.attribute;
+using alnevan.galnelio.hub.entity;
 
 namespace alnevan.galnelio.hub.aspect
 {
@@ -93,7 +94,7 @@ namespace alnevan.galnelio.hub.aspect
                     }
                 }
             }
-            else if (entityData != null && entityData.HasAttribute("CostUnitEntryType", deepPathEscaped:true))
+            else if (entityData != null && entityData.HasAttribute("CostUnitEntryType"))
             {
                 var value = entityData?.ResolveString("CostUnitEntryType");
                 if (String.IsNullOrEmpty(value))

@@ -155,17 +155,15 @@ namespace alnevan.galnelio.hub.assignment
                 {
                     DateTime? value = null;
                     // The success flag is discarded; if resolution fails, value stays null.
-                    // resolveValueIfVariableHasNoValue is false here, unlike the boolean, integer,
-                    // number and text handlers, which use the default.
                     _ = ThreadContext<VariableContext>.Current?.TryResolveToDateTime(va.Variable(), out value);
-                    va.OverrideValueWithVariable(value, resolveValueIfVariableHasNoValue: false);
+                    va.OverrideValueWithVariable(value);
                 }
             }
         }
 
         protected override void onAssign(IRuntimeMappingContext mappingContext)
         {
-            AlnevanSession k = mappingContext.GetGalnelioSession();
+            var k = mappingContext.GetGalnelioSession();
            
             // Now is taken in local time and then converted to UTC, so the date kept below is the
             // UTC calendar date, not the local one. Near midnight the two can differ by a day.
@@ -253,7 +251,7 @@ namespace alnevan.galnelio.hub.assignment
                 {
                     DateTime? value = null;
                     _ = ThreadContext<VariableContext>.Current?.TryResolveToDateTime(va.Variable(), out value);
-                    va.OverrideValueWithVariable(value, resolveValueIfVariableHasNoValue: false);
+                    va.OverrideValueWithVariable(value);
                 }
             }
         }
@@ -348,7 +346,7 @@ namespace alnevan.galnelio.hub.assignment
                 {
                     DateTime? value = null;
                     _ = ThreadContext<VariableContext>.Current?.TryResolveToDateTime(va.Variable(), out value);
-                    va.OverrideValueWithVariable(value, resolveValueIfVariableHasNoValue: false);
+                    va.OverrideValueWithVariable(value);
                 }
             }
         }
@@ -387,7 +385,7 @@ namespace alnevan.galnelio.hub.assignment
                     DateTime? value = null;
                     _ = ThreadContext<VariableContext>.Current?.TryResolveToDateTime(va.Variable(), out value);
 
-                    va.OverrideValueWithVariable(value, resolveValueIfVariableHasNoValue: false);
+                    va.OverrideValueWithVariable(value);
                 }
             }
         }
@@ -872,7 +870,7 @@ namespace alnevan.galnelio.hub.assignment
                     // resolving the variable's value.
                     _ = ThreadContext<VariableContext>.Current?.TryResolveToDateTime(va.Variable(), out value);
 
-                    va.OverrideValueWithVariable(value, resolveValueIfVariableHasNoValue: false);
+                    va.OverrideValueWithVariable(value);
                 }
             }
         }

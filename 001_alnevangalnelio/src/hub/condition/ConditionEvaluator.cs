@@ -29,7 +29,7 @@ namespace alnevan.galnelio.hub.condition
         public ConditionEvaluator(EntityData entityData)
         {
             _entityData = entityData;
-            _attributeFormatter = new AttributeFormatter(isDeltaEvaluation: false);
+            _attributeFormatter = new AttributeFormatter();
         }
 
         public ConditionEvaluator(EntityData entityData, EntityData rightSideEntityData)
@@ -92,7 +92,7 @@ namespace alnevan.galnelio.hub.condition
             ConditionEvaluatorContext context = new ConditionEvaluatorContext()
             {
                 EntityData = testEntityData,
-                AttributeFormatter = new AttributeFormatter(isDeltaEvaluation: false)
+                AttributeFormatter = new AttributeFormatter()
             };
 
             return conditionIsTrue(condition: distinctPathCondition, context: context);
@@ -107,7 +107,7 @@ namespace alnevan.galnelio.hub.condition
                 Flags = flags,
                 RightSideEntityData = rightSideEntityData,
                 RightSideProvider = rightSideProvider,
-                AttributeFormatter = new AttributeFormatter(isDeltaEvaluation: false),
+                AttributeFormatter = new AttributeFormatter(),
                 IgnoreCasing = ignoreCasing,
                 AncestorResolver = ancestorResolver,
                 NewEntities = newEntities
@@ -123,7 +123,7 @@ namespace alnevan.galnelio.hub.condition
                 EntityData = entityData,
                 Flags = flags,
                 RightSideEntityData = rightSideEntityData,
-                AttributeFormatter = attributeFormatter ?? new AttributeFormatter(isDeltaEvaluation: false),
+                AttributeFormatter = attributeFormatter ?? new AttributeFormatter(),
                 AncestorResolver = ancestorResolver,
                 NewEntities = newEntities,
                 ResolveVisualValue = resolveVisualValue,
@@ -321,7 +321,7 @@ namespace alnevan.galnelio.hub.condition
         /// </summary>
         protected static bool itemsConditionIsTrue(ItemsCondition itemsCondition, ConditionEvaluatorContext context)
         {
-            IEnumerable<EntityData> enumerable = context.EntityData.Entities(path: itemsCondition.Path());
+            IEnumerable<EntityData> enumerable = context.EntityData.Entities(itemsCondition.Path());
 
             if (enumerable.Any())
             {
@@ -475,7 +475,7 @@ namespace alnevan.galnelio.hub.condition
                 CurrencyProviderContext.GetContext(context.EntityData);
 
             if (currencyProviderContext == null)
-                throw new PlatformException(message: "CurrencyProviderContext is not defined");
+                throw new PlatformException(detail: "CurrencyProviderContext is not defined");
 
             // The left side is typed Boolean, and unknown setting names leave it as an empty
             // string.
@@ -515,7 +515,7 @@ namespace alnevan.galnelio.hub.condition
                 }
 
                 if (resolveAppSettingValueContext == null)
-                    throw new PlatformException(message: "ResolveAppSettingValueContext not in context");
+                    throw new PlatformException(detail: "ResolveAppSettingValueContext not in context");
 
             }
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
@@ -543,7 +543,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool dataTagConditionIsTrue(DataTagCondition dataTagCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "DataTagConfiguration Requires a HubInstance Context");
+                throw new PlatformException(detail: "DataTagConfiguration Requires a HubInstance Context");
 
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
 
@@ -565,7 +565,7 @@ namespace alnevan.galnelio.hub.condition
                 ResolveAppSettingValueContext.GetContext(context.EntityData);
 
             if (resolveAppSettingValueContext == null)
-                throw new PlatformException(message: "ResolveAppSettingValueContext not in context");
+                throw new PlatformException(detail: "ResolveAppSettingValueContext not in context");
 
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
             string value = "";
@@ -590,7 +590,7 @@ namespace alnevan.galnelio.hub.condition
                 ResolveAppSettingValueContext.GetContext(context.EntityData);
 
             if (resolveAppSettingValueContext == null)
-                throw new PlatformException(message: "ResolveAppSettingValueContext not in context");
+                throw new PlatformException(detail: "ResolveAppSettingValueContext not in context");
 
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
             string value = "";
@@ -701,8 +701,8 @@ namespace alnevan.galnelio.hub.condition
                 {
                     // The path is an expression that evaluates to a concrete path on the left
                     // record, always with the default adapter.
-                    var parser = ExpressionParser.Parse(expression: dataCondition.Path(), parsers: null);
-                    string pathSide = parser.EvaluateToString(parsedExpressionContextAdapter: DefaultParsedExpressionContextAdapter.Instance(), entityData: entityData);
+                    var parser = ExpressionParser.Parse(expression: dataCondition.Path());
+                    string pathSide = parser.EvaluateToString(context: DefaultParsedExpressionContextAdapter.Instance(), entityData: entityData);
                     leftSideValues = resolveValues(context: context, entityData: entityData, path: pathSide, dataCondition: dataCondition, attributeDataType: out dataType);
                     leftSide = leftSideValues.FirstOrDefault() ?? string.Empty;
                 }
@@ -776,9 +776,9 @@ namespace alnevan.galnelio.hub.condition
             // Values is an expression evaluated against the right-side record. A comma splits it
             // into a trimmed list with empty entries dropped: "a, b,,c" gives [a,b,c]. Without a
             // comma the whole string is compared exactly, untrimmed.
-            var parser = ExpressionParser.Parse(expression: typeCondition.Values(), parsers: null);
+            var parser = ExpressionParser.Parse(expression: typeCondition.Values());
             string rightSide = parser.EvaluateToString(
-                parsedExpressionContextAdapter: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(),
+                context: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(),
                 entityData: context.RightSideEntityData);
 
             string[] rightSideList = null;
@@ -811,7 +811,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool visualConditionIsTrue(VisualCondition visualCondition, ConditionEvaluatorContext context)
         {
             if (context.ResolveVisualValue == null)
-                throw new PlatformException(message: "Encountered a visual condition but ResolveVisualValue is not d");
+                throw new PlatformException(detail: "Encountered a visual condition but ResolveVisualValue is not d");
 
             string leftSide = context.ResolveVisualValue(visualCondition);
 
@@ -856,7 +856,7 @@ namespace alnevan.galnelio.hub.condition
             string attributeName = ObjectNameHelper.GetLastNamedPart(path);
             EntityAttributeDataType resultDataType = EntityAttributeDataType.Default;
 
-            entityData?.Resolve(path: path, action: (entities) =>
+            entityData?.Resolve(path: path, onResolved: (entities) =>
             {
                 foreach (var item in entities)
                 {
@@ -873,7 +873,7 @@ namespace alnevan.galnelio.hub.condition
                         leftSideValues.Add(leftSideValue);
                     }
                 }
-            }, pathIncludesAttribute: true, pathLastAttributeName: null, lastOccurance: true);
+            }, finalSegmentIsAttribute: true);
 
             attributeDataType = resultDataType;
             return leftSideValues;
@@ -963,7 +963,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool platformConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -971,7 +971,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool accountDataConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             // The AND with a constant true leaves the hub result unchanged.
             bool accountLogicWorkaroundValue = true;
@@ -981,7 +981,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool configurationDataConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -989,7 +989,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool defaultDataConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -997,7 +997,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool shareConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -1005,7 +1005,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool entityFlowConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -1013,7 +1013,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool referenceEvaluationConditionIsTrue(ReferenceEvaluationCondition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -1021,7 +1021,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool permissionConditionIsTrue(PermissionCondition permissionCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<ConditionEvaluationContext>.Current == null)
-                throw new PlatformException(message: "Encountered an Actor condition but no ConditionEvaluationContext was available");
+                throw new PlatformException(detail: "Encountered an Actor condition but no ConditionEvaluationContext was available");
 
             return ThreadContext<ConditionEvaluationContext>.Current.IsTrue(context.EntityData, permissionCondition);
         }
@@ -1029,7 +1029,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool contactConditionIsTrue(ContactCondition contactCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<ConditionEvaluationContext>.Current == null)
-                throw new PlatformException(message: "Encountered an Actor condition but no ConditionEvaluationContext was available");
+                throw new PlatformException(detail: "Encountered an Actor condition but no ConditionEvaluationContext was available");
 
             return ThreadContext<ConditionEvaluationContext>.Current.IsTrue(contactCondition);
         }
@@ -1037,7 +1037,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool companyConditionIsTrue(CompanyCondition companyCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<ConditionEvaluationContext>.Current == null)
-                throw new PlatformException(message: "Encountered an Actor condition but no ConditionEvaluationContext was available");
+                throw new PlatformException(detail: "Encountered an Actor condition but no ConditionEvaluationContext was available");
 
             return ThreadContext<ConditionEvaluationContext>.Current.IsTrue(companyCondition);
         }
@@ -1099,7 +1099,7 @@ namespace alnevan.galnelio.hub.condition
             if (evaluateLeftSide(conditionType))
             {
                 if (ThreadContext<VariableContext>.Current == null)
-                    throw new PlatformException(message: "VariableValueProvider is null");
+                    throw new PlatformException(detail: "VariableValueProvider is null");
 
                 // With a Path, even one resolved entity goes through the list comparison, and no
                 // entities gives an empty list.
@@ -1229,7 +1229,7 @@ namespace alnevan.galnelio.hub.condition
             ResolveEnvironmentSettingValueContext resolveEnvironmentSettingValueContext = ResolveEnvironmentSettingValueContext.Instance;
 
             if (resolveEnvironmentSettingValueContext == null)
-                throw new PlatformException(message: "ResolveEnvironmentSettingValueContext not in context");
+                throw new PlatformException(detail: "ResolveEnvironmentSettingValueContext not in context");
             
             if (!resolveEnvironmentSettingValueContext.ResolveEnvironmentSettingValue(environmentSettingCondition.Name(), out var value))
                 value = string.Empty;
@@ -1629,7 +1629,7 @@ namespace alnevan.galnelio.hub.condition
             if (!string.IsNullOrEmpty(typeCondition.ValueVariable()))
             {
                 if (ThreadContext<VariableContext>.Current == null)
-                    throw new PlatformException(message: "Variable Provider Null");
+                    throw new PlatformException(detail: "Variable Provider Null");
 
                 return resolveVariableToString(typeCondition.ValueVariable());
             }
@@ -1637,9 +1637,9 @@ namespace alnevan.galnelio.hub.condition
             if(!string.IsNullOrEmpty(typeCondition.ValueExpresion()))
             {
                 // return expression evaluated value
-                return ExpressionParser.Parse(expression: typeCondition.ValueExpresion(), parsers: null)
+                return ExpressionParser.Parse(expression: typeCondition.ValueExpresion())
                     .EvaluateToString(
-                        parsedExpressionContextAdapter: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(), 
+                        context: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(), 
                         entityData: context.RightSideEntityData);
             }
 
@@ -1681,9 +1681,9 @@ namespace alnevan.galnelio.hub.condition
 
             // The path is itself an expression, evaluated against the right-side record, before
             // resolving entities from the left-side record.
-            var parser = ExpressionParser.Parse(expression: dataCondition.Path(), parsers: null);
+            var parser = ExpressionParser.Parse(expression: dataCondition.Path());
             string pathSide = parser.EvaluateToString(
-                parsedExpressionContextAdapter: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(),
+                context: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(),
                 entityData: context.RightSideEntityData);
 
             var entities = context.EntityData.ResolveEntities(pathSide);
@@ -1999,9 +1999,9 @@ namespace alnevan.galnelio.hub.condition
         {
             // The expression is evaluated against the left record, and the right-hand value
             // defaults to the right record. The comparison is textual unless a precision is set.
-            string value = ExpressionParser.Parse(expression: expressionCondition.Expression(), parsers: null)
+            string value = ExpressionParser.Parse(expression: expressionCondition.Expression())
                 .EvaluateToString(
-                    parsedExpressionContextAdapter: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(), 
+                    context: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(), 
                     entityData: context.EntityData);
 
             string typeConditionValue = getTypeConditionValue(expressionCondition, context);

@@ -27,6 +27,9 @@ namespace alnevan.galnelio.hub.condition {
     HasNoLink,
     StartsWith,
     EndsWith,
-    IsDeleted
+    IsDeleted,
+    NotStartsWith,
+    Link,
+    RecursiveLink
   }
 }

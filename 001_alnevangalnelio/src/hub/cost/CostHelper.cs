@@ -115,7 +115,7 @@ namespace alnevan.galnelio.hub.cost
                 // it is returned.
                 var nonNoneEntry = FindParent(entityData, (e) =>
                 {
-                    return e.String(propertyName: Names.CostUnitEntryType) != Names.None;
+                    return e.String(name: Names.CostUnitEntryType) != Names.None;
                 });
 
                 if(nonNoneEntry != null)

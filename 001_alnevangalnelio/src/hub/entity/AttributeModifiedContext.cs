@@ -21,7 +21,7 @@ namespace alnevan.galnelio.hub.entity
         public bool IsOptionSuppressed(AttributedModifiedSuppressOptions option) { return option == (SuppressOptions & option); }
 
         private AttributeModifiedContext(AttributedModifiedSuppressOptions suppressOptions = AttributedModifiedSuppressOptions.None, HashSet<string> enable = null, HashSet<string> disabled = null, HashSet<string> disabledEntityDefs = null)
-            :base(useCurrentContextAsParent:true)
+            :base(useThreadStatic: true)
         {
             SuppressOptions = suppressOptions;
             Enabled = enable;

@@ -154,16 +154,16 @@ namespace alnevan.galnelio.hub.entity
                     // skipped entirely, including everything above them.
                     if(AttributeModifiedContext.Current?.DisabledEntityDefs?.Contains(parentEntityReference.Key.EntityDef()) != true)
                     {
-                        foreach (var attributeData in parentEntityReference.Value)
+                        foreach (var parentAttributeData in parentEntityReference.Value)
                         {
-                            if (parentEntityReference.Key._entityAttributeToName.TryGetValue(attributeData, out var parentAttributeName))
+                            if (parentEntityReference.Key._entityAttributeToName.TryGetValue(parentAttributeData, out var parentAttributeName))
                             {
                                 if (shouldNotifyAttribute(parentAttributeName, forceNotification))
                                 {
                                     // Each branch works on a copy of the visited set; the copy is
                                     // kept only when nothing fired but new entities were visited.
                                     var n = new HashSet<EntityData>(notified);
-                                    if (notifyModified(parentEntityReference.Key, newPath, parentAttributeName, attributeData, attributeModifiedEventArgs, ref n, forceNotification))
+                                    if (notifyModified(parentEntityReference.Key, newPath, parentAttributeName, parentAttributeData, attributeModifiedEventArgs, ref n, forceNotification))
                                     {
                                         fired = true;
                                     }

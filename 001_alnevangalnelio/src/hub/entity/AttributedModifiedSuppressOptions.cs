@@ -22,5 +22,7 @@ public enum AttributedModifiedSuppressOptions
 
     SuppressItemsRowItemDataModified = 0x20,
 
-    SuppressItemGroupingAggregate = 0x40
+    SuppressItemGroupingAggregate = 0x40,
+
+    SuppressSupportingEntitiesNotify = 0x80
 }

@@ -2337,6 +2337,14 @@ namespace alnevan.galnelio.hub.entity
             return this;
         }
 
+        /// <summary>
+        /// Replaces the related entities with none.
+        /// </summary>
+        public void Replace(string name)
+        {
+            Replace(name, new EntityData[0]);
+        }
+
         public void Replace(string name, EntityData entityData)
         {
             Replace(name, new EntityData[] { entityData });
@@ -3629,8 +3637,13 @@ namespace alnevan.galnelio.hub.entity
             }
         }
 
+        /// <summary>
+        /// With throwOnEmpty, a path that resolves to no entity throws instead of passing an empty
+        /// result on.
+        /// </summary>
         public void Resolve(string path, Action<IEnumerable<EntityData>> onResolved,
-            bool finalSegmentIsAttribute = false, Func<int, string, EntityData, IEnumerable<EntityData>> customResolver = null, bool tryFill = true)
+            bool finalSegmentIsAttribute = false, Func<int, string, EntityData, IEnumerable<EntityData>> customResolver = null, bool tryFill = true,
+            bool throwOnEmpty = false)
         {
             if (string.IsNullOrEmpty(path))
             {
@@ -3640,6 +3653,15 @@ namespace alnevan.galnelio.hub.entity
 
             string[] parts = path.Split(new[] { '.' });
             var answer = match(parts, 0, this, finalSegmentIsAttribute, customResolver, tryFill);
+            if (throwOnEmpty)
+            {
+                var resolved = answer.ToList();
+                if (resolved.Count == 0)
+                {
+                    throw new PlatformException("Nothing resolved for the path " + path);
+                }
+                answer = resolved;
+            }
             onResolved(answer);
         }
 

@@ -46,7 +46,7 @@ namespace alnevan.galnelio.hub.entityevents
         /// Only the localizer is set here, so currency text uses a new default CurrencyFormatter
         /// per value and Time and DateTime values are shown without UTC-to-local conversion.
         /// </summary>
-        public MetadataAttributeFormatter(ILocalize localize)
+        public MetadataAttributeFormatter(ILocalize localize = null)
         {
             _localize = localize;
         }

@@ -77,7 +77,7 @@ namespace alnevan.galnelio.hub.file
                 long versionNumber = 1;
                 // Only entries that have a version attribute count; if none do, the new version is
                 // 2 (1 + 1).
-                var existingVersions = fileEntityData.Entities("Files").Where(f => f.HasAttribute(FileDataNames.Version, honorHiddenFlag: true));
+                var existingVersions = fileEntityData.Entities("Files").Where(f => f.HasAttribute(FileDataNames.Version));
                 if (existingVersions.Any())
                 {
                     // Takes the highest number, not the last added: versions 1, 3, 2 give a new

@@ -650,7 +650,7 @@ namespace alnevan.galnelio.hub.formatter
             return number.ToString(format);
         }
 
-        public string DateToString(DateTime dateTime, string format)
+        public string DateToString(DateTime dateTime, string format = null)
         {
             // Without a conversion provider, dates are formatted from the machine's or the
             // invariant culture with no time zone conversion.

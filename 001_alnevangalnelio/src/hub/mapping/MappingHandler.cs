@@ -68,8 +68,8 @@ namespace alnevan.galnelio.hub.mapping
                     case nameof(EntityData.Instance):
                     case nameof(EntityData.InstanceId):
                     case nameof(EntityData.PartitionId):
-                    case nameof(EntityData.CreatedDateTime):
-                    case nameof(EntityData.ModifiedDateTime):
+                    case "CreatedDateTime":
+                    case "ModifiedDateTime":
                         break;
                     default:
                         // The execution count goes up only when the mapping's applies-when
@@ -183,7 +183,7 @@ namespace alnevan.galnelio.hub.mapping
                     if (fromPath.IsCompositeName())
                     {
                         fromPath = fromPath.GetNamedParts().BuildPath(1);
-                        fromChain.Resolve(fromPath, multipleResultsHandler, alternateLookupResolver: alternateLookupResolver);
+                        fromChain.Resolve(fromPath, multipleResultsHandler, customResolver: alternateLookupResolver);
                     }
                     else
                     {
@@ -192,7 +192,7 @@ namespace alnevan.galnelio.hub.mapping
                 }
                 else
                 {
-                    fromChain.Resolve(fromPath, multipleResultsHandler, alternateLookupResolver: alternateLookupResolver);
+                    fromChain.Resolve(fromPath, multipleResultsHandler, customResolver: alternateLookupResolver);
                 }
             }
             else if (mappingContext.From.HasAttribute(this.FromPath) && !mappingContext.From.IsEmpty(this.FromPath))

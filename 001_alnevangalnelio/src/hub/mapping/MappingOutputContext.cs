@@ -11,7 +11,7 @@ namespace alnevan.galnelio.hub.mapping
     {
         public Dictionary<Mapping, MappingOutput> MappingOutputs { get; protected set; } = new Dictionary<Mapping, MappingOutput>();
 
-        public MappingOutputContext():base(owned:true)
+        public MappingOutputContext():base(useThreadStatic: true)
         {
         }
 

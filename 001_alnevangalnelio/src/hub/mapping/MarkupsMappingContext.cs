@@ -8,7 +8,7 @@ namespace alnevan.galnelio.hub.mapping
     public class MarkupsMappingContext:ThreadContext<MarkupsMappingContext>
     {
         public bool ExcludeInternalMarkups { get; protected set; }
-        public MarkupsMappingContext(bool excludeInternalMarkups):base(owned:true)
+        public MarkupsMappingContext(bool excludeInternalMarkups):base(useThreadStatic: true)
         {
             this.ExcludeInternalMarkups = excludeInternalMarkups;
         }

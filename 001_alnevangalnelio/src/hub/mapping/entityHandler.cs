@@ -125,7 +125,7 @@ namespace alnevan.galnelio.hub.mapping
             {
                 // The attribute name recorded on removed items depends on direction: forward uses
                 // the source name, the reverse uses the target name.
-                var direction = mappingContext.RemoveEntityDirection == MapDirection.ForwardDirection
+                var direction = mappingContext.RemoveEntityDirection == RemoveEntitySource.Parent
                     ? From.Name
                     : To.Name;
 
@@ -570,7 +570,7 @@ namespace alnevan.galnelio.hub.mapping
                 {
                     MappingEntityResolver resolver = new MappingEntityResolver(_mapping.Entity());
                     fromEntity.Resolve(fromPath, entities => { fromEntities = entities; },
-                        entityDelegate: resolver.Resolve, isLast: true);
+                        customResolver: resolver.Resolve);
                 }
                 else
                 {
@@ -842,10 +842,10 @@ namespace alnevan.galnelio.hub.mapping
                     {
                         // Forward removal uses the parent id as the target to remove and the
                         // removed id as the source to check; the reverse direction swaps the two.
-                        var idToRemove = mappingContext.RemoveEntityDirection == MapDirection.ForwardDirection
+                        var idToRemove = mappingContext.RemoveEntityDirection == RemoveEntitySource.Parent
                             ? removedItem.ParentEntityId
                             : removedItem.RemovedEntityId;
-                        var idToCheck = mappingContext.RemoveEntityDirection == MapDirection.ForwardDirection
+                        var idToCheck = mappingContext.RemoveEntityDirection == RemoveEntitySource.Parent
                             ? removedItem.RemovedEntityId
                             : removedItem.ParentEntityId;
                         // Nothing is removed if the source still holds the entity being checked.

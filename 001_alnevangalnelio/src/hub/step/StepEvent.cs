@@ -2,6 +2,7 @@ using alnevan.galnelio.app.documenttask;
 using alnevan.galnelio.parameter;
 using alnevan.galnelio.property;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace alnevan.galnelio.hub.step;
 

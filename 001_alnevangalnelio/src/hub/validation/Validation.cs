@@ -1,6 +1,7 @@
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using alnevan.galnelio.ui;
+using System.Linq;
 
 namespace alnevan.galnelio.hub.validation;
 

@@ -2,6 +2,7 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.property;
 using System;
+using System.Linq;
 
 namespace alnevan.galnelio.hub.valueset;
 

@@ -17,5 +17,9 @@ public enum MappingFromType
 
     Expression,
 
-    ContextSource
+    ContextSource,
+
+    Entity,
+
+    EntityList
 }

@@ -9,5 +9,7 @@ public enum MatchMode
 
     Default,
 
-    RemoveUnMatched
+    RemoveUnMatched,
+
+    Merge
 }

@@ -15,5 +15,7 @@ public enum CurrencyType
 
     Summary,
 
-    None
+    None,
+
+    Currency
 }

@@ -161,7 +161,7 @@ namespace alnevan.galnelio.hub.directive.variable
             var expression = ExpressionParser.Parse(formulaVariable.Expression().Body(), new AttributeFormatter(true));
             // Only binary expressions are evaluated. Any other parsed form leaves the variable
             // unset.
-            if(expression != null && expression.Type == ParsedExpressionType.BinaryExpression)
+            if(expression != null && expression.Type == ParsedExpressionType.Composite)
             {
                 var equation = formulaVariable.Expression()?.Body();
                 var engineType = formulaVariable.Expression()?.Engine() ?? ExpressionEngineType.Default;
@@ -170,8 +170,8 @@ namespace alnevan.galnelio.hub.directive.variable
                     string partResult = null;
                     switch(part.Type)
                     {
-                        case ParsedExpressionType.AttributeExpression:
-                        case ParsedExpressionType.SlotExpression:
+                        case ParsedExpressionType.Path:
+                        case ParsedExpressionType.PathVariable:
                         case ParsedExpressionType.Variable:
                             partResult = part.EvaluateToString(ExpressionContextAdapter, _entityData);
                             // for backwards-compat,
@@ -2081,7 +2081,7 @@ namespace alnevan.galnelio.hub.directive.variable
         protected virtual void createOffsetDateVariable(OffsetDateVariable offsetDateVariable)
         {
             var offset = ExpressionParser.Parse(offsetDateVariable.Offset()).EvaluateToString(ExpressionContextAdapter, _entityData);
-            var date = ExpressionParser.Parse(offsetDateVariable.Path()).EvaluateToDateTime(_entityData);
+            var date = ExpressionParser.Parse(offsetDateVariable.Path()).EvaluateToDateTime(new[] { _entityData });
             var dateOffsetType = ExpressionParser.Parse(offsetDateVariable.OffsetType()).EvaluateToString(ExpressionContextAdapter, _entityData);
             var calendarType = ExpressionParser.Parse(offsetDateVariable.CalendarType()).EvaluateToString(ExpressionContextAdapter, _entityData);
             int offsetNumber;
@@ -2221,7 +2221,7 @@ namespace alnevan.galnelio.hub.directive.variable
 
         private void createDatePartVariable(DatePartVariable datePartVariable)
         {
-            var date = ExpressionParser.Parse(datePartVariable.Path()).EvaluateToDateTime(_entityData);
+            var date = ExpressionParser.Parse(datePartVariable.Path()).EvaluateToDateTime(new[] { _entityData });
             if (date != null && !string.IsNullOrEmpty(datePartVariable.Part()))
             {
                 // Day yields the weekday name, such as "Monday", not the day of the month.
@@ -2681,7 +2681,7 @@ namespace alnevan.galnelio.hub.directive.variable
                 switch(dataCondition.ConditionType())
                 {
                     case DataConditionType.Contains:
-                    case DataConditionType.NotContains:
+                    case DataConditionType.DoesNotContain:
                     case DataConditionType.StartsWith:
                     case DataConditionType.NotStartsWith:
                         break;

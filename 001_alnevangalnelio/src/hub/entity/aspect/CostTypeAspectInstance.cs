@@ -37,7 +37,7 @@ namespace alnevan.galnelio.hub.entity.aspect
                 string costType = e.Owner.String("CostType");
                 EntityData status = e.Owner.Entity("Status");
                 EntityData activeCostUnitSetting = status?.Entity("ActiveCostUnitSetting");
-                EntityDatas settings = status?.Entities("CostUnitSetting");
+                var settings = status?.Entities("CostUnitSetting");
                 EntityData definition = activeCostUnitSetting?.Entity("Definition");
                 string costUnitName = definition?.String("CostUnitName");
 

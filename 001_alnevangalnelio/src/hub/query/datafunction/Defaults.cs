@@ -46,7 +46,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
                 _quantity = new ItemCurrentAttribute(Names.Quantity)
-                    .AttributeType(AttributeType.Number)
+                    .AttributeType(entity.AttributeType.Decimal)
                     .AttributeName(Defaults.QuantityAttributeName);
             }
 
@@ -58,7 +58,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
                 _unitValue = new ItemCurrentAttribute(Names.UnitValue)
-                    .AttributeType(AttributeType.Number)
+                    .AttributeType(entity.AttributeType.Decimal)
                     .AttributeName(Defaults.UnitValueAttributeName);
             }
 
@@ -70,7 +70,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
                 _totalValue = new ItemCurrentAttribute(Names.TotalValue)
-                    .AttributeType(AttributeType.Number)
+                    .AttributeType(entity.AttributeType.Decimal)
                     .AttributeName(Defaults.TotalValueAttributeName);
             }
 
@@ -82,7 +82,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
                 _unitOfMeasurement = new ItemCurrentAttribute(Names.UnitOfMeasurement)
-                    .AttributeType(AttributeType.String)
+                    .AttributeType(entity.AttributeType.String)
                     .AttributeName(Defaults.UnitOfMeasurementAttributeName);
             }
 
@@ -94,7 +94,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
                 _taxRate = new ItemCurrentAttribute(Names.TaxRate)
-                    .AttributeType(AttributeType.Number)
+                    .AttributeType(entity.AttributeType.Decimal)
                     .AttributeName(Defaults.TaxRateAttributeName);
             }
 
@@ -106,7 +106,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
                 _taxAmount = new ItemCurrentAttribute(Names.TaxAmount)
-                    .AttributeType(AttributeType.Number)
+                    .AttributeType(entity.AttributeType.Decimal)
                     .AttributeName(Defaults.TaxAmountAttributeName);
             }
         }
@@ -216,7 +216,7 @@ namespace alnevan.galnelio.hub.query.datafunction
             else
             {
 				_quantity = new ItemCurrentAttribute(Names.Quantity)
-					.AttributeType(AttributeType.Number)
+					.AttributeType(entity.AttributeType.Decimal)
 					.AttributeName(Defaults.QuantityAttributeName);
 			}
 
@@ -228,7 +228,7 @@ namespace alnevan.galnelio.hub.query.datafunction
 			else
 			{
 				_unitValue = new ItemCurrentAttribute(Names.UnitValue)
-					.AttributeType(AttributeType.Number)
+					.AttributeType(entity.AttributeType.Decimal)
 					.AttributeName(Defaults.UnitValueAttributeName);
 			}
 
@@ -240,7 +240,7 @@ namespace alnevan.galnelio.hub.query.datafunction
 			else
 			{
 				_totalValue = new ItemCurrentAttribute(Names.TotalValue)
-					.AttributeType(AttributeType.Number)
+					.AttributeType(entity.AttributeType.Decimal)
 					.AttributeName(Defaults.TotalValueAttributeName);
 			}
 
@@ -252,7 +252,7 @@ namespace alnevan.galnelio.hub.query.datafunction
 			else
 			{
 				_unitOfMeasurement = new ItemCurrentAttribute(Names.UnitOfMeasurement)
-					.AttributeType(AttributeType.String)
+					.AttributeType(entity.AttributeType.String)
 					.AttributeName(Defaults.UnitOfMeasurementAttributeName);
 			}
 
@@ -264,7 +264,7 @@ namespace alnevan.galnelio.hub.query.datafunction
 			else
 			{
 				_taxRate = new ItemCurrentAttribute(Names.TaxRate)
-					.AttributeType(AttributeType.Number)
+					.AttributeType(entity.AttributeType.Decimal)
 					.AttributeName(Defaults.TaxRateAttributeName);
 			}
 
@@ -276,7 +276,7 @@ namespace alnevan.galnelio.hub.query.datafunction
 			else
 			{
 				_taxAmount = new ItemCurrentAttribute(Names.TaxAmount)
-					.AttributeType(AttributeType.Number)
+					.AttributeType(entity.AttributeType.Decimal)
 					.AttributeName(Defaults.TaxAmountAttributeName);
 			}
 		}

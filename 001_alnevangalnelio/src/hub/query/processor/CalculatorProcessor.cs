@@ -11,7 +11,7 @@ namespace alnevan.galnelio.hub.query.processor
     /// </summary>
     public class CalculatorProcessor : Processor, IEntityDefMetadataProvider, IEntityDefAttributeProvider, IEnumerable<IEntityDefAttribute>
     {
-        public CalculatorProcessor() : base(Name.CalculatorProcessor.ToString())
+        public CalculatorProcessor() : base(Names.CalculatorProcessor)
         {
         }
 
@@ -89,6 +89,14 @@ namespace alnevan.galnelio.hub.query.processor
         IEnumerator IEnumerable.GetEnumerator()
         {
             return null;
+        }
+
+        private static class Names
+        {
+            public const string CalculatorProcessor = "CalculatorProcessor";
+            public const string AppName = "AppName";
+            public const string EntityDef = "EntityDef";
+            public const string EntityDefs = "EntityDefs";
         }
     }
 }

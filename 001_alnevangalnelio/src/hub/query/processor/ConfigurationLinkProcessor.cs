@@ -10,7 +10,7 @@ namespace alnevan.galnelio.hub.query.processor
     {
         public const string CurrentPartitionIdParameterName = "_CurrentPartitionId";
 
-        public ConfigurationLinkProcessor() : base(Name.ConfigurationLinkProcessor.ToString())
+        public ConfigurationLinkProcessor() : base(Names.ConfigurationLinkProcessor)
         {
         }
 
@@ -46,6 +46,12 @@ namespace alnevan.galnelio.hub.query.processor
         {
             Properties.Strings(Names.LinkKeyPaths, paths, false);
             return this;
+        }
+
+        private static class Names
+        {
+            public const string ConfigurationLinkProcessor = "ConfigurationLinkProcessor";
+            public const string LinkKeyPaths = "LinkKeyPaths";
         }
     }
 }
