@@ -75,7 +75,7 @@ namespace alnevan.galnelio.hub.query
 
             foreach (var dsSort in dataSource.Sort)
             {
-                query.Sort(new alnevan.galnelio.hub.query.sort.Sort(dsSort.FieldName.FromDataSourcePath(), dsSort.Direction == alnevan.galnelio.data.SortDirection.Ascending ? alnevan.galnelio.hub.query.sort.SortDirection.Ascending : alnevan.galnelio.hub.query.sort.SortDirection.Descending));
+                query.Sort(new alnevan.galnelio.hub.query.sort.Sort(dsSort.FieldName.FromDataSourcePath(), dsSort.Direction == alnevan.galnelio.data.Sort.SortOrder.Ascending ? alnevan.galnelio.hub.query.sort.SortDirection.Ascending : alnevan.galnelio.hub.query.sort.SortDirection.Descending));
             }
 
             return query;
