@@ -60,9 +60,10 @@ namespace Program.Tests.galnelio_D
         }
 
         [Fact]
-        public void AFileWithoutTheFdfSignatureIsRefused()
+        public void AFileCutBeforeItsEndMarkerIsRefused()
         {
-            Assert.Throws<ApplicationException>(() => open(Fdf.Replace("%FDF-1.2", "%PDF-1.7")));
+            var error = Assert.Throws<ApplicationException>(() => open(Fdf.Replace("%%EOF\n", "")));
+            Assert.Contains("%%EOF", error.Message);
         }
 
         public void Dispose()
