@@ -1,0 +1,47 @@
+using System;
+using System.Text;
+using alnevan.galnelio.script;
+using Xunit;
+
+namespace Program.Tests.galnelio_D
+{
+    public class ScriptRunnerTests
+    {
+        private static ScriptRunner runner(string body)
+        {
+            ScriptRunner.Initialize(new[] { typeof(ScriptRunner).Assembly });
+            return new ScriptRunner("test", new CompiledScript { Name = "test", Body = body });
+        }
+
+        [Fact]
+        public void RunsANamedFunctionWithTheGivenParameters()
+        {
+            var script = runner("var greeting = 'Hello '; function greet(output, name) { output.Append(greeting + name); }");
+            var output = new StringBuilder();
+
+            script.Run("greet", null, null, output, "Ann");
+
+            Assert.Equal("Hello Ann", output.ToString());
+            Assert.True(script.HasFunction("greet"));
+            Assert.False(script.HasFunction("missing"));
+        }
+
+        [Fact]
+        public void AScriptThatRunsItselfMoreThanFiveDeepIsStopped()
+        {
+            var script = runner("function recurse(again) { again(); }");
+            var depth = 0;
+            Action again = null;
+            again = () =>
+            {
+                depth++;
+                script.Run("recurse", null, null, again);
+            };
+
+            // Jint hands the error of the CLR callback back wrapped once for each level.
+            var error = Assert.ThrowsAny<Exception>(() => script.Run("recurse", null, null, again));
+            Assert.IsType<ScriptRecursionException>(error.GetBaseException());
+            Assert.Equal(5, depth);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using alnevan.galnelio.pdf.fdf;
+using alnevan.galnelio.pdf.fdfReading.PdfCos;
+using alnevan.galnelio.pdf.xelement;
+using Xunit;
+
+namespace Program.Tests.galnelio_D
+{
+    public class XfdfToFdfWriterTests : IDisposable
+    {
+        private const string Xfdf =
+            "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
+            "<square page=\"0\" rect=\"10,20,110,80\" color=\"#FF0000\" interior-color=\"#00FF00\" name=\"sq1\" title=\"Ann (QA)\" width=\"2\"/>" +
+            "<line page=\"1\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" head=\"OpenArrow\" tail=\"None\" color=\"#0000FF\" name=\"ln1\" width=\"1\"/>" +
+            "</annots></xfdf>";
+
+        private readonly string _path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".fdf");
+
+        [Fact]
+        public void WritesAnFdfWithOneObjectForEachAnnotation()
+        {
+            var annotations = new XfdfAnnotationFactory().ParseXfdf(Xfdf);
+            using (var file = new FileStream(_path, FileMode.Create))
+            {
+                new XfdfToFdfWriter().WriteFdf(file, annotations);
+            }
+
+            using var document = new FdfDocument();
+            document.OpenFdfFile(new FileStream(_path, FileMode.Open, FileAccess.Read));
+            var square = document.ObjectArray[2].Dictionary;
+            var line = document.ObjectArray[3].Dictionary;
+            Assert.True(document.IsAnnotation(document.ObjectArray[2]));
+            Assert.True(document.IsAnnotation(document.ObjectArray[3]));
+            Assert.Equal("/Square", square.FindValue("/Subtype").ToName);
+            Assert.Equal(new[] { 10.0, 80, 110, 20 }, numbers(square.FindValue("/Rect")));
+            Assert.Equal(new[] { 1.0, 0, 0 }, numbers(square.FindValue("/C")));
+            Assert.Equal(new[] { 0.0, 1, 0 }, numbers(square.FindValue("/IC")));
+            Assert.Equal("Ann (QA)", ((PdfString)square.FindValue("/T")).ToUnicode());
+            Assert.Equal(2, ((PdfInteger)((PdfDictionary)square.FindValue("/BS")).FindValue("/W")).IntValue);
+            Assert.Equal("/Line", line.FindValue("/Subtype").ToName);
+            Assert.Equal(new[] { 5.0, 6, 50, 60 }, numbers(line.FindValue("/L")));
+            Assert.Equal(new[] { "/OpenArrow", "/None" }, Array.ConvertAll(((PdfArray)line.FindValue("/LE")).ArrayItems, i => i.ToName));
+            Assert.Equal(1, document.PageFor(document.ObjectArray[3]));
+        }
+
+        private static double[] numbers(PdfBase array)
+        {
+            return Array.ConvertAll(((PdfArray)array).ArrayItems, i => i is PdfInteger n ? n.IntValue : ((PdfReal)i).RealValue);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(_path);
+        }
+    }
+}
