@@ -704,5 +704,41 @@ namespace alnevan.galnelio.app
             Dynamic?.Lock();
         }
 
+
+        /// <summary>
+        /// The names AppLoader reads and writes, as AppXml holds them.
+        /// </summary>
+        public static class XName
+        {
+            public const string AppHostTypes = loader.AppXml.AppHostTypes;
+            public const string AppPublishing = loader.AppXml.AppPublishing;
+            public const string AppScope = loader.AppXml.AppScope;
+            public const string AppServices = loader.AppXml.AppServices;
+            public const string CultureCode = loader.AppXml.CultureCode;
+            public const string DataScope = "DataScope";
+            public const string DefinitionSource = loader.AppXml.DefinitionSource;
+            public const string Description = loader.AppXml.Description;
+            public const string Extends = loader.AppXml.Extends;
+            public const string ExtensionOrder = loader.AppXml.ExtensionOrder;
+            public const string FamilyName = loader.AppXml.FamilyName;
+            public const string Groups = loader.AppXml.Groups;
+            public const string IsConfigurable = loader.AppXml.IsConfigurable;
+            public const string IsLabelConfigurable = loader.AppXml.IsLabelConfigurable;
+            public const string IsShareable = loader.AppXml.IsShareable;
+            public const string Label = loader.AppXml.Label;
+            public const string LicenseRequirements = loader.AppXml.LicenseRequirements;
+            public const string Name = loader.AppXml.Name;
+            public const string Operations = loader.AppXml.Operations;
+            public const string PermissionApp = loader.AppXml.PermissionApp;
+            public const string PermissionMode = loader.AppXml.PermissionMode;
+            public const string PlatformScript = loader.AppXml.PlatformScript;
+            public const string ProductionDeployOnOrAfter = loader.AppXml.ProductionDeployOnOrAfter;
+            public const string Ref = loader.AppXml.Ref;
+            public const string RevisionId = loader.AppXml.RevisionId;
+            public const string Roles = loader.AppXml.Roles;
+            public const string SuppressAtDomainRoot = loader.AppXml.SuppressAtDomainRoot;
+            public const string Version = loader.AppXml.Version;
+            public const string VersionLabel = loader.AppXml.VersionLabel;
+        }
     }
 }

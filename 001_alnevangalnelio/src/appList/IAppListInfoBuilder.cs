@@ -10,6 +10,6 @@ namespace alnevan.galnelio.appList
 	/// </summary>
 	public interface IAppListInfoBuilder
 	{
-		IEnumerable<AppListInfo> Build(AppInfo info, Func<AppScope, long> getScopedPartitionId, bool addDefaultIfEmpty);
+		IEnumerable<AppListInfo> Build(AppInfo info, Func<AppScope, long> getScopedPartitionId, bool addDefaultIfEmpty = false);
 	}
 }

@@ -15,6 +15,7 @@ using alnevan.galnelio.service;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.service.get;
 using alnevan.galnelio.service.save;
+using SaveResult = alnevan.galnelio.service.save.SaveResult;
 using alnevan.galnelio.session;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.workflow;

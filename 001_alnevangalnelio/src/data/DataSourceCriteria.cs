@@ -96,7 +96,7 @@ namespace alnevan.galnelio.data
 
             if (criteria.ParameterEntity != null)
             {
-                ParameterEntity = new Entity(criteria.ParameterEntity, cloneData: true);
+                ParameterEntity = new Entity(criteria.ParameterEntity, copyKeys: true);
             }
 
             Parameters.Clear();

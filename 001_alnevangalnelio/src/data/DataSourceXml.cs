@@ -102,5 +102,10 @@ namespace alnevan.galnelio.data
     public const string MatchTo = "Match.To";
     public const string MatchEntityDef = "Match.EntityDef";
     public const string MatchPartition = "Match.Partition";
+    public const string AutoNumber = "AutoNumber";
+    public const string DataSourceName = "DataSourceName";
+    public const string DataSourceSelectAutoNumber = "DataSourceSelectAutoNumber";
+    public const string DependencySelectPaths = "DependencySelectPaths";
+    public const string FullSelectPath = "FullSelectPath";
   }
 }

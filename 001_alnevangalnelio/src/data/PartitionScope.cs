@@ -30,6 +30,10 @@ namespace alnevan.galnelio.data
     /// </summary>
     SubPartitionStrict = 4,
 
+    Context = 5,
+
+    ProjectGlobal = 6,
+
     /// <summary>
     /// Not specified
     /// </summary>

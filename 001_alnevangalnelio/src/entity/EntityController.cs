@@ -558,7 +558,7 @@ namespace alnevan.galnelio.entity
 					// failure.
 					if (saveResponse == null)
 					{
-						saveResponse = new SaveResult();
+						saveResponse = new service.save.SaveResult();
 						saveResponse.AddError(new ErrorMessage("Save not response not found"));
 					}
 

@@ -115,5 +115,20 @@ namespace alnevan.galnelio.package
     {
       return new PackageDefinition(properties);
     }
+
+    /// <summary>
+    /// The property names this class reads and writes.
+    /// </summary>
+    public static class Names
+    {
+      public const string Content = "Content";
+      public const string DomainId = "DomainId";
+      public const string Id = "Id";
+      public const string IsInvitationPackage = "IsInvitationPackage";
+      public const string IsSystemPackage = "IsSystemPackage";
+      public const string Label = "Label";
+      public const string Name = "Name";
+      public const string PackageDefinition = "PackageDefinition";
+    }
   }
 }

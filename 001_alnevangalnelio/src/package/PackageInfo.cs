@@ -85,5 +85,19 @@ namespace alnevan.galnelio.package
       Properties.Long(Names.DomainId, domainId);
       return this;
     }
+
+    /// <summary>
+    /// The property names this class reads and writes.
+    /// </summary>
+    public static class Names
+    {
+      public const string DomainId = "DomainId";
+      public const string Id = "Id";
+      public const string IsInvitationPackage = "IsInvitationPackage";
+      public const string IsSystemPackage = "IsSystemPackage";
+      public const string Label = "Label";
+      public const string Name = "Name";
+      public const string PackageInfo = "PackageInfo";
+    }
   }
 }

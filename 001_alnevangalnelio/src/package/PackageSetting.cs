@@ -50,5 +50,13 @@ namespace alnevan.galnelio.package
           return null;
       }
     }
+
+    /// <summary>
+    /// The property names this class reads and writes.
+    /// </summary>
+    public static class Names
+    {
+      public const string Name = "Name";
+    }
   }
 }

@@ -20,5 +20,14 @@ namespace alnevan.galnelio.script
         {
             Ref = scriptImport.Ref;
         }
+
+        /// <summary>
+        /// Element and attribute names of a script import in an app's ScriptImports.
+        /// </summary>
+        public static class XName
+        {
+            public const string Import = "Import";
+            public const string Ref = "Ref";
+        }
     }
 }

@@ -261,5 +261,13 @@ namespace alnevan.galnelio.ui
             }
         }
         #endregion
+
+        /// <summary>
+        /// The element name a view result is read and written under.
+        /// </summary>
+        public static class Xml
+        {
+            public const string ViewResult = "ViewResult";
+        }
     }
 }

@@ -151,6 +151,10 @@ namespace alnevan.galnelio.utility
 
             return retVal;
         }
+        public static T GetEnum<T>(this XElement element, XName attributeName)
+        {
+            return element.GetEnum(attributeName, default(T));
+        }
         public static T GetEnum<T>(this XElement element, XName attributeName, T defaultValue)
         {
             string value = element.GetString(attributeName);

@@ -159,5 +159,14 @@ namespace alnevan.galnelio.workflow
                 this.UserStateXml = workflow.UserStateXml;
             }
         }
+
+        /// <summary>
+        /// Attribute names that the workflow loaders read and write for a workflow.
+        /// </summary>
+        public static class Xml
+        {
+            public const string Key = "Key";
+            public const string Name = "Name";
+        }
     }
 }

@@ -90,5 +90,14 @@ namespace alnevan.galnelio.workflow
                     this.Activities.Add(new Activity(obj, copyKeys));
             }
         }
+
+        /// <summary>
+        /// Attribute names that the workflow loaders read and write for an action.
+        /// </summary>
+        public static class Xml
+        {
+            public const string IsRecall = "IsRecall";
+            public const string Name = "Name";
+        }
     }
 }

@@ -190,5 +190,19 @@ namespace alnevan.galnelio.workflow
                 return !(WorkflowInstance != null && WorkflowInstance.Key != null && WorkflowInstance.Key.Id != 0); 
             } 
         }
+
+        /// <summary>
+        /// Element and attribute names that WorkflowContextLoader reads and writes.
+        /// </summary>
+        public static class Xml
+        {
+            public const string Action = "Action";
+            public const string DomainShareId = "DomainShareId";
+            public const string Participant = "Participant";
+            public const string StepName = "StepName";
+            public const string Workflow = "Workflow";
+            public const string WorkflowContext = "WorkflowContext";
+            public const string WorkflowContexts = "WorkflowContexts";
+        }
     }
 }

@@ -474,5 +474,28 @@ namespace alnevan.galnelio.workflow
             }
         }
         #endregion
+
+        /// <summary>
+        /// Element and attribute names that WorkflowDefLoader reads and writes.
+        /// </summary>
+        public static class Xml
+        {
+            public const string WorkflowDef = "WorkflowDef";
+            public const string WorkflowDefs = "WorkflowDefs";
+            public const string AppName = "AppName";
+            public const string Debug = "Debug";
+            public const string DefaultNewView = "DefaultNewView";
+            public const string DefaultView = "DefaultView";
+            public const string Description = "Description";
+            public const string DocumentEntityDef = "DocumentEntityDef";
+            public const string InflowEntityDefName = "InflowEntityDefName";
+            public const string InflowStartActionName = "InflowStartActionName";
+            public const string Kind = "Kind";
+            public const string Label = "Label";
+            public const string SkipForNewEntityFlow = "SkipForNewEntityFlow";
+            public const string SourceEntityDef = "SourceEntityDef";
+            public const string StartActionLabel = "StartActionLabel";
+            public const string Version = "Version";
+        }
     }
 }

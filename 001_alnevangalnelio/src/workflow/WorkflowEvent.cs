@@ -95,5 +95,17 @@ namespace alnevan.galnelio.workflow
                     this.Activities.Add(new Activity(obj, copyKeys));
             }
         }
+
+        /// <summary>
+        /// Element and attribute names that WorkflowEventLoader reads and writes.
+        /// </summary>
+        public static class Xml
+        {
+            public const string Activities = "Activities";
+            public const string Event = "Event";
+            public const string Events = "Events";
+            public const string Name = "Name";
+            public const string Type = "Type";
+        }
     }
 }

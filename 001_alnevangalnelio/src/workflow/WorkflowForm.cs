@@ -145,5 +145,19 @@ namespace alnevan.galnelio.workflow
         }
 
         #endregion
+
+        /// <summary>
+        /// Element and attribute names that WorkflowFormLoader reads and writes.
+        /// </summary>
+        public static class Xml
+        {
+            public const string Data = "Data";
+            public const string Entity = "Entity";
+            public const string EntityDefs = "EntityDefs";
+            public const string View = "View";
+            public const string ViewResults = "ViewResults";
+            public const string WorkflowForm = "WorkflowForm";
+            public const string WorkflowForms = "WorkflowForms";
+        }
     }
 }

@@ -102,6 +102,17 @@ namespace alnevan.galnelio.app.supplement
             return new HubDefContentRegion(properties);
         }
 
+
+        /// <summary>
+        /// The property names this class reads and writes.
+        /// </summary>
+        public static class Names
+        {
+            public const string InheritExisting = "InheritExisting";
+            public const string Mode = "Mode";
+            public const string Name = "Name";
+            public const string Visuals = "Visuals";
+        }
     }
 
     //////////////////////////////////////////////////////////////////////////////

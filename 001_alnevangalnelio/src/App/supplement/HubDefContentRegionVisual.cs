@@ -39,6 +39,14 @@ namespace alnevan.galnelio.app.supplement
             }
             return null;
         }
+
+        /// <summary>
+        /// The property names this class reads and writes.
+        /// </summary>
+        public static class Names
+        {
+            public const string Name = "Name";
+        }
     }
 
     //////////////////////////////////////////////////////////////////////////////

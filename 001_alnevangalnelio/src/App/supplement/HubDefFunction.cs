@@ -80,6 +80,16 @@ namespace alnevan.galnelio.app.supplement
             }
             return null;
         }
+
+        /// <summary>
+        /// The property names this class reads and writes.
+        /// </summary>
+        public static class Names
+        {
+            public const string Directives = "Directives";
+            public const string Mode = "Mode";
+            public const string Name = "Name";
+        }
     }
 
     //////////////////////////////////////////////////////////////////////////////

@@ -92,6 +92,14 @@ namespace alnevan.galnelio.app.supplement
             if(_fieldDefs == null) { _fieldDefs = new HubDefFieldDefCollection(Properties.New(Names.FieldDefs)); }
         }
 
+
+        /// <summary>
+        /// The property names this class reads and writes.
+        /// </summary>
+        public static class Names
+        {
+            public const string FieldDefs = "FieldDefs";
+        }
     }
 
     //////////////////////////////////////////////////////////////////////////////

@@ -3,6 +3,7 @@ using alnevan.galnelio.entity.loader;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.utility;
 using System.Xml.Linq;
+using EntityXml = alnevan.galnelio.entity.loader.EntityXml;
 
 namespace alnevan.galnelio.data.loader
 {

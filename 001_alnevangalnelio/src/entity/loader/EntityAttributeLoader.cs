@@ -71,5 +71,21 @@ namespace alnevan.galnelio.entity.loader
             // it.
             _dataHelper.SetXmlFromData(entityAttribute.DataType, entityAttribute.Value, entityAttributeXml);
         }
+
+        /// <summary>
+        /// Element and attribute names of an entity attribute value.
+        /// </summary>
+        public static class Xml
+        {
+            public const string Attribute = "Attribute";
+            public const string Attributes = "Attributes";
+            public const string DataInputSource = "DataInputSource";
+            public const string DataState = "DataState";
+            public const string DataType = "DataType";
+            public const string DefaultMode = "DefaultMode";
+            public const string Name = "Name";
+            public const string Operation = "Operation";
+            public const string ReferenceType = "ReferenceType";
+        }
     }
 }

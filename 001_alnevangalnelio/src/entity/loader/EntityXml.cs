@@ -71,6 +71,7 @@ namespace alnevan.galnelio.entity.loader
 		public const string Id = "Id";
 		public const string Instance = "Instance";
 		public const string InstanceId = "InstanceId";
+		public const string Key = "Key";
 		public const string Label = "Label";
 		public const string LatestEntityInstance = "LatestEntityInstance";
 		public const string LongLabel = "LongLabel";

@@ -5,6 +5,7 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.file;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.file;
+using FileHelper = alnevan.galnelio.hub.file.FileHelper;
 
 namespace alnevan.galnelio.feature.embeddedworksheet
 {

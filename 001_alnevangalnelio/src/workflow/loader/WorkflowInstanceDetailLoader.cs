@@ -29,7 +29,7 @@ namespace alnevan.galnelio.workflow.loader
 		}
 
 		// # # -=UDTHE=- Start Constructor.
-		public WorkflowInstanceDetailLoader() : base(WorkflowInstanceDetail.Xml.WorkflowInstanceDetail, WorkflowInstanceDetail.Xml.WorkflowInstanceDetails) { }
+		public WorkflowInstanceDetailLoader() : base(WorkflowInstanceDetailXml.WorkflowInstanceDetail, WorkflowInstanceDetailXml.WorkflowInstanceDetails) { }
 
 		/// <summary>
 		/// These names mirror the literals used below; changing one without the other breaks the
@@ -83,7 +83,7 @@ namespace alnevan.galnelio.workflow.loader
 			}
 
 			// #Load Primitive Member Properties
-			workflowInstanceDetail.Created = workflowInstanceDetailXml.GetDateTime(WorkflowInstanceDetail.Xml.Created);
+			workflowInstanceDetail.Created = workflowInstanceDetailXml.GetDateTime(WorkflowInstanceDetailXml.Created);
 
 			// #Load Collection Member Properties
 			XElement activeStepsXml = workflowInstanceDetailXml.Element("ActiveSteps");
@@ -124,7 +124,7 @@ namespace alnevan.galnelio.workflow.loader
 			}
 
 			// #Save Primitive Member Properties
-			workflowInstanceDetailXml.SetValue(WorkflowInstanceDetail.Xml.Created, workflowInstanceDetail.Created);
+			workflowInstanceDetailXml.SetValue(WorkflowInstanceDetailXml.Created, workflowInstanceDetail.Created);
 
 			// #Save Collection Member Properties
 			if (workflowInstanceDetail.ActiveSteps != null && workflowInstanceDetail.ActiveSteps.Any())

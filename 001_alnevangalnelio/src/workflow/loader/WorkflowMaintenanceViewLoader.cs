@@ -10,11 +10,10 @@ namespace alnevan.galnelio.workflow.loader
 	public class WorkflowMaintenanceViewLoader : LoaderBase<WorkflowMaintenanceView>
 	{
 		// # # -=UDTHE=- Start Constructor.
-		public WorkflowMaintenanceViewLoader() : base(WorkflowMaintenanceView.Xml.MaintenanceView, WorkflowMaintenanceView.Xml.MaintenanceViews) { }
+		public WorkflowMaintenanceViewLoader() : base(Xml.MaintenanceView, Xml.MaintenanceViews) { }
 
 		/// <summary>
-		/// This nested Xml class holds the same element names as the ones read and written through
-		/// WorkflowMaintenanceView.Xml.
+		/// The element names read and written by this loader.
 		/// </summary>
 		public static class Xml
 		{
@@ -34,8 +33,8 @@ namespace alnevan.galnelio.workflow.loader
 		{
 			// Both fields are read as strings and come back as GetString yields them when the
 			// element is missing.
-			maintenanceView.EntityDefName = maintenanceViewXml.GetString(WorkflowMaintenanceView.Xml.EntityDefName);
-			maintenanceView.ViewName = maintenanceViewXml.GetString(WorkflowMaintenanceView.Xml.ViewName);
+			maintenanceView.EntityDefName = maintenanceViewXml.GetString(Xml.EntityDefName);
+			maintenanceView.ViewName = maintenanceViewXml.GetString(Xml.ViewName);
 		}
 
 		/// <summary>
@@ -46,8 +45,8 @@ namespace alnevan.galnelio.workflow.loader
 		protected override void createXml(WorkflowMaintenanceView maintenanceView, XElement maintenanceViewXml)
 		{
 			// Both fields are always written, even when empty.
-			maintenanceViewXml.SetValue(WorkflowMaintenanceView.Xml.EntityDefName, maintenanceView.EntityDefName);
-			maintenanceViewXml.SetValue(WorkflowMaintenanceView.Xml.ViewName, maintenanceView.ViewName);
+			maintenanceViewXml.SetValue(Xml.EntityDefName, maintenanceView.EntityDefName);
+			maintenanceViewXml.SetValue(Xml.ViewName, maintenanceView.ViewName);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using alnevan.galnelio.condition.loader;
 using alnevan.galnelio.loader;
 using alnevan.galnelio.utility;

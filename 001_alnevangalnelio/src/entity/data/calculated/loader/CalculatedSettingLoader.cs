@@ -73,5 +73,13 @@ namespace alnevan.galnelio.entity.data.calculated.loader
                 calculatedSettingXml.Add(calculatedTriggerLoader.CreateListXml(calculatedSetting.Triggers));
             }
         }
+
+        /// <summary>
+        /// The element name this loader reads and writes.
+        /// </summary>
+        public static class Xml
+        {
+            public const string CalculatedSetting = "CalculatedSetting";
+        }
     }
 }
