@@ -16,6 +16,7 @@ using alnevan.galnelio.utility;
 using alnevan.galnelio.property;
 using alnevan.galnelio.app.supplement;
 using alnevan.galnelio.hub.definition;
+using HubDefCollection = alnevan.galnelio.hub.definition.HubDefCollection;
 using alnevan.galnelio.sorting;
 using alnevan.galnelio.mobile;
 using alnevan.galnelio.autosequence;

@@ -1,6 +1,7 @@
 using alnevan.galnelio.loader;
 using alnevan.galnelio.session;
 using System.Xml.Linq;
+using Xml = alnevan.galnelio.entity.loader.EntityBrowseXml;
 
 namespace alnevan.galnelio.entity.loader
 {
