@@ -155,8 +155,9 @@ namespace alnevan.galnelio.kpi
         private async Task<kpiHeaderedStream> getHeaderedStream(HttpMethod method, object data, CancellationToken cancellationToken)
         {
             var response = await send(method, data, cancellationToken, null, HttpCompletionOption.ResponseHeadersRead);
-            var headers = new HttpResponseMessage().Headers;
-            foreach (var header in response.Headers.Concat(response.Content.Headers))
+            // The content headers (length, range, disposition) carry the response's own headers too.
+            var headers = response.Content.Headers;
+            foreach (var header in response.Headers)
             {
                 headers.TryAddWithoutValidation(header.Key, header.Value);
             }
