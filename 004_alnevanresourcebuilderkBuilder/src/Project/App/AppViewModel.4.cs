@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using AppRepository.Client.Model;
 using Caliburn.Micro;
 using Gemini.Framework;
+using Gemini.Modules.Inspector;
 using Gemini.Framework.Commands;
 using Gemini.Framework.Menus;
 using Gemini.Framework.Results;

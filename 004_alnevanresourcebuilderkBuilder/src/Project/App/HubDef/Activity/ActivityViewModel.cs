@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 using Caliburn.Micro;
 using Gemini.Framework.Services;
+using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.hub.definition.activity;
 using alnevan.galnelio.hub.definition.activity.flow;

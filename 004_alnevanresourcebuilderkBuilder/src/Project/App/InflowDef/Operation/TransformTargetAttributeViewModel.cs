@@ -1,4 +1,5 @@
 using Gemini.Framework;
+using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.inflow.operation;

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Gemini.Modules.Inspector.Inspectors;
+using Gemini.Modules.Inspector;
 using alnevan.galnelio.hub.definition.approval;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
