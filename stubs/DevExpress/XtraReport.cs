@@ -43,6 +43,9 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The data components the report keeps, whether or not a control is bound to them.</summary>
         public List<IComponent> ComponentStorage { get; } = new List<IComponent>();
 
+        /// <summary>Serializable objects the report keeps besides its data components (ObjectStorageInfo entries).</summary>
+        public List<object> ObjectStorage { get; } = new List<object>();
+
         public PrintingSystem PrintingSystem { get; } = new PrintingSystem();
 
         /// <summary>The pages of the last document built.</summary>

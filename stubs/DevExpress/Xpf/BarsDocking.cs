@@ -1,0 +1,27 @@
+// Stand-in for DevExpress.Xpf.Bars and DevExpress.Xpf.Docking.VisualElements: only the members kBuilder calls
+// (the click arguments of a bar item, the two contents of a split layout panel). Nothing is drawn.
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DevExpress.Xpf.Bars
+{
+    public class ItemClickEventArgs : RoutedEventArgs
+    {
+        public ItemClickEventArgs(object item)
+        {
+            Item = item;
+        }
+
+        public object Item { get; }
+    }
+}
+
+namespace DevExpress.Xpf.Docking.VisualElements
+{
+    public class DockingSplitLayoutPanel : Control
+    {
+        public UIElement Content1 { get; set; }
+
+        public UIElement Content2 { get; set; }
+    }
+}
