@@ -82,14 +82,6 @@ namespace DevExpress.XtraReports.UI
             item.Parent = _owner;
             base.SetItem(index, item);
         }
-
-        public void AddRange(IEnumerable<T> items)
-        {
-            foreach (var item in items)
-            {
-                Add(item);
-            }
-        }
     }
 
     public class XRControl : Component
