@@ -9,7 +9,6 @@ using alnevan.galnelio.reporting;
 using alnevan.galnelio.utility;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell;
 using alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.ExportImportConfiguration.DocumentSheets;
 using alnevan.resourcebuilder.kBuilder.Shell;
 

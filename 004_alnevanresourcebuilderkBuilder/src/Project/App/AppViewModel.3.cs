@@ -35,9 +35,6 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     using alnevan.reporting.devexpress;
     using alnevan.resourcebuilder.kBuilder.Core;
     using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-    using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
-    using alnevan.resourcebuilder.kBuilder.Core.ViewModel.Dialog;
-    using alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell;
     using alnevan.resourcebuilder.kBuilder.Helpers;
     using alnevan.resourcebuilder.kBuilder.Project.App.Attributes;
     using alnevan.resourcebuilder.kBuilder.Project.App.DataStore;

@@ -22,7 +22,6 @@ using alnevan.resourcebuilder.kBuilder.Project.App.XHelper;
 using alnevan.resourcebuilder.kBuilder.Project.App.Script.Find;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using alnevan.resourcebuilder.kBuilder.Helpers;
-using alnevan.resourcebuilder.kBuilder.Messages;
 using alnevan.resourcebuilder.kBuilder.Properties;
 using Gemini.Framework.Themes;
 using Gemini.Framework;

@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using alnevan.galnelio.partition;
 using alnevan.resourcebuilder.kBuilder.Project.Report.Reference;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell;
 using alnevan.resourcebuilder.kBuilder.Project.App;
 using alnevan.resourcebuilder.kBuilder.Project.App.Report;
 using alnevan.resourcebuilder.kBuilder.Shell;

@@ -34,8 +34,6 @@ using alnevan.reporting.Filtering;
 using alnevan.reporting.ParameterValues;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Project.Report;
 using alnevan.resourcebuilder.kBuilder.Properties;

@@ -10,7 +10,6 @@ using alnevan.resourcebuilder.kBuilder.Core.Utility;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Manifest;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 {

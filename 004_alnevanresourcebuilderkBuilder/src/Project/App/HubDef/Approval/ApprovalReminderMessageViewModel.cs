@@ -5,7 +5,6 @@ using alnevan.galnelio.hub.definition.approval;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Utility;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Manifest;
 

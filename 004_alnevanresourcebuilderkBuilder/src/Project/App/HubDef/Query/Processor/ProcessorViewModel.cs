@@ -2,7 +2,6 @@ using System;
 using Gemini.Framework;
 using alnevan.galnelio.hub.query.processor;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Metadata;
 using processor = alnevan.galnelio.hub.query.processor;

@@ -3,7 +3,6 @@ using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.condition;
 using alnevan.galnelio.workflow.activity;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional;
 using alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActivity.Settings.Notification;
 using System.ComponentModel;

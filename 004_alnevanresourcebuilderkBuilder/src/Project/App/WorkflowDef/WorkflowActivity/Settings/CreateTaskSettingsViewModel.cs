@@ -4,7 +4,6 @@ using alnevan.galnelio.workflow;
 using alnevan.galnelio.workflow.activity;
 using alnevan.galnelio.task.notification;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional;
 using alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActivity.Settings.Notification;

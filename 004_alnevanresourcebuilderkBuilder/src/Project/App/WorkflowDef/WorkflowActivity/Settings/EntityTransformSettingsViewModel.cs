@@ -1,7 +1,6 @@
 using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.workflow.activity;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
 using System.ComponentModel;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActivity.Settings
