@@ -36,16 +36,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     using alnevan.resourcebuilder.kBuilder.Core;
     using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
     using alnevan.resourcebuilder.kBuilder.Helpers;
-    using alnevan.resourcebuilder.kBuilder.Project.App.Attributes;
     using alnevan.resourcebuilder.kBuilder.Project.App.DataStore;
     using alnevan.resourcebuilder.kBuilder.Project.App.EntityDef;
-    using alnevan.resourcebuilder.kBuilder.Project.App.Form.Form_Shared;
     using alnevan.resourcebuilder.kBuilder.Project.App.Label;
     using alnevan.resourcebuilder.kBuilder.Project.App.Media;
     using alnevan.resourcebuilder.kBuilder.Project.App.PortableView;
-    using alnevan.resourcebuilder.kBuilder.Project.References;
     using alnevan.resourcebuilder.kBuilder.Properties;
-    using alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
+    using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
     using System;
     using System.Collections.Generic;
     using System.IO;

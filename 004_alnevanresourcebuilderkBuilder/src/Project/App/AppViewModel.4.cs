@@ -24,7 +24,6 @@ using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Project.App.Feature;
 using alnevan.resourcebuilder.kBuilder.Project.App.Group;
 using alnevan.resourcebuilder.kBuilder.Project.App.Role;
 using alnevan.resourcebuilder.kBuilder.Project.App.Script;
@@ -36,9 +35,8 @@ using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
 
 using alnevan.resourcebuilder.kBuilder.ProjectExplorer;
-using alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
-using alnevan.resourcebuilder.kBuilder.Services.OldWorkflowDev;
-using alnevan.resourcebuilder.kBuilder.Services.WorkspaceService;
+using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
+using static alnevan.resourcebuilder.kBuilder.Services.WorkspaceService;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using alnevan.resourcebuilder.kBuilder.Shell.Environment;
 

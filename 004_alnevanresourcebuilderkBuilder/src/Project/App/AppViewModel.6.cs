@@ -48,7 +48,6 @@ using alnevan.resourcebuilder.kBuilder.Project.App.DataSource;
 using alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select;
 using alnevan.resourcebuilder.kBuilder.Project.App.InflowDef;
 using alnevan.resourcebuilder.kBuilder.Project.App.OutflowDef;
-using alnevan.resourcebuilder.kBuilder.Project.App.OutflowDef.Entity;
 using alnevan.resourcebuilder.kBuilder.Project.App.Report;
 using alnevan.resourcebuilder.kBuilder.Project.App.Setting;
 using alnevan.resourcebuilder.kBuilder.Project.App.View;

@@ -10,20 +10,14 @@ using Gemini.Framework.Services;
 using alnevan.galnelio.app;
 using alnevan.galnelio.app.loader;
 using alnevan.galnelio.service;
-using alnevan.resourcebuilder.kBuilder.Apps;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Characteristics;
-using alnevan.resourcebuilder.kBuilder.Project.App.Properties;
 using alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddCostStatuses;
 using alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddHubDef;
 using alnevan.resourcebuilder.kBuilder.ProjectExplorer;
 using alnevan.resourcebuilder.kBuilder.Services;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository;
-using alnevan.resourcebuilder.kBuilder.Shell.Messages;
-using alnevan.resourcebuilder.kBuilder.Task;
-using alnevan.resourcebuilder.kBuilder.WorkspaceExplorer;
 
 using MahApps.Metro.IconPacks;
 

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.visual;
-using alnevan.resourcebuilder.kBuilder.Commands;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Extensions;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Project._Abstract;
-using alnevan.resourcebuilder.kBuilder.Project.App.Composite;
 using alnevan.resourcebuilder.kBuilder.Properties;
 using alnevan.resourcebuilder.kBuilder.Services;
 

@@ -1,3 +1,4 @@
+using System;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio;
 using alnevan.galnelio.entity;

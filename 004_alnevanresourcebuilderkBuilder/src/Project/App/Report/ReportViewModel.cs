@@ -39,7 +39,7 @@ using alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Parameter;
 using alnevan.resourcebuilder.kBuilder.Services;
-using alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
+using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
 using alnevan.resourcebuilder.kBuilder.Settings;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using AttributeViewModel = alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select.AttributeViewModel;

@@ -13,8 +13,6 @@ using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Condition;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Entity;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Role;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.Trigger

@@ -8,7 +8,7 @@ using alnevan.galnelio.utility;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.App;
 using alnevan.resourcebuilder.kBuilder.Project.App.EntitySet;
-using alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
+using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
 using alnevan.resourcebuilder.kBuilder.Shell;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost;

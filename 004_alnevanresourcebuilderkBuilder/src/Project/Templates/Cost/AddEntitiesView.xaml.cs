@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using alnevan.resourcebuilder.kBuilder.Localization.Localization;
 using alnevan.resourcebuilder.kBuilder.Project.App.EntityDef;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost

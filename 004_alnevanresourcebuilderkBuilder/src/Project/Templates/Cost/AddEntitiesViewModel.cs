@@ -9,17 +9,9 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.utility;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.App;
-using alnevan.resourcebuilder.kBuilder.Project.App.Entity;
-using alnevan.resourcebuilder.kBuilder.Project.App.Entity.Attribute;
 using alnevan.resourcebuilder.kBuilder.Project.App.EntityDef;
 using alnevan.resourcebuilder.kBuilder.Project.App.EntityDef.Attribute;
-using alnevan.resourcebuilder.kBuilder.Project.App.Security;
-using alnevan.resourcebuilder.kBuilder.Project.App.Workflow;
-using alnevan.resourcebuilder.kBuilder.Project.Dictionary;
-using alnevan.resourcebuilder.kBuilder.Serialize;
 using alnevan.resourcebuilder.kBuilder.Shell;
-using alnevan.resourcebuilder.kBuilder.Project.Triggers;
-using alnevan.resourcebuilder.kBuilder.Project.Triggers.Task;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
 {

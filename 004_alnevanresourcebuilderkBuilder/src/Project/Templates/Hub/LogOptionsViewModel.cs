@@ -24,7 +24,6 @@ using alnevan.resourcebuilder.kBuilder.Project.App.Menu;
 using alnevan.resourcebuilder.kBuilder.Project.App.Role;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.MenuItem;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Parameter;
-using alnevan.resourcebuilder.kBuilder.Project.App.Start;
 using alnevan.resourcebuilder.kBuilder.Project.GroupApp.Group.GroupApp;
 using alnevan.resourcebuilder.kBuilder.ProjectExplorer;
 using alnevan.resourcebuilder.kBuilder.Shell;

@@ -6,7 +6,6 @@ using System.Windows;
 using Caliburn.Micro;
 using alnevan.galnelio.utility;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Logs;
 using alnevan.resourcebuilder.kBuilder.Shell;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy

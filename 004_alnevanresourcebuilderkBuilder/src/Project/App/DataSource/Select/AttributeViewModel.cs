@@ -12,8 +12,6 @@ using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App.Report;
 using alnevan.resourcebuilder.kBuilder.Project.App.SelectTemplate;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Parameter;
-using alnevan.resourcebuilder.kBuilder.Resources;
-using alnevan.resourcebuilder.kBuilder.Shell.ViewModels;
 using RemoteWpf;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select {

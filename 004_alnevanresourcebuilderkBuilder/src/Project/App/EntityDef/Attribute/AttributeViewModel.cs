@@ -13,13 +13,11 @@ using alnevan.galnelio.utility;
 using alnevan.galnelio.validation;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.Enums;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App.AttributeGroup;
 using alnevan.resourcebuilder.kBuilder.Project.App.EntityDef.Attribute.Propagation;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared;
-using alnevan.resourcebuilder.kBuilder.Project.Policy.Validation;
 using Application = System.Windows.Application;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityDef.Attribute

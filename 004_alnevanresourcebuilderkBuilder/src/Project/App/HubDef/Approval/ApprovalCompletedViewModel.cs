@@ -6,9 +6,7 @@ using alnevan.galnelio.hub.definition.approval;
 using alnevan.galnelio.hub.definition.directive;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.Utility;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Manifest;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval

@@ -4,9 +4,7 @@ using Gemini.Modules.Inspector;
 using alnevan.galnelio.hub.definition.approval;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.Utility;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Manifest;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 {

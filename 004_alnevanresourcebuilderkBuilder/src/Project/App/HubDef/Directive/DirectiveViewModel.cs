@@ -8,7 +8,6 @@ using alnevan.galnelio.hub.definition.directive;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Condition;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Handler;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step;
 using alnevan.resourcebuilder.kBuilder.Shell;
 

@@ -18,7 +18,6 @@ using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Behavior;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Condition;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Log.Field;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.LogDef;

@@ -4,7 +4,6 @@ using alnevan.galnelio.hub.definition;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Private.Services.ProjectSystem;
 using System.Collections.Generic;
 using alnevan.resourcebuilder.kBuilder.Properties;
 using System.ComponentModel;

@@ -2,9 +2,7 @@ using System.ComponentModel;
 using System.Linq;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
-using alnevan.resourcebuilder.kBuilder.Extensions;
 using alnevan.resourcebuilder.kBuilder.Properties;
-using alnevan.resourcebuilder.kBuilder.Project.App.Composite;
 using alnevan.resourcebuilder.kBuilder.Services;
 using MahApps.Metro.IconPacks;
 
@@ -15,7 +13,6 @@ using Gemini.Framework.MetadataReview;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.hub.definition.visual;
 using alnevan.resourcebuilder.kBuilder.Helpers;
-using alnevan.resourcebuilder.kBuilder.Shell.ViewModels;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.ViewDef
 {

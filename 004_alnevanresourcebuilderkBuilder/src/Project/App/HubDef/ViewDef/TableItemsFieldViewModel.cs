@@ -3,13 +3,11 @@ using alnevan.galnelio.hub.definition.visual;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Services.View;
 
 using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;
 using MahApps.Metro.IconPacks;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Extensions;
 using System.Windows.Documents;
 using System.ComponentModel.DataAnnotations.Schema;
 using Telerik.Windows.Diagrams.Core;

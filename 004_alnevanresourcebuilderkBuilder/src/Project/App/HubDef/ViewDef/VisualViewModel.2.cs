@@ -18,9 +18,6 @@ using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Condition;
 using alnevan.resourcebuilder.kBuilder.Services;
 using alnevan.resourcebuilder.kBuilder.Shell;
-using alnevan.resourcebuilder.kBuilder.Support;
-using alnevan.resourcebuilder.kBuilder.Support.WPF;
-using alnevan.resourcebuilder.kBuilder.UI;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.ViewDef;
 

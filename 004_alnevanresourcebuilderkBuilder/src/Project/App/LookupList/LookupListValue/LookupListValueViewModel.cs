@@ -9,7 +9,6 @@ using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Project.App.Culture;
-using alnevan.resourcebuilder.kBuilder.Project.App.Data.DataType;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.LookupList.LookupListValue
 {

@@ -4,7 +4,7 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.setting;
 using alnevan.galnelio.utility;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
+using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using System;
 using System.Collections.Generic;

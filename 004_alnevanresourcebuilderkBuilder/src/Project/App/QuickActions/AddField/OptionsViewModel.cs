@@ -27,7 +27,7 @@ using alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef;
 using alnevan.resourcebuilder.kBuilder.Project.App.SelectTemplate;
 using alnevan.resourcebuilder.kBuilder.Project.App.PortableView;
 using alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataTagConfiguration.DataTag;
-using alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
+using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
 using alnevan.resourcebuilder.kBuilder.Shell;
 
 using alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration;

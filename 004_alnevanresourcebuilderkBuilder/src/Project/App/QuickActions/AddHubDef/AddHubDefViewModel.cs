@@ -9,7 +9,6 @@ using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Project.Templates;
 using alnevan.resourcebuilder.kBuilder.Services;
-using alnevan.resourcebuilder.kBuilder.Services.AppRepository;
 using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using Label = alnevan.resourcebuilder.kBuilder.Project.App.Label.LabelViewModel;

@@ -14,7 +14,6 @@ using alnevan.galnelio.permission;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.ui.action;
 using alnevan.galnelio.condition;
-using alnevan.resourcebuilder.kBuilder.Commands;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;

@@ -6,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using alnevan.resourcebuilder.kBuilder.DataTemplates;
-using alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.EntityDefinition.EntityDefAttribute;
 using Gemini.Modules.Inspector.Inspectors;
 using Caliburn.Micro;
 using alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataViewConfiguration.DataView;

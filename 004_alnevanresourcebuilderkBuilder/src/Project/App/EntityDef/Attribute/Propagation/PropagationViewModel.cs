@@ -4,7 +4,6 @@ using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.utility;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.Enums;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 

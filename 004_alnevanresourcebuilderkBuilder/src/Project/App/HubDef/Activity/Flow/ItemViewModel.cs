@@ -5,12 +5,10 @@ using System.Diagnostics.CodeAnalysis;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.galnelio.hub.definition.activity.flow;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity.Step;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using Action = alnevan.galnelio.ui.Action;
-using alnevan.resourcebuilder.kBuilder.UI.Action.Action;
 using alnevan.resourcebuilder.kBuilder.Shell;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity.Flow;

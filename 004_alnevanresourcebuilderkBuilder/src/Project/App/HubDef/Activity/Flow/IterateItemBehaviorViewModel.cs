@@ -7,7 +7,6 @@ using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity.Step;
 using alnevan.galnelio.hub.definition.activity.flow;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Shell;

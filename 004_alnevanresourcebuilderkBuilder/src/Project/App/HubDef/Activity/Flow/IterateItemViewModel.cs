@@ -5,12 +5,10 @@ using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity.Step;
 using alnevan.galnelio.hub.definition.activity.flow;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
 using alnevan.resourcebuilder.kBuilder.Shell;
-using alnevan.resourcebuilder.kBuilder.UI.Action.Action;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity.Flow;
 

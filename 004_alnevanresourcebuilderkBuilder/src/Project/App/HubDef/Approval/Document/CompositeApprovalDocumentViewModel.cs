@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using alnevan.galnelio.hub.definition.approval;
 using alnevan.resourcebuilder.kBuilder.Core;

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.hub.definition.approval;

@@ -3,7 +3,6 @@ using Gemini.Framework;
 using alnevan.galnelio.hub.query.processor;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
-using alnevan.resourcebuilder.kBuilder.Metadata;
 using processor = alnevan.galnelio.hub.query.processor;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Query.Processor

@@ -1,6 +1,5 @@
 using alnevan.galnelio.hub.definition.variable;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Entities;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using static alnevan.resourcebuilder.kBuilder.Inspectors.PathEditorTypeConverter;

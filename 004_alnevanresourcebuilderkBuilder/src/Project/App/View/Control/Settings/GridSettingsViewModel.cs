@@ -1,3 +1,4 @@
+using System;
 using Caliburn.Micro;
 using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;

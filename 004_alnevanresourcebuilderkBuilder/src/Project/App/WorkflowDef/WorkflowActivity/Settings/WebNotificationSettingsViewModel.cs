@@ -19,7 +19,6 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
 	using WPF = System.Windows;
 	using Kas = alnevan.galnelio.studiodata;
 	using kBuilder.Core.Controls;
-	using alnevan.resourcebuilder.kBuilder.Project.App.WFStudio.Settings;
 	using kBuilder.Project.App.Shared.Conditional;
 
 	#endregion

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional;
-using alnevan.resourcebuilder.kBuilder.Project.App.Shared.LocalizedText;
 using Newtonsoft.Json;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowStepTransition.WorkflowGuard
