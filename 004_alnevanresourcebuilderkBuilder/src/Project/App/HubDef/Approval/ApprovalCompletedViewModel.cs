@@ -6,11 +6,8 @@ using alnevan.galnelio.hub.definition.approval;
 using alnevan.galnelio.hub.definition.directive;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
-using alnevan.resourcebuilder.kBuilder.Core.Utility;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using alnevan.resourcebuilder.kBuilder.Manifest;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
-using alnevan.resourcebuilder.kBuilder.Core.ViewModel;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 {
