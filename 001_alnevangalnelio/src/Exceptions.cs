@@ -37,9 +37,9 @@ namespace alnevan.galnelio
 
         }
 
-        public PlatformException(string detail)
+        public PlatformException(string message)
         {
-            _errors = new ErrorMessage[] {new ErrorMessage(detail)};
+            _errors = new ErrorMessage[] {new ErrorMessage(message)};
         }
 
         public PlatformException(string detailFormat, params object[] detailFormatParams)
