@@ -4,6 +4,7 @@ using alnevan.galnelio.file;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.file;
 using alnevan.galnelio.utility;
+using FileHelper = alnevan.galnelio.hub.file.FileHelper;
 
 namespace alnevan.galnelio.media
 {

@@ -3,6 +3,7 @@ using alnevan.galnelio.hook;
 using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.parameter;
 using alnevan.galnelio.permission;
+using Permission = alnevan.galnelio.permission.Permission;
 using alnevan.galnelio.script;
 using alnevan.galnelio.ui.action;
 using alnevan.galnelio.ui.behavior;
@@ -504,7 +505,7 @@ namespace alnevan.galnelio.ui
         }
 
         /// <summary>
-        /// The collection is created on first read, named after ControlXml.Behaviors.LocalName, so
+        /// The collection is created on first read, named after ControlXml.Behaviors, so
         /// callers can add to it without a null check. Assigning null brings that lazy creation
         /// back on the next read.
         /// </summary>
@@ -513,7 +514,7 @@ namespace alnevan.galnelio.ui
             {
                 if (_behaviors == null)
                 {
-                    _behaviors = new BehaviorCollection(ControlXml.Behaviors.LocalName);
+                    _behaviors = new BehaviorCollection(ControlXml.Behaviors);
                 }
 
                 return _behaviors;

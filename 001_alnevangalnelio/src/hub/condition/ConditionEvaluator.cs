@@ -475,7 +475,7 @@ namespace alnevan.galnelio.hub.condition
                 CurrencyProviderContext.GetContext(context.EntityData);
 
             if (currencyProviderContext == null)
-                throw new PlatformException(detail: "CurrencyProviderContext is not defined");
+                throw new PlatformException(message: "CurrencyProviderContext is not defined");
 
             // The left side is typed Boolean, and unknown setting names leave it as an empty
             // string.
@@ -515,7 +515,7 @@ namespace alnevan.galnelio.hub.condition
                 }
 
                 if (resolveAppSettingValueContext == null)
-                    throw new PlatformException(detail: "ResolveAppSettingValueContext not in context");
+                    throw new PlatformException(message: "ResolveAppSettingValueContext not in context");
 
             }
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
@@ -543,7 +543,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool dataTagConditionIsTrue(DataTagCondition dataTagCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "DataTagConfiguration Requires a HubInstance Context");
+                throw new PlatformException(message: "DataTagConfiguration Requires a HubInstance Context");
 
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
 
@@ -565,7 +565,7 @@ namespace alnevan.galnelio.hub.condition
                 ResolveAppSettingValueContext.GetContext(context.EntityData);
 
             if (resolveAppSettingValueContext == null)
-                throw new PlatformException(detail: "ResolveAppSettingValueContext not in context");
+                throw new PlatformException(message: "ResolveAppSettingValueContext not in context");
 
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
             string value = "";
@@ -590,7 +590,7 @@ namespace alnevan.galnelio.hub.condition
                 ResolveAppSettingValueContext.GetContext(context.EntityData);
 
             if (resolveAppSettingValueContext == null)
-                throw new PlatformException(detail: "ResolveAppSettingValueContext not in context");
+                throw new PlatformException(message: "ResolveAppSettingValueContext not in context");
 
             EntityAttributeDataType dataType = EntityAttributeDataType.Default;
             string value = "";
@@ -811,7 +811,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool visualConditionIsTrue(VisualCondition visualCondition, ConditionEvaluatorContext context)
         {
             if (context.ResolveVisualValue == null)
-                throw new PlatformException(detail: "Encountered a visual condition but ResolveVisualValue is not d");
+                throw new PlatformException(message: "Encountered a visual condition but ResolveVisualValue is not d");
 
             string leftSide = context.ResolveVisualValue(visualCondition);
 
@@ -963,7 +963,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool platformConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -971,7 +971,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool accountDataConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             // The AND with a constant true leaves the hub result unchanged.
             bool accountLogicWorkaroundValue = true;
@@ -981,7 +981,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool configurationDataConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -989,7 +989,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool defaultDataConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -997,7 +997,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool shareConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -1005,7 +1005,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool entityFlowConditionIsTrue(Condition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -1013,7 +1013,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool referenceEvaluationConditionIsTrue(ReferenceEvaluationCondition condition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<HubInstance>.Current == null)
-                throw new PlatformException(detail: "Encountered a platform condition but no HubInstance was available");
+                throw new PlatformException(message: "Encountered a platform condition but no HubInstance was available");
 
             return ThreadContext<HubInstance>.Current.EvaluatePlatformCondition(condition: condition, context: context);
         }
@@ -1021,7 +1021,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool permissionConditionIsTrue(PermissionCondition permissionCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<ConditionEvaluationContext>.Current == null)
-                throw new PlatformException(detail: "Encountered an Actor condition but no ConditionEvaluationContext was available");
+                throw new PlatformException(message: "Encountered an Actor condition but no ConditionEvaluationContext was available");
 
             return ThreadContext<ConditionEvaluationContext>.Current.IsTrue(context.EntityData, permissionCondition);
         }
@@ -1029,7 +1029,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool contactConditionIsTrue(ContactCondition contactCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<ConditionEvaluationContext>.Current == null)
-                throw new PlatformException(detail: "Encountered an Actor condition but no ConditionEvaluationContext was available");
+                throw new PlatformException(message: "Encountered an Actor condition but no ConditionEvaluationContext was available");
 
             return ThreadContext<ConditionEvaluationContext>.Current.IsTrue(contactCondition);
         }
@@ -1037,7 +1037,7 @@ namespace alnevan.galnelio.hub.condition
         protected static bool companyConditionIsTrue(CompanyCondition companyCondition, ConditionEvaluatorContext context)
         {
             if (ThreadContext<ConditionEvaluationContext>.Current == null)
-                throw new PlatformException(detail: "Encountered an Actor condition but no ConditionEvaluationContext was available");
+                throw new PlatformException(message: "Encountered an Actor condition but no ConditionEvaluationContext was available");
 
             return ThreadContext<ConditionEvaluationContext>.Current.IsTrue(companyCondition);
         }
@@ -1099,7 +1099,7 @@ namespace alnevan.galnelio.hub.condition
             if (evaluateLeftSide(conditionType))
             {
                 if (ThreadContext<VariableContext>.Current == null)
-                    throw new PlatformException(detail: "VariableValueProvider is null");
+                    throw new PlatformException(message: "VariableValueProvider is null");
 
                 // With a Path, even one resolved entity goes through the list comparison, and no
                 // entities gives an empty list.
@@ -1229,7 +1229,7 @@ namespace alnevan.galnelio.hub.condition
             ResolveEnvironmentSettingValueContext resolveEnvironmentSettingValueContext = ResolveEnvironmentSettingValueContext.Instance;
 
             if (resolveEnvironmentSettingValueContext == null)
-                throw new PlatformException(detail: "ResolveEnvironmentSettingValueContext not in context");
+                throw new PlatformException(message: "ResolveEnvironmentSettingValueContext not in context");
             
             if (!resolveEnvironmentSettingValueContext.ResolveEnvironmentSettingValue(environmentSettingCondition.Name(), out var value))
                 value = string.Empty;
@@ -1629,7 +1629,7 @@ namespace alnevan.galnelio.hub.condition
             if (!string.IsNullOrEmpty(typeCondition.ValueVariable()))
             {
                 if (ThreadContext<VariableContext>.Current == null)
-                    throw new PlatformException(detail: "Variable Provider Null");
+                    throw new PlatformException(message: "Variable Provider Null");
 
                 return resolveVariableToString(typeCondition.ValueVariable());
             }

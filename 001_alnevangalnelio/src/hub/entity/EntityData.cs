@@ -638,7 +638,7 @@ namespace alnevan.galnelio.hub.entity
         /// With markFilled false, the filled flag is left as it was, never cleared. markExplicit
         /// sets a flag that is never reset here.
         /// </summary>
-        public EntityData SetInitial(Action<EntityData> onInitial, bool markFilled, bool fireModifiedNotifications = false, bool markExplicit = false)
+        public EntityData SetInitial(Action<EntityData> onInitial, bool markFilled = true, bool fireModifiedNotifications = false, bool markExplicit = false)
         {
             AttributeState startState = _currentChangeState;
 
