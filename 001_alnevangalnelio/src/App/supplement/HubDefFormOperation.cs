@@ -3,10 +3,11 @@ using alnevan.galnelio.hub.definition.form.action;
 using alnevan.galnelio.property;
 using System;
 using Action = alnevan.galnelio.hub.definition.form.action.Action;
-using bidding = alnevan.galnelio.hub.definition.form.action.bidding;
 
 namespace alnevan.galnelio.app.supplement
 {
+    using bidding = alnevan.galnelio.hub.definition.form.action.bidding;
+
     //////////////////////////////////////////////////////////////////////////////
     //                     Auto-Generated Abstract HubDefFormOperation          //
     //////////////////////////////////////////////////////////////////////////////
@@ -98,6 +99,12 @@ namespace alnevan.galnelio.app.supplement
 
         public HubDefFormOperationAction(string name) : base(name) { }
         public HubDefFormOperationAction(PropertyCollection properties) : base(properties) { }
+
+        internal class Names
+        {
+            public const string Mode = "Mode";
+            public const string Update = "Update";
+        }
 
         /// <summary>
         /// Null when Mode is missing or its text is not an UpdateMode value; the setter takes raw

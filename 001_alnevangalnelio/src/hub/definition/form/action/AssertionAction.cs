@@ -19,7 +19,7 @@ namespace alnevan.galnelio.hub.definition.form.action
         private Sourcing _from;
         private VariableCollection _variables;
 
-        private static class Names
+        internal static class Names
         {
             public const string Assertion = "Assertion";
             public const string Asserts = "Asserts";

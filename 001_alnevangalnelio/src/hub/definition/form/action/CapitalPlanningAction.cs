@@ -32,7 +32,7 @@ namespace alnevan.galnelio.hub.definition.form.action
         {
         }
 
-        private static class Names
+        internal static class Names
         {
             public const string CapitalPlanning = "CapitalPlanning";
             public const string Command = "Command";

@@ -32,7 +32,7 @@ namespace alnevan.galnelio.hub.definition.form.action
         {
         }
 
-        private static class Names
+        internal static class Names
         {
             /// <summary>
             /// This constant holds "EarnedValue", the key ActionCollection maps to this class. The

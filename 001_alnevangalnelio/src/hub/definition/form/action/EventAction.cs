@@ -67,7 +67,7 @@ namespace alnevan.galnelio.hub.definition.form.action
             }
         }
 
-        private static class Names
+        internal static class Names
         {
             public const string Event = "Event";
             public const string Name = "Name";

@@ -11,7 +11,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class ItemAction : Action
     {
-        private class Names
+        internal class Names
         {
             public const string Item              = "Item";
             public const string From              = "From";

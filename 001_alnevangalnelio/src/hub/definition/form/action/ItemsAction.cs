@@ -12,7 +12,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class ItemsAction : Action, IBuild
     {
-        private class Names
+        internal class Names
         {
             public const string Items   = "Items";
             public const string From    = "From";

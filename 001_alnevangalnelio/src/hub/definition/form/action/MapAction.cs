@@ -15,7 +15,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class MapAction : Action, IBuild
     {
-        private class Names
+        internal class Names
         {
             public const string Map              = "Map";
             public const string Assignments      = "Assignments";

@@ -9,7 +9,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class PrintAction : Action
     {
-        private class Names
+        internal class Names
         {
             public const string Print = "Print";
         }

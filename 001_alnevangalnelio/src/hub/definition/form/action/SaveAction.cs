@@ -9,7 +9,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class SaveAction : Action
     {
-        private class Names
+        internal class Names
         {
             public const string Save                       = "Save";
             public const string CheckLegacyWorkflowTriggers = "CheckLegacyWorkflowTriggers";

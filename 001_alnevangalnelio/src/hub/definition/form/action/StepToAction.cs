@@ -10,7 +10,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class StepToAction : Action
     {
-        private class Names
+        internal class Names
         {
             public const string StepTo                 = "StepTo";
             public const string Step                   = "Step";

@@ -15,7 +15,7 @@ namespace alnevan.galnelio.hub.definition.form.action
     [Bindable(true)]
     public class VariablesAction : Action, IOrdered<Variable>
     {
-        private class Names
+        internal class Names
         {
             public const string Variables        = "Variables";
             public const string Set              = "Set";

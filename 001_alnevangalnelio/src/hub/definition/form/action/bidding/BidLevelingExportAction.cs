@@ -9,7 +9,7 @@ namespace alnevan.galnelio.hub.definition.form.action.bidding
     [Bindable(true)]
     public class BidLevelingExportAction : Action
     {
-        private class Names
+        internal class Names
         {
             public const string BidLevelingExport = "BidLevelingExport";
         }
