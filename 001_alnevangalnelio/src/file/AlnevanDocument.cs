@@ -285,7 +285,7 @@ namespace alnevan.galnelio.file
 		{
 			using (MemoryStream outStream = new MemoryStream())
 			{
-				XDocument alnevanXmlDocument = new AlnevanDocumentLoader(null).CreateXml(alnevanDocument);
+				XDocument alnevanXmlDocument = new XDocument(new AlnevanDocumentLoader(null).CreateXml(alnevanDocument));
 
 				alnevanXmlDocument.Save(outStream);
 

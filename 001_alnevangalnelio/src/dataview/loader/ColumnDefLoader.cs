@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Xml.Linq;
+using alnevan.galnelio.ui;
 using alnevan.galnelio.ui.loader;
 using alnevan.galnelio.utility;
 

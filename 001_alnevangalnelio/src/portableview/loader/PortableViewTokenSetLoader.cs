@@ -60,7 +60,7 @@ namespace alnevan.galnelio.portableview.loader
       if (tokenSet.CommonEntityAttributeTokens != null && tokenSet.CommonEntityAttributeTokens.Any())
       {
         // a separate loader is used so the list node differs from the non-common attribute tokens.
-        var attributeTokenLoader = new PortableViewEntityAttributeTokenLoader(XmlAttributes.PortableViewEntityAttributeToken, XmlAttributes.CommonEntityAttributeTokens);
+        var attributeTokenLoader = new PortableViewEntityAttributeTokenLoader(XmlAttributes.PortableViewEntityAttributeToken, XmlAttributes.CommonEntityAttributeTokens, Session);
         // Item elements keep the plain token name, and only the wrapper is
         // CommonEntityAttributeTokens, which is the element the read path looks for.
         var attributeTokensXml = attributeTokenLoader.CreateListXml(tokenSet.CommonEntityAttributeTokens);

@@ -23,7 +23,7 @@ namespace alnevan.galnelio.hub.definition.form.action
         }
 
         public EarnedValueAction()
-            : base(Names.CashflowForecast)
+            : base(Names.EarnedValue)
         {
         }
 
@@ -38,7 +38,7 @@ namespace alnevan.galnelio.hub.definition.form.action
             /// This constant holds "EarnedValue", the key ActionCollection maps to this class. The
             /// stored value, not the constant's name, is what has to match.
             /// </summary>
-            public const string CashflowForecast = "EarnedValue";
+            public const string EarnedValue = "EarnedValue";
             public const string Command = "Command";
         }
     }
