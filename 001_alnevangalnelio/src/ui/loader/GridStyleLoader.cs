@@ -19,8 +19,7 @@ public static class GridStyleLoader
         if (gridStyleXml.Element("EnabledWhen") != null)
         {
             var enabledLoader       = new ConditionalLoader();
-            // Conditions are loaded with clone set to false.
-            gridStyle.EnabledWhen   = enabledLoader.CreateListFromXml(gridStyleXml.Element("EnabledWhen"), clone: false);
+            gridStyle.EnabledWhen   = enabledLoader.CreateListFromXml(gridStyleXml.Element("EnabledWhen"));
         }
         return gridStyle;
     }
