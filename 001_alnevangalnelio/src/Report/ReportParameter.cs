@@ -156,7 +156,7 @@ namespace alnevan.galnelio.report
         {
             get
             {
-                if (EntitySource == ParameterEntitySource.EntityDef || EntitySource == ParameterEntitySource.None)
+                if (EntitySource == ParameterEntitySource.EntityDef || EntitySource == ParameterEntitySource.Default)
                 {
                     return EntityDefName;
                 }
@@ -177,7 +177,7 @@ namespace alnevan.galnelio.report
         {
             get
             {
-                if (EntitySource == ParameterEntitySource.EntityDef || EntitySource == ParameterEntitySource.None)
+                if (EntitySource == ParameterEntitySource.EntityDef || EntitySource == ParameterEntitySource.Default)
                 {
                     return ObjectNameHelper.GetAppNameFromRefValue(EntityDefName);
                 }

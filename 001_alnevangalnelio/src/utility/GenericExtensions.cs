@@ -8,6 +8,14 @@ namespace alnevan.galnelio.utility
     public static class GenericExtensions
     {
         /// <summary>
+        /// Hands the value to a selector, so that a null-conditional chain can go on through it.
+        /// </summary>
+        public static TResult Map<T, TResult>(this T value, Func<T, TResult> selector)
+        {
+            return selector(value);
+        }
+
+        /// <summary>
         /// The IsBetween() extension method provides a simple way to test if an item being compared
         /// falls within a given range. We can use our IsBetween() method with any testable type 
         /// (ints, decimals, dates, etc..) or any type that provides an overridden IComparer method

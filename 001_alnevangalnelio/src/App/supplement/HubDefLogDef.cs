@@ -7,6 +7,7 @@ using System.Linq;
 using alnevan.generators;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.resourcebuilder;
+using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.app.supplement
 {

@@ -31,7 +31,7 @@ namespace alnevan.galnelio.ui.loader
                 Type = EnumHelper<Validation.ValidationType>.Parse(validationXml.GetString(nameof(Validation.Type)), Validation.ValidationType.Required),
                 Length = validationXml.GetInt(nameof(Validation.Length)),
                 ValidationDescription = validationXml.GetString(nameof(Validation.ValidationDescription)),
-                HostScript = _scriptSettingsLoader.CreateFromParentXml(validationXml, nameof(Validation.HostScript), isJson: false),
+                HostScript = _scriptSettingsLoader.CreateFromParentXml(validationXml, nameof(Validation.HostScript)),
                 Expression = validationXml.GetString(nameof(Validation.Expression)),
                 CompareToOperator = EnumHelper<OperatorType>.Parse(validationXml.GetString(nameof(Validation.CompareToOperator)), OperatorType.Equals),
                 CompareToField = validationXml.GetString(nameof(Validation.CompareToField)),

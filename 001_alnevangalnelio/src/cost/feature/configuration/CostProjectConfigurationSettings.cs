@@ -281,8 +281,6 @@ namespace alnevan.galnelio.cost.feature.configuration
                 case CostGuardType.HierarchicalCostGuard:
                     workBreakdownAnalysisType = WorkBreakdownAnalysisType.NearestFundingAncestor;
                     break;
-                case CostGuardType.None:
-                    break;
             }
             settings.Add(createTextAppSetting(ExpandedSettingNames.WorkBreakdownAnalysisType, workBreakdownAnalysisType.ToString()));
             // Each cost unit list becomes one comma-joined value of included unit names; an empty
