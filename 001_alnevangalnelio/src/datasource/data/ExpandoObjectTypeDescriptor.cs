@@ -114,7 +114,7 @@ namespace alnevan.galnelio.datasource.data
 
 					// A one-to-one link is a single nested object. Any other cardinality is
 					// treated as a list of child rows.
-					if (attribute.Cardinality == alnevan.galnelio.reporting.ReportFieldCardinalityType.OneToOne)
+					if (attribute.Cardinality == alnevan.galnelio.entity.Cardinality.OneToOne)
 					{
 						return new ExpandoObjectPropertyDescriptor(attribute.Name, typeof(ExpandoObject), attribute.LinkedEntityDefName);
 					}

@@ -46,7 +46,7 @@ namespace alnevan.galnelio.datasource.fetch
                             {
                                 // Single cardinality keeps only the first entity as an object;
                                 // anything else becomes an array, even for one entity.
-                                if (entityAttr.Cardinality == kpi.Cardinality.ONE)
+                                if (entityAttr.Cardinality == entity.Cardinality.OneToOne)
                                 {
                                     FetchRecord childRecord = new FetchRecord(fetchRequest, entityAttr.entities[0], useExtendedAttributes: false);
                                     attributes[attributeName] = JToken.FromObject(childRecord);

@@ -153,7 +153,7 @@ namespace alnevan.galnelio.kpi.domain.apps.activities
                     // A one-cardinality attribute stores its first entity as an object, and an
                     // empty entities list throws here. Any other cardinality stores an array. A
                     // repeated name overwrites the earlier value.
-                    thisEntity.extendedAttributes[pendingAttribute.name] = pendingAttribute.Cardinality == Cardinality.one
+                    thisEntity.extendedAttributes[pendingAttribute.name] = pendingAttribute.Cardinality == Cardinality.OneToOne
                             ? JToken.FromObject(pendingAttribute.entities[0])
                             : JToken.FromObject(pendingAttribute.entities);
                 }
