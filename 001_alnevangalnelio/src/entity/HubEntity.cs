@@ -331,6 +331,61 @@ namespace alnevan.galnelio.entity
 		}
 
 		/// <summary>
+		/// Writes each attribute onto the record by the record type its data type maps to; with
+		/// removeAlias the name loses its "parent." prefix. Child sets go through the same cache,
+		/// and their removed children are sent as removed.
+		/// </summary>
+		private static void convertAttributeData(IEnumerable<EntityAttribute> attributes, bool removeAlias, EntityData entityData, Dictionary<Entity, EntityData> cache, long? partitionId)
+		{
+			foreach (var attribute in attributes)
+			{
+				var name = removeAlias ? attribute.Name.Substring(attribute.Name.LastIndexOf('.') + 1) : attribute.Name;
+				var value = attribute.Value;
+
+				switch (EntityDataExtensions.EntityAttributeDataTypeToAttributeType(attribute.DataType))
+				{
+					case AttributeType.Boolean:
+						entityData.Boolean(name, value == null ? (bool?)null : Convert.ToBoolean(value));
+						break;
+					case AttributeType.Date:
+						entityData.Date(name, value == null ? (DateTime?)null : Convert.ToDateTime(value));
+						break;
+					case AttributeType.Time:
+						entityData.Time(name, value == null ? (DateTime?)null : Convert.ToDateTime(value));
+						break;
+					case AttributeType.DateTime:
+						entityData.DateTime(name, value == null ? (DateTime?)null : Convert.ToDateTime(value));
+						break;
+					case AttributeType.Decimal:
+						entityData.Decimal(name, value == null ? (decimal?)null : Convert.ToDecimal(value));
+						break;
+					case AttributeType.Integer:
+						entityData.Integer(name, value == null ? (long?)null : Convert.ToInt64(value));
+						break;
+					case AttributeType.Guid:
+						entityData.Guid(name, value as Guid?);
+						break;
+					case AttributeType.Entity:
+						if (value is EntitySet entitySet)
+						{
+							foreach (var child in entitySet.Entities)
+							{
+								entityData.Add(name, convertEntity(child, removeAlias, cache, partitionId));
+							}
+							foreach (var removed in entitySet.Removed)
+							{
+								entityData.Add(name, convertEntity(removed, removeAlias, cache, partitionId), EntityAttributeDataItemState.Removed);
+							}
+						}
+						break;
+					default:
+						entityData.String(name, value?.ToString());
+						break;
+				}
+			}
+		}
+
+		/// <summary>
 		/// Prefixes each attribute name with parentName and a dot, and recurses into child sets
 		/// with the attribute's unprefixed name. An entity-typed attribute whose value is not an
 		/// EntitySet would fail here.

@@ -97,6 +97,17 @@ namespace alnevan.galnelio.kpi
             }
         }
 
+        /// <summary>
+        /// A POST whose JSON reply is handed back as it came, unparsed.
+        /// </summary>
+        public async Task<string> PostWithJsonResult(object data, CancellationToken cancellationToken = default)
+        {
+            using (var response = await send(HttpMethod.Post, data, cancellationToken, null))
+            {
+                return await response.Content.ReadAsStringAsync();
+            }
+        }
+
         public async Task<T> Put<T>(object data = null, CancellationToken cancellationToken = default)
         {
             using (var response = await send(HttpMethod.Put, data, cancellationToken, null))

@@ -38,7 +38,7 @@ namespace alnevan.galnelio.blockscript.blocks
 
             if (entityCreateBlock.Entity != null)
             {
-                Entity = new Entity(entityCreateBlock.Entity, includeFields: true, includeData: true);
+                Entity = new Entity(entityCreateBlock.Entity, copyKeys: true, copyClientId: true);
             }
         }
     }

@@ -42,7 +42,7 @@ namespace alnevan.galnelio.blockscript.blocks
 
             if (entityGetBlock.Entity != null)
             {
-                Entity = new Entity(entityGetBlock.Entity, includeFields: true, includeData: true);
+                Entity = new Entity(entityGetBlock.Entity, copyKeys: true, copyClientId: true);
             }
         }
     }

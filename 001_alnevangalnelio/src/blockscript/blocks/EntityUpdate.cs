@@ -31,7 +31,7 @@ namespace alnevan.galnelio.blockscript.blocks
         {
             if (entityUpdateBlock.Entity != null)
             {
-                Entity = new Entity(entityUpdateBlock.Entity, includeFields: true, includeData: true);
+                Entity = new Entity(entityUpdateBlock.Entity, copyKeys: true, copyClientId: true);
             }
         }
     }

@@ -31,7 +31,7 @@ public class kpiReportsClient : kpiClient
         kpiRoute route = getExportRoute(
             "v1/domains/{domainKey}/projects/{projectId}/reports/sourcedata/{sessionToken=sessionToken}/{domainProfileKey=domainProfileKey}/{domainShareId=domainShareId}/{appName=appName}/{reportGuid=reportGuid}/{dataSourceName=dataSourceName}/{reportName=reportName}/{includeReportContent=includeReportContent}",
             reportUuid, dataSourceName, reportName);
-        alnevan.galnelio.web.Endpoint endpoint = CreateEndpoint(route);
+        kpiEndpoint endpoint = CreateEndpoint(route);
         return endpoint.Url;
     }
 
@@ -56,7 +56,7 @@ public class kpiReportsClient : kpiClient
         kpiRoute route = getExportRoute(
             "v1/domains/{domainKey}/projects/{projectId}/reports/csv/{sessionToken=sessionToken}/{domainProfileKey=domainProfileKey}/{domainShareId=domainShareId}/{reportGuid=reportGuid}/{reportName=reportName}/{includeReportContent=includeReportContent}",
             reportUuid, null, reportName);
-        alnevan.galnelio.web.Endpoint endpoint = CreateEndpoint(route);
+        kpiEndpoint endpoint = CreateEndpoint(route);
         return endpoint.Url;
     }
 
@@ -76,7 +76,7 @@ public class kpiReportsClient : kpiClient
         kpiRoute route = getExportRoute(
             "v1/domains/{domainKey}/projects/{projectId}/reports/xlsx/{sessionToken=sessionToken}/{domainProfileKey=domainProfileKey}/{domainShareId=domainShareId}/{reportGuid=reportGuid}/{reportName=reportName}/{includeReportContent=includeReportContent}",
             reportUuid, null, reportName);
-        alnevan.galnelio.web.Endpoint endpoint = CreateEndpoint(route);
+        kpiEndpoint endpoint = CreateEndpoint(route);
         return endpoint.Url;
     }
 
@@ -100,7 +100,7 @@ public class kpiReportsClient : kpiClient
         kpiRoute route = getExportRoute(
             "v1/domains/{domainKey}/projects/{projectId}/reports/txt/{sessionToken=sessionToken}/{domainProfileKey=domainProfileKey}/{domainShareId=domainShareId}/{reportGuid=reportGuid}/{reportName=reportName}/{includeReportContent=includeReportContent}",
             reportUuid, null, reportName);
-        alnevan.galnelio.web.Endpoint endpoint = CreateEndpoint(route);
+        kpiEndpoint endpoint = CreateEndpoint(route);
         return endpoint.Url;
     }
 
