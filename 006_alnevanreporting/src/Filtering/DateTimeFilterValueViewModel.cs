@@ -1,3 +1,4 @@
+using System;
 using alnevan.galnelio.reporting.filtering;
 
 namespace alnevan.reporting.Filtering

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using alnevan.galnelio.reporting.parametervalues;
 using alnevan.galnelio.utility;
