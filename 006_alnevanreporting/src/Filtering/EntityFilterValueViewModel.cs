@@ -4,8 +4,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using alnevan.galnelio.reporting.filtering;
-using alnevan.galnelio.ui;
 using alnevan.galnelio.utility;
+using alnevan.reporting.ParameterValues;
 
 namespace alnevan.reporting.Filtering
 {
@@ -237,34 +237,11 @@ namespace alnevan.reporting.Filtering
         }
 
         /// <summary>
-        /// One record found by a search, shown by its label.
+        /// One record found by a search: the parameter prompt's record item, under the name that
+        /// kBuilder's filter prompt creates.
         /// </summary>
-        public sealed class EntityValueViewModel : ReportingBaseViewModel, ITagBoxItemViewModel
+        public sealed class EntityValueViewModel : EntityDataStoreParameterValueViewModel.EntityValueViewModel
         {
-            private bool _isSearchVisible = true;
-
-            public long Id { get; set; }
-            public string Label { get; set; }
-            public string Value => Label;
-            public string ToolTip => Label;
-            public long? EntityId => Id;
-            public bool IsGroup => false;
-            public bool IsUnresolved { get; set; }
-
-            public bool IsSearchVisible
-            {
-                get => _isSearchVisible;
-                set
-                {
-                    _isSearchVisible = value;
-                    OnPropertyChanged(nameof(IsSearchVisible));
-                }
-            }
-
-            public void Unbind()
-            {
-                IsSearchVisible = true;
-            }
         }
     }
 }

@@ -193,7 +193,7 @@ public sealed class EntityDataStoreParameterValueViewModel :
         }
     }
 
-    public sealed class EntityValueViewModel : ReportingBaseViewModel, ITagBoxItemViewModel
+    public class EntityValueViewModel : ReportingBaseViewModel, ITagBoxItemViewModel
     {
         private long _id;
         public long Id
