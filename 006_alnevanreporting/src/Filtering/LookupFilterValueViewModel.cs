@@ -162,6 +162,8 @@ namespace alnevan.reporting.Filtering
         {
             Values = new ObservableCollection<string>();
             LookupValues = new ObservableCollection<LookupValueViewModel>();
+            // The provider loads the keys into Values; each one is offered as a tag to pick.
+            Values.CollectionChanged += (s, e) => LookupValues = new ObservableCollection<LookupValueViewModel>(Values.Select(v => new LookupValueViewModel { KeyValue = v, Value = v }));
             // SelectedValues is assigned before loading so the collection-change handler is
             // already attached when the completion callback adds the restored tags.
             SelectedValues = new ObservableCollection<LookupValueViewModel>();

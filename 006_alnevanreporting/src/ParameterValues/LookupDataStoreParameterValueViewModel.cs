@@ -147,6 +147,8 @@ namespace alnevan.reporting.ParameterValues
         {
             Values = new ObservableCollection<string>();
             LookupValues = new ObservableCollection<LookupValueViewModel>();
+            // The provider loads the keys into Values; each one is offered as a tag to pick.
+            Values.CollectionChanged += (s, e) => LookupValues = new ObservableCollection<LookupValueViewModel>(Values.Select(v => new LookupValueViewModel { KeyValue = v, Value = v }));
             SelectedValues = new ObservableCollection<LookupValueViewModel>();
             // Started from the constructor without awaiting, so values may arrive after the view
             // model is bound.
