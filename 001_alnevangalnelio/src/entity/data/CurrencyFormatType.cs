@@ -6,6 +6,7 @@ namespace alnevan.galnelio.entity.data
     public enum CurrencyFormatType : byte
     {
         Default,
-        Off
+        Off,
+        ImplicitL10NFormat
     }
 }

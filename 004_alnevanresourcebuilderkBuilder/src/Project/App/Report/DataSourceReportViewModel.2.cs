@@ -14,7 +14,6 @@ using alnevan.galnelio.datasource;
 using alnevan.galnelio.datasource.data;
 using alnevan.galnelio.datasource.fetch;
 using alnevan.galnelio.datasource.parameter;
-using alnevan.galnelio.datasource.query;
 using alnevan.galnelio.datasource.schema;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.kpi;

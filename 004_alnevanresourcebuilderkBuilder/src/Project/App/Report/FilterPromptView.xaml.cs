@@ -17,7 +17,6 @@ using alnevan.galnelio.report;
 using alnevan.galnelio.utility;
 using alnevan.reporting.Filtering;
 using alnevan.reporting.DataSource.Schema;
-using alnevan.reporting.DataSourceControl.ResourceViewModels;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.Report;
 using alnevan.resourcebuilder.kBuilder.Services;
@@ -102,7 +101,7 @@ public sealed class FilterPromptViewModel : PromptViewModel, IFilterValuesProvid
     }
 
 
-    async Task IFilterValuesProvider.RefreshFilterValues(FilterValueViewModel filterValueViewModel, CancellationToken cancellationToken, long[]? entityIds, Action? onCompletion)
+    async Task IFilterValuesProvider.RefreshFilterValues(FilterValueViewModel filterValueViewModel, CancellationToken cancellationToken, long[]? entityIds, System.Action? onCompletion)
     {
         var shell = IoC.Get<ShellViewModel>();
 

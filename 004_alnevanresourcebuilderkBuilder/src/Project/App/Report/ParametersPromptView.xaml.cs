@@ -13,7 +13,6 @@ using alnevan.galnelio.hub.query.sort;
 using alnevan.galnelio.report;
 using alnevan.galnelio.utility;
 using alnevan.reporting.ParameterValues;
-using alnevan.reporting.Reports;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.Report;
 using alnevan.resourcebuilder.kBuilder.Services;
@@ -60,7 +59,7 @@ public sealed class ParametersPromptViewModel : PromptViewModel, IParameterValue
         NotifyOfPropertyChange(nameof(IsOKEnabled));
     }
 
-    async Task IParameterValuesProvider.RefreshParameterValues(DataStoreParameterValueViewModel parameterValueViewModel, CancellationToken cancellationToken, long[]? entityIds, Action onCompletion)
+    async Task IParameterValuesProvider.RefreshParameterValues(DataStoreParameterValueViewModel parameterValueViewModel, CancellationToken cancellationToken, long[]? entityIds, System.Action onCompletion)
     {
         var shell = IoC.Get<ShellViewModel>();
         // An external report's own app comes first, and the nearest AppViewModel ancestor is the

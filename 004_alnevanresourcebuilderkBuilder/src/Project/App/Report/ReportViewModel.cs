@@ -20,7 +20,6 @@ using GrpcDotNetNamedPipes;
 using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
 using RemoteWpf;
-using alnevan.galnelio.rules;
 using alnevan.galnelio.data;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.data;
@@ -44,8 +43,7 @@ using alnevan.resourcebuilder.kBuilder.Settings;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using AttributeViewModel = alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select.AttributeViewModel;
 using Caliburn.Micro;
-using IDataAdapter = alnevan.resourcebuilder.kBuilder.Core.Data.IDataAdapter;
-using static alnevan.galnelio.entity.constants.UIConstantNames;
+using CurrencyFormatType = alnevan.galnelio.entity.data.CurrencyFormatType;
 using static alnevan.resourcebuilder.kBuilder.Core.ForceCloseContext;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.reporting;
@@ -142,7 +140,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             /// Every handler in this class checks DestinationId, because all report tabs publish
             /// these messages to the same aggregator.
             /// </summary>
-            async void IHandle<LoadReportEventMessage>.Handle(LoadReportEventMessage message)
+            async Task IHandle<LoadReportEventMessage>.HandleAsync(LoadReportEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -150,7 +148,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<GenerateDataSourceEventMessage>.Handle(GenerateDataSourceEventMessage message)
+            async Task IHandle<GenerateDataSourceEventMessage>.HandleAsync(GenerateDataSourceEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -158,7 +156,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<GenerateEntityAttributesEventMessage>.Handle(GenerateEntityAttributesEventMessage message)
+            async Task IHandle<GenerateEntityAttributesEventMessage>.HandleAsync(GenerateEntityAttributesEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -166,7 +164,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<AddEntityAttributeEventMessage>.Handle(AddEntityAttributeEventMessage message)
+            async Task IHandle<AddEntityAttributeEventMessage>.HandleAsync(AddEntityAttributeEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -174,7 +172,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<ShutdownEventMessage>.Handle(ShutdownEventMessage message)
+            async Task IHandle<ShutdownEventMessage>.HandleAsync(ShutdownEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -456,7 +454,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             GenerateDataSourceEventMessage message = new GenerateDataSourceEventMessage
             {
                 Name = dsName,
-                CurrencyFormat = CurrencyFormat,
+                CurrencyFormat = (RemoteWpf.CurrencyFormatType)CurrencyFormat,
                 Info = new EventMessageInfo { }
             };
 
@@ -551,7 +549,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     Cardinality = ead.Cardinality,
                     LinkedEntityDefName = ead.LinkedEntityDefName,
                     ParentEntityDef = resolved.Item1,
-                    CurrencyFormat = CurrencyFormat,
+                    CurrencyFormat = (RemoteWpf.CurrencyFormatType)CurrencyFormat,
                 };
                 foreach (var adpadtorAttribute in attributes)
                 {
@@ -1037,10 +1035,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         /// When the application closes, the pipe server is disposed even if the tab was never
         /// closed.
         /// </summary>
-        void IHandle<ClosingEventMessage>.Handle(ClosingEventMessage message)
+        Task IHandle<ClosingEventMessage>.HandleAsync(ClosingEventMessage message, CancellationToken cancellationToken)
         {
             _server?.Dispose();
             _server = null;
+            return Task.CompletedTask;
         }
 
         private async void ImportMRT()
@@ -1213,10 +1212,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             }
         }
 
-        void IHandle<SaveEventMessage>.Handle(SaveEventMessage message)
+        Task IHandle<SaveEventMessage>.HandleAsync(SaveEventMessage message, CancellationToken cancellationToken)
         {
             if(message.App == this.App)
                 Save();
+            return Task.CompletedTask;
         }
 
         ViewModel ICloneableViewModel.Clone(ViewModel parent)
@@ -1229,10 +1229,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             return reportVM;
         }
 
-        void IHandle<RemoteWpf.ReportModifiedEventMessage>.Handle(ReportModifiedEventMessage message)
+        Task IHandle<RemoteWpf.ReportModifiedEventMessage>.HandleAsync(ReportModifiedEventMessage message, CancellationToken cancellationToken)
         {
             if (message.Info.SourceId != this.ReportId)
-                return;
+                return Task.CompletedTask;
 
             IsDirty = true;
 
@@ -1246,6 +1246,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             EnsureXmlData();
             Resource.DesignerData.Xml.Value = message.Content;
             OnViewModelChanged();
+            return Task.CompletedTask;
         }
     }
 }

@@ -52,7 +52,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         }
         public override Uri IconSource => ImageSourceHelper.GetResource("Report.png");
         [Browsable(false)]
-        public Report Resource { get; set; }
+        public alnevan.galnelio.report.Report Resource { get; set; }
 
         [Browsable(false)]
         [LocalizedDisplayName(typeof(UnloadedReportViewModel), "Path")]

@@ -124,7 +124,7 @@ public class ReferenceViewModel : ResourceViewModel<ExternalAppRef>, Caliburn.Mi
     /// <summary>
     /// Matches by name only; unloaded clears the app, any other event type sets it and revalidates.
     /// </summary>
-    public void Handle(AppLoadEventMessage message)
+    public System.Threading.Tasks.Task HandleAsync(AppLoadEventMessage message, System.Threading.CancellationToken cancellationToken)
     {
         if (message.App.Name == this.Name)
         {
@@ -140,5 +140,6 @@ public class ReferenceViewModel : ResourceViewModel<ExternalAppRef>, Caliburn.Mi
 
             this.NotifyOfPropertyChange(() => IconSource);
         }
+        return System.Threading.Tasks.Task.CompletedTask;
     }
 }
