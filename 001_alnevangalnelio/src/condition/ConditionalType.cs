@@ -22,6 +22,7 @@ namespace alnevan.galnelio.condition
 		Group,
         App,
         Step,
-        Hub
+        Hub,
+        Where
 	}
 }

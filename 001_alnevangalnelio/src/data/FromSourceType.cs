@@ -23,6 +23,8 @@ namespace alnevan.galnelio.data
 
     Script = 4,
 
-    None = 5
+    None = 5,
+
+    QueryEntity = 6
   }
 }

@@ -28,6 +28,13 @@ namespace alnevan.galnelio.domain
         /// <summary>
         /// A contact domain.
         /// </summary>
-        Contact
+        Contact,
+
+        /// <summary>
+        /// Domains kBuilder's sign-in leaves out of the domain list: an application's own domain
+        /// and a stub.
+        /// </summary>
+        Application,
+        Stub
     }
 }

@@ -181,6 +181,10 @@ namespace alnevan.galnelio.entity
         NVarChar,
         ShortText,
         RecordIdentity,
-        OscSlotPosting
+        OscSlotPosting,
+        // The measure and wide-integer types kBuilder's report designer sends as numbers.
+        Length,
+        Ratio,
+        LongInteger
     }
 }

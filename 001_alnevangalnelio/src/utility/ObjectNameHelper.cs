@@ -29,7 +29,7 @@ namespace alnevan.galnelio.utility
             return !string.IsNullOrEmpty(name) && name.IndexOf(Separator) >= 0;
         }
 
-        public static bool IsMultiPartName(string name)
+        public static bool IsMultiPartName(this string name)
         {
             return GetNamedParts(name).Length > 1;
         }
@@ -39,7 +39,7 @@ namespace alnevan.galnelio.utility
             return string.IsNullOrEmpty(name) ? new string[0] : name.Split(Separator);
         }
 
-        public static string GetFirstSegment(string name)
+        public static string GetFirstSegment(this string name)
         {
             return GetNamedParts(name).FirstOrDefault() ?? name;
         }
@@ -119,7 +119,7 @@ namespace alnevan.galnelio.utility
             return string.Join(Separator.ToString(), parts, start, end - start + 1);
         }
 
-        public static string BuildPath(string name, int start)
+        public static string BuildPath(this string name, int start)
         {
             return BuildPath(GetNamedParts(name), start);
         }

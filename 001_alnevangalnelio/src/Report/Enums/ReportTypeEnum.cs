@@ -6,6 +6,8 @@ namespace alnevan.galnelio.report.enums
     public enum ReportTypeEnum
     {
         Report,
-        View
+        View,
+        Standalone,
+        ListingWithSearch
     }
 }

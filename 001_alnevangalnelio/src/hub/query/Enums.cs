@@ -143,7 +143,15 @@ namespace alnevan.galnelio.hub.query
         /// This scope rule limits the search range to only guest accounts in host
         /// domain.
         /// </summary>
-        Match
+        Match,
+
+        /// <summary>
+        /// The scopes kBuilder's report prompts search with: records the user may read, and the
+        /// user's own private ones.
+        /// </summary>
+        Read,
+
+        Private
     }
 
     /// <summary>
@@ -459,5 +467,10 @@ namespace alnevan.galnelio.hub.query
         /// Item.
         /// </summary>
         DocumentFundItems,
+
+        /// <summary>
+        /// The records of the signed-in user, as kBuilder's report prompts search them.
+        /// </summary>
+        User,
     }
 }

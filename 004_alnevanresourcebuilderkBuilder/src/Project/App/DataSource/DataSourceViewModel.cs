@@ -322,7 +322,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.DataSource
                         if (reportViewModel != null)
                         {
                             var nameService = Name;
-                            var addEntityAttribute = new AddEntityAttributeEventMessage { Info = new EventMessageInfo { DestinationId = reportViewModel.ReportId }, DataSourceName = nameService, CurrencyFormat = reportViewModel.CurrencyFormat };
+                            var addEntityAttribute = new AddEntityAttributeEventMessage { Info = new EventMessageInfo { DestinationId = reportViewModel.ReportId }, DataSourceName = nameService, CurrencyFormat = (RemoteWpf.CurrencyFormatType)reportViewModel.CurrencyFormat };
 
                             // notify open report of new simple entity attribute
                             if (name.GetNamedParts().Length == 2)
@@ -341,9 +341,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.DataSource
                             else
                             {
                                 // Deeper paths drop the alias and remove the dots, so
-                                // "c.Addr.City" is sent as "AddrCity", typed as Varchar.
+                                // "c.Addr.City" is sent as "AddrCity", typed as NVarChar.
                                 addEntityAttribute.AttributeName = name.BuildPath(1).Replace(".", String.Empty);
-                                addEntityAttribute.DataType = reportViewModel.ConvertAttributeDataType(EntityAttributeDataType.Varchar);
+                                addEntityAttribute.DataType = reportViewModel.ConvertAttributeDataType(EntityAttributeDataType.NVarChar);
                             }
 
                             // pass up message to find open report

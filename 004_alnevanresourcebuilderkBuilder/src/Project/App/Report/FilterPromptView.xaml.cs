@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
@@ -130,7 +131,7 @@ public sealed class FilterPromptViewModel : PromptViewModel, IFilterValuesProvid
                     .IgnoreCasing(true)
                     .Path("ShortLabel")
                     .Value(filter)
-                    .ConditionType(DataConditionType.BeginsWith);
+                    .ConditionType(DataConditionType.StartsWith);
 
             // Contacts are matched and labelled by ContactCompanyLabel instead of ShortLabel; the
             // same path also sets the sort and the label read from each record.
@@ -162,7 +163,7 @@ public sealed class FilterPromptViewModel : PromptViewModel, IFilterValuesProvid
 
             // When no case above set a partition and the entity belongs to another app, the query
             // falls back to the Private scope.
-            if (query.Partition().Scope() == PartitionScope.Standard && ParentViewModel.GetThisOrAncestorViewModel<AppViewModel>()!.RootName != ObjectNameHelper.GetAppNameFromRefValue(entityFilterValueViewModel.EntityDef))
+            if (query.Partition().Scope() == PartitionScope.Partition && ParentViewModel.GetThisOrAncestorViewModel<AppViewModel>()!.RootName != ObjectNameHelper.GetAppNameFromRefValue(entityFilterValueViewModel.EntityDef))
             {
                 query.Partition(new Partition().Scope(PartitionScope.Private));
             }

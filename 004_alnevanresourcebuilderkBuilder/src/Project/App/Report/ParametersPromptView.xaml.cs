@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
@@ -91,7 +92,7 @@ public sealed class ParametersPromptViewModel : PromptViewModel, IParameterValue
                     .IgnoreCasing(true)
                     .Path("ShortLabel")
                     .Value(filter)
-                    .ConditionType(DataConditionType.BeginsWith);
+                    .ConditionType(DataConditionType.StartsWith);
 
             if (entityParameterValueViewModel.EntityDef == "alnevan_PeopleManager.alnevan_Contact")
             {
@@ -126,7 +127,7 @@ public sealed class ParametersPromptViewModel : PromptViewModel, IParameterValue
 
             // If the entity comes from another app and no partition was set above, the search uses
             // the Private scope.
-            if (query.Partition().Scope() == PartitionScope.Standard && appViewModel!.RootName != ObjectNameHelper.GetAppNameFromRefValue(entityParameterValueViewModel.EntityDef))
+            if (query.Partition().Scope() == PartitionScope.Partition && appViewModel!.RootName != ObjectNameHelper.GetAppNameFromRefValue(entityParameterValueViewModel.EntityDef))
             {
                 query.Partition(new Partition().Scope(PartitionScope.Private));
             }

@@ -124,7 +124,7 @@ public class ReportParameterViewModel : ResourceViewModel<ReportParameter>, IClo
         return base.CreateInspectableObjectBuilder()
             .WithCollapsibleGroup(GeneralCategory, g =>
                 g.WithEditor(this, a => a.StringValue,
-                              new TextBoxEditorViewModel<string?>().WithVisibilityConditional(() => DataType == EntityAttributeDataType.LongString, this, a => a.DataType)));
+                              new TextBoxEditorViewModel<string?>().WithVisibilityConditional(() => DataType == EntityAttributeDataType.Text, this, a => a.DataType)));
     }
 
     /// <summary>

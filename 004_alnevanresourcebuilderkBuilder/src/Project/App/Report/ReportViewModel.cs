@@ -460,14 +460,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
 
             DataSourceViewModel dsVM = new DataSourceViewModel(new alnevan.galnelio.data.DataSource { Name = dsName });
             dsVM.From.EntityDef = entityDefName;
-            dsVM.From.Type = FromSourceType.EntityDef;
+            dsVM.From.Type = FromSourceType.Entity;
             dsVM.From.Name = entityDefName;
             dsVM.From.Alias = dsName;
 
             foreach (var attribute in Shell.ApplicationService.GetAllAttributesForEntityDef(this.App.Resource, entityDefName).OrderBy(a => a.Name))
             {
                 var attributeName = attribute.Name;
-                if (attribute.DataType == alnevan.galnelio.entity.EntityAttributeDataType.EntityAdapter)
+                if (attribute.DataType == alnevan.galnelio.entity.EntityAttributeDataType.Entity)
                 {
                     // Entity adapter attributes are exposed through their ShortLabel sub-field,
                     // not the raw value.
@@ -498,7 +498,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     Type = alnevan.galnelio.condition.ConditionalType.Where,
                     Operator = alnevan.galnelio.condition.OperatorType.Equals,
                     Parameter = "EntityId",
-                    DataType = alnevan.galnelio.entity.EntityAttributeDataType.GUID
+                    DataType = alnevan.galnelio.entity.EntityAttributeDataType.Guid
                 });
             }
             this.DataSources.Children.Add(dsVM);
@@ -521,7 +521,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             }
 
             var linkedAppName = ObjectNameHelper.GetAppNameFromRefValue(ead.LinkedEntityDefName);
-            return ead != null && ead.DataType == alnevan.galnelio.entity.EntityAttributeDataType.EntityAdapter && this.App.AppListIncludingSelf.Any(a => a == linkedAppName);
+            return ead != null && ead.DataType == alnevan.galnelio.entity.EntityAttributeDataType.Entity && this.App.AppListIncludingSelf.Any(a => a == linkedAppName);
         }
 
         public void GenerateEntityAttributes(AttributeViewModel attribute)
@@ -546,7 +546,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 {
                     Info = new EventMessageInfo { DestinationId = this.ReportId },
                     AttributeName = ead.Name,
-                    Cardinality = ead.Cardinality,
+                    Cardinality = (RemoteWpf.Cardinality)ead.Cardinality,
                     LinkedEntityDefName = ead.LinkedEntityDefName,
                     ParentEntityDef = resolved.Item1,
                     CurrencyFormat = (RemoteWpf.CurrencyFormatType)CurrencyFormat,
@@ -584,7 +584,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         /// together with that attribute. It stops early, with the attribute as null, when a name is
         /// not found.
         /// </summary>
-        public (string, EntityDefAttribute) ResolveAttribute(AttributeViewModel attribute)
+        public (string parentEntityDef, EntityDefAttribute attribute) ResolveAttribute(AttributeViewModel attribute)
         {
             var attributeParent = attribute.GetThisAndAncestors().Where(vm => !(vm is ICollectionViewModel)).TakeWhile(vm => vm != this).Reverse();
             // The first view model that is not a collection, below this report, must be a
@@ -603,7 +603,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 {
                     break;
                 }
-                if (ead.DataType != alnevan.galnelio.entity.EntityAttributeDataType.EntityAdapter)
+                if (ead.DataType != alnevan.galnelio.entity.EntityAttributeDataType.Entity)
                 {
                     break;
                 }
@@ -1169,7 +1169,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             switch (attributeDataType)
             {
                 case alnevan.galnelio.entity.EntityAttributeDataType.Length:
-                case alnevan.galnelio.entity.EntityAttributeDataType.Percent:
+                case alnevan.galnelio.entity.EntityAttributeDataType.Percentage:
                     dataType = DataType.Double;
                     break;
 
@@ -1221,9 +1221,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
 
         ViewModel ICloneableViewModel.Clone(ViewModel parent)
         {
-            // The clone copies the resource without reloading the config file. It gets no process,
-            // path or report id.
-            var reportResource = new alnevan.galnelio.report.Report(this.Resource, loadConfigFile: false);
+            // The clone copies the resource with new keys. It gets no process, path or report id.
+            var reportResource = new alnevan.galnelio.report.Report(this.Resource, copyKeys: false);
             var reportVM = new ReportViewModel(reportResource);
 
             return reportVM;

@@ -5,6 +5,7 @@ using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Services;
 using System;
 using System.ComponentModel;
+using Caliburn.Micro;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference;
 

@@ -191,7 +191,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select {
 				ExecuteAction = AddSelectTemplate
 			});
 
-			TreeMenuItems.Add(TreeItemMenuViewModel.Separator);
+			TreeMenuItems.Add(new TreeItemMenuViewModel { IsSeparator = true });
 
 			TreeMenuItems.Add(new TreeItemMenuViewModel() {
 				Name = "Remove",
@@ -331,7 +331,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select {
 									DestinationId = report.ReportId
 								},
 								DataSourceName = dataSourceName,
-								CurrencyFormat = report.CurrencyFormat
+								CurrencyFormat = (RemoteWpf.CurrencyFormatType)report.CurrencyFormat
 							};
 
 							//if this is a multi-part name then we are expecting the actual attribute name to be combined with all the child parts, otherwise the name is
