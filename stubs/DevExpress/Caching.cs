@@ -22,28 +22,28 @@ namespace DevExpress.XtraPrinting.Caching
     /// <summary>Keeps the document's pages in a file; disposing deletes the file.</summary>
     public class FileDocumentStorage : DocumentStorage
     {
-        public string FilePath { get; }
+        private readonly string _filePath;
 
         public FileDocumentStorage(string filePath)
         {
-            FilePath = filePath;
+            _filePath = filePath;
         }
 
         internal override void Save(List<Page> pages)
         {
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(pages));
+            File.WriteAllText(_filePath, JsonSerializer.Serialize(pages));
         }
 
         internal override List<Page> Load()
         {
-            return File.Exists(FilePath) ? JsonSerializer.Deserialize<List<Page>>(File.ReadAllText(FilePath)) : new List<Page>();
+            return File.Exists(_filePath) ? JsonSerializer.Deserialize<List<Page>>(File.ReadAllText(_filePath)) : new List<Page>();
         }
 
         public override void Dispose()
         {
-            if (File.Exists(FilePath))
+            if (File.Exists(_filePath))
             {
-                File.Delete(FilePath);
+                File.Delete(_filePath);
             }
         }
     }
@@ -84,14 +84,9 @@ namespace DevExpress.XtraPrinting.Caching
         /// <summary>The pages held in the storage, read back from it.</summary>
         public IList<Page> Pages => Storage.Load();
 
-        public void CreateDocument()
-        {
-            Storage.Save(ReportDocument.Build(Report));
-        }
-
         public Task CreateDocumentAsync()
         {
-            CreateDocument();
+            Storage.Save(ReportDocument.Build(Report));
             return Task.CompletedTask;
         }
 

@@ -8,7 +8,7 @@ namespace DevExpress.XtraReports.Configuration
 {
     public class UserDesignerOptions
     {
-        public DataBindingMode DataBindingMode { get; set; } = DataBindingMode.Expressions;
+        public DataBindingMode DataBindingMode { get; set; }
     }
 
     public class Settings
@@ -34,7 +34,7 @@ namespace DevExpress.Utils
             }
         }
 
-        public static bool IsTrusted(Type type)
+        internal static bool IsTrusted(Type type)
         {
             lock (_trusted)
             {

@@ -15,41 +15,31 @@ namespace DevExpress.XtraReports.UI
 {
     public enum HorizontalAnchorStyles
     {
-        None = 0,
-        Left = 1,
-        Right = 2,
-        Both = 3
+        None,
+        Left,
+        Both
     }
 
     public enum VerticalAnchorStyles
     {
-        None = 0,
-        Top = 1,
-        Bottom = 2,
-        Both = 3
+        None,
+        Top,
+        Both
     }
 
     public enum SummaryRunning
     {
         None,
-        Group,
-        Page,
-        Report
+        Page
     }
 
     public enum SummaryFunc
     {
-        Avg,
-        Count,
-        Sum,
-        Max,
-        Min,
-        Custom
+        Sum
     }
 
     public enum DataBindingMode
     {
-        Bindings,
         Expressions,
         ExpressionsAdvanced
     }
@@ -107,8 +97,6 @@ namespace DevExpress.XtraReports.UI
 
         public string AccessibleDescription { get; set; }
 
-        public object Tag { get; set; }
-
         public bool CanGrow { get; set; } = true;
 
         public bool CanShrink { get; set; }
@@ -116,8 +104,6 @@ namespace DevExpress.XtraReports.UI
         public bool AutoWidth { get; set; }
 
         public bool WordWrap { get; set; } = true;
-
-        public bool Visible { get; set; } = true;
 
         public bool LockedInUserDesigner { get; set; }
 
@@ -151,7 +137,7 @@ namespace DevExpress.XtraReports.UI
 
         public DXStringTrimming TextTrimming { get; set; }
 
-        public ExpressionBindingCollection ExpressionBindings { get; set; } = new ExpressionBindingCollection();
+        public Collection<ExpressionBinding> ExpressionBindings { get; } = new Collection<ExpressionBinding>();
 
         public XRCollection<XRControl> Controls { get; }
 
@@ -191,7 +177,7 @@ namespace DevExpress.XtraReports.UI
 
     public class XRPageInfo : XRLabel
     {
-        public PageInfo PageInfo { get; set; } = PageInfo.NumberOfTotal;
+        public PageInfo PageInfo { get; set; }
 
         public int StartPageNumber { get; set; } = 1;
     }
@@ -272,18 +258,6 @@ namespace DevExpress.XtraReports.UI
     {
     }
 
-    public class TopMarginBand : Band
-    {
-    }
-
-    public class BottomMarginBand : Band
-    {
-    }
-
-    public class ReportHeaderBand : Band
-    {
-    }
-
     public class PageHeaderBand : Band
     {
     }
@@ -294,10 +268,6 @@ namespace DevExpress.XtraReports.UI
     }
 
     public class DetailBand : Band
-    {
-    }
-
-    public class GroupFooterBand : Band
     {
     }
 

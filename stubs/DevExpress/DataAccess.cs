@@ -28,11 +28,7 @@ namespace DevExpress.DataAccess.Json
 
     public class CustomJsonSource : JsonSourceBase
     {
-        public string Json { get; set; }
-
-        public CustomJsonSource()
-        {
-        }
+        public string Json { get; }
 
         public CustomJsonSource(string json)
         {
@@ -47,11 +43,7 @@ namespace DevExpress.DataAccess.Json
 
     public class UriJsonSource : JsonSourceBase
     {
-        public Uri Uri { get; set; }
-
-        public UriJsonSource()
-        {
-        }
+        public Uri Uri { get; }
 
         public UriJsonSource(Uri uri)
         {
@@ -132,35 +124,16 @@ namespace DevExpress.DataAccess.DataFederation
 
         public string DataMember { get; set; }
 
-        public Source()
-        {
-        }
-
         public Source(string name, object dataSource)
-            : this(name, dataSource, null)
-        {
-        }
-
-        public Source(string name, object dataSource, string dataMember)
         {
             Name = name;
             DataSource = dataSource;
-            DataMember = dataMember;
         }
-    }
-
-    public class SourceNodeCollection : Collection<Source>
-    {
     }
 
     public enum FederationConditionType
     {
-        Equal,
-        NotEqual,
-        Greater,
-        GreaterOrEqual,
-        Less,
-        LessOrEqual
+        Equal
     }
 
     public class FederationRelationColumnInfo
@@ -258,7 +231,7 @@ namespace DevExpress.DataAccess.DataFederation
     /// <summary>Joins several named sources; a report's DataMember names the query (and source) it reads.</summary>
     public class FederationDataSource : DataComponentBase
     {
-        public SourceNodeCollection Sources { get; } = new SourceNodeCollection();
+        public Collection<Source> Sources { get; } = new Collection<Source>();
 
         public FederationDataSource()
         {

@@ -1,15 +1,13 @@
-// Stand-in part of DevExpress reporting: reads the rows of a report's data source (JSON text or file,
-// object lists, federation sources) and the value of a field path in a row.
-using System;
+// Stand-in part of DevExpress reporting: reads the rows of a report's data source (a JSON source's text or file,
+// an object source's objects, a federation's source, or any list of objects) and a field's value in a row.
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.Linq;
-using System.Text.Json.Nodes;
 using DevExpress.DataAccess.DataFederation;
 using DevExpress.DataAccess.Json;
 using DevExpress.DataAccess.ObjectBinding;
+using System.Text.Json;
 
 namespace DevExpress.XtraReports.Native
 {
@@ -24,103 +22,73 @@ namespace DevExpress.XtraReports.Native
                 case JsonDataSource json:
                 {
                     var text = json.JsonSource?.GetJsonString();
-                    var root = string.IsNullOrWhiteSpace(text) ? null : toValue(JsonNode.Parse(text));
-                    return rowsOf(navigate(root, dataMember));
+                    return rowsOf(GetValue(string.IsNullOrWhiteSpace(text) ? null : toValue(JsonDocument.Parse(text).RootElement), dataMember));
                 }
                 case ObjectDataSource objects:
-                    return objects.DataSource is Type ? new List<object>() : Read(objects.DataSource, dataMember ?? objects.DataMember);
+                    return Read(objects.DataSource, dataMember ?? objects.DataMember);
                 case FederationDataSource federation:
                 {
-                    var name = dataMember?.Split('.')[0];
-                    var source = federation.Queries.FirstOrDefault(q => q.ActualName == name)?.Sources.FirstOrDefault()
-                        ?? federation.Sources.FirstOrDefault(s => s.Name == name) ?? federation.Sources.FirstOrDefault();
-                    var rest = dataMember != null && dataMember.Contains('.') ? dataMember.Substring(dataMember.IndexOf('.') + 1) : source?.DataMember;
-                    return source == null ? new List<object>() : Read(source.DataSource, rest);
+                    // The data member names the source (its first part) and the member within it.
+                    var parts = (dataMember ?? string.Empty).Split('.', 2);
+                    var source = federation.Sources.FirstOrDefault(s => s.Name == parts[0]) ?? federation.Sources.FirstOrDefault();
+                    return source == null ? new List<object>() : Read(source.DataSource, parts.Length > 1 ? parts[1] : source.DataMember);
                 }
                 default:
-                    return rowsOf(navigate(dataSource, dataMember));
+                    return rowsOf(GetValue(dataSource, dataMember));
             }
         }
 
-        /// <summary>Follows a dotted path through nested rows; a missing step gives null.</summary>
+        /// <summary>Follows a dotted path through a row; a path through a list reads its first item, a missing step gives null.</summary>
         public static object GetValue(object row, string path)
         {
-            return navigate(row, path);
-        }
-
-        private static object navigate(object value, string path)
-        {
-            if (string.IsNullOrEmpty(path))
+            foreach (var step in string.IsNullOrEmpty(path) ? new string[0] : path.Split('.'))
             {
-                return value;
-            }
-            foreach (var step in path.Split('.'))
-            {
-                if (value == null)
+                if (row is IEnumerable list && !(row is string) && !(row is IDictionary<string, object>))
                 {
-                    return null;
+                    row = list.Cast<object>().FirstOrDefault();
                 }
-                value = member(value, step);
+                switch (row)
+                {
+                    case null:
+                        return null;
+                    case IDictionary<string, object> values:
+                        row = values.TryGetValue(step, out var found) ? found : null;
+                        break;
+                    default:
+                        row = TypeDescriptor.GetProperties(row).Find(step, true)?.GetValue(row);
+                        break;
+                }
             }
-            return value;
+            return row;
         }
 
-        private static object member(object value, string name)
+        private static object toValue(JsonElement element)
         {
-            if (value is IDictionary<string, object> dictionary)
+            switch (element.ValueKind)
             {
-                return dictionary.TryGetValue(name, out var found) ? found : null;
+                case JsonValueKind.Object:
+                    return element.EnumerateObject().ToDictionary(p => p.Name, p => toValue(p.Value));
+                case JsonValueKind.Array:
+                    return element.EnumerateArray().Select(toValue).ToList();
+                case JsonValueKind.String:
+                    return element.GetString();
+                case JsonValueKind.Number:
+                    return element.GetDecimal();
+                case JsonValueKind.True:
+                case JsonValueKind.False:
+                    return element.GetBoolean();
+                default:
+                    return null;
             }
-            if (value is IEnumerable list && !(value is string))
-            {
-                // A path through a list reads the first item, as a detail band would.
-                var first = list.Cast<object>().FirstOrDefault();
-                return first == null ? null : member(first, name);
-            }
-            return TypeDescriptor.GetProperties(value).Find(name, true)?.GetValue(value);
         }
 
         private static IList<object> rowsOf(object value)
         {
-            if (value == null)
-            {
-                return new List<object>();
-            }
             if (value is IEnumerable list && !(value is string) && !(value is IDictionary<string, object>))
             {
                 return list.Cast<object>().ToList();
             }
-            return new List<object> { value };
-        }
-
-        private static object toValue(JsonNode node)
-        {
-            switch (node)
-            {
-                case null:
-                    return null;
-                case JsonObject obj:
-                    return obj.ToDictionary(p => p.Key, p => toValue(p.Value));
-                case JsonArray array:
-                    return array.Select(toValue).ToList();
-                default:
-                {
-                    var element = node.GetValue<System.Text.Json.JsonElement>();
-                    switch (element.ValueKind)
-                    {
-                        case System.Text.Json.JsonValueKind.True:
-                            return true;
-                        case System.Text.Json.JsonValueKind.False:
-                            return false;
-                        case System.Text.Json.JsonValueKind.Number:
-                            return element.TryGetInt64(out var whole) ? whole : (object)decimal.Parse(element.GetRawText(), NumberStyles.Float, CultureInfo.InvariantCulture);
-                        case System.Text.Json.JsonValueKind.String:
-                            return element.GetString();
-                        default:
-                            return null;
-                    }
-                }
-            }
+            return value == null ? new List<object>() : new List<object> { value };
         }
     }
 }

@@ -7,9 +7,7 @@ namespace DevExpress.Xpf.Printing
     public enum CursorModeType
     {
         Pointer,
-        HandTool,
-        TextSelection,
-        Marquee
+        TextSelection
     }
 
     public class DocumentPreviewControl
@@ -17,7 +15,5 @@ namespace DevExpress.Xpf.Printing
         public ICommand SetCursorModeCommand { get; set; }
 
         public ICommand ShowFindTextCommand { get; set; }
-
-        public object DocumentSource { get; set; }
     }
 }

@@ -3,21 +3,16 @@
 // alnevan.reporting.devexpress and kBuilder call. Sizes are in hundredths of an inch.
 using System;
 using System.Drawing;
-using System.Globalization;
 
 namespace DevExpress.Drawing
 {
     public enum DXStringTrimming
     {
         None,
-        Character,
-        Word,
-        EllipsisCharacter,
-        EllipsisWord,
-        EllipsisPath
+        EllipsisCharacter
     }
 
-    /// <summary>Page margins; the layout writes them as "left,right,top,bottom".</summary>
+    /// <summary>Page margins, in hundredths of an inch.</summary>
     public class DXMargins
     {
         public int Left { get; set; }
@@ -37,18 +32,6 @@ namespace DevExpress.Drawing
             Top = top;
             Bottom = bottom;
         }
-
-        public override string ToString()
-        {
-            return string.Join(",", Left, Right, Top, Bottom);
-        }
-
-        public static DXMargins Parse(string text)
-        {
-            var parts = text.Split(',');
-            return new DXMargins(int.Parse(parts[0], CultureInfo.InvariantCulture), int.Parse(parts[1], CultureInfo.InvariantCulture),
-                int.Parse(parts[2], CultureInfo.InvariantCulture), int.Parse(parts[3], CultureInfo.InvariantCulture));
-        }
     }
 }
 
@@ -56,30 +39,7 @@ namespace DevExpress.Drawing.Printing
 {
     public enum DXPaperKind
     {
-        Custom = 0,
-        Letter = 1,
-        Legal = 5,
-        A3 = 8,
-        A4 = 9
-    }
-
-    internal static class PaperSizes
-    {
-        /// <summary>Portrait width and height of a paper kind, in hundredths of an inch.</summary>
-        public static Size Of(DXPaperKind kind)
-        {
-            switch (kind)
-            {
-                case DXPaperKind.Legal:
-                    return new Size(850, 1400);
-                case DXPaperKind.A3:
-                    return new Size(1169, 1654);
-                case DXPaperKind.A4:
-                    return new Size(827, 1169);
-                default:
-                    return new Size(850, 1100);
-            }
-        }
+        Letter = 1
     }
 }
 
@@ -111,42 +71,25 @@ namespace DevExpress.XtraPrinting
     public enum TextAlignment
     {
         TopLeft,
-        TopCenter,
         TopRight,
         MiddleLeft,
         MiddleCenter,
-        MiddleRight,
-        BottomLeft,
-        BottomCenter,
-        BottomRight,
-        TopJustify,
-        MiddleJustify,
-        BottomJustify
+        MiddleRight
     }
 
     public enum PageInfo
     {
         None,
-        Number,
-        NumberOfTotal,
-        RomLowNumber,
-        RomHiNumber,
-        DateTime,
-        UserName,
-        Total
+        NumberOfTotal
     }
 
     public enum ImageSizeMode
     {
         Normal,
-        StretchImage,
-        AutoSize,
-        ZoomImage,
-        Squeeze,
-        Cover
+        StretchImage
     }
 
-    public struct PaddingInfo : IEquatable<PaddingInfo>
+    public struct PaddingInfo
     {
         public int Left { get; set; }
         public int Right { get; set; }
@@ -159,23 +102,6 @@ namespace DevExpress.XtraPrinting
             Right = right;
             Top = top;
             Bottom = bottom;
-        }
-
-        public bool Equals(PaddingInfo other)
-        {
-            return Left == other.Left && Right == other.Right && Top == other.Top && Bottom == other.Bottom;
-        }
-
-        public override string ToString()
-        {
-            return string.Join(",", Left, Right, Top, Bottom);
-        }
-
-        public static PaddingInfo Parse(string text)
-        {
-            var parts = text.Split(',');
-            return new PaddingInfo(int.Parse(parts[0], CultureInfo.InvariantCulture), int.Parse(parts[1], CultureInfo.InvariantCulture),
-                int.Parse(parts[2], CultureInfo.InvariantCulture), int.Parse(parts[3], CultureInfo.InvariantCulture));
         }
     }
 }

@@ -1,9 +1,7 @@
-// Stand-in part of DevExpress reporting: evaluates the expression bindings the reports carry ([Field],
-// ?Parameter, 'text', numbers, True/False, + - * /, comparisons, And/Or/Not, Iif, IsNull, IsNullOrEmpty,
-// Concat, Upper, Lower, Trim, Len, ToStr, FormatString, the sumCount/sumSum/sumMin/sumMax/sumAvg
-// summaries, registered custom functions and registered custom aggregates).
+// Stand-in part of DevExpress reporting: evaluates the expression bindings alnevan.reporting.devexpress writes
+// ([Field], ?Parameter, 'text', numbers, True/False, ==, +, Iif, sumCount) and the functions and aggregates it
+// registers (CustomFunctions, CriteriaOperator.RegisterCustomAggregate). Nothing else of the language is read.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -14,36 +12,27 @@ using DevExpress.XtraReports.UI;
 
 namespace DevExpress.XtraReports.Native
 {
-    /// <summary>What an expression reads: the report's parameters, the current row and the rows a summary covers.</summary>
-    internal sealed class EvaluationContext
-    {
-        public XtraReport Report { get; set; }
-
-        public object Row { get; set; }
-
-        public IList<object> ScopeRows { get; set; } = Array.Empty<object>();
-    }
-
     internal sealed class ExpressionEvaluator
     {
         private readonly string _text;
-        private readonly EvaluationContext _context;
+        private readonly XtraReport _report;
+        private readonly IList<object> _rows;
+        private object _row;
         private int _pos;
 
-        private ExpressionEvaluator(string text, EvaluationContext context)
+        private ExpressionEvaluator(string text, XtraReport report, object row, IList<object> rows)
         {
             _text = text;
-            _context = context;
+            _report = report;
+            _row = row;
+            _rows = rows;
         }
 
-        public static object Evaluate(string expression, EvaluationContext context)
+        /// <summary>The expression's value for one row; a summary or aggregate reads all the rows.</summary>
+        public static object Evaluate(string expression, XtraReport report, object row, IList<object> rows)
         {
-            if (string.IsNullOrWhiteSpace(expression))
-            {
-                return null;
-            }
-            var evaluator = new ExpressionEvaluator(expression, context);
-            var result = evaluator.parseOr();
+            var evaluator = new ExpressionEvaluator(expression, report, row, rows);
+            var result = evaluator.parseComparison();
             evaluator.skipSpaces();
             if (evaluator._pos < expression.Length)
             {
@@ -52,134 +41,34 @@ namespace DevExpress.XtraReports.Native
             return result;
         }
 
-        private object parseOr()
-        {
-            var left = parseAnd();
-            while (acceptWord("or") || accept("||"))
-            {
-                var right = parseAnd();
-                left = toBool(left) || toBool(right);
-            }
-            return left;
-        }
-
-        private object parseAnd()
-        {
-            var left = parseComparison();
-            while (acceptWord("and") || accept("&&"))
-            {
-                var right = parseComparison();
-                left = toBool(left) && toBool(right);
-            }
-            return left;
-        }
-
         private object parseComparison()
         {
-            var left = parseAdditive();
-            foreach (var op in new[] { "==", "!=", "<>", "<=", ">=", "=", "<", ">" })
+            var left = parseSum();
+            if (accept("=="))
             {
-                if (accept(op))
-                {
-                    var right = parseAdditive();
-                    var order = compare(left, right);
-                    switch (op)
-                    {
-                        case "==":
-                        case "=":
-                            return order == 0;
-                        case "!=":
-                        case "<>":
-                            return order != 0;
-                        case "<=":
-                            return order <= 0;
-                        case ">=":
-                            return order >= 0;
-                        case "<":
-                            return order < 0;
-                        default:
-                            return order > 0;
-                    }
-                }
+                var right = parseSum();
+                return Equals(left, right) || (left != null && right != null && Convert.ToString(left, CultureInfo.InvariantCulture) == Convert.ToString(right, CultureInfo.InvariantCulture));
             }
             return left;
         }
 
-        private object parseAdditive()
+        private object parseSum()
         {
-            var left = parseMultiplicative();
-            while (true)
+            var left = parsePrimary();
+            while (accept("+"))
             {
-                if (accept("+"))
-                {
-                    var right = parseMultiplicative();
-                    left = left is string || right is string || !isNumber(left) || !isNumber(right)
-                        ? toText(left) + toText(right)
-                        : (object)(toNumber(left) + toNumber(right));
-                }
-                else if (accept("-"))
-                {
-                    left = toNumber(left) - toNumber(parseMultiplicative());
-                }
-                else
-                {
-                    return left;
-                }
+                var right = parsePrimary();
+                left = left is string || right is string
+                    ? Convert.ToString(left, CultureInfo.CurrentCulture) + Convert.ToString(right, CultureInfo.CurrentCulture)
+                    : (object)(Convert.ToDecimal(left ?? 0, CultureInfo.InvariantCulture) + Convert.ToDecimal(right ?? 0, CultureInfo.InvariantCulture));
             }
-        }
-
-        private object parseMultiplicative()
-        {
-            var left = parseUnary();
-            while (true)
-            {
-                if (accept("*"))
-                {
-                    left = toNumber(left) * toNumber(parseUnary());
-                }
-                else if (accept("/"))
-                {
-                    left = toNumber(left) / toNumber(parseUnary());
-                }
-                else if (accept("%"))
-                {
-                    left = toNumber(left) % toNumber(parseUnary());
-                }
-                else
-                {
-                    return left;
-                }
-            }
-        }
-
-        private object parseUnary()
-        {
-            if (accept("-"))
-            {
-                return -toNumber(parseUnary());
-            }
-            if (acceptWord("not") || accept("!"))
-            {
-                return !toBool(parseUnary());
-            }
-            return parsePrimary();
+            return left;
         }
 
         private object parsePrimary()
         {
             skipSpaces();
-            if (_pos >= _text.Length)
-            {
-                throw new FormatException($"Expression '{_text}' ends too early.");
-            }
-            var c = _text[_pos];
-            if (c == '(')
-            {
-                _pos++;
-                var inner = parseOr();
-                expect(")");
-                return inner;
-            }
+            var c = _pos < _text.Length ? _text[_pos] : '\0';
             if (c == '\'')
             {
                 return readString();
@@ -189,122 +78,76 @@ namespace DevExpress.XtraReports.Native
                 var end = _text.IndexOf(']', _pos);
                 var path = _text.Substring(_pos + 1, end - _pos - 1);
                 _pos = end + 1;
-                return readField(path);
+                return DataRows.GetValue(_row, path);
             }
             if (c == '?')
             {
                 _pos++;
-                return readParameter(readName());
+                var name = readName();
+                return (_report.Parameters[name] ?? throw new FormatException($"Unknown parameter '{name}' in expression '{_text}'.")).Value;
             }
-            if (char.IsDigit(c) || c == '.')
+            if (char.IsDigit(c))
             {
-                var start = _pos;
-                while (_pos < _text.Length && (char.IsDigit(_text[_pos]) || _text[_pos] == '.'))
-                {
-                    _pos++;
-                }
-                return decimal.Parse(_text.Substring(start, _pos - start), CultureInfo.InvariantCulture);
+                return decimal.Parse(readName(), CultureInfo.InvariantCulture);
             }
-            var name = readName();
-            if (name.Length == 0)
+            var word = readName();
+            if (bool.TryParse(word, out var flag))
             {
-                throw new FormatException($"Unexpected '{c}' in expression '{_text}'.");
+                return flag;
             }
-            if (string.Equals(name, "True", StringComparison.OrdinalIgnoreCase))
+            if (word.Length == 0 || !accept("("))
             {
-                return true;
+                throw new FormatException($"Unexpected '{_text.Substring(_pos)}' in expression '{_text}'.");
             }
-            if (string.Equals(name, "False", StringComparison.OrdinalIgnoreCase))
-            {
-                return false;
-            }
-            if (string.Equals(name, "null", StringComparison.OrdinalIgnoreCase))
-            {
-                return null;
-            }
-            expect("(");
-            return callFunction(name);
+            return callFunction(word);
         }
 
         private object callFunction(string name)
         {
-            // Summaries and custom aggregates evaluate their operand once per row of the summary's scope.
+            // sumCount and registered aggregates evaluate their operand once per row.
             var aggregate = CriteriaOperator.GetCustomAggregate(name);
-            if (aggregate != null || name.StartsWith("sum", StringComparison.OrdinalIgnoreCase))
+            if (aggregate != null || string.Equals(name, "sumCount", StringComparison.OrdinalIgnoreCase))
             {
-                var operandStart = _pos;
-                var rowValues = new List<object>();
-                var outer = _context.Row;
-                foreach (var row in _context.ScopeRows)
+                var start = _pos;
+                var outer = _row;
+                var values = new List<object>();
+                foreach (var row in _rows)
                 {
-                    _pos = operandStart;
-                    _context.Row = row;
-                    rowValues.Add(parseOr());
+                    _pos = start;
+                    _row = row;
+                    values.Add(parseComparison());
                 }
-                _context.Row = outer;
-                if (_context.ScopeRows.Count == 0)
+                _row = outer;
+                if (_rows.Count == 0)
                 {
-                    parseOr();
+                    parseComparison();
                 }
                 expect(")");
-                return aggregate != null ? runAggregate(aggregate, rowValues) : summarize(name, rowValues);
+                return aggregate == null ? values.Count(v => v != null) : aggregateOf(aggregate, values);
             }
 
             var args = new List<object>();
-            skipSpaces();
             if (!accept(")"))
             {
                 do
                 {
-                    args.Add(parseOr());
+                    args.Add(parseComparison());
                 }
                 while (accept(","));
                 expect(")");
             }
-
-            switch (name.ToLowerInvariant())
+            if (string.Equals(name, "Iif", StringComparison.OrdinalIgnoreCase))
             {
-                case "iif":
-                    for (var i = 0; i + 1 < args.Count; i += 2)
-                    {
-                        if (toBool(args[i]))
-                        {
-                            return args[i + 1];
-                        }
-                    }
-                    return args.Count % 2 == 1 ? args[args.Count - 1] : null;
-                case "isnull":
-                    return args.Count == 1 ? args[0] == null : args[0] ?? args[1];
-                case "isnullorempty":
-                    return string.IsNullOrEmpty(toText(args[0]));
-                case "concat":
-                    return string.Concat(args.Select(toText));
-                case "upper":
-                    return toText(args[0]).ToUpper(CultureInfo.CurrentCulture);
-                case "lower":
-                    return toText(args[0]).ToLower(CultureInfo.CurrentCulture);
-                case "trim":
-                    return toText(args[0]).Trim();
-                case "len":
-                    return toText(args[0]).Length;
-                case "tostr":
-                    return toText(args[0]);
-                case "formatstring":
-                    return string.Format(CultureInfo.CurrentCulture, toText(args[0]), args.Skip(1).ToArray());
+                return args[0] is true ? args[1] : args[2];
             }
-
-            var function = CustomFunctions.Find(name);
-            if (function == null)
-            {
-                throw new FormatException($"Unknown function '{name}' in expression '{_text}'.");
-            }
+            var function = CustomFunctions.Find(name) ?? throw new FormatException($"Unknown function '{name}' in expression '{_text}'.");
             return function.Evaluate(args.ToArray());
         }
 
-        private static object runAggregate(ICustomAggregate aggregate, List<object> rowValues)
+        private static object aggregateOf(ICustomAggregate aggregate, List<object> values)
         {
             var context = aggregate.CreateEvaluationContext();
-            foreach (var value in rowValues)
+            foreach (var value in values)
             {
                 if (aggregate.Process(context, new[] { value }))
                 {
@@ -314,52 +157,10 @@ namespace DevExpress.XtraReports.Native
             return aggregate.GetResult(context);
         }
 
-        private static object summarize(string name, List<object> rowValues)
-        {
-            var present = rowValues.Where(v => v != null).ToList();
-            switch (name.ToLowerInvariant())
-            {
-                case "sumcount":
-                    return present.Count;
-                case "sumsum":
-                    return present.Sum(toNumber);
-                case "summin":
-                    return present.Count == 0 ? null : present.Min(toNumber);
-                case "summax":
-                    return present.Count == 0 ? null : present.Max(toNumber);
-                case "sumavg":
-                    return present.Count == 0 ? null : present.Average(toNumber);
-                case "sumdcount":
-                    return present.Distinct().Count();
-                default:
-                    throw new FormatException($"Unknown summary '{name}'.");
-            }
-        }
-
-        private object readField(string path)
-        {
-            if (path.StartsWith("Parameters.", StringComparison.OrdinalIgnoreCase))
-            {
-                return readParameter(path.Substring("Parameters.".Length));
-            }
-            return DataRows.GetValue(_context.Row, path);
-        }
-
-        private object readParameter(string name)
-        {
-            var parameter = _context.Report?.Parameters[name];
-            if (parameter == null)
-            {
-                throw new FormatException($"Unknown parameter '{name}' in expression '{_text}'.");
-            }
-            return parameter.Value;
-        }
-
         private string readString()
         {
             var builder = new StringBuilder();
-            _pos++;
-            while (true)
+            for (_pos++; ; _pos++)
             {
                 if (_pos >= _text.Length)
                 {
@@ -367,16 +168,14 @@ namespace DevExpress.XtraReports.Native
                 }
                 if (_text[_pos] == '\'')
                 {
-                    if (_pos + 1 < _text.Length && _text[_pos + 1] == '\'')
+                    if (_pos + 1 >= _text.Length || _text[_pos + 1] != '\'')
                     {
-                        builder.Append('\'');
-                        _pos += 2;
-                        continue;
+                        _pos++;
+                        return builder.ToString();
                     }
                     _pos++;
-                    return builder.ToString();
                 }
-                builder.Append(_text[_pos++]);
+                builder.Append(_text[_pos]);
             }
         }
 
@@ -409,68 +208,12 @@ namespace DevExpress.XtraReports.Native
             return false;
         }
 
-        private bool acceptWord(string word)
-        {
-            skipSpaces();
-            var end = _pos + word.Length;
-            if (end <= _text.Length && string.Compare(_text, _pos, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) == 0
-                && (end == _text.Length || !char.IsLetterOrDigit(_text[end])))
-            {
-                _pos = end;
-                return true;
-            }
-            return false;
-        }
-
         private void expect(string token)
         {
             if (!accept(token))
             {
                 throw new FormatException($"'{token}' expected at {_pos} in expression '{_text}'.");
             }
-        }
-
-        private static bool isNumber(object value)
-        {
-            return value is byte || value is short || value is int || value is long || value is float || value is double || value is decimal;
-        }
-
-        private static decimal toNumber(object value)
-        {
-            return value == null ? 0m : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
-        }
-
-        private static bool toBool(object value)
-        {
-            return value is bool b ? b : value != null && Convert.ToBoolean(value, CultureInfo.InvariantCulture);
-        }
-
-        private static string toText(object value)
-        {
-            return value is IEnumerable list && !(value is string)
-                ? string.Join(", ", list.Cast<object>().Select(toText))
-                : Convert.ToString(value, CultureInfo.CurrentCulture) ?? string.Empty;
-        }
-
-        private static int compare(object left, object right)
-        {
-            if (left == null || right == null)
-            {
-                return left == null && right == null ? 0 : (left == null ? -1 : 1);
-            }
-            if (isNumber(left) && isNumber(right))
-            {
-                return toNumber(left).CompareTo(toNumber(right));
-            }
-            if (left is bool || right is bool)
-            {
-                return toBool(left).CompareTo(toBool(right));
-            }
-            if (left is IComparable comparable && left.GetType() == right.GetType())
-            {
-                return comparable.CompareTo(right);
-            }
-            return string.Compare(toText(left), toText(right), StringComparison.CurrentCulture);
         }
     }
 }

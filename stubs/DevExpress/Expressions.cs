@@ -2,7 +2,6 @@
 // call (custom function base and registry, expression bindings).
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using DevExpress.Data.Filtering;
 
 namespace DevExpress.XtraReports.Expressions
@@ -44,7 +43,7 @@ namespace DevExpress.XtraReports.Expressions
             }
         }
 
-        public static ICustomFunctionOperator Find(string name)
+        internal static ICustomFunctionOperator Find(string name)
         {
             lock (_functions)
             {
@@ -56,31 +55,14 @@ namespace DevExpress.XtraReports.Expressions
     /// <summary>Binds a control property to an expression, evaluated when the control prints.</summary>
     public class ExpressionBinding
     {
-        public string EventName { get; set; } = "BeforePrint";
+        public string PropertyName { get; }
 
-        public string PropertyName { get; set; }
-
-        public string Expression { get; set; }
-
-        public ExpressionBinding()
-        {
-        }
+        public string Expression { get; }
 
         public ExpressionBinding(string propertyName, string expression)
         {
             PropertyName = propertyName;
             Expression = expression;
         }
-
-        public ExpressionBinding(string eventName, string propertyName, string expression)
-        {
-            EventName = eventName;
-            PropertyName = propertyName;
-            Expression = expression;
-        }
-    }
-
-    public class ExpressionBindingCollection : Collection<ExpressionBinding>
-    {
     }
 }

@@ -17,17 +17,6 @@ namespace DevExpress.Data.Filtering
 
     public interface ICustomFunctionOperatorBrowsable : ICustomFunctionOperator
     {
-        int MinOperandCount { get; }
-
-        int MaxOperandCount { get; }
-
-        string FunctionCategory { get; }
-
-        string Description { get; }
-
-        bool IsValidOperandCount(int count);
-
-        bool IsValidOperandType(int operandIndex, int operandCount, Type type);
     }
 
     public interface ICustomAggregate
@@ -46,15 +35,6 @@ namespace DevExpress.Data.Filtering
 
     public interface ICustomAggregateBrowsable : ICustomAggregate
     {
-        int MinOperandCount { get; }
-
-        int MaxOperandCount { get; }
-
-        string Description { get; }
-
-        bool IsValidOperandCount(int count);
-
-        bool IsValidOperandType(int operandIndex, int operandCount, Type type);
     }
 
     public abstract class CriteriaOperator
@@ -70,7 +50,7 @@ namespace DevExpress.Data.Filtering
             }
         }
 
-        public static ICustomAggregate GetCustomAggregate(string name)
+        internal static ICustomAggregate GetCustomAggregate(string name)
         {
             lock (_aggregates)
             {

@@ -1,9 +1,8 @@
 // Stand-in for DevExpress.XtraReports.UI.XtraReport: only the members alnevan.reporting.devexpress and kBuilder
 // call. It holds the bands, parameters, styles and data sources the code builds, builds a document of text
-// (ReportDocument) from its data and exports it (Exporters); it draws nothing.
+// (ReportDocument) from its data and exports that text (Exporters); it draws nothing.
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
@@ -51,22 +50,15 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The pages of the last document built.</summary>
         public PageList Pages { get; } = new PageList();
 
-        /// <summary>Paper width with landscape applied, in hundredths of an inch.</summary>
-        public int PageWidth => Landscape ? PaperSizes.Of(PaperKind).Height : PaperSizes.Of(PaperKind).Width;
-
-        public int PageHeight => Landscape ? PaperSizes.Of(PaperKind).Width : PaperSizes.Of(PaperKind).Height;
+        /// <summary>Width of the letter paper the code sets (8.5 by 11 inches) with landscape applied, in hundredths of an inch.</summary>
+        public int PageWidth => Landscape ? 1100 : 850;
 
         internal override IEnumerable<XRControl> Children => Bands;
-
-        public void CreateDocument()
-        {
-            Pages.Reset(ReportDocument.Build(this));
-        }
 
         public Task CreateDocumentAsync(CancellationToken token = default)
         {
             token.ThrowIfCancellationRequested();
-            CreateDocument();
+            Pages.Reset(ReportDocument.Build(this));
             return Task.CompletedTask;
         }
 
@@ -93,17 +85,19 @@ namespace DevExpress.XtraReports.UI
 
         public Task ExportToTextAsync(Stream stream, TextExportOptions options = null, CancellationToken token = default)
         {
-            return Exporters.WriteTextAsync(documentPages(), stream, options ?? new TextExportOptions(), token);
+            return Exporters.WriteTextAsync(documentPages(), stream, token);
         }
 
+        /// <summary>Writes the document's text: the stand-in builds no workbook.</summary>
         public Task ExportToXlsxAsync(Stream stream, XlsxExportOptions options = null, CancellationToken token = default)
         {
-            return Exporters.WriteXlsxAsync(documentPages(), stream, options ?? new XlsxExportOptions(), token);
+            return Exporters.WriteTextAsync(documentPages(), stream, token);
         }
 
+        /// <summary>Writes the document's text: the stand-in renders no PDF.</summary>
         public Task ExportToPdfAsync(Stream stream, PdfExportOptions options = null, CancellationToken token = default)
         {
-            return Exporters.WritePdfAsync(documentPages(), new SizeF(PageWidth, PageHeight), stream, options ?? new PdfExportOptions(), token);
+            return Exporters.WriteTextAsync(documentPages(), stream, token);
         }
 
         /// <summary>Exports build the document first when it has not been built.</summary>
@@ -111,7 +105,7 @@ namespace DevExpress.XtraReports.UI
         {
             if (Pages.Count == 0)
             {
-                CreateDocument();
+                Pages.Reset(ReportDocument.Build(this));
             }
             return Pages;
         }

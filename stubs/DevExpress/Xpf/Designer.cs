@@ -203,9 +203,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner
 
         public ReportDiagram Diagram { get; }
 
-        /// <summary>The report the preview shows: a clone of the designed report.</summary>
-        public XtraReport PreviewReport { get; private set; }
-
         public event EventHandler<ReportClonedEventArgs> ReportCloned;
 
         public bool HasChanges
@@ -231,8 +228,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner
                         clone.LoadLayoutFromXml(layout, false);
                     }
                     ReportCloned?.Invoke(this, new ReportClonedEventArgs(Report, clone));
-                    PreviewReport = clone;
-                    clone.CreateDocument();
                 }
             }
         }

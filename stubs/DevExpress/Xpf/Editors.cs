@@ -29,21 +29,12 @@ namespace DevExpress.Xpf.Editors
             nameof(EditValue), typeof(object), typeof(ComboBoxEdit),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, null, coerceEditValue));
 
-        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
-            nameof(ItemsSource), typeof(System.Collections.IEnumerable), typeof(ComboBoxEdit));
-
         public event EditValueChangingEventHandler EditValueChanging;
 
         public object EditValue
         {
             get => GetValue(EditValueProperty);
             set => SetValue(EditValueProperty, value);
-        }
-
-        public System.Collections.IEnumerable ItemsSource
-        {
-            get => (System.Collections.IEnumerable)GetValue(ItemsSourceProperty);
-            set => SetValue(ItemsSourceProperty, value);
         }
 
         private static object coerceEditValue(DependencyObject d, object baseValue)
