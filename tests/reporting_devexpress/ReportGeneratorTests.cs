@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -11,6 +13,7 @@ using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.reporting;
 using alnevan.reporting.devexpress;
+using alnevan.reporting.devexpress.Generation;
 using DevExpress.DataAccess.Json;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.Expressions;
@@ -26,12 +29,26 @@ namespace Program.Tests.reporting_devexpress
         {
             private readonly Dictionary<string, object> _values = new Dictionary<string, object> { { "ReportTitle", "Issues" } };
 
+            public Dictionary<string, object> Values => _values;
+
             public object this[string name] => _values.TryGetValue(name, out var value) ? value : null;
         }
 
         private static FetchRecord record(string title, bool done)
         {
             return new FetchRecord { attributes = new FetchRecordAttributeDictionary { { "Title", title }, { "Done", done } } };
+        }
+
+        private static string layoutXml(XtraReport layout)
+        {
+            var xml = new MemoryStream();
+            layout.SaveLayoutToXml(xml);
+            return Encoding.UTF8.GetString(xml.ToArray());
+        }
+
+        private static ReportGenerator generator()
+        {
+            return (ReportGenerator)new ReportGeneratorProvider(Path.GetTempPath()).CreateReportGenerator("en", key => key);
         }
 
         [Fact]
@@ -88,6 +105,64 @@ namespace Program.Tests.reporting_devexpress
                 var lines = Encoding.UTF8.GetString(text.ToArray()).Split("\r\n");
                 Assert.Contains("First", lines);
                 Assert.Contains("Second", lines);
+            }
+        }
+
+        [Fact]
+        public async Task CreateLogReport_prints_a_number_field_with_two_decimals()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var logInfo = new LogInfo().Name("Costs").Label("Costs")
+                .FieldDef(new FieldDef().Name("Amount").Label("Amount").Path("Amount").DataType(EntityAttributeDataType.Number));
+            var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Costs" };
+            holder.AddRecords(new[] { new FetchRecord { attributes = new FetchRecordAttributeDictionary { { "Amount", 2.5m } } } });
+            holder.Finish();
+
+            using (var report = (Report)generator().CreateLogReport(logInfo, holder, new Variables()))
+            {
+                var csv = new MemoryStream();
+                await report.ExportReportAsync(ResourceFormat.Csv, csv, true);
+                Assert.Equal(new[] { "Amount", "2.50" }, Encoding.UTF8.GetString(csv.ToArray()).TrimEnd().Split("\r\n"));
+                await Assert.ThrowsAsync<NotImplementedException>(() => report.ExportReportAsync(ResourceFormat.Xod, new MemoryStream(), true));
+            }
+            CultureInfo.CurrentCulture = culture;
+        }
+
+        [Fact]
+        public void CreateAppReport_keeps_stored_parameter_values_the_provider_leaves_empty_until_they_are_reset()
+        {
+            var layout = new XtraReport();
+            layout.Parameters.Add(new DevExpress.XtraReports.Parameters.Parameter { Name = "PartitionLabel", Value = "Stored" });
+            var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Orders" };
+            holder.Finish();
+            var variables = new Variables();
+            var reportGenerator = generator();
+
+            using (var report = (Report)reportGenerator.CreateAppReport(layoutXml(layout), holder, variables))
+            {
+                Assert.Equal("Stored", report.XtraReport.Parameters["PartitionLabel"].Value);
+                Assert.Equal("Issues", report.XtraReport.Parameters["ReportTitle"].Value);
+
+                variables.Values.Remove("ReportTitle");
+                reportGenerator.ResetDefaultReportParameters(report.XtraReport, variables);
+                Assert.Null(report.XtraReport.Parameters["PartitionLabel"].Value);
+                Assert.Null(report.XtraReport.Parameters["ReportTitle"].Value);
+            }
+        }
+
+        [Fact]
+        public void CreateAppReport_keeps_the_page_header_of_the_layout_and_adds_the_standard_footer()
+        {
+            var layout = new XtraReport();
+            layout.Bands.Add(new PageHeaderBand { Name = "OwnHeader" });
+            var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Orders" };
+            holder.Finish();
+
+            using (var report = (Report)generator().CreateAppReport(layoutXml(layout), holder, new Variables()))
+            {
+                Assert.Equal("OwnHeader", report.XtraReport.Bands.OfType<PageHeaderBand>().Single().Name);
+                Assert.Equal("AlnevanFooter", report.XtraReport.Bands.OfType<PageFooterBand>().Single().Name);
             }
         }
     }
