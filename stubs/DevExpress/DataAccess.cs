@@ -242,31 +242,12 @@ namespace DevExpress.DataAccess.DataFederation
 
         public List<FederationMasterDetailInfo> Relations { get; } = new List<FederationMasterDetailInfo>();
 
-        /// <summary>The queries' names with the columns each reads, as of the last RebuildResultSchema.</summary>
-        public IReadOnlyDictionary<string, string[]> ResultSchema { get; private set; } = new Dictionary<string, string[]>();
+        /// <summary>The names of the queries the federation returns, as of the last RebuildResultSchema.</summary>
+        public IReadOnlyList<string> ResultSchema { get; private set; } = new List<string>();
 
-        /// <summary>Reads each query's columns from its source: a JSON source's schema or an object source's type.</summary>
         public void RebuildResultSchema()
         {
-            var schema = new Dictionary<string, string[]>();
-            foreach (var query in Queries)
-            {
-                schema[query.ActualName ?? string.Empty] = query.Sources.SelectMany(columnsOf).Distinct().ToArray();
-            }
-            ResultSchema = schema;
-        }
-
-        private static IEnumerable<string> columnsOf(Source source)
-        {
-            switch (source.DataSource)
-            {
-                case Json.JsonDataSource json when json.Schema != null:
-                    return json.Schema.Nodes.Where(n => n.Selected).Select(n => n.Name);
-                case ObjectBinding.ObjectDataSource objects when objects.DataSource is Type type:
-                    return type.GetProperties().Select(p => p.Name);
-                default:
-                    return Enumerable.Empty<string>();
-            }
+            ResultSchema = Queries.Select(q => q.ActualName).ToList();
         }
     }
 }
