@@ -66,12 +66,6 @@ namespace DevExpress.XtraReports.UI
             item.Parent = _owner;
             base.InsertItem(index, item);
         }
-
-        protected override void SetItem(int index, T item)
-        {
-            item.Parent = _owner;
-            base.SetItem(index, item);
-        }
     }
 
     public class XRControl : Component
@@ -179,7 +173,7 @@ namespace DevExpress.XtraReports.UI
     {
         public PageInfo PageInfo { get; set; }
 
-        public int StartPageNumber { get; set; } = 1;
+        public int StartPageNumber { get; set; }
     }
 
     public class XRPictureBox : XRControl
