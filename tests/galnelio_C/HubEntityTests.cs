@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using alnevan.galnelio.data;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.entity;
 using Xunit;
@@ -90,6 +91,17 @@ namespace Program.Tests.galnelio_C
             Assert.Equal(55, record.PartitionId());
             Assert.Equal(55, record.Entities("Lines", tryFill: false).Single().PartitionId());
             Assert.Equal(55, record.Entities("Lines", added: false, existing: false, tryFill: false, removed: true).Single().PartitionId());
+        }
+
+        [Fact]
+        public void OnlyTheAttributesTheEntityMarksModifiedAreSentAsModified()
+        {
+            var entity = order();
+            entity.GetAttribute("Number").DataState = DataState.Modified;
+
+            EntityData record = entity.EntityToEntityData();
+
+            Assert.Equal(new[] { "Number" }, record.ModifiedAttributeNames());
         }
 
         [Fact]

@@ -6,9 +6,12 @@ using System.Threading.Tasks;
 using alnevan.galnelio.diagnostics;
 using alnevan.galnelio.kpi;
 using alnevan.galnelio.kpi.account;
+using alnevan.galnelio.kpi.account.projects;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Program.Tests.galnelio_D
@@ -33,7 +36,7 @@ namespace Program.Tests.galnelio_D
             _server.Run(async http =>
             {
                 var body = await new StreamReader(http.Request.Body).ReadToEndAsync();
-                _requests.Add((http.Request.Method, http.Request.Path + http.Request.QueryString, http.Request.Headers.Authorization, http.Request.ContentType, body));
+                _requests.Add((http.Request.Method, http.Features.Get<IHttpRequestFeature>().RawTarget, http.Request.Headers.Authorization, http.Request.ContentType, body));
                 http.Response.StatusCode = _status;
                 await http.Response.WriteAsync(_reply);
             });
@@ -95,6 +98,46 @@ namespace Program.Tests.galnelio_D
             await new kpiAccountClient(_context).Notification().MarkAsRead(new List<long> { 1 });
 
             Assert.Equal("/host/account/notification/markasread?Diagnostics.Enabled=true&Diagnostics.VariableNameFilter=Total%20Amount", Assert.Single(_requests).PathAndQuery);
+        }
+
+        [Fact]
+        public async Task APropertiedKeyIsPostedAsJsonAndThePropertiedReplyIsRead()
+        {
+            _reply = "{\"Id\":7,\"DomainKey\":\"acme\",\"Label\":\"Site A\"}";
+
+            var partition = await new kpiAccountClient(_context).Projects().Favorites().Add(new ProjectKey().DomainKey("acme").Id(7));
+
+            Assert.Equal("Site A", partition.Label());
+            Assert.Equal(7, partition.Id());
+            var sent = JObject.Parse(Assert.Single(_requests).Body);
+            Assert.Equal("acme", (string)sent["DomainKey"]);
+            Assert.Equal(7, (long)sent["Id"]);
+        }
+
+        [Fact]
+        public async Task ARouteValueNamedAfterAnEqualsSignGoesIntoTheQuery()
+        {
+            _reply = "[{\"Id\":7,\"Label\":\"Site A\"},{\"Id\":8,\"Label\":\"Site B\"}]";
+
+            var partitions = await new kpiAccountClient(_context).Projects().Favorites().List(true);
+
+            Assert.Equal(new[] { "Site A", "Site B" }, partitions.Select(p => p.Label()));
+            var request = Assert.Single(_requests);
+            Assert.Equal("GET", request.Method);
+            Assert.Equal("/v1/account/projects/favorites/list?includeWeather=true", request.PathAndQuery);
+        }
+
+        [Fact]
+        public async Task AFileIsPostedAsBytesToARouteWithItsValuesEncoded()
+        {
+            _reply = "";
+
+            await new kpiAccountClient(_context).Message().SendSignedPDF("plan#1.pdf", "ann@acme.com", new MemoryStream(new byte[] { 37, 80, 68, 70 }), default);
+
+            var request = Assert.Single(_requests);
+            Assert.Equal("/host/account/messages/email/ann%40acme.com/file/plan%231.pdf/sendSignedPDF", request.PathAndQuery);
+            Assert.Equal("application/octet-stream", request.ContentType);
+            Assert.Equal("%PDF", request.Body);
         }
     }
 }
