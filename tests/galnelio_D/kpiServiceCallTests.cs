@@ -7,6 +7,7 @@ using alnevan.galnelio.diagnostics;
 using alnevan.galnelio.kpi;
 using alnevan.galnelio.kpi.account;
 using alnevan.galnelio.kpi.account.projects;
+using alnevan.galnelio.kpi.domain;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -24,7 +25,7 @@ namespace Program.Tests.galnelio_D
     {
         private WebApplication _server;
         private kpiClientContext _context;
-        private readonly List<(string Method, string PathAndQuery, string Authorization, string ContentType, string Body)> _requests = new();
+        private readonly List<(string Method, string PathAndQuery, string Authorization, string ContentType, string Body, Dictionary<string, string> Headers)> _requests = new();
         private int _status = 200;
         private string _reply = "true";
 
@@ -36,7 +37,8 @@ namespace Program.Tests.galnelio_D
             _server.Run(async http =>
             {
                 var body = await new StreamReader(http.Request.Body).ReadToEndAsync();
-                _requests.Add((http.Request.Method, http.Features.Get<IHttpRequestFeature>().RawTarget, http.Request.Headers.Authorization, http.Request.ContentType, body));
+                _requests.Add((http.Request.Method, http.Features.Get<IHttpRequestFeature>().RawTarget, http.Request.Headers.Authorization, http.Request.ContentType, body,
+                    http.Request.Headers.ToDictionary(h => h.Key, h => h.Value.ToString())));
                 http.Response.StatusCode = _status;
                 await http.Response.WriteAsync(_reply);
             });
@@ -138,6 +140,27 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("/host/account/messages/email/ann%40acme.com/file/plan%231.pdf/sendSignedPDF", request.PathAndQuery);
             Assert.Equal("application/octet-stream", request.ContentType);
             Assert.Equal("%PDF", request.Body);
+        }
+
+        [Fact]
+        public async Task ADomainCallCarriesTheDomainInItsRouteAndTheContextInItsHeaders()
+        {
+            _reply = "{}";
+            _context.DomainKey = "acme";
+            _context.DomainShareId = "share-1";
+            _context.DomainProfileKey = "";
+            _context.ProjectId = 12;
+            _context.PartitionId = 3;
+
+            await new kpiDomainClient(_context).Access();
+
+            var request = Assert.Single(_requests);
+            Assert.Equal("/host/domains/acme/access", request.PathAndQuery);
+            Assert.Equal("share-1", request.Headers[kpiEndpoint.HeaderNames.DomainShareId]);
+            Assert.Equal("", request.Headers[kpiEndpoint.HeaderNames.DomainProfileKey]);
+            Assert.Equal("12", request.Headers[kpiEndpoint.HeaderNames.DomainPartitionId]);
+            Assert.Equal("3", request.Headers[kpiEndpoint.HeaderNames.PartitionId]);
+            Assert.False(request.Headers.ContainsKey(kpiEndpoint.HeaderNames.AppName));
         }
     }
 }
