@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using alnevan.galnelio.app;
+using alnevan.galnelio.file;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.media;
 using Xunit;
@@ -46,6 +50,30 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("Ann", record.String(MediaImageAttributes.Photographer));
 
             Assert.False(image(null).HasAttribute(MediaImageAttributes.Photographer, false));
+        }
+
+        [Fact]
+        public void AnImageMediaRecordHoldsItsFileCommentSourceAppAndHeading()
+        {
+            var file = new FileItem { FileName = "site.jpg" };
+            file.Comments.Add(" cracked kerb ");
+            var photos = new AppInfo { Name = "alnevan_Photos", Label = "Photos" };
+            var group = new AppGroupInfo { Label = "Site", AppInfos = new List<AppInfo> { photos, new AppInfo() } };
+
+            var media = MediaHelper.CreateImage(file, 7, group, photos, metadata: new MediaMetadata().GpsDirection(180m));
+
+            Assert.Equal("alnevan_Core.alnevan_Media", media.EntityDef());
+            Assert.Equal("Image", media.String("Type"));
+            Assert.Equal("site.jpg", media.String("Title"));
+            Assert.Equal("cracked kerb", media.String("Caption"));
+            Assert.Equal("Site - Photos", media.String("SourceAppLabel"));
+            Assert.Equal("S", media.Entities("Image", tryFill: false).Single().String(MediaImageAttributes.CompassHeading));
+            Assert.Equal("cracked kerb", media.Entities("Comments", tryFill: false).Single().String("Comment"));
+            var fileRecord = media.Entities("File", tryFill: false).Single();
+            Assert.Same(fileRecord.Entities("CurrentFile", tryFill: false).Single(), fileRecord.Entities("Files", tryFill: false).Single());
+
+            group.AppInfos.RemoveAt(1);
+            Assert.Equal("Photos", MediaHelper.CreateMedia(file, 7, group, photos).String("SourceAppLabel"));
         }
     }
 }
