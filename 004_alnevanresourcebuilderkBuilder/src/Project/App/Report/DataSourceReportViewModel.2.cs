@@ -51,7 +51,7 @@ using Gemini.Framework;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
 {
-    public class DataSourceReportViewModel<T> : DynamicViewModel<T>, ICloneableViewModel, IDataSourceReportViewModel where T : DataSourceReport
+    public class DataSourceReportViewModel<T> : DynamicViewModel<T>, ICloneableViewModel, IDataSourceReportViewModel, IFetchDataResults where T : DataSourceReport
     {
         private ObjectDataSource _entityToImageDataSource = null;
         private ObjectDataSource _imageDataSource = null;
@@ -195,7 +195,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 var rp = await ApplicationService.GetUserEnvironments();
                 ProjectPromptViewModel = new ProjectPromptViewModel(App?.RootName, rp.Select(e => e.Name).OrderBy(s => s)) { IncludeProduction = true };
             }
-            ShowInput("Projects", null, null, null, ProjectPromptViewModel);
+            Shell.ShowInput("Projects", null, null, null, ProjectPromptViewModel);
             return ProjectPromptViewModel.Accepted;
         }
 
@@ -253,7 +253,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 dpvVm.AllowNull = parameter.AllowNull();
                 papVm.ParameterValues.Add(dpvVm);
             }
-            ShowInput("Parameters", null, null, null, papVm);
+            Shell.ShowInput("Parameters", null, null, null, papVm);
             return papVm.Accepted ? papVm.ParameterValues : Enumerable.Empty<DataStoreParameterValueViewModel>();
         }
 
@@ -275,7 +275,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 filterVms = new[] { Filter };
             }
             var pp = new FilterPromptViewModel(this, parameterValues, filterVms, LoadSchema);
-            ShowInput("Filters", null, null, null, pp);
+            Shell.ShowInput("Filters", null, null, null, pp);
             if (pp.Accepted)
             {
                 Filter = pp.SelectedFilter;
@@ -707,7 +707,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     return null;
                 }
 
-                var dataSourceHolder = new MemoryDataSourceData(ReportDataSourceType.ExpandoObject, Resource.IncludeMediaImages());
+                var dataSourceHolder = new MemoryDataSourceData(ReportDataSourceType.ObjectBased, Resource.IncludeMediaImages());
                 var results = await FetchDataResults(dataSource, parameterValues, dataSource is QueryDataSource ? Filter?.Filter : null, objectScopeId);
 
                 dataSourceHolder.AddRecords(results.Records.ToArray());
@@ -742,12 +742,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             // Zip entries are named after the file id, so the name without its
                             // extension is the key into imagesById.
                             var fileId = TypeHelper.ToInteger(Path.GetFileNameWithoutExtension(zipEntry.Name));
-                            Image image = null;
+                            System.Drawing.Image image = null;
                             using (var imageStream = zipEntry.Open())
                             {
                                 // The image is read inside the using block, while the entry stream
                                 // is still open.
-                                image = Image.FromStream(imageStream);
+                                image = System.Drawing.Image.FromStream(imageStream);
                             }
                             imagesById[fileId].ImageData = image;
                         }
@@ -774,10 +774,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             var fileId = TypeHelper.ToInteger(Path.GetFileNameWithoutExtension(zipEntry.Name));
                             if (dataSourceHolder.ImageObjectsByFileId.TryGetValue(fileId, out var objectList))
                             {
-                                Image image = null;
+                                System.Drawing.Image image = null;
                                 using (var imageStream = zipEntry.Open())
                                 {
-                                    image = Image.FromStream(imageStream);
+                                    image = System.Drawing.Image.FromStream(imageStream);
                                 }
 
                                 foreach (dynamic obj in objectList)
@@ -1010,7 +1010,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             case DataSourceSchemaAttributeType.String:
                                 jsonNode.Type = typeof(string);
                                 break;
-                            case DataSourceSchemaAttributeType.Bool:
+                            case DataSourceSchemaAttributeType.Boolean:
                                 jsonNode.Type = typeof(bool);
                                 break;
                             case DataSourceSchemaAttributeType.DateTime:
@@ -1019,15 +1019,15 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             case DataSourceSchemaAttributeType.Double:
                                 jsonNode.Type = typeof(double);
                                 break;
-                            // Integers map to long and Number to decimal, so large values and
+                            // Long maps to long and Decimal to decimal, so large values and
                             // exact decimals are kept.
-                            case DataSourceSchemaAttributeType.Integer:
+                            case DataSourceSchemaAttributeType.Long:
                                 jsonNode.Type = typeof(long);
                                 break;
-                            case DataSourceSchemaAttributeType.Number:
+                            case DataSourceSchemaAttributeType.Decimal:
                                 jsonNode.Type = typeof(decimal);
                                 break;
-                            case DataSourceSchemaAttributeType.Binary:
+                            case DataSourceSchemaAttributeType.Image:
                                 jsonNode.Type = typeof(object);
                                 break;
                             default:
