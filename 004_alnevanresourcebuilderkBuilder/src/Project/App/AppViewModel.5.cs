@@ -4,7 +4,6 @@ using Gemini.Framework.Menus;
 using alnevan.galnelio.app.loader;
 using alnevan.galnelio.autosequence;
 using alnevan.galnelio.datasource;
-using alnevan.galnelio.extension;
 using alnevan.galnelio.feature;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.utility;

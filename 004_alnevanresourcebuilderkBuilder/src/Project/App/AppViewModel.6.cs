@@ -21,7 +21,6 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.entityflow;
 using alnevan.galnelio.feature;
 using alnevan.galnelio.group;
-using alnevan.galnelio.group.widget;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.feed;
 using alnevan.galnelio.inflow;
@@ -380,10 +379,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App {
 
         #region IHandle
 
-        void IHandle<EnvironmentChangedEventMessage>.Handle(EnvironmentChangedEventMessage message) {
+        Task IHandle<EnvironmentChangedEventMessage>.HandleAsync(EnvironmentChangedEventMessage message, CancellationToken cancellationToken) {
             // First throws if the publish menu item is missing; it exists to refresh whether
             // publishing is allowed after the environment changes.
             TreeMenuItems.First(mi => mi is TreeItemMenuViewModel && mi.Name == nameof(PublishApplication)).RequeryCanExecute();
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -391,13 +391,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App {
         /// while one is pending (_populate true) further change messages are ignored, collapsing
         /// bursts of edits into a single rebuild.
         /// </summary>
-        void IHandle<ViewModelChangedEventMessage>.Handle(ViewModelChangedEventMessage message) {
+        Task IHandle<ViewModelChangedEventMessage>.HandleAsync(ViewModelChangedEventMessage message, CancellationToken cancellationToken) {
             if (_populate == false && IsInitialized) {
                 if (ReferenceEquals(message.ViewModel, this) || ReferenceEquals(message.ViewModel.GetAncestorViewModel<AppViewModel>(int.MaxValue), this)) {
                     _populate = true;
                     Execute.BeginOnUIThread(() => PopulateDefinition());
                 }
             }
+            return Task.CompletedTask;
         }
 
         #endregion

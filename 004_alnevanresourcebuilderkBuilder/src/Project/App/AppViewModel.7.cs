@@ -1,3 +1,4 @@
+using System.Threading;
 using AppRepository.Client.Model;
 
 using Caliburn.Micro;
@@ -420,7 +421,7 @@ public partial class AppViewModel : DynamicViewModel<APP>, IAppViewModel, IAppRe
 
     #region IHandle
 
-    void IHandle<XmlEditorSelectLineEventMessage>.Handle(XmlEditorSelectLineEventMessage message)
+    Task IHandle<XmlEditorSelectLineEventMessage>.HandleAsync(XmlEditorSelectLineEventMessage message, CancellationToken cancellationToken)
     {
         // Without an open XML view, the line is kept in _openLineNumber to be used later.
         if (_xmlView != null)
@@ -431,6 +432,7 @@ public partial class AppViewModel : DynamicViewModel<APP>, IAppViewModel, IAppRe
         }
         else
             _openLineNumber = message.Line;
+        return Task.CompletedTask;
     }
     #endregion IHandle
 }

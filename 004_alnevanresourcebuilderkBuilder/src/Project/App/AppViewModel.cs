@@ -44,8 +44,6 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     using alnevan.galnelio.app;
     using alnevan.galnelio.app.setting;
     using alnevan.galnelio.datasource;
-    using alnevan.galnelio.diagnosis.builder.proxy;
-    using alnevan.galnelio.extensibility;
     using alnevan.galnelio.reporting;
     using alnevan.galnelio.ui;
     using alnevan.galnelio.utility;
@@ -63,7 +61,6 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     using static alnevan.resourcebuilder.kBuilder.Services.ApplicationService;
     using static alnevan.resourcebuilder.kBuilder.Services.WorkspaceService;
     using alnevan.resourcebuilder.kBuilder.Shell;
-    using alnevan.setting;
     using Microsoft.Win32;
     using Newtonsoft.Json;
     using System;

@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -177,7 +178,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     /// When the view is loaded, the editor jumps to the line straight away. Otherwise the line is
     /// kept for OnViewLoaded, and only the latest request is kept.
     /// </summary>
-    void IHandle<XmlEditorSelectLineEventMessage>.Handle(XmlEditorSelectLineEventMessage message)
+    Task IHandle<XmlEditorSelectLineEventMessage>.HandleAsync(XmlEditorSelectLineEventMessage message, CancellationToken cancellationToken)
     {
       if (_xmlView != null)
       {
@@ -189,6 +190,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
       {
         _openLineNumber = message.Line;
       }
+        return Task.CompletedTask;
     }
 
     #endregion // Methods.

@@ -1,14 +1,15 @@
+using System.Threading.Tasks;
+using System.Threading;
 using Caliburn.Micro;
+using static alnevan.resourcebuilder.kBuilder.Core.GroupNotifyCollection;
 using Gemini.Framework;
 using Gemini.Modules.Inspector;
-using alnevan.galnelio.cli;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.activity;
 using alnevan.galnelio.hub.definition.approval;
 using alnevan.galnelio.hub.definition.directive;
 using alnevan.galnelio.hub.definition.variable;
 using alnevan.galnelio.hub.definition.variable.cost;
-using alnevan.galnelio.hub.definition.variable.expression;
 using alnevan.galnelio.hub.query;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
@@ -222,7 +223,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 		/// app, because its queries already appear unqualified through AppQueryList. Apps with no
 		/// HubDefs contribute nothing.
 		/// </summary>
-		public IEnumerable< string > QueryList => AppQueryList.Concat( Shell.ApplicationService.GetAllResourcesForApp< Query >( App.Resource, a => a.HubDefs?.Where( hd => Shell.ApplicationService.GetAppRootName( a ) != App.RootName || hd.Name() != Name ).SelectMany( hd => hd.Queries() ) ?? Enumerable.Empty< Query >() ).Select( q => Shell.ApplicationService.GetAppRootName( q.App ) + ":" + q.Resource.Name() ).Distinct().OrderBy( s => s ) );
+		public IEnumerable< string > QueryList => AppQueryList.Concat( Shell.ApplicationService.GetAllResourcesForApp< alnevan.galnelio.hub.query.Query >( App.Resource, a => a.HubDefs?.Where( hd => Shell.ApplicationService.GetAppRootName( a ) != App.RootName || hd.Name() != Name ).SelectMany( hd => hd.Queries() ) ?? Enumerable.Empty< alnevan.galnelio.hub.query.Query >() ).Select( q => Shell.ApplicationService.GetAppRootName( q.App ) + ":" + q.Resource.Name() ).Distinct().OrderBy( s => s ) );
 		public IEnumerable< string > AppQueryList => Queries.Select( s => s.Name ).Distinct().OrderBy( s => s );
 		public IEnumerable< string > StepList => Steps.Select( s => s.Name ).OrderBy( s => s );
 		public IEnumerable< string > ActorList => Actors.Select( a => a.Name ).OrderBy( s => s );
@@ -327,7 +328,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 		}
 
 		public
-		ICollectionViewModel< IResourceViewModel< Query > > Queries => this.GetCollection<IResourceViewModel< Query >>( nameof( Queries ) );
+		ICollectionViewModel< IResourceViewModel< alnevan.galnelio.hub.query.Query > > Queries => this.GetCollection<IResourceViewModel< alnevan.galnelio.hub.query.Query >>( nameof( Queries ) );
 
 		public CollectionViewModel< StepViewModel > Steps
 		{
@@ -1019,7 +1020,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 				viewDefName = viewDef.Name;
 			}
 
-			Query q = null;
+			alnevan.galnelio.hub.query.Query q = null;
 			if( includeQueryField )
 			{
 				string queryName = viewModel.GetThisOrAncestorViewModel< IResourceViewModel< alnevan.galnelio.hub.query.IQuery > >()?.Resource.Query();
@@ -1029,7 +1030,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 			// is used instead.
 			if( q == null )
 			{
-				q = viewModel.GetAncestorViewModel< IResourceViewModel< Query > >()?.Resource;
+				q = viewModel.GetAncestorViewModel< IResourceViewModel< alnevan.galnelio.hub.query.Query > >()?.Resource;
 			}
 			// A query that has its own entity definition replaces this hub's EntityDef; the two
 			// are never both returned.
@@ -1105,7 +1106,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 			}
 			if( name.Contains( ':' ) )
 			{
-				return Shell.ApplicationService.GetAllResourcesForApp< Query >( App.Resource, a => a.HubDefs?.Where( hd => Shell.ApplicationService.GetAppRootName( a ) != App.RootName || hd.Name() != Name ).SelectMany( hd => hd.Queries() ) ?? Enumerable.Empty< Query >() ).FirstOrDefault( q => Shell.ApplicationService.GetAppRootName( q.App ) + ":" + q.Resource.Name() == name )?.Resource;
+				return Shell.ApplicationService.GetAllResourcesForApp< alnevan.galnelio.hub.query.Query >( App.Resource, a => a.HubDefs?.Where( hd => Shell.ApplicationService.GetAppRootName( a ) != App.RootName || hd.Name() != Name ).SelectMany( hd => hd.Queries() ) ?? Enumerable.Empty< alnevan.galnelio.hub.query.Query >() ).FirstOrDefault( q => Shell.ApplicationService.GetAppRootName( q.App ) + ":" + q.Resource.Name() == name )?.Resource;
 			}
 			// When the same name occurs more than once, the first in Queries wins.
 			return Queries.FirstOrDefault( q => q.Name == name )?.Resource;
@@ -1485,7 +1486,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 
 			if( string.IsNullOrEmpty( queryName ) == false )
 			{
-				Queries.Children.Add( new DynamicViewModel< Query >( new Query().Name( queryName ) ) );
+				Queries.Children.Add( new DynamicViewModel< alnevan.galnelio.hub.query.Query >( new alnevan.galnelio.hub.query.Query().Name( queryName ) ) );
 			}
 		}
 
@@ -1798,7 +1799,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 
 		#region IHandle
 
-		void IHandle< ViewModelChangedEventMessage >.Handle( ViewModelChangedEventMessage message )
+		Task IHandle< ViewModelChangedEventMessage >.HandleAsync(ViewModelChangedEventMessage message, CancellationToken cancellationToken)
 		{
 			// Any change reported for this hub definition or something beneath it rebuilds every
 			// diagram link from the directives. Nothing is rebuilt while the editor is closed or
@@ -1811,6 +1812,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 			{
 				BuildConnections();
 			}
+			return Task.CompletedTask;
 		}
 
 		#endregion
@@ -1959,7 +1961,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 		/// Every view model removed from any group collection is taken out of the diagram items,
 		/// whatever collection it came from. Removing an item that is not in _items has no effect.
 		/// </summary>
-		void IHandle< GroupNotifyChangedEventMessage >.Handle( GroupNotifyChangedEventMessage message )
+		Task IHandle< GroupNotifyChangedEventMessage >.HandleAsync(GroupNotifyChangedEventMessage message, CancellationToken cancellationToken)
 		{
 			if( message.Args.Action == NotifyCollectionChangedAction.Remove )
 			{
@@ -1968,6 +1970,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 					_items.Remove( o );
 				}
 			}
+			return Task.CompletedTask;
 		}
 
 		#endregion

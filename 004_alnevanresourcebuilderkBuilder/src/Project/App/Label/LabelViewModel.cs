@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.culture;
-using alnevan.galnelio.entity.data.type;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.entity.data;
 using alnevan.galnelio.entity.data.defaultvalue;
-using alnevan.galnelio.entity.process;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.triggers;
 using alnevan.resourcebuilder.kBuilder.Converters;

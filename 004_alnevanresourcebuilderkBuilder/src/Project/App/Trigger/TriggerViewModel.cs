@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.entity.data;
-using alnevan.galnelio.entity.process;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.triggers;
 using alnevan.resourcebuilder.kBuilder.Converters;

@@ -11,6 +11,8 @@ using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 {
+    using Directive = alnevan.galnelio.hub.definition.directive.Directive;
+
     /// <summary>
     /// Tree node for an approval's completion step, exposing its triggering event and an unsorted
     /// list of directives as children.

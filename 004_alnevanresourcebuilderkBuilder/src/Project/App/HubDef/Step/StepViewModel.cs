@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+using System.Threading;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -805,11 +807,12 @@ public class StepViewModel : ResourceViewModel<alnevan.galnelio.hub.definition.S
     /// only while the owning hub definition is open. Other steps' messages and closed hubs cause no
     /// refresh.
     /// </summary>
-    void IHandle<ViewModelChangedEventMessage>.Handle(ViewModelChangedEventMessage message) {
+    Task IHandle<ViewModelChangedEventMessage>.HandleAsync(ViewModelChangedEventMessage message, CancellationToken cancellationToken) {
         if (message.ViewModel.GetThisOrAncestorViewModel<StepViewModel>() == this) {
             if (GetAncestorViewModel<HubDefViewModel>()?.IsOpen ?? false) {
                 Refresh();
             }
         }
+        return Task.CompletedTask;
     }
 }

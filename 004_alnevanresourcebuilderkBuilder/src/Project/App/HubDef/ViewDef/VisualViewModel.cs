@@ -7,7 +7,7 @@ using Gemini.Modules.Inspector;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.ViewDef
 {
-    public abstract class VisualViewModel : ResourceViewModel<Visual>, IVisualViewModel
+    public abstract class VisualViewModel : ResourceViewModel<Visual>, IVisualViewModel, ICloneableViewModel
     {
         protected bool _visualIsSelected;
 

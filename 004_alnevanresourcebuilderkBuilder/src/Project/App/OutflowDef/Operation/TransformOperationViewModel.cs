@@ -94,7 +94,7 @@ public class TransformOperationViewModel : OperationViewModel
     }
 
     [DisplayName("Entity Source")]
-    public TransformEntitySource EntitySource
+    public string EntitySource
     { 
         get => Resource.EntitySource;
         set 

@@ -8,7 +8,7 @@ using alnevan.galnelio.hub.definition.activity.flow;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Directive;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
-using Action = alnevan.galnelio.ui.Action;
+using Action = alnevan.galnelio.ui.action.Action;
 using alnevan.resourcebuilder.kBuilder.Shell;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity.Flow;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Action = alnevan.galnelio.ui.Action;
+using Action = alnevan.galnelio.ui.action.Action;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;

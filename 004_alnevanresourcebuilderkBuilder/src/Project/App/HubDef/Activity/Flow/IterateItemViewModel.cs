@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Action = alnevan.galnelio.ui.Action;
+using Action = alnevan.galnelio.ui.action.Action;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;

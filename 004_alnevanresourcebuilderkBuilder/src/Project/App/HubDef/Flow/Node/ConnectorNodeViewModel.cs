@@ -1,7 +1,6 @@
 using Gemini.Framework;
 using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;
-using alnevan.galnelio.flow.definition;
 using alnevan.galnelio.property;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;

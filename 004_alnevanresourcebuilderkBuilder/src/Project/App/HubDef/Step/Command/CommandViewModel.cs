@@ -19,6 +19,8 @@ using System.Linq;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.Command
 {
+    using PromptViewModel = alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.Command.Prompt.PromptViewModel;
+
     /// <summary>
     /// Designer node for one command; the three optional sub-items (enabled/visible conditions,
     /// prompt) and the directives list are tree children, and each property setter keeps the child

@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition;
-using alnevan.galnelio.hub.reporting;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;

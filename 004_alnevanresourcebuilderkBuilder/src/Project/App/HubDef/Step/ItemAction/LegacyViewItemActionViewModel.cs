@@ -1,5 +1,4 @@
 using alnevan.galnelio.hub.definition;
-using alnevan.galnelio.hub.reporting;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Inspectors;

@@ -2,7 +2,6 @@ using alnevan.galnelio.hub.definition.variable;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using alnevan.resourcebuilder.kBuilder.Shell;
-using static alnevan.resourcebuilder.kBuilder.Inspectors.PathEditorTypeConverter;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Variable.Expression
 {

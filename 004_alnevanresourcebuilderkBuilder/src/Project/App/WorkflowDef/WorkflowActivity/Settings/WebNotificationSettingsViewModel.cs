@@ -4,21 +4,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
 
 	using System.ComponentModel;
 	using Gemini.Framework;
-	using Framework.Services;
+	using Gemini.Framework.Services;
 
 	using Core;
-	using Core.ViewModel;
 	using alnevan.resourcebuilder.kBuilder.Helpers;
 
 	using Gemini.Modules.Inspector.Inspectors;
 	using Gemini.Modules.Inspector;
 
 	using Galnelio = alnevan.galnelio;
-	using Kdm = alnevan.galnelio.model;
 	using k = alnevan.galnelio;
 	using WPF = System.Windows;
-	using Kas = alnevan.galnelio.studiodata;
-	using kBuilder.Core.Controls;
 	using kBuilder.Project.App.Shared.Conditional;
 
 	#endregion

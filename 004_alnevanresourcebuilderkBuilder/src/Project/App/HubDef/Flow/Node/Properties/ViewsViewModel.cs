@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+using System.Threading;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step;
 using alnevan.galnelio.hub.definition;
@@ -63,9 +65,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Flow.Node.Properti
         {
             Shell.InspectorSelectedViewModel = null;
         }
-        void Caliburn.Micro.IHandle<InspectorSelectionChangedEventMessage>.Handle(InspectorSelectionChangedEventMessage message)
+        Task Caliburn.Micro.IHandle<InspectorSelectionChangedEventMessage>.HandleAsync(InspectorSelectionChangedEventMessage message, CancellationToken cancellationToken)
         {
             var selected = message.Current;
+            return Task.CompletedTask;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
 
 	using Core;
 	using Helpers;
-	using Framework.Services;
+	using Gemini.Framework.Services;
 
 	using Gemini.Modules.Inspector.Inspectors;
 	using Gemini.Modules.Inspector;
