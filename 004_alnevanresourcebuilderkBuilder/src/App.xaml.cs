@@ -13,8 +13,9 @@ using Gemini.Framework.Themes;
 using DevExpress.Xpf.Core;
 using System.Windows.Threading;
 using System.Security.Principal;
+using alnevan.resourcebuilder.kBuilder;
 
-namespace alnevan.resourcebuilder.kBuilder
+namespace kBuilder
 {
     public partial class App : Application
     {

@@ -14,6 +14,7 @@ using alnevan.resourcebuilder.kBuilder.Services;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Data;

@@ -85,7 +85,7 @@ namespace alnevan.resourcebuilder.kBuilder
             DefaultPropertyInspectors.AddDefaultPropertyInspector<long, IntegerUpDownEditorViewModel<long>>();
             DefaultPropertyInspectors.AddDefaultPropertyInspector<Guid?, TextBoxEditorViewModel<Guid?>>();
 
-            DefaultPropertyInspectors.AddDefaultPropertyInspector(new EnumPropertyEditorBuilder());
+            DefaultPropertyInspectors.AddDefaultPropertyInspector(new Inspectors.EnumPropertyEditorBuilder());
 
             // These conventions let a view model property bound by name drive the listed
             // dependency property; AddConventionProperty looks up the UIElement and
@@ -174,7 +174,7 @@ namespace alnevan.resourcebuilder.kBuilder
                 {
                     return context?.ToString() == "Visual" ? (UIElement)new VisualView() : new ControlView();
                 }
-                else if (model is EnumEditorViewModel ||
+                else if (model is Inspectors.EnumEditorViewModel ||
                     (model.GetType().IsGenericType && model.GetType().GetGenericTypeDefinition() == typeof(Inspectors.EnumEditorViewModel<>))) {
                     return new EnumEditorView();
                 }

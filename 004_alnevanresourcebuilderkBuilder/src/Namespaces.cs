@@ -51,3 +51,11 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.SourceControl
 namespace alnevan.resourcebuilder.kBuilder.Shell.Preview
 {
 }
+
+namespace alnevan.resourcebuilder.kBuilder.Project.Digital2DSite.RuleXmlDef
+{
+}
+
+namespace alnevan.resourcebuilder.kBuilder.Project.Migration
+{
+}

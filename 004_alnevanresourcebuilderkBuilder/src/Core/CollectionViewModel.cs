@@ -245,10 +245,10 @@ namespace alnevan.resourcebuilder.kBuilder.Core
         Sort();
 
       // Changes made while the application is opening do not mark the document dirty.
-      if (ApplicationService.IsAppOpening == false)
+      if (Shell.ApplicationService.IsAppOpening == false)
         IsDirty = true;
 
-      if (ApplicationService.IsAppOpening == false && ApplicationService.IsAppChanging == false && ExpandOnAdd == true)
+      if (Shell.ApplicationService.IsAppOpening == false && Shell.ApplicationService.IsAppChanging == false && ExpandOnAdd == true)
       {
         if (e.Action == NotifyCollectionChangedAction.Add || e.Action == NotifyCollectionChangedAction.Move)
         {
@@ -274,7 +274,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     protected override void OnTreeItemPropertyChanged(object sender, PropertyChangedEventArgs e)
     {
       // Re-sorts on a display name change, except for DynamicViewModel<> children.
-      if (ApplicationService.IsAppOpening == false && IsSortedCollection == true && IsViewModelInitialized == true &&
+      if (Shell.ApplicationService.IsAppOpening == false && IsSortedCollection == true && IsViewModelInitialized == true &&
           e.PropertyName == "DisplayName" && (TypeHelper.IsInstanceOfGenericType(typeof(DynamicViewModel<>), sender) == false))
       {
         Sort();

@@ -10,7 +10,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     /// <summary>
     /// Returns the name of the property in a lambda such as () =&gt; Foo, for change notices.
     /// </summary>
-    public static string GetPropertyName<T>(Expression<Func<T>> expression)
+    public static string GetPropertyName<T>(this Expression<Func<T>> expression)
     {
       return GetPropertyNameInternal(expression);
     }

@@ -18,7 +18,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     /// The resource collections of an app (or of a workflow's own resources), and the names of its
     /// scripts and reports.
     /// </summary>
-    public interface IAppResourcesViewModel
+    public interface IAppResourcesViewModel : IViewModel
     {
         CollectionViewModel<ActionViewModel> Actions { get; }
 

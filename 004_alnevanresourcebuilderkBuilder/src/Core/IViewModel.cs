@@ -9,7 +9,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     /// An item of the editor tree (see ViewModel): its children, its parent and the walks over
     /// them, its dirty and initialized state and its inspector object.
     /// </summary>
-    public interface IViewModel : INotifyPropertyChanged
+    public interface IViewModel : Caliburn.Micro.INotifyPropertyChangedEx
     {
         string Name { get; set; }
 

@@ -32,7 +32,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
         private bool _isChildrenDirty;
         protected string bse;
 
-        public abstract string Name { get; set; }
+        public virtual string Name { get; set; }
 
         [Browsable(false)] public bool PublishOnChildrenChanged { get; set; } = true;
 

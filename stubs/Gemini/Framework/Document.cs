@@ -38,6 +38,8 @@ namespace Gemini.Framework
 
         public abstract PaneLocation PreferredLocation { get; }
 
+        public Gemini.Framework.ToolBars.ToolBarDefinition ToolBarDefinition { get; protected set; }
+
         public virtual double PreferredWidth => 200;
 
         public virtual double PreferredHeight => 200;

@@ -122,6 +122,12 @@ namespace Gemini.Framework.Menus
 
 namespace Gemini.Framework.ToolBars
 {
+    public enum ToolBarItemDisplay
+    {
+        IconOnly,
+        IconAndText
+    }
+
     public class ToolBarDefinition
     {
         public ToolBarDefinition(int sortOrder, string name)
@@ -170,10 +176,13 @@ namespace Gemini.Framework.ToolBars
     public class CommandToolBarItemDefinition<TCommandDefinition> : ToolBarItemDefinition
         where TCommandDefinition : CommandDefinitionBase
     {
-        public CommandToolBarItemDefinition(ToolBarItemGroupDefinition group, int sortOrder)
+        public CommandToolBarItemDefinition(ToolBarItemGroupDefinition group, int sortOrder, ToolBarItemDisplay display = ToolBarItemDisplay.IconOnly)
             : base(group, sortOrder)
         {
+            Display = display;
         }
+
+        public ToolBarItemDisplay Display { get; }
 
         public override string Text => CommandDefinition?.ToolTip;
 

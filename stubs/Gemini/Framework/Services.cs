@@ -35,9 +35,11 @@ namespace Gemini.Framework.Services
         void CloseDocument(IDocument document);
 
         void Close();
+
+        void ResetToolsLayout();
     }
 
-    public interface IMainWindow
+    public interface IMainWindow : Caliburn.Micro.IActivate
     {
         WindowState WindowState { get; set; }
 

@@ -29,7 +29,7 @@ namespace Gemini.Modules.Inspector.Inspectors
     {
         public EnumEditorView()
         {
-            var comboBox = new ComboBox { DisplayMemberPath = "Text", SelectedValuePath = "Value" };
+            var comboBox = new ComboBox { DisplayMemberPath = "DisplayName", SelectedValuePath = "Value" };
             comboBox.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("Items"));
             comboBox.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedValueProperty, new Binding("Value"));
             Content = comboBox;

@@ -436,28 +436,30 @@ namespace Gemini.Modules.Inspector.Inspectors
 
     public class EnumValueViewModel
     {
-        public EnumValueViewModel(Enum value, string text)
-        {
-            Value = value;
-            Text = text;
-        }
+        public Enum Value { get; set; }
 
-        public Enum Value { get; }
+        public string DisplayName { get; set; }
 
-        public string Text { get; }
+        public string Description { get; set; }
     }
 
     public class EnumValueViewModel<TEnum>
     {
-        public EnumValueViewModel(TEnum value, string text)
+        public TEnum Value { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string Description { get; set; }
+    }
+
+    public static class DisplayNameHelper
+    {
+        public static string GetDisplayName(Enum value)
         {
-            Value = value;
-            Text = text;
+            var field = value.GetType().GetField(value.ToString());
+            var attribute = field == null ? null : (System.ComponentModel.DisplayNameAttribute)Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DisplayNameAttribute));
+            return attribute?.DisplayName ?? value.ToString();
         }
-
-        public TEnum Value { get; }
-
-        public string Text { get; }
     }
 
     public class EnumEditorViewModel : EditorBase<Enum>, ILabelledInspector
@@ -474,7 +476,7 @@ namespace Gemini.Modules.Inspector.Inspectors
 
         protected virtual EnumValueViewModel BuildEnumValue(Enum enumValue)
         {
-            return new EnumValueViewModel(enumValue, enumValue.ToString());
+            return new EnumValueViewModel { Value = enumValue, DisplayName = DisplayNameHelper.GetDisplayName(enumValue) };
         }
     }
 
@@ -486,15 +488,22 @@ namespace Gemini.Modules.Inspector.Inspectors
 
         protected virtual EnumValueViewModel<TEnum> BuildEnumValue(TEnum enumValue)
         {
-            return new EnumValueViewModel<TEnum>(enumValue, enumValue.ToString());
+            return new EnumValueViewModel<TEnum> { Value = enumValue, DisplayName = DisplayNameHelper.GetDisplayName((Enum)(object)enumValue) };
         }
     }
 }
 
 namespace Gemini.Modules.Inspector.Util
 {
-    internal static class NamespaceMarker
+    using System.Linq.Expressions;
+
+    public static class ExpressionUtility
     {
+        public static string GetPropertyName(LambdaExpression expression)
+        {
+            var body = expression.Body is UnaryExpression unary ? unary.Operand : expression.Body;
+            return ((MemberExpression)body).Member.Name;
+        }
     }
 }
 

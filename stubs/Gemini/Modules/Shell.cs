@@ -38,6 +38,8 @@ namespace Gemini.Modules.Shell.ViewModels
 
         public virtual string StateFile => "ApplicationState.bin";
 
+        public bool HasPersistedState => System.IO.File.Exists(StateFile);
+
         public ILayoutItem ActiveLayoutItem
         {
             get => _activeLayoutItem;
@@ -80,6 +82,14 @@ namespace Gemini.Modules.Shell.ViewModels
         public void CloseDocument(IDocument document)
         {
             _ = DeactivateItemAsync(document, true, CancellationToken.None);
+        }
+
+        public void ResetToolsLayout()
+        {
+            foreach (var tool in Tools)
+            {
+                tool.IsVisible = true;
+            }
         }
 
         public void Close()

@@ -4,7 +4,7 @@ using alnevan.resourcebuilder.kBuilder.ProjectExplorer;
 using alnevan.resourcebuilder.kBuilder.Shell;
 
 using System;
-using static alnevan.resourcebuilder.kBuilder.App;
+using static kBuilder.App;
 using alnevan.resourcebuilder.kBuilder.Credentials;
 using Gemini.Framework.Threading;
 using alnevan.resourcebuilder.kBuilder.Core;

@@ -26,6 +26,15 @@ public sealed partial class ValidationError : ErrorListItem
     public ValidationError(AppViewModel app, ErrorListItemType itemType, string description, string propertyName = null)
         : this(app, (TreeItemViewModel)app, itemType, description, propertyName) { }
 
+    public ValidationError(AppViewModel app, TreeItemViewModel item, ErrorListItemType itemType, string description, string propertyName = null)
+        : base(itemType, ++GlobalNumber, description, app.Name)
+    {
+        this._app = app;
+        this.Item = item;
+        this.PropertyName = propertyName;
+        this.OnClick = this.OnClicked;
+    }
+
     /// <summary>
     /// GlobalNumber only changes here; callers reset it, for example before a new check of the
     /// project.

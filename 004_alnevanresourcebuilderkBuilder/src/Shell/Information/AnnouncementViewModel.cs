@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Caliburn.Micro;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Settings;

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Composition;
@@ -133,6 +134,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Information
                             Shell.UIService.GetResource<Brush>("NewAnnouncementsNotificationBackground"),
                             Shell.UIService.GetResource<Brush>("NewAnnouncementsNotificationForeground"),
                             () => IsExpanded = true);
+                        return Task.CompletedTask;
                     });
             }
             catch { }

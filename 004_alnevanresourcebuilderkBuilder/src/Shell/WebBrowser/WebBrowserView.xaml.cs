@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using EO.Internal;
