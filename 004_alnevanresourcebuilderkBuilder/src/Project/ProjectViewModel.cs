@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -39,6 +40,7 @@ using alnevan.resourcebuilder.kBuilder.Shell;
 using alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository;
 using alnevan.resourcebuilder.kBuilder.Shell.Environment;
 using Microsoft.Win32;
+using MenuDefinitions = alnevan.resourcebuilder.kBuilder.ProjectExplorer.MenuDefinitions;
 
 namespace alnevan.resourcebuilder.kBuilder.Project
 {
@@ -154,7 +156,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project
         public ProjectViewModel()
             : base(false)
         {
-            Apps = new CollectionViewModel<AppViewModel>("Application.png", paste: Paste)
+            Apps = new CollectionViewModel<AppViewModel>("Application.png", pasteOverride: Paste)
                    {
                        DisplayName = "Applications",
                        ExpandOnAdd = false
@@ -622,7 +624,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project
                             var loader = new AppLoader();
                             appXml = loader.CreateXml(app.Resource).ToString();
                         });
-                        await Shell.ApplicationService.WorkspaceService.AddUpdateDefinitionAsync(app.DevGroup, app.Name, pFolder: 0, appXml: appXml, cache: true);
+                        await Shell.ApplicationService.WorkspaceService.AddUpdateDefinitionAsync(app.DevGroup, app.Name, 0, null, appXml, true);
                     }
 
                     Apps.Children.Add(app);
@@ -1201,7 +1203,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project
             {
                 // Earlier saving of app in project results in a patch count to add and publish (even if new service version should be the same as old one).
                 // Revert it back when done.
-                foreach (IAppViewModel appViewModel in Apps)
+                foreach (AppViewModel appViewModel in Apps)
                 {
                     await appViewModel.UndoAsync();
                 }
@@ -1261,7 +1263,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project
         }
         #endregion
 
-        void IHandle<EnvironmentChangedEventMessage>.Handle(EnvironmentChangedEventMessage message)
+        Task IHandle<EnvironmentChangedEventMessage>.HandleAsync(EnvironmentChangedEventMessage message, CancellationToken cancellationToken)
+        {
+            Handle(message);
+            return Task.CompletedTask;
+        }
+
+        public void Handle(EnvironmentChangedEventMessage message)
         {
             // Publish availability depends on the environment, so its command state is requeried
             // on each environment change.
@@ -1269,7 +1277,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project
             publishProjectMenuItem.RequeryCanExecute();
         }
 
-        void IHandle<InspectorSelectionChangedEventMessage>.Handle(InspectorSelectionChangedEventMessage message)
+        Task IHandle<InspectorSelectionChangedEventMessage>.HandleAsync(InspectorSelectionChangedEventMessage message, CancellationToken cancellationToken)
+        {
+            Handle(message);
+            return Task.CompletedTask;
+        }
+
+        public void Handle(InspectorSelectionChangedEventMessage message)
         {
             var selection = message.Current as TreeItemViewModel;
             // A selection that is not shown in the tree clears the tree selection, so the tree

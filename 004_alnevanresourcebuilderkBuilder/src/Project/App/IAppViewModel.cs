@@ -6,7 +6,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     /// An app of the project, loaded or not: where it is kept (a file path, or a dev group of the
     /// repository) and its tree state.
     /// </summary>
-    public interface IAppViewModel : IViewModel
+    public interface IAppViewModel : IViewModel, IAppResourcesViewModel
     {
         string Path { get; set; }
 

@@ -395,13 +395,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration
                         {
                             // The label picker can create a new label, which is then assigned to
                             // Label through the callback.
-                            this.App.AddLabel((l => this.Label = l), isContainer: true);
+                            this.App.AddLabel((l => this.Label = l), isTokenString: true);
                         }, new CultureLabelConverter()))
                     .WithEditor(this,
                         a => a.Description,
                         new LabelEditorViewModel<IEnumerable<string>>(this.App, this.App, () => this.App.LabelList, () =>
                         {
-                            this.App.AddLabel((l => this.Description = l), isContainer: true);
+                            this.App.AddLabel((l => this.Description = l), isTokenString: true);
                         }, new CultureLabelConverter()))
                 );
         }

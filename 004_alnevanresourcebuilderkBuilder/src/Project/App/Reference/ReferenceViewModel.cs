@@ -6,6 +6,8 @@ using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Services;
 using System;
 using System.ComponentModel;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.Reference
 {
@@ -128,6 +130,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Reference
             Shell.ApplicationService.RemoveReference(Name);
             EventAggregator.Unsubscribe(this);
             base.OnUninitializeViewModel();
+        }
+
+        Task IHandle<AppLoadEventMessage>.HandleAsync(AppLoadEventMessage message, CancellationToken cancellationToken)
+        {
+            Handle(message);
+            return Task.CompletedTask;
         }
 
         public void Handle(AppLoadEventMessage message)

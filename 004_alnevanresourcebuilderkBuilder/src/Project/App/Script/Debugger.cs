@@ -13,8 +13,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
     /// </summary>
     public sealed class Debugger
     {
-        public event Action BreakPointsChanged;
-        public event Action CurrentLineChanged;
+        public event System.Action BreakPointsChanged;
+        public event System.Action CurrentLineChanged;
 
         private ScriptDebuggerHub _scriptDebuggerHub;
         private DebugInfo _debugInfo;

@@ -6,7 +6,6 @@ using System.Linq;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.entity.data;
 using alnevan.galnelio.entity.data.defaultvalue;
-using alnevan.galnelio.entity.process;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared

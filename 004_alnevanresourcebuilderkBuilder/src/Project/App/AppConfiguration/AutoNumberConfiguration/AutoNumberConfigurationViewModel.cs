@@ -162,7 +162,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.AutoNumb
 
 		protected override Gemini.Modules.Inspector.InspectableObjectBuilder CreateInspectableObjectBuilder()
 		{
-			return base.CreateInspectableObjectBuilder().WithCollapsibleGroup(GeneralCategory, (CollapsibleGroupBuilder g) => g.WithEditor<AutoNumberConfigurationViewModel, string, ComboBoxEditorViewModel<string, IEnumerable<string>>>(this, (AutoNumberConfigurationViewModel a) => a.EntityDefName, new ComboBoxEditorViewModel<string, IEnumerable<string>>(base.App, () => base.App.EntityDefList, null)));
+			return base.CreateInspectableObjectBuilder().WithCollapsibleGroup(GeneralCategory, (CollapsibleGroupBuilder g) => g.WithEditor<AutoNumberConfigurationViewModel, string, ComboBoxEditorViewModel<string, IEnumerable<string>>>(this, (AutoNumberConfigurationViewModel a) => a.EntityDefName, new ComboBoxEditorViewModel<string, IEnumerable<string>>(base.App, () => App.EntityDefList, null)));
 		}
 
 		ViewModel ICloneableViewModel.Clone(ViewModel parent)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Converters;
@@ -114,8 +115,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Media.Document
 
             // The add action of each editor assigns the newly created label to the matching
             // property.
-            builder.WithCollapsibleGroup(GeneralCategory, g => g.WithEditor(this, e => e.Label, new LabelEditorViewModel(App, App, () => App.LabelList, () => App.AddLabel(l => Label = l, true), new CultureLabelConverter()))
-                                                                .WithEditor(this, e => e.Description, new LabelEditorViewModel(App, App, () => App.LabelList, () => App.AddLabel(l => Description = l, true), new CultureLabelConverter())));
+            builder.WithCollapsibleGroup(GeneralCategory, g => g.WithEditor(this, e => e.Label, new LabelEditorViewModel<IEnumerable<string>>(App, App, () => App.LabelList, () => App.AddLabel(l => Label = l, true), new CultureLabelConverter()))
+                                                                .WithEditor(this, e => e.Description, new LabelEditorViewModel<IEnumerable<string>>(App, App, () => App.LabelList, () => App.AddLabel(l => Description = l, true), new CultureLabelConverter())));
 
             return builder;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Gemini.Modules.Inspector;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Converters;
@@ -133,8 +134,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Media.Video
 
             // Both editors pick from the application's label list, and their add actions create a
             // new label and assign it to Label or Description respectively.
-            builder.WithCollapsibleGroup(GeneralCategory, g => g.WithEditor(this, e => e.Label, new LabelEditorViewModel(App, App, () => App.LabelList, () => App.AddLabel(l => Label = l, true), new CultureLabelConverter()))
-                                                                .WithEditor(this, e => e.Description, new LabelEditorViewModel(App, App, () => App.LabelList, () => App.AddLabel(l => Description = l, true), new CultureLabelConverter())));
+            builder.WithCollapsibleGroup(GeneralCategory, g => g.WithEditor(this, e => e.Label, new LabelEditorViewModel<IEnumerable<string>>(App, App, () => App.LabelList, () => App.AddLabel(l => Label = l, true), new CultureLabelConverter()))
+                                                                .WithEditor(this, e => e.Description, new LabelEditorViewModel<IEnumerable<string>>(App, App, () => App.LabelList, () => App.AddLabel(l => Description = l, true), new CultureLabelConverter())));
 
             return builder;
         }

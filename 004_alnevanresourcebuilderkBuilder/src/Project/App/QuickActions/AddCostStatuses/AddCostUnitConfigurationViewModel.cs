@@ -14,6 +14,8 @@ using System.Linq;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddCostStatuses
 {
+    using EntitySet = alnevan.galnelio.entity.EntitySet;
+
     /// <summary>
     /// NonShared gives each wizard run a fresh list, so rows from an earlier run never carry over.
     /// </summary>

@@ -9,7 +9,6 @@ using alnevan.galnelio.configuration;
 using alnevan.galnelio.data;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.reporting;
-using alnevan.galnelio.sdk;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.utility;
 

@@ -18,9 +18,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
             : base(panel)
         {
             this.Controls = new ResourceCollectionViewModel<ControlViewModel, Control>(
-                imageLocator: "Control.png",
-                resource: this.Resource.Controls,
-                factory: c => new ControlViewModel(c))
+                iconSource: "Control.png",
+                resources: this.Resource.Controls,
+                initialization: c => new ControlViewModel(c))
             {
                 DisplayName = "Controls"
             };

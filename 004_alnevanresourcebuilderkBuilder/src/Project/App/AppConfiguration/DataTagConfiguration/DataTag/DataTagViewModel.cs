@@ -190,7 +190,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataTagC
 		{
 			// Both editors share the app's label list; the add callbacks store the picked label
 			// into Label or CultureLabelKey respectively.
-			return base.CreateInspectableObjectBuilder().WithCollapsibleGroup(GeneralCategory, (CollapsibleGroupBuilder g) => g.WithEditor<DataTagViewModel, string, LabelEditorViewModel<IEnumerable<string>>> (this, (DataTagViewModel a) => a.Label, new LabelEditorViewModel<IEnumerable<string>>(base.App, base.App, () => base.App.LabelList, delegate
+			return base.CreateInspectableObjectBuilder().WithCollapsibleGroup(GeneralCategory, (CollapsibleGroupBuilder g) => g.WithEditor<DataTagViewModel, string, LabelEditorViewModel<IEnumerable<string>>> (this, (DataTagViewModel a) => a.Label, new LabelEditorViewModel<IEnumerable<string>>(base.App, base.App, () => App.LabelList, delegate
 				{
 					base.App.AddLabel(delegate(string l)
 					{

@@ -106,9 +106,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataView
             // Column references map straight onto the resource's list, so their order here is the
             // order stored in the data view.
             Columns = new ResourceCollectionViewModel<DataViewColumnRefViewModel, alnevan.galnelio.dataview.DataViewColumnRef>(
-                imageKey: "DataViewColumnRef.png",
+                iconSource: "DataViewColumnRef.png",
                 resources: Resource.ColumnsReferences,
-                resourceViewModelCreator: (alnevan.galnelio.dataview.DataViewColumnRef c) =>
+                initialization: (alnevan.galnelio.dataview.DataViewColumnRef c) =>
                 {
                     return new DataViewColumnRefViewModel(c);
                 })

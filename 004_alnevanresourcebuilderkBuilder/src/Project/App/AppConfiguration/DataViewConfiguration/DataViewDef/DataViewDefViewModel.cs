@@ -71,9 +71,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataView
         public DataViewDefViewModel(alnevan.galnelio.dataview.DataViewDef dataViewDef) : base(dataViewDef)
         {
             ColumnDefs = new ResourceCollectionViewModel<DataViewColumnDefViewModel, alnevan.galnelio.dataview.ColumnDef>(
-                imageKey: "DataViewColumnDef.png",
+                iconSource: "DataViewColumnDef.png",
                 resources: Resource.ColumnsDef,
-                resourceViewModelCreator: (alnevan.galnelio.dataview.ColumnDef c) =>
+                initialization: (alnevan.galnelio.dataview.ColumnDef c) =>
                 {
                     return new DataViewColumnDefViewModel(c);
                 })

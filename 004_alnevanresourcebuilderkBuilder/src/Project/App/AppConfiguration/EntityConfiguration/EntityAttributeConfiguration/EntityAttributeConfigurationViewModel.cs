@@ -466,10 +466,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.EntityCo
                             new CultureLabelConverter()))
                     .WithEditor(this, a => a.LinkedEntityDef,
                         new ComboBoxEditorViewModel<string, IEnumerable<string>>(App, () => App.EntityDefList)
-                            .WithVisibilityConditional(() => DataType == galnelio.entity.EntityAttributeDataType.ENTITY_REF_TYPE, this, a => a.DataType))
+                            .WithVisibilityConditional(() => DataType == galnelio.entity.EntityAttributeDataType.Entity, this, a => a.DataType))
                     .WithEditor(this, a => a.LookupListName,
                         new ComboBoxEditorViewModel<string, IEnumerable<string>>(App, () => App.LookupListList)
-                            .WithVisibilityConditional(() => DataType == galnelio.entity.EntityAttributeDataType.LOOKUP_TYPE, this, a => a.DataType)));
+                            .WithVisibilityConditional(() => DataType == galnelio.entity.EntityAttributeDataType.Lookup, this, a => a.DataType)));
         }
 
         private void AddAttributeConfiguration()

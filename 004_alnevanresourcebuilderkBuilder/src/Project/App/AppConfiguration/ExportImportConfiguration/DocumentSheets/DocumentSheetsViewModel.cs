@@ -86,7 +86,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.ExportIm
                 var res = Shell.ApplicationService.GetResourceByName<alnevan.galnelio.datasource.LegacyDataSource>(ds, App.Resource, a => a.DataSources().OfType<alnevan.galnelio.datasource.LegacyDataSource>(), r => r.Name());
                 // The entity comes from the first From entry; a data source with no From entry
                 // throws here.
-                var newSheet = new SheetViewModel(new alnevan.galnelio.configuration.Sheet() { DataSource = ds, EntityDefName = res.DataSource().From.First().EntityDef, DataSourceScope = alnevan.galnelio.data.PartitionScope.Any });
+                var newSheet = new SheetViewModel(new alnevan.galnelio.configuration.Sheet() { DataSource = ds, EntityDefName = res.DataSource().From.First().EntityDef, DataSourceScope = alnevan.galnelio.data.PartitionScope.ProjectGlobal });
                 // add all datasource select columns as fields
                 foreach (var select in res.DataSource().Select)
                 {

@@ -235,10 +235,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings
                     "Column.png",
                     Resource.Columns,
                     c => new GridColumnViewModel(c),
-                    filter: null,
-                    cloner: null,
-                    createResource: null,
-                    disposeResource: null)
+                    canPasteType: null,
+                    pasteOverride: null,
+                    addResource: null,
+                    removeResource: null)
                 {
                     DisplayName = "Columns",
                     IsSortedCollection = false
