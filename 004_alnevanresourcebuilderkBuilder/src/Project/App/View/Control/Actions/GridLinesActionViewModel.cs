@@ -34,7 +34,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Actions
         {
             // Loads the field straight from the saved setting without raising change notification,
             // so opening the view never marks the document dirty.
-            _showGridLines = Settings.Settings.ShowGridLines;
+            _showGridLines = kBuilder.Settings.Settings.ShowGridLines;
             // No view is produced here; returning null leaves view location to the caller.
             return null;
         }

@@ -7,4 +7,5 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings;
 /// </summary>
 public interface ISettingsViewModel : IViewModel
 {
+    bool TreeIsSelected { get; set; }
 }
