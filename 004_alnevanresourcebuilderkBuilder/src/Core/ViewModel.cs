@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
@@ -45,6 +46,11 @@ namespace alnevan.resourcebuilder.kBuilder.Core
         /// shares one shell.
         /// </summary>
         public static ShellViewModel Shell => _shell ?? (_shell = IoC.Get<ShellViewModel>());
+
+        /// <summary>
+        /// The shell's application service, which the designers call by this name.
+        /// </summary>
+        public static Services.ApplicationService ApplicationService => Shell.ApplicationService;
 
         [Browsable(false)] public override bool IsActive => base.IsActive;
 
@@ -501,6 +507,14 @@ namespace alnevan.resourcebuilder.kBuilder.Core
             }
             NotifyOfPropertyChange(propertyName);
             OnViewModelChanged(ignoreValidation);
+        }
+
+        /// <summary>
+        /// The same, for a property named by an expression such as () => Name.
+        /// </summary>
+        public void DirtyNotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property, bool ignoreValidation = false)
+        {
+            DirtyNotifyOfPropertyChange(property.GetMemberInfo().Name, ignoreValidation);
         }
 
         public override string ToString()

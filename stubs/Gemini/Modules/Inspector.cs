@@ -109,7 +109,7 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
-        public TBuilder WithEditor<T, TProperty, TEditor>(object instance, Expression<Func<T, TProperty>> propertyExpression, TEditor editor)
+        public TBuilder WithEditor<T, TProperty, TEditor>(T instance, Expression<Func<T, TProperty>> propertyExpression, TEditor editor)
             where TEditor : IEditor
         {
             return WithEditor(instance, GetPropertyName(propertyExpression), editor);
@@ -123,17 +123,17 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
-        public TBuilder WithTextBoxEditor<T, TProperty>(object instance, Expression<Func<T, TProperty>> propertyExpression)
+        public TBuilder WithTextBoxEditor<T, TProperty>(T instance, Expression<Func<T, TProperty>> propertyExpression)
         {
             return WithEditor(instance, propertyExpression, new TextBoxEditorViewModel<TProperty>());
         }
 
-        public TBuilder WithCheckBoxEditor<T>(object instance, Expression<Func<T, bool>> propertyExpression)
+        public TBuilder WithCheckBoxEditor<T>(T instance, Expression<Func<T, bool>> propertyExpression)
         {
             return WithEditor(instance, propertyExpression, new CheckBoxEditorViewModel());
         }
 
-        public TBuilder WithDefaultCheckBoxEditor<T>(object instance, Expression<Func<T, bool?>> propertyExpression)
+        public TBuilder WithDefaultCheckBoxEditor<T>(T instance, Expression<Func<T, bool?>> propertyExpression)
         {
             return WithEditor(instance, propertyExpression, new DefaultCheckBoxEditorViewModel());
         }

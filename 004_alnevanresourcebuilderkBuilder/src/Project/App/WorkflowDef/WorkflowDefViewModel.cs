@@ -51,7 +51,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
                     DisplayName = value;
                     // Marks the node dirty and raises change notification; validate is false
                     // because the name was already checked above.
-                    DirtyNotifyOfPropertyChange(nameof(Name), validate: false);
+                    DirtyNotifyOfPropertyChange(nameof(Name), ignoreValidation: true);
                 }
             }
         }
@@ -65,7 +65,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
                 if (Resource.Description != value)
                 {
                     Resource.Description = value;
-                    DirtyNotifyOfPropertyChange(nameof(Description), validate: false);
+                    DirtyNotifyOfPropertyChange(nameof(Description), ignoreValidation: true);
                 }
             }
         }
@@ -79,7 +79,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
                 if (Resource.Label != value)
                 {
                     Resource.Label = value;
-                    DirtyNotifyOfPropertyChange(nameof(Label), validate: false);
+                    DirtyNotifyOfPropertyChange(nameof(Label), ignoreValidation: true);
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
                 if (Resource.DocumentEntityDef != value)
                 {
                     Resource.DocumentEntityDef = value;
-                    DirtyNotifyOfPropertyChange(nameof(DocumentEntityDef), validate: false);
+                    DirtyNotifyOfPropertyChange(nameof(DocumentEntityDef), ignoreValidation: true);
                 }
             }
         }
@@ -109,7 +109,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
                 if (Resource.SourceEntityDef != value)
                 {
                     Resource.SourceEntityDef = value;
-                    DirtyNotifyOfPropertyChange(nameof(SourceEntityDef), validate: false);
+                    DirtyNotifyOfPropertyChange(nameof(SourceEntityDef), ignoreValidation: true);
                 }
             }
         }
@@ -122,7 +122,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
                 if (Resource.Kind != value)
                 {
                     Resource.Kind = value;
-                    DirtyNotifyOfPropertyChange(nameof(Kind), validate: false);
+                    DirtyNotifyOfPropertyChange(nameof(Kind), ignoreValidation: true);
                 }
             }
         }
