@@ -70,9 +70,36 @@ namespace ICSharpCode.AvalonEdit
             Template = null;
             AddVisualChild(_box);
             AddLogicalChild(_box);
+            // The mouse resting for the system hover time over the editor raises MouseHover.
+            _hoverTimer = new System.Windows.Threading.DispatcherTimer { Interval = SystemParameters.MouseHoverTime };
+            _hoverTimer.Tick += (s, e) =>
+            {
+                _hoverTimer.Stop();
+                MouseHover?.Invoke(this, new MouseEventArgs(Mouse.PrimaryDevice, Environment.TickCount));
+            };
+            _box.MouseMove += (s, e) =>
+            {
+                _hoverTimer.Stop();
+                _hoverTimer.Start();
+            };
+            _box.MouseLeave += (s, e) => _hoverTimer.Stop();
         }
 
+        private readonly System.Windows.Threading.DispatcherTimer _hoverTimer;
+
         public event EventHandler TextChanged;
+
+        public event MouseEventHandler MouseHover;
+
+        public void Copy()
+        {
+            _box.Copy();
+        }
+
+        public void Paste()
+        {
+            _box.Paste();
+        }
 
         public TextArea TextArea { get; }
 

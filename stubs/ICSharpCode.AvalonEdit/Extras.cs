@@ -98,6 +98,8 @@ namespace ICSharpCode.AvalonEdit.Folding
 
         public int EndOffset { get; internal set; }
 
+        public int Length => EndOffset - StartOffset;
+
         public string Title { get; set; }
 
         public bool IsFolded { get; set; }

@@ -145,7 +145,11 @@ public enum AppScope
     /// At domain level, read and write data from partition data.
     /// Support domain, partition.
     /// </summary>
-    Partition
+    Partition,
+    /// <summary>
+    /// App group behavior: the scope new app groups start with.
+    /// </summary>
+    Enterprise
 }
 
 /// <summary>

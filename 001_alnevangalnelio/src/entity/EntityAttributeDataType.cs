@@ -181,6 +181,17 @@ namespace alnevan.galnelio.entity
         NVarChar,
         ShortText,
         RecordIdentity,
-        OscSlotPosting
+        OscSlotPosting,
+
+        // The names below are the ones kBuilder's entity and entity set designers offer and test.
+        Reference,
+        Int,
+        Float,
+        Decimal,
+        Money,
+        Enumeration,
+        EntitySet,
+        Variant,
+        Classification
     }
 }

@@ -21,7 +21,8 @@ namespace alnevan.galnelio.entity
         Default,
         Link,
         Owner,
-        OneToOne
+        OneToOne,
+        Peer
     }
 
     public enum EntityStorageType : byte

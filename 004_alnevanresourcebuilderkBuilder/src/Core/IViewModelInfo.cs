@@ -13,6 +13,6 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
         Type ViewModelType { get; }
 
-        IViewModel Create(object resource, string name = null);
+        IViewModel Create(object resource = null, string name = null);
     }
 }

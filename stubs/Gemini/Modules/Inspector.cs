@@ -115,6 +115,12 @@ namespace Gemini.Modules.Inspector
             return WithEditor(instance, GetPropertyName(propertyExpression), editor);
         }
 
+        public TBuilder WithEditor<T, TProperty, TEditor>(T instance, Expression<Func<T, TProperty>> propertyExpression)
+            where TEditor : IEditor, new()
+        {
+            return WithEditor(instance, propertyExpression, new TEditor());
+        }
+
         public TBuilder WithEditor<TEditor>(object instance, string propertyName, TEditor editor)
             where TEditor : IEditor
         {
@@ -343,7 +349,7 @@ namespace Gemini.Modules.Inspector.Inspectors
     {
         bool IsVisible { get; set; }
 
-        IEditor WithVisibilityConditional(Func<bool> condition, object instance, string propertyName);
+        IEditor WithVisibilityConditional(Func<bool> condition, object instance = null, string propertyName = null);
     }
 
     public abstract class EditorBase<TValue> : InspectorBase, IVisibilityConditionEditor
@@ -388,7 +394,11 @@ namespace Gemini.Modules.Inspector.Inspectors
             }
         }
 
-        public IEditor WithVisibilityConditional(Func<bool> condition, object instance, string propertyName)
+        /// <summary>
+        /// Without an instance the condition is read once; without a property name any change of
+        /// the instance reads it again.
+        /// </summary>
+        public IEditor WithVisibilityConditional(Func<bool> condition, object instance = null, string propertyName = null)
         {
             _visibilityCondition = condition;
             IsVisible = condition();
@@ -396,7 +406,7 @@ namespace Gemini.Modules.Inspector.Inspectors
             {
                 notifying.PropertyChanged += (s, e) =>
                 {
-                    if (e.PropertyName == propertyName)
+                    if (propertyName == null || e.PropertyName == propertyName)
                     {
                         IsVisible = _visibilityCondition();
                     }
@@ -424,10 +434,25 @@ namespace Gemini.Modules.Inspector.Inspectors
 
     public class TextBoxEditorViewModel<T> : EditorBase<T>, ILabelledInspector
     {
+        public bool IsSpellCheckEnabled { get; set; }
+
+        public TextBoxEditorViewModel<T> EnableSpellCheck()
+        {
+            IsSpellCheckEnabled = true;
+            return this;
+        }
     }
 
     public class CheckBoxEditorViewModel : EditorBase<bool>, ILabelledInspector
     {
+    }
+
+    public class BitmapSourceEditorViewModel : EditorBase<System.Windows.Media.Imaging.BitmapSource>, ILabelledInspector
+    {
+        /// <summary>
+        /// The file dialog filter offered when an image is chosen.
+        /// </summary>
+        public string Filter { get; set; }
     }
 
     public class DefaultCheckBoxEditorViewModel : EditorBase<bool?>, ILabelledInspector

@@ -154,7 +154,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             }
             // The copy is built whether or not the user agreed to copy roles and groups; declining
             // only skips bringing over the owner roles and groups.
-            WorkflowDefViewModel wfDef = new WorkflowDefViewModel(new WorkflowDef(item.Resource, false));
+            WorkflowDefViewModel wfDef = new WorkflowDefViewModel(new alnevan.galnelio.workflow.WorkflowDef(item.Resource, false));
             // Rewrites references in the copied definition and all its descendants from the source
             // app's root name to this app's, so copied steps point at resources in this app rather
             // than the one they came from.
@@ -441,13 +441,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             }
             // When saving on install is enabled, the project is saved through the same command
             // handler as the Save Project menu item; a failed or cancelled save stops the install.
-            if (Settings.Settings.SaveOnInstall)
+            if (alnevan.resourcebuilder.kBuilder.Settings.Settings.SaveOnInstall)
             {
                 var iCommandService = IoC.Get<ICommandService>();
-                var command = iCommandService.GetCommand(MenuDefinitions.SaveProjectMenuItem.CommandDefinition);
+                var command = iCommandService.GetCommand(alnevan.resourcebuilder.kBuilder.ProjectExplorer.MenuDefinitions.SaveProjectMenuItem.CommandDefinition);
                 var commandRouter = IoC.Get<ICommandRouter>();
 
-                var commandHandler = commandRouter.GetCommandHandler(MenuDefinitions.SaveProjectMenuItem.CommandDefinition);
+                var commandHandler = commandRouter.GetCommandHandler(alnevan.resourcebuilder.kBuilder.ProjectExplorer.MenuDefinitions.SaveProjectMenuItem.CommandDefinition);
                 var saveResult = await commandHandler.Run(command);
 
                 if (!saveResult)
@@ -460,7 +460,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             // performs the install for the apps given.
             var installEnvPrompt = new InstallEnvironmentPromptViewModel((await Shell.ApplicationService.GetUserEnvironments()).Select(e => e.Name).OrderBy(s => s));
             installEnvPrompt.Apps = new[] { this };
-            Shell.ShowInput($"{Settings.Settings.Username} Environments", null, null, null, installEnvPrompt);
+            Shell.ShowInput($"{alnevan.resourcebuilder.kBuilder.Settings.Settings.Username} Environments", null, null, null, installEnvPrompt);
         }
     }
 }

@@ -111,7 +111,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             using (new ApplicationService.Publishing())
             {
                 var commandService = IoC.Get<ICommandService>();
-                var cd = MenuDefinitions.SaveProjectMenuItem;
+                var cd = alnevan.resourcebuilder.kBuilder.ProjectExplorer.MenuDefinitions.SaveProjectMenuItem;
                 var cmd = commandService.GetCommand(cd.CommandDefinition);
                 var commandRouter = IoC.Get<ICommandRouter>();
                 if (!await commandRouter.GetCommandHandler(cd.CommandDefinition).Run(cmd))
@@ -370,7 +370,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             var replacement = Shell.ShowInput("Replace", "Enter text to replace:", "The text is required.");
             if (replacement == null)
                 return;
-            PropertiesSearch.Replace(find, replacement, this);
+            PropertiesSearch.Replace(find, replacement, new object[] { this });
             PropertiesSearch.Replace(find, replacement, this.GetDescendants<ViewModel>());
         }
 

@@ -512,7 +512,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
                 // through ImportCultures for the default culture. A key that exists in both
                 // sources appears once.
                 var importedCultures = ApplicationService.GetImportedCultureLabels(ImportCultures, DefaultCultureCode);
-                return ApplicationService.GetResourcesForApp(Resource, a => a.Labels).Select(l => l.Resource.Key)
+                return ApplicationService.GetResourcesForApp(Resource, a => a.Cultures.Cultures.FirstOrDefault(c => c.Code == DefaultCultureCode)?.Labels.Values ?? Enumerable.Empty<alnevan.galnelio.culture.Label>()).Select(l => l.Resource.Key)
                     .Union(importedCultures.Select(l => l.Key)).Distinct().OrderBy(s => s);
             }
         }

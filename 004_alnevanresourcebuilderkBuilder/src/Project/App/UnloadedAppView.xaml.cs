@@ -46,7 +46,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
 		{
 			_loading = true;
 			this.Dispatcher.BeginInvoke(
-				new Action(() =>
+				new System.Action(() =>
 				{
 					_loading = false;
 					this.Editor.Focus();
@@ -56,13 +56,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
 		private ExpandedTreeInfo BuildExpandedTree()
 		{
 			var expandedTreeInfo = new ExpandedTreeInfo();
-			Provider.FirstOrDefault()?.BuildExpandedTreeInfo(expandedTreeInfo);
+			Provider.FirstOrDefault()?.BuildExpandedTreeInfo(expandedTreeInfo, null);
 			return expandedTreeInfo;
 		}
 
 		private TreeItemViewModel ExpandExpandedTree(ExpandedTreeInfo expandedTreeInfo)
 		{
-			return Provider.FirstOrDefault()?.ExpandExpandedTreeInfo(expandedTreeInfo);
+			return Provider.FirstOrDefault()?.ExpandExpandedTreeInfo(expandedTreeInfo, null);
 		}
 
 		private async void OnTextChanged(object sender, EventArgs e)

@@ -11,6 +11,8 @@ using alnevan.resourcebuilder.kBuilder.Project.App.AppGroup.App;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.AppGroup
 {
+    using AppViewModel = alnevan.resourcebuilder.kBuilder.Project.App.AppGroup.App.AppViewModel;
+
     /// <summary>
     /// Tree node for an app group, with a child "Apps" folder that lists the app references.
     /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Gemini.Modules.Inspector;
 using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.appresource;
@@ -184,9 +185,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.LookupList
 
             // IncludeEmpty on both label editors lets Label and Description be left without a
             // label.
-            builder.WithCollapsibleGroup(GeneralCategory, g => g.WithEditor(this, a => a.Label, new LabelEditorViewModel(App, App, () => App.LabelList, () => App.AddLabel(l => Label = l, true), new CultureLabelConverter()).IncludeEmpty())
-                                                                .WithEditor(this, a => a.Description, new LabelEditorViewModel(App, App, () => App.LabelList, () => App.AddLabel(l => Description = l, true), new CultureLabelConverter()).IncludeEmpty())
-                                                                .WithEditor(this, a => a.ExtensionMode, new EnumEditorViewModel<ExtensionMode>().WithVisibilityConditional(() => !string.IsNullOrEmpty(App.Extends))));
+            builder.WithCollapsibleGroup(GeneralCategory, g => g.WithEditor(this, a => a.Label, new LabelEditorViewModel<IEnumerable<string>>(App, App, () => App.LabelList, () => App.AddLabel(l => Label = l, true), new CultureLabelConverter()).IncludeEmpty())
+                                                                .WithEditor(this, a => a.Description, new LabelEditorViewModel<IEnumerable<string>>(App, App, () => App.LabelList, () => App.AddLabel(l => Description = l, true), new CultureLabelConverter()).IncludeEmpty())
+                                                                .WithEditor(this, a => a.ExtensionMode, new alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<ExtensionMode>().WithVisibilityConditional(() => !string.IsNullOrEmpty(App.Extends))));
 
             return builder;
         }

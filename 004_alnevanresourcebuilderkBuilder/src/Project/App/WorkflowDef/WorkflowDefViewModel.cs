@@ -306,9 +306,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 
         ViewModel? ICloneableViewModel.Clone(ViewModel parent)
         {
-            // The copy is made with copyName false and gets a fresh view model tree; the parent
+            // The copy is made with copyKeys false and gets a fresh view model tree; the parent
             // argument is not used here.
-            return new WorkflowDefViewModel(new alnevan.galnelio.workflow.WorkflowDef(this.Resource, copyName:false));
+            return new WorkflowDefViewModel(new alnevan.galnelio.workflow.WorkflowDef(this.Resource, copyKeys: false));
         }
 
         #endregion Methods

@@ -450,9 +450,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityDef.Attribute
 					() => this.App.AddLabel(l => Description = l),
 					new CultureLabelConverter()))
 
-					.WithEditor(this, a => a.Cardinality, new EnumEditorViewModel<Cardinality>()
+					.WithEditor(this, a => a.Cardinality, new alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<Cardinality>()
 						.WithVisibilityConditional(() => DataType == EntityAttributeDataType.Reference, this, a => a.DataType))
-					.WithEditor(this, a => a.ReferenceType, new EnumEditorViewModel<EntityReferenceType>()
+					.WithEditor(this, a => a.ReferenceType, new alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<EntityReferenceType>()
 						.WithVisibilityConditional(() => DataType == EntityAttributeDataType.Reference, this, a => a.DataType))
 					.WithEditor(this, a => a.LinkedEntityDef, new ComboBoxEditorViewModel<string, IEnumerable<string>>(this.App, () => this.App.EntityDefList)
 						.WithVisibilityConditional(() => DataType == EntityAttributeDataType.Reference, this, a => a.DataType))

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
@@ -219,7 +222,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity
         public async void Get()
         {
             Result = string.Empty;
-            var sessionInstance = new SessionInstance(_environment.Session);
+            var sessionInstance = new SessionInstance(_environment.Session, _domain, null);
             // The URL comes from the domain key, the project id typed by the user, the app root
             // name and this activity's name.
             var activityClient = new kpiDomainClient(kpiClientContext.CreateForDomainProject(sessionInstance, _domain.Key, string.Empty, null, ProjectId))
@@ -233,7 +236,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity
         public async void Post()
         {
             Result = string.Empty;
-            var sessionInstance = new SessionInstance(_environment.Session);
+            var sessionInstance = new SessionInstance(_environment.Session, _domain, null);
             var activityClient = new kpiDomainClient(kpiClientContext.CreateForDomainProject(sessionInstance, _domain.Key, string.Empty, null, ProjectId))
                 .App(App.RootName).Activities().Activity(Name);
             // Bad request JSON is reported and nothing is sent. A "null" text deserializes to null

@@ -101,7 +101,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 Name = "VisibleWhen",
                 Label = "Add Visible When",
                 CanExecuteAction = () => this.VisibleWhen == null,
-                ExecuteAction = new Action(this.AddVisibleWhen)
+                ExecuteAction = new System.Action(this.AddVisibleWhen)
             });
             // A null entry in the menu list; the lookup on line 79 uses m?.Name so this entry does
             // not throw.
@@ -121,7 +121,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
             this.Directives.TreeMenuItems.Add(new TreeItemMenuViewModel()
             {
                 Label = "Add Directive...",
-                ExecuteAction = new Action(this.AddDirective)
+                ExecuteAction = new System.Action(this.AddDirective)
             });
             this.Children.Add((IViewModel)this.Directives);
             // Rebuild the condition node from an existing resource so loaded definitions show it;
@@ -166,7 +166,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
             // Actors are chosen from the enclosing hub definition's actor list, searching all
             // ancestor levels; Resources.Everyone is passed to the editor along with that list.
             HubDefViewModel hubDef = this.GetAncestorViewModel<HubDefViewModel>(int.MaxValue);
-            return base.CreateInspectableObjectBuilder().WithCollapsibleGroup(StepActionViewModel.GeneralCategory, (Func<CollapsibleGroupBuilder, CollapsibleGroupBuilder>)(g => ((InspectorBuilder<CollapsibleGroupBuilder>)g).WithEditor<StepActionViewModel, string, CheckComboBoxEditorViewModel>((object)this, (System.Linq.Expressions.Expression<Func<StepActionViewModel, string>>)(a => a.Actors), new CheckComboBoxEditorViewModel((object)hubDef, (System.Linq.Expressions.Expression<Func<IEnumerable<string>>>)(() => hubDef.ActorList), Resources.Everyone))));
+            return base.CreateInspectableObjectBuilder().WithCollapsibleGroup(StepActionViewModel.GeneralCategory, (Func<CollapsibleGroupBuilder, CollapsibleGroupBuilder>)(g => ((InspectorBuilder<CollapsibleGroupBuilder>)g).WithEditor<StepActionViewModel, string, CheckComboBoxEditorViewModel>(this, (System.Linq.Expressions.Expression<Func<StepActionViewModel, string>>)(a => a.Actors), new CheckComboBoxEditorViewModel((object)hubDef, (System.Linq.Expressions.Expression<Func<IEnumerable<string>>>)(() => hubDef.ActorList), Resources.Everyone))));
         }
 
         private void AddDirective()
@@ -175,24 +175,24 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
             {
                 DisplayMemberPath = "DisplayName"
             };
-            alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell.ShowInput("New Directive", "Select a new directive:", "The directive type is required.", (object)null, (IViewModel)input);
+            alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell.ShowInput("New Directive", "Select a new directive:", "The directive type is required.", null, input);
             if (!input.Accepted)
                 return;
             // The directive view model is created without a resource or parent and is then added
             // to the Directives children.
-            IViewModel child = ((IViewModelInfo)input.SelectedItem).Create((object)null, (IViewModel)null);
+            IViewModel child = ((IViewModelInfo)input.SelectedItem).Create((object)null, (string)null);
             this.Directives.Children.Add(child);
         }
 
         private void AddVisibleWhen()
         {
             ConditionPromptViewModel input = new ConditionPromptViewModel(this);
-            alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell.ShowInput("New Condition", "Select a new condition:", "The condition type is required.", (object)null, (IViewModel)input);
+            alnevan.resourcebuilder.kBuilder.Core.ViewModel.Shell.ShowInput("New Condition", "Select a new condition:", "The condition type is required.", null, input);
             if (!input.Accepted)
                 return;
             // The new condition takes the same "Visible When" display name used when loading, and
             // assigning it adds it to the tree and the resource.
-            IResourceViewModel<ConditionResource> instance = (IResourceViewModel<ConditionResource>)input.SelectedType.Create((object)null, (IViewModel)null);
+            IResourceViewModel<ConditionResource> instance = (IResourceViewModel<ConditionResource>)input.SelectedType.Create((object)null, (string)null);
             ((IHaveDisplayName)instance).DisplayName = "Visible When";
             this.VisibleWhen = instance;
         }

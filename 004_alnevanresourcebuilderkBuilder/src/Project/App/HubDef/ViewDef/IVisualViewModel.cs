@@ -14,6 +14,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.ViewDef
 
         ICollectionViewModel<IResourceViewModel<Visual>> Visuals { get; }
 
+        bool VisualIsSelected { get; set; }
+
+        bool TreeIsSelected { get; set; }
+
         void AddInheritedProperties(InspectableObjectBuilder builder, IVisualViewModel visual);
 
         void Selected(bool open);

@@ -234,7 +234,7 @@ public class TransformOperationViewModel : OperationViewModel
         Attributes.Children.Add(new TransformOperationAttributeViewModel(new()
         {
             Name = name,
-            DataType = galnelio.entity.EntityAttributeDataType.STRING
+            DataType = galnelio.entity.EntityAttributeDataType.String
         }));
     }
 

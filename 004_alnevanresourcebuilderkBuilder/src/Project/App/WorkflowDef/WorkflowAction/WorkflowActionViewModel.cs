@@ -160,7 +160,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActio
             WorkflowActivity.WorkflowActivityPromptViewModel workflowActivityPromptViewModel = new WorkflowActivity.WorkflowActivityPromptViewModel();
             // ShowInput is treated as returning once the prompt closes; Accepted is read straight
             // after, and a new activity of the chosen type is added only when it is true.
-            Shell.ShowInput("New Activity", "Select a new activity type:", "The activity type is required.", view: null, workflowActivityPromptViewModel);
+            Shell.ShowInput("New Activity", "Select a new activity type:", "The activity type is required.", null, workflowActivityPromptViewModel);
             if (workflowActivityPromptViewModel.Accepted)
             {
                 WorkflowActivities.Children.Add(new WorkflowActivity.WorkflowActivityViewModel(new Activity() { ActivityType = workflowActivityPromptViewModel.SelectedActivityType }));

@@ -162,7 +162,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowStepT
 		{
 			// Builds a new view model over a copy of the resource, so the clone is not wired to
 			// this node's collections.
-			return new WorkflowStepTransitionViewModel(new galnelio.workflow.WorkflowStepTransition(Resource));
+			return new WorkflowStepTransitionViewModel(new galnelio.workflow.WorkflowStepTransition(Resource, false));
 		}
 
 		#endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using alnevan.galnelio.hub.condition;

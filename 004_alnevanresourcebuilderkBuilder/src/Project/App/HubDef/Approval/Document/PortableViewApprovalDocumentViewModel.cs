@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Gemini.Modules.Inspector.Inspectors;
 using Gemini.Modules.Inspector;

@@ -288,8 +288,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.ItemAction
 				"Select a new condition:",
 				"The condition type is required.",
 				validation: null,
-				model: prompt,
-				button: null);
+				promptViewModel: prompt);
 
 			if (prompt.Accepted)
 			{
@@ -308,8 +307,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.ItemAction
 				"Select a new condition:",
 				"The condition type is required.",
 				validation: null,
-				model: prompt,
-				button: null);
+				promptViewModel: prompt);
 
 			if (prompt.Accepted)
 			{

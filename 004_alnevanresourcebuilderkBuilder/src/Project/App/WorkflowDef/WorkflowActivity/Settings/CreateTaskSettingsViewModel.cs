@@ -272,7 +272,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
                 g = g.WithTextBoxEditor(this, p => OwnerRole);
                 g = g.WithTextBoxEditor(this, p => OwnerGroup);
                 // The enum editor offers the WorkflowParticipantMode values as choices.
-                g = g.WithEditor(this, p => ParticipantMode, new EnumEditorViewModel<WorkflowParticipantMode>());
+                g = g.WithEditor(this, p => ParticipantMode, new alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<WorkflowParticipantMode>());
                 g = g.WithTextBoxEditor(this, p => Subject);
                 // Step is edited as plain text and only its name is stored.
                 g = g.WithTextBoxEditor(this, p => Step);

@@ -119,7 +119,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
 				.WithCollapsibleGroup("Settings", g => g
 					.WithTextBoxEditor(this, p => p.Source)
 					.WithTextBoxEditor(this, p => p.Target)
-					.WithEditor<StepTransitionSettingsViewModel, StepTransitionActivityType, EnumEditorViewModel<StepTransitionActivityType>>(this, p => p.StepTransitionActivityType)
+					.WithEditor<StepTransitionSettingsViewModel, StepTransitionActivityType, alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<StepTransitionActivityType>>(this, p => p.StepTransitionActivityType)
 					.WithCheckBoxEditor(this, p => p.ExitCurrentStep)
 					.WithDefaultCheckBoxEditor(this, p => p.OverrideParticipantMode));
 		}
