@@ -36,7 +36,8 @@ public enum AppPermissionMode
     Unknown,
     GrantByDefault,
     Ignore,
-    RevokeByDefault
+    RevokeByDefault,
+    LicenseBased
 }
 
 /// <summary>
@@ -260,6 +261,11 @@ public enum ProductDeliveryType : byte
     /// No specific delivery method.
     /// </value>
     None = 2,
+
+    /// <value>
+    /// Installed from kBuilder for development.
+    /// </value>
+    Development = 3,
 }
 
 /// <summary>

@@ -28,6 +28,14 @@ namespace alnevan.galnelio.domain
         /// <summary>
         /// A contact domain.
         /// </summary>
-        Contact
+        Contact,
+
+        // The kinds kBuilder's domain prompts leave out.
+        System,
+        Work,
+        Claims,
+        Portal,
+        Infrastructure,
+        Invalid
     }
 }

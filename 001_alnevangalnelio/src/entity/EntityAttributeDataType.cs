@@ -181,6 +181,14 @@ namespace alnevan.galnelio.entity
         NVarChar,
         ShortText,
         RecordIdentity,
-        OscSlotPosting
+        OscSlotPosting,
+
+        // The names kBuilder's designers read.
+        Template,
+        EntityLink,
+        Alias,
+        Memo,
+        Raw,
+        Numeric
     }
 }

@@ -251,11 +251,11 @@ public class SqlEditor : TextEditor
 				_lastFindIndex = -1;
 				if (!reverse)
 				{
-					IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the SQL.", PackIconMaterialDesignKind.None, null, wait: true);
+					IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the SQL.", PackIconMaterialDesignKind.None, null);
 				}
 				else
 				{
-					IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the beginning of the SQL.", PackIconMaterialDesignKind.None, null, wait: true);
+					IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the beginning of the SQL.", PackIconMaterialDesignKind.None, null);
 				}
 			}
 		}
@@ -295,7 +295,7 @@ public class SqlEditor : TextEditor
 		{
 			base.CaretOffset = 0;
 		}
-		IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the SQL.", PackIconMaterialDesignKind.None, null, wait: true);
+		IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the SQL.", PackIconMaterialDesignKind.None, null);
 	}
 
 	/// <summary>

@@ -212,7 +212,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
             }
             else
             {
-                IoC.Get<Shell.ShellViewModel>().ShowInput(title, message, inputRequiredMessage, validation, viewModel: vm);
+                IoC.Get<Shell.ShellViewModel>().ShowInput(title, message, inputRequiredMessage, validation, promptViewModel: vm);
             }
 
             return vm;

@@ -10,7 +10,7 @@ public static class BooleanTypeHelper
     public static bool? ToNullableBoolean(this BooleanType value)
     {
         // Anything that is neither undefined nor True maps to false.
-        if (value == BooleanType.undefined)
+        if (value == BooleanType.Default)
             return null;
         else if (value == BooleanType.True)
             return true;
@@ -21,7 +21,7 @@ public static class BooleanTypeHelper
     public static BooleanType ToBooleanType(this bool? value)
     {
         if (!value.HasValue)
-            return BooleanType.undefined;
+            return BooleanType.Default;
         else if (value.Value)
             return BooleanType.True;
         else
@@ -33,7 +33,7 @@ public static class BooleanTypeHelper
     /// </summary>
     public static bool ToBoolean(this BooleanType value, bool defaultValue)
     {
-        if (value == BooleanType.undefined)
+        if (value == BooleanType.Default)
             return defaultValue;
         else if (value == BooleanType.True)
             return true;

@@ -23,11 +23,8 @@ using alnevan.galnelio.datasource;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.kpi.domain.reports;
-using alnevan.galnelio.kpi.metric;
-using alnevan.galnelio.kpi.scorecard;
 using alnevan.galnelio.license;
 using alnevan.galnelio.message;
-using alnevan.galnelio.metadata;
 using alnevan.galnelio.reporting.external;
 using alnevan.galnelio.service;
 using alnevan.galnelio.session;
@@ -541,7 +538,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 				throw new InvalidOperationException($"{nameof(sourceRevision)} not provided when {nameof(sourceContent)} was.");
 			}
 
-			if (type == ConflictsPromptViewModel.MergeType.Accept)
+			if (type == ConflictsPromptViewModel.MergeType.Merge)
 			{
 				bool deleteSourceA = true;
 				string sourceAFile; // filename for the source (checked in) file
@@ -696,7 +693,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 
 			var controllerSettings = new ControllerSettings(new SessionInstance(environment.Session, installDomain, null));
 
-			var appController = new AppController(controllerSettings);
+			var appController = new AppController(controllerSettings, new ControllerState());
 
 			var result = await AsyncResult.ProxyAsync(taskCompletion =>
 			{
@@ -815,7 +812,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 			}
 
 			var controllerSettings = new ControllerSettings(new SessionInstance(environment.Session, installDomain, null));
-			var appController = new AppController(controllerSettings);
+			var appController = new AppController(controllerSettings, new ControllerState());
 			var result = await AsyncResult.ProxyAsync(taskCompletion =>
 			{
 				// With RunDeployments the upgrade runs instead of the install, and only one
@@ -1034,7 +1031,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 
 			var controllerSettings = new ControllerSettings(new SessionInstance(IoC.Get<Shell.Environment.Environment>().Session, installDomain, null));
 
-			var appController = new AppController(controllerSettings);
+			var appController = new AppController(controllerSettings, new ControllerState());
 
 			var result = await AsyncResult.ProxyAsync<CompiledAppInfo>(taskCompletion =>
 			{

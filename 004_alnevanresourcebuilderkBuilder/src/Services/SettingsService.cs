@@ -107,7 +107,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
             {
                 // The dictionary is rebuilt only when documents exist; otherwise a Reset keeps the
                 // earlier cache.
-                _settings = settings.ToDictionary(d => d.GetValueOrDefault("_id").AsString, d => d);
+                _settings = settings.ToDictionary(d => d["_id"].AsString, d => d);
             }
             _settings = _settings ?? new Dictionary<string, BsonDocument>();
         }

@@ -394,7 +394,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
                     {
                         errorList.Add(new ValidationError(app, hubDef, ErrorListItemType.Error, $"{app.Name} Hub Definition '{hubDef.Name}': Entity Definition reference '{hubDef.EntityDef}' is invalid.", nameof(hubDef.EntityDef)));
                     }
-                    else if (entityDefResource.Resource.IsSearchable != BooleanType.On)
+                    else if (entityDefResource.Resource.IsSearchable != BooleanType.True)
                     {
                         // A log with ShowSearch unset counts as showing search, so it also
                         // triggers the non-searchable warning.

@@ -313,7 +313,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
                  definition.Content,
                  targetDefinition?.AppRevisionId ?? 0,
                  (long?)definition.AppRevisionId)
-            }, comment: "Cloned from " + devGroup + ".");
+            }, comment: "Cloned from " + devGroup + ".", workItemId: 0, projectId: null, isGated: false);
         }
 
         public async Task MergeToDevGroup(string devGroup, string name, string targetDevGroup)
@@ -379,7 +379,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
                                                 targetDevGroup, false, ancestorRevision);
                                         });
 
-            IoC.Get<ShellViewModel>().ShowInput("Conflicts", "Resolve conflicts:", contentDataContext: conflictsViewModel);
+            IoC.Get<ShellViewModel>().ShowInput("Conflicts", "Resolve conflicts:", null, promptViewModel: conflictsViewModel);
         }
 
         private async Task PersistWorkspaceDefinitionAsync(WorkspaceDefinition workspaceDefinition, long revision, long? sourceRevision, string definitionContent, bool persistLastModifed = true, bool write = true)

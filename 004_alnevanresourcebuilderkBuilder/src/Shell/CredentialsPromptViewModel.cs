@@ -53,7 +53,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
             try
             {
                 await IoC.Get<ApplicationService>()
-                        .GetUserEnvironments(Username, Password, saveLicense: true, saveCredentials: true);
+                        .GetUserEnvironments(Username, Password, rethrowAuthenticationException: true);
             }
             catch(AuthenticationException)
             {
@@ -61,8 +61,8 @@ namespace alnevan.resourcebuilder.kBuilder.Shell
                 return;
             }
 
-            // The dialog closes as accepted only after environments loaded and the license and
-            // credentials were saved.
+            // The dialog closes as accepted only after environments loaded; the shell saves the
+            // credentials.
             Accepted = true;
             TryClose(true);
         }

@@ -259,6 +259,8 @@ namespace Gemini.Modules.Inspector.Inspectors
     public interface IEditor : IInspector
     {
         BoundPropertyDescriptor BoundPropertyDescriptor { get; set; }
+
+        IEditor WithVisibilityConditional(Func<bool> condition, object instance, string propertyName);
     }
 
     public interface ILabelledInspector
@@ -342,8 +344,6 @@ namespace Gemini.Modules.Inspector.Inspectors
     public interface IVisibilityConditionEditor : IEditor
     {
         bool IsVisible { get; set; }
-
-        IEditor WithVisibilityConditional(Func<bool> condition, object instance, string propertyName);
     }
 
     public abstract class EditorBase<TValue> : InspectorBase, IVisibilityConditionEditor

@@ -828,7 +828,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 							count++;
 					}
 					promptViewModel = new TextBoxWithPromptEditorViewModel<string>(n.DocumentationInfo.Name ?? n.Name, n.DocumentationInfo.Summary, $"Count: {count}",
-					action: () =>
+					promptAction: () =>
 					{
 						PromptItems(n);
 						var collection = (IEnumerable)(n.GetMethod.Invoke(Resource, null));
@@ -1101,7 +1101,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 					var hubViewModel2 = this.GetAncestorViewModel<HubDefViewModel>();
 					if (hubViewModel2 != null)
 					{
-						return builder.WithEditor(this, editorProperty.Name, editor = new CheckComboBoxEditorViewModel(hubViewModel2, nameof(hubViewModel2.ActorList), actorsEditorAttribute.DefaultActors == ActorsEditorAttribute.DefaultActor.All ? Resources.Everyone : Resources.None));
+						return builder.WithEditor(this, editorProperty.Name, editor = new CheckComboBoxEditorViewModel(hubViewModel2, nameof(hubViewModel2.ActorList), actorsEditorAttribute.DefaultActors == ActorsEditorAttribute.DefaultActor.Everyone ? Resources.Everyone : Resources.None));
 					}
 					return (TBuilder)builder;
 
@@ -1258,7 +1258,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 				case FieldGroupingEditorAttribute _:
 					editor = null;
 					//get items
-					var viewModel12 = this.GetAncestorViewModel<IResourceViewModel<Items>>() as IDynamicViewModel;
+					var viewModel12 = this.GetAncestorViewModel<IResourceViewModel<Items>>() as DynamicViewModel<Items>;
 					if (viewModel12 != null)
 					{
 						return builder.WithEditor(this, editorProperty.Name, editor = new ComboBoxEditorViewModel<string>(viewModel12.GetCollection<IResourceViewModel<ItemsFieldGrouping>>("FieldGroupings").Select(fg => fg.Name).OrderBy(s => s)).IncludeEmpty());
@@ -1304,7 +1304,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 					return builder.WithEditor(this, editorProperty.Name, editor = new ComboBoxEditorViewModel<string>(dataSourceList).IncludeEmpty());
 
 				case ExpressionEditorAttribute _:
-					return builder.WithEditor(this, editorProperty.Name, editor = new TextBoxWithPromptEditorViewModel<string>(action: () =>
+					return builder.WithEditor(this, editorProperty.Name, editor = new TextBoxWithPromptEditorViewModel<string>(promptAction: () =>
 					{
 						var prompt = new ExpressionPromptViewModel(this) { Input = editorProperty.GetValue(this) as string };
 
@@ -1359,7 +1359,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 					return (TBuilder)builder;
 
 				case OperationsEditorAttribute operationsEditorAttribute:
-					return builder.WithEditor(this, editorProperty.Name, editor = new CheckComboBoxEditorViewModel(App, nameof(App.OperationList), operationsEditorAttribute.DefaultOperations == OperationsEditorAttribute.DefaultOperation.All ? Resources.Everyone : Resources.None));
+					return builder.WithEditor(this, editorProperty.Name, editor = new CheckComboBoxEditorViewModel(App, nameof(App.OperationList), operationsEditorAttribute.DefaultOperations == OperationsEditorAttribute.DefaultOperation.Everyone ? Resources.Everyone : Resources.None));
 
 				case FormEditorAttribute _:
 					editor = null;
@@ -1458,7 +1458,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 					return builder.WithEditor(this, editorProperty.Name, editor);
 
 				case SvgIconEditorAttribute _:
-					return builder.WithEditor(this, editorProperty.Name, editor = new TextBoxWithPromptEditorViewModel<string>(action: () =>
+					return builder.WithEditor(this, editorProperty.Name, editor = new TextBoxWithPromptEditorViewModel<string>(promptAction: () =>
 					{
 						var file = new OpenFileDialog() { Filter = "Svg Icon (*.svg)|*.svg" };
 						if (file.ShowDialog() == true)
@@ -1536,7 +1536,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 							// After ConfigureAwait(false) the continuation may run off the UI
 							// thread, so the value and property updates below can run on a thread
 							// pool thread.
-							var fileBytes = await File.ReadAllBytesAsync(file.FileName).ConfigureAwait(false);
+							var fileBytes = await System.IO.File.ReadAllBytesAsync(file.FileName).ConfigureAwait(false);
 							filePromptViewModel.Value = $"{fileBytes.Length} Bytes";
 							editorProperty.SetValue(this, fileBytes);
 						}
@@ -1545,11 +1545,11 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
 					editor = filePromptViewModel;
 					return builder.WithEditor(this, editorProperty.Name, editor);
 				case ImageFileEditorAttribute _:
-					var imageViewModel = new ImageEditorViewModel(action: async () => {
+					var imageViewModel = new ImageEditorViewModel(promptAction: async () => {
 						var file = new OpenFileDialog { Filter = "Image File (*.png)|*.png" };
 						if (file.ShowDialog() == true)
 						{
-							var fileBytes = await File.ReadAllBytesAsync(file.FileName).ConfigureAwait(false);
+							var fileBytes = await System.IO.File.ReadAllBytesAsync(file.FileName).ConfigureAwait(false);
 							editorProperty.SetValue(this, fileBytes);
 						}
 					});

@@ -1900,7 +1900,7 @@ public sealed class ApplicationRepositoryExplorerViewModel : ViewModel, IRemainO
 
         if (app != null)
         {
-            Shell.OpenDocument(app);
+            Shell.OpenDocument((IDocument)app);
 
             // move to the code
             EventAggregator.PublishOnCurrentThread(new XmlEditorSelectLineEventMessage { Line = findItem.Line });

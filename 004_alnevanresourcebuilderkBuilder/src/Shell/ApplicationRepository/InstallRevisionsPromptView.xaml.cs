@@ -172,7 +172,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
                 // The prompt closes before the compare runs; the temp file is deleted only after
                 // the modal compare returns.
                 TryClose();
-                await mergeService.LaunchCompare(workspace.FullPath, "Local-" + AppName, installedAppPath, "Installed-" + AppName, nonModal: false);
+                await mergeService.LaunchCompare(workspace.FullPath, "Local-" + AppName, installedAppPath, "Installed-" + AppName, deleteSource: false);
 
                 // cleanup
                 await FileHelper.TryDeleteAsync(installedAppPath);

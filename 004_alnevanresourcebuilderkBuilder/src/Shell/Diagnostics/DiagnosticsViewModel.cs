@@ -87,7 +87,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Diagnostics
             {
                 var environments = await ViewModel.Shell.ApplicationService.GetUserEnvironments();
                 var environmentViewModel = new EnvironmentPromptViewModel(environments.Select(e => e.Name).OrderBy(s => s));
-                ViewModel.Shell.ShowInput(Settings.Settings.Username + " Environments", environmentPromptViewModel: environmentViewModel);
+                ViewModel.Shell.ShowInput(Settings.Settings.Username + " Environments", null, null, promptViewModel: environmentViewModel);
                 // Returning here still runs the finally block, which resets the connecting flag.
                 if (!environmentViewModel.Accepted) return;
 

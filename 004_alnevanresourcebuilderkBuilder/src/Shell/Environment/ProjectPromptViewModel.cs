@@ -6,13 +6,11 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using alnevan.galnelio.app;
 using alnevan.galnelio.applist;
-using alnevan.galnelio.application;
 using alnevan.galnelio.common;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.data;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.partition;
-using alnevan.galnelio.page;
 using alnevan.galnelio.session;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
@@ -502,7 +500,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
             DataResult<PartitionItemCollection> result;
             using (_uiService.SetBusy())
             {
-                var controller = new PartitionController(new ControllerSettings(new SessionInstance(Environment.Session, SelectedDomain.Resource)));
+                var controller = new PartitionController(new ControllerSettings(new SessionInstance(Environment.Session, SelectedDomain.Resource, null)), new ControllerState());
                 result = await controller.GetPartitionItemsAsync(parent, PartitionItemType.Domain | PartitionItemType.Project);
             }
             return result.Result;
@@ -521,8 +519,8 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
             {
                 try
                 {
-                    var settings = new ControllerSettings(new SessionInstance(Environment.Session, SelectedDomain.Resource));
-                    var controller = new AppController(settings);
+                    var settings = new ControllerSettings(new SessionInstance(Environment.Session, SelectedDomain.Resource, null));
+                    var controller = new AppController(settings, new ControllerState());
                     // Wraps the callback-based controller call in a task that completes when the
                     // handler fires.
                     var apps = await AsyncResult.ProxyAsync<List<EnabledApp>>(taskCompletion =>
@@ -558,8 +556,8 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
             {
                 try
                 {
-                    var settings = new ControllerSettings(new SessionInstance(Environment.Session, SelectedDomain.Resource));
-                    var controller = new AppListController(settings);
+                    var settings = new ControllerSettings(new SessionInstance(Environment.Session, SelectedDomain.Resource, null));
+                    var controller = new AppListController(settings, new ControllerState());
                     var result = await AsyncResult.ProxyAsync<IEnumerable<AppList>>(taskCompletion =>
                     {
                         // A chosen app takes precedence over the fixed app name.
