@@ -1,4 +1,8 @@
+using System;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using alnevan.galnelio.reporting.parametervalues;
 using alnevan.galnelio.utility;
@@ -143,6 +147,8 @@ namespace alnevan.reporting.ParameterValues
         {
             Values = new ObservableCollection<string>();
             LookupValues = new ObservableCollection<LookupValueViewModel>();
+            // The provider loads the keys into Values; each one is offered as a tag to pick.
+            Values.CollectionChanged += (s, e) => LookupValues = new ObservableCollection<LookupValueViewModel>(Values.Select(v => new LookupValueViewModel { KeyValue = v, Value = v }));
             SelectedValues = new ObservableCollection<LookupValueViewModel>();
             // Started from the constructor without awaiting, so values may arrive after the view
             // model is bound.
