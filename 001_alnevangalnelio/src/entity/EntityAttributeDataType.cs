@@ -183,7 +183,13 @@ namespace alnevan.galnelio.entity
         RecordIdentity,
         OscSlotPosting,
 
-        // The names below are the ones kBuilder's entity and entity set designers offer and test.
+        // The names kBuilder's designers read.
+        Template,
+        EntityLink,
+        Alias,
+        Memo,
+        Raw,
+        Numeric,
         Reference,
         Int,
         Float,

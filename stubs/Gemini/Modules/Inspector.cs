@@ -265,6 +265,8 @@ namespace Gemini.Modules.Inspector.Inspectors
     public interface IEditor : IInspector
     {
         BoundPropertyDescriptor BoundPropertyDescriptor { get; set; }
+
+        IEditor WithVisibilityConditional(Func<bool> condition, object instance = null, string propertyName = null);
     }
 
     public interface ILabelledInspector
@@ -348,8 +350,6 @@ namespace Gemini.Modules.Inspector.Inspectors
     public interface IVisibilityConditionEditor : IEditor
     {
         bool IsVisible { get; set; }
-
-        IEditor WithVisibilityConditional(Func<bool> condition, object instance = null, string propertyName = null);
     }
 
     public abstract class EditorBase<TValue> : InspectorBase, IVisibilityConditionEditor
