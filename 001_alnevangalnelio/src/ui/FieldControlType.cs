@@ -64,6 +64,19 @@ namespace alnevan.galnelio.ui
 		UrlLink,
 		PhoneLink,
 		AutoCompleteLookup,
-		FileSelect
+		FileSelect,
+		// The control names kBuilder's view designer offers and checks.
+		NotSet,
+		TextBlock,
+		FieldTagBox,
+		FieldSearchableComboBox,
+		FieldListBox,
+		FieldReference,
+		FieldAddress,
+		FieldDataSheet,
+		FieldHyperlink,
+		FieldRadioGroup,
+		FieldCurrency,
+		FieldNumberBox
     }
 }

@@ -144,7 +144,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project
                 await appService.WorkspaceService.AddUpdateDefinitionAsync(def.DevGroup, def.Name, def.AppRevisionId, null, def.Content, true, true);
             }
 
-            var app = await appService.OpenAppFromRepositoryAsync(SelectedDevGroup.SelectedDefinition, SelectedDevGroup.Name, readOnly: true);
+            var app = await appService.OpenAppFromRepositoryAsync(SelectedDevGroup.SelectedDefinition, SelectedDevGroup.Name, clearCache: true);
             // The additions below happen inside an AppOpening scope, and the project and its Apps
             // node are both marked dirty so the change is saved.
             using (new ApplicationService.AppOpening())

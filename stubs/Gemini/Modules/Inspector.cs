@@ -396,13 +396,21 @@ namespace Gemini.Modules.Inspector.Inspectors
             {
                 notifying.PropertyChanged += (s, e) =>
                 {
-                    if (e.PropertyName == propertyName)
+                    if (propertyName == null || e.PropertyName == propertyName)
                     {
                         IsVisible = _visibilityCondition();
                     }
                 };
             }
             return this;
+        }
+
+        /// <summary>
+        /// Without a property named, any change of the instance checks the condition again.
+        /// </summary>
+        public IEditor WithVisibilityConditional<TViewModel>(Func<bool> condition, TViewModel instance)
+        {
+            return WithVisibilityConditional(condition, instance, null);
         }
 
         public IEditor WithVisibilityConditional<TViewModel>(Func<bool> condition, TViewModel instance, Expression<Func<TViewModel, object>> propertyExpression)

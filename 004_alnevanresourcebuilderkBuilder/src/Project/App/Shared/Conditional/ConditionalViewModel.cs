@@ -165,8 +165,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional
                     // options never outlive the type they were chosen for. These go through the
                     // setters, so each one marks the resource dirty only when its value actually
                     // changes.
-                    DateType = DateType.DateSelection;
-                    DateOffsetType = DateOffsetType.CurrentDateTimeOffset;
+                    DateType = DateType.Default;
+                    DateOffsetType = DateOffsetType.Default;
 
                 }
             }
@@ -213,12 +213,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional
                 .WithCollapsibleGroup(GeneralCategory, g => g
                     .WithEditor(this, a => a.DateType,
                         new Gemini.Modules.Inspector.Inspectors.EnumEditorViewModel<DateType>().WithVisibilityConditional<ConditionalViewModel>(
-                            () => (DataType == EntityAttributeDataType.DateTime || DataType == EntityAttributeDataType.Long) 
-                                  && (Operator == OperatorType.LessThanDate || Operator == OperatorType.LessThanEqualToDate 
-                                                                            || Operator == OperatorType.GreaterThanDate || Operator == OperatorType.GreaterThanEqualToDate), this))
+                            () => (DataType == EntityAttributeDataType.DateTime || DataType == EntityAttributeDataType.Date) 
+                                  && (Operator == OperatorType.IsLessThan || Operator == OperatorType.IsLessThanOrEqualTo 
+                                                                            || Operator == OperatorType.IsGreaterThan || Operator == OperatorType.IsGreaterThanOrEqualTo), this))
                     .WithEditor(this, a => a.DateOffsetType,
                         new Gemini.Modules.Inspector.Inspectors.EnumEditorViewModel<DateOffsetType>().WithVisibilityConditional(
-                            () => DateType == DateType.DateOffset, this, a => a.DateType))
+                            () => DateType == DateType.CurrentDateOffset, this, a => a.DateType))
                     );
         }
         

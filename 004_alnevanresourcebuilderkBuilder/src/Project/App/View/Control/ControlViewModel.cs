@@ -30,6 +30,7 @@ using alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings;
 using alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Validation;
 using alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef;
 using alnevan.resourcebuilder.kBuilder.Services;
+using EnumEditorViewModel = alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
 {
