@@ -94,6 +94,18 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
+        /// <summary>
+        /// A callback that adds its editors to the group without giving the builder back.
+        /// </summary>
+        public TBuilder WithCollapsibleGroup(string name, Action<CollapsibleGroupBuilder> callback)
+        {
+            return WithCollapsibleGroup(name, g =>
+            {
+                callback(g);
+                return g;
+            });
+        }
+
         public TBuilder WithCollapsibleGroup(string name, Func<CollapsibleGroupBuilder, CollapsibleGroupBuilder> callback)
         {
             var existing = _inspectors.OfType<CollapsibleGroupViewModel>().FirstOrDefault(g => g.Name == name);

@@ -505,7 +505,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
                 // Undefined falls back to Stretch. Other values are converted by enum name, so
                 // every galnelio HorizontalAlignment name other than Undefined must also exist in the
                 // WPF enum, or Enum.Parse throws.
-                return (System.Windows.HorizontalAlignment)Enum.Parse(typeof(System.Windows.HorizontalAlignment), HorizontalAlignment == alnevan.galnelio.ui.HorizontalAlignment.Undefined ? alnevan.galnelio.ui.HorizontalAlignment.Stretch.ToString() : HorizontalAlignment.ToString());
+                return (System.Windows.HorizontalAlignment)Enum.Parse(typeof(System.Windows.HorizontalAlignment), HorizontalAlignment == alnevan.galnelio.ui.HorizontalAlignment.Default ? alnevan.galnelio.ui.HorizontalAlignment.Stretch.ToString() : HorizontalAlignment.ToString());
             }
         }
 
@@ -516,7 +516,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
             {
                 // Undefined falls back to Stretch. The conversion is by name, so the galnelio names
                 // must match the WPF VerticalAlignment names.
-                return (System.Windows.VerticalAlignment)Enum.Parse(typeof(System.Windows.VerticalAlignment), VerticalAlignment == alnevan.galnelio.ui.VerticalAlignment.Undefined ? alnevan.galnelio.ui.VerticalAlignment.Stretch.ToString() : VerticalAlignment.ToString());
+                return (System.Windows.VerticalAlignment)Enum.Parse(typeof(System.Windows.VerticalAlignment), VerticalAlignment == alnevan.galnelio.ui.VerticalAlignment.Default ? alnevan.galnelio.ui.VerticalAlignment.Stretch.ToString() : VerticalAlignment.ToString());
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.Linq;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using alnevan.galnelio.entity;
@@ -214,7 +215,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings
                 Resource.DefaultEntitySettings =
                     new DefaultEntitySettings()
                     {
-                        Type = DefaultEntitySettingsType.Singleton,
+                        Type = DefaultEntitySettingsType.Default,
                     };
             }
 
