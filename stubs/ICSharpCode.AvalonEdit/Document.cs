@@ -23,7 +23,11 @@ namespace ICSharpCode.AvalonEdit.Document
 
         public int Offset => StartOffset;
 
-        public int EndOffset => StartOffset + Length;
+        public int EndOffset
+        {
+            get => StartOffset + Length;
+            set => Length = value - StartOffset;
+        }
     }
 
     public class DocumentLine : ISegment
@@ -173,5 +177,52 @@ namespace ICSharpCode.AvalonEdit.Document
         public int Line { get; }
 
         public int Column { get; }
+    }
+
+    public enum CaretPositioningMode
+    {
+        WordStart
+    }
+
+    /// <summary>
+    /// Caret stops in a document. With WordStart a stop is where a run of identifier characters or
+    /// a run of other symbols begins; the document start is a stop as well.
+    /// </summary>
+    public static class TextUtilities
+    {
+        private enum CharacterClass
+        {
+            Whitespace,
+            Identifier,
+            Other
+        }
+
+        public static int GetNextCaretPosition(TextDocument document, int offset, System.Windows.Documents.LogicalDirection direction, CaretPositioningMode mode)
+        {
+            int step = direction == System.Windows.Documents.LogicalDirection.Backward ? -1 : 1;
+            for (int position = offset + step; position > 0 && position < document.TextLength; position += step)
+            {
+                if (IsWordStart(document, position))
+                {
+                    return position;
+                }
+            }
+            return step < 0 ? 0 : document.TextLength;
+        }
+
+        private static bool IsWordStart(TextDocument document, int position)
+        {
+            CharacterClass current = GetClass(document.GetCharAt(position));
+            return current != CharacterClass.Whitespace && GetClass(document.GetCharAt(position - 1)) != current;
+        }
+
+        private static CharacterClass GetClass(char c)
+        {
+            if (char.IsWhiteSpace(c))
+            {
+                return CharacterClass.Whitespace;
+            }
+            return char.IsLetterOrDigit(c) || c == '_' ? CharacterClass.Identifier : CharacterClass.Other;
+        }
     }
 }

@@ -220,6 +220,13 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
     public class CompletionList
     {
         public IList<ICompletionData> CompletionData { get; } = new List<ICompletionData>();
+
+        public event EventHandler InsertionRequested;
+
+        public void RequestInsertion(EventArgs e)
+        {
+            InsertionRequested?.Invoke(this, e);
+        }
     }
 
     public class CompletionWindowBase : Window
@@ -250,6 +257,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             Content = _list;
             Loaded += (s, e) => _list.ItemsSource = CompletionList.CompletionData.Select(d => d.Content).ToList();
             _list.MouseDoubleClick += (s, e) => RequestInsertion(e);
+            CompletionList.InsertionRequested += (s, e) => RequestInsertion(e);
         }
 
         public CompletionList CompletionList { get; } = new CompletionList();

@@ -116,6 +116,13 @@ namespace ICSharpCode.AvalonEdit.Rendering
 
         public double DefaultLineHeight => 16;
 
+        public Vector ScrollOffset => new Vector(HorizontalOffset, VerticalOffset);
+
+        public void InvalidateLayer(KnownLayer layer)
+        {
+            InvalidateVisual();
+        }
+
         public void Redraw()
         {
             InvalidateVisual();

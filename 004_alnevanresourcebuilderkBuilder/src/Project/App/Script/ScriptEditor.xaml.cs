@@ -179,7 +179,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
 
             var text = IoC.Get<ShellViewModel>().ShowInput(
                 "Find",
-                viewModel: viewModel);
+                null,
+                null,
+                promptViewModel: viewModel);
 
             if (text == null)
             {
@@ -369,11 +371,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
 
                 if (!reverse)
                 {
-                    IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the script.", PackIconMaterialDesignKind.None, autoHide: true);
+                    IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the script.", PackIconMaterialDesignKind.None);
                 }
                 else
                 {
-                    IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the beginning of the script.", PackIconMaterialDesignKind.None, autoHide: true);
+                    IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the beginning of the script.", PackIconMaterialDesignKind.None);
                 }
             }
         }
@@ -429,7 +431,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                     this.CaretOffset = 0;
                 }
 
-                IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the script.", PackIconMaterialDesignKind.None, autoHide: true);
+                IoC.Get<ShellViewModel>().ShowMessage("Find Complete", "Find reached the end of the script.", PackIconMaterialDesignKind.None);
             }
         }
         #endregion

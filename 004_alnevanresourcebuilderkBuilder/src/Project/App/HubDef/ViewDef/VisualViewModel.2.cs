@@ -458,7 +458,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
 
     TreeMenuItems.Add(
       new TreeItemMenuViewModel {
-        Name = nameof(Remove),
+        Name = "Remove",
         Label = "Remove",
         CanExecuteAction = () => ParentViewModel.CanRemoveChild(this),
         ExecuteAction = () => ParentViewModel.Children.Remove(this)
@@ -541,9 +541,9 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
     return base.CreateInspectableObjectBuilder()
     .WithCollapsibleGroup(GeneralCategory, group =>
       group
-      .WithEditor(a => a.DataTag, new ComboBoxEditorViewModel<string, IEnumerable<string>>(App, () => App.DataTagList).IncludeEmpty())
-      .WithEditor(a => a.Margin, new ThicknessEditorViewModel()))
-   .WithEditor(a => a.BorderThickness, new ThicknessEditorViewModel());
+      .WithEditor(this, a => a.DataTag, new ComboBoxEditorViewModel<string, IEnumerable<string>>(App, () => App.DataTagList).IncludeEmpty())
+      .WithEditor(this, a => a.Margin, new ThicknessEditorViewModel()))
+   .WithEditor(this, a => a.BorderThickness, new ThicknessEditorViewModel());
   }
 
   protected virtual bool CanAddVisual()
@@ -583,7 +583,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
         };
 
     Shell.ShowInput("New Visual", "Select a new visual:", "The visual type is required.",
-      selectionViewModel: selectionViewModel);
+      promptViewModel: selectionViewModel);
 
     if (selectionViewModel.Accepted) {
       var visual = selectionViewModel.SelectedItem!.Create(null);
@@ -606,7 +606,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
     var selectionViewModel = new ConditionPromptViewModel(this);
 
     Shell.ShowInput("New Condition", "Select a new condition:", "The condition type is required.",
-      selectionViewModel: selectionViewModel);
+      promptViewModel: selectionViewModel);
 
     if (selectionViewModel.Accepted) {
       // The chosen type is expected to create a condition view model; if it does not, the
@@ -622,7 +622,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
     var selectionViewModel = new ConditionPromptViewModel(this);
 
     Shell.ShowInput("New Condition", "Select a new condition:", "The condition type is required.",
-      selectionViewModel: selectionViewModel);
+      promptViewModel: selectionViewModel);
 
     if (selectionViewModel.Accepted) {
       var condition = selectionViewModel.SelectedType!.Create(null) as IResourceViewModel<alnevan.galnelio.hub.condition.Condition>;
