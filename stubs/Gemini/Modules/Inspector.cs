@@ -94,6 +94,18 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
+        /// <summary>
+        /// A callback that adds its editors to the group without giving the builder back.
+        /// </summary>
+        public TBuilder WithCollapsibleGroup(string name, Action<CollapsibleGroupBuilder> callback)
+        {
+            return WithCollapsibleGroup(name, g =>
+            {
+                callback(g);
+                return g;
+            });
+        }
+
         public TBuilder WithCollapsibleGroup(string name, Func<CollapsibleGroupBuilder, CollapsibleGroupBuilder> callback)
         {
             var existing = _inspectors.OfType<CollapsibleGroupViewModel>().FirstOrDefault(g => g.Name == name);
@@ -413,6 +425,14 @@ namespace Gemini.Modules.Inspector.Inspectors
                 };
             }
             return this;
+        }
+
+        /// <summary>
+        /// Without a property named, any change of the instance checks the condition again.
+        /// </summary>
+        public IEditor WithVisibilityConditional<TViewModel>(Func<bool> condition, TViewModel instance)
+        {
+            return WithVisibilityConditional(condition, instance, null);
         }
 
         public IEditor WithVisibilityConditional<TViewModel>(Func<bool> condition, TViewModel instance, Expression<Func<TViewModel, object>> propertyExpression)

@@ -458,7 +458,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
 
     TreeMenuItems.Add(
       new TreeItemMenuViewModel {
-        Name = nameof(Remove),
+        Name = "Remove",
         Label = "Remove",
         CanExecuteAction = () => ParentViewModel.CanRemoveChild(this),
         ExecuteAction = () => ParentViewModel.Children.Remove(this)
