@@ -91,16 +91,6 @@ namespace ICSharpCode.AvalonEdit
 
         public event MouseEventHandler MouseHover;
 
-        public void Copy()
-        {
-            _box.Copy();
-        }
-
-        public void Paste()
-        {
-            _box.Paste();
-        }
-
         public TextArea TextArea { get; }
 
         public TextDocument Document
