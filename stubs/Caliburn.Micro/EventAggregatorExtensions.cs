@@ -1,4 +1,4 @@
-// Stand-in for the synchronous publishing and subscribing calls of Caliburn.Micro's WPF part that kBuilder calls;
+// Stand-in for the synchronous publishing calls of Caliburn.Micro's WPF part that kBuilder calls;
 // each one publishes through the served Caliburn.Micro.Core aggregator on the named thread.
 using System.Threading;
 using System.Threading.Tasks;
@@ -20,14 +20,6 @@ namespace Caliburn.Micro
         public static void PublishOnBackgroundThread(this IEventAggregator eventAggregator, object message)
         {
             _ = eventAggregator.PublishOnBackgroundThreadAsync(message);
-        }
-
-        /// <summary>
-        /// The WPF-era subscription: the subscriber's handlers run on the publishing thread.
-        /// </summary>
-        public static void Subscribe(this IEventAggregator eventAggregator, object subscriber)
-        {
-            eventAggregator.SubscribeOnPublishedThread(subscriber);
         }
     }
 }

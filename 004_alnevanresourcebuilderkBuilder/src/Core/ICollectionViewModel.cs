@@ -9,6 +9,8 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
         bool IsSortedCollection { get; set; }
 
+        System.Uri IconSource { get; set; }
+
         OwnerObservableCollection<TreeItemMenuViewModel> TreeMenuItems { get; }
     }
 }

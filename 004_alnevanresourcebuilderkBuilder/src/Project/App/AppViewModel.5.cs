@@ -407,7 +407,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             if (!string.IsNullOrEmpty(name))
             {
                 // New app groups always start with enterprise scope.
-                AppGroups.Children.Add(new AppGroupViewModel(new alnevan.galnelio.app.AppGroup { Name = name, AppScope = AppScope.Enterprise}));
+                AppGroups.Children.Add(new AppGroupViewModel(new alnevan.galnelio.app.AppGroup { Name = name, AppScope = alnevan.galnelio.app.AppScope.Enterprise}));
             }
         }
 

@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.query;
+using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Core.Dynamic;
 using alnevan.resourcebuilder.kBuilder.Inspectors;
 using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 using System;
 using System.Linq.Expressions;
 using alnevan.galnelio.hub.definition;

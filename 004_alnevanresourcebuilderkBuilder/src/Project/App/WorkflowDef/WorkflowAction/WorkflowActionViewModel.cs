@@ -22,7 +22,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActio
         {
             // Sorting is off so activities keep their stored order, which the tree then shows as
             // they appear in Activities.
-            WorkflowActivities = new ResourceCollectionViewModel<WorkflowActivity.WorkflowActivityViewModel, Activity>("WorkflowActivity.png", resource: Resource.Activities, (a) => new WorkflowActivity.WorkflowActivityViewModel(a))
+            WorkflowActivities = new ResourceCollectionViewModel<WorkflowActivity.WorkflowActivityViewModel, Activity>("WorkflowActivity.png", Resource.Activities, (a) => new WorkflowActivity.WorkflowActivityViewModel(a))
             {
                 DisplayName = "Activities",
                 IsSortedCollection = false

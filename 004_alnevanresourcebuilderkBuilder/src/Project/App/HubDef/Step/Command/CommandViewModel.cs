@@ -629,7 +629,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.Command
             {
                 // Passing null asks the chosen condition type to create a fresh condition; the
                 // setter then links it into the resource.
-                var condition = conditionPrompt.SelectedType.Create(null);
+                var condition = (IResourceViewModel<alnevan.galnelio.hub.condition.Condition>)conditionPrompt.SelectedType.Create(null);
                 condition.DisplayName = "Enabled When";
                 EnabledWhen = condition;
             }
@@ -650,7 +650,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.Command
             Shell.ShowInput("New Condition", "Select a new condition:", "The condition type is required.", null, conditionPrompt);
             if (conditionPrompt.Accepted)
             {
-                var condition = conditionPrompt.SelectedType.Create(null);
+                var condition = (IResourceViewModel<alnevan.galnelio.hub.condition.Condition>)conditionPrompt.SelectedType.Create(null);
                 condition.DisplayName = "Visible When";
                 VisibleWhen = condition;
             }

@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.TaskDef
 {
     using Converters;

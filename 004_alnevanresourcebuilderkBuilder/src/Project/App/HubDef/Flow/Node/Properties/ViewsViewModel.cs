@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 using System.Threading.Tasks;
 using System.Threading;
 using alnevan.resourcebuilder.kBuilder.Core;

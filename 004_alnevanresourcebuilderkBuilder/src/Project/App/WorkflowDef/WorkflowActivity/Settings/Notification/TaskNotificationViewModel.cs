@@ -56,9 +56,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
             // Participants is not given a default here; it is passed to the collection view model
             // as it stands.
             Participants = new ResourceCollectionViewModel<MessageParticipantViewModel, galnelio.messaging.MessageParticipant>(
-                iconName: "MessageParticipant.png",
-                resource: Resource.Participants,
-                createViewModel: (p) => new MessageParticipantViewModel(p))
+                "MessageParticipant.png",
+                Resource.Participants,
+                (p) => new MessageParticipantViewModel(p))
             {
                 DisplayName = "Participants"
             };
