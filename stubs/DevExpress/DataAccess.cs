@@ -28,11 +28,7 @@ namespace DevExpress.DataAccess.Json
 
     public class CustomJsonSource : JsonSourceBase
     {
-        public string Json { get; set; }
-
-        public CustomJsonSource()
-        {
-        }
+        public string Json { get; }
 
         public CustomJsonSource(string json)
         {
@@ -47,11 +43,7 @@ namespace DevExpress.DataAccess.Json
 
     public class UriJsonSource : JsonSourceBase
     {
-        public Uri Uri { get; set; }
-
-        public UriJsonSource()
-        {
-        }
+        public Uri Uri { get; }
 
         public UriJsonSource(Uri uri)
         {
@@ -132,35 +124,16 @@ namespace DevExpress.DataAccess.DataFederation
 
         public string DataMember { get; set; }
 
-        public Source()
-        {
-        }
-
         public Source(string name, object dataSource)
-            : this(name, dataSource, null)
-        {
-        }
-
-        public Source(string name, object dataSource, string dataMember)
         {
             Name = name;
             DataSource = dataSource;
-            DataMember = dataMember;
         }
-    }
-
-    public class SourceNodeCollection : Collection<Source>
-    {
     }
 
     public enum FederationConditionType
     {
-        Equal,
-        NotEqual,
-        Greater,
-        GreaterOrEqual,
-        Less,
-        LessOrEqual
+        Equal
     }
 
     public class FederationRelationColumnInfo
@@ -258,7 +231,7 @@ namespace DevExpress.DataAccess.DataFederation
     /// <summary>Joins several named sources; a report's DataMember names the query (and source) it reads.</summary>
     public class FederationDataSource : DataComponentBase
     {
-        public SourceNodeCollection Sources { get; } = new SourceNodeCollection();
+        public Collection<Source> Sources { get; } = new Collection<Source>();
 
         public FederationDataSource()
         {
@@ -269,31 +242,12 @@ namespace DevExpress.DataAccess.DataFederation
 
         public List<FederationMasterDetailInfo> Relations { get; } = new List<FederationMasterDetailInfo>();
 
-        /// <summary>The queries' names with the columns each reads, as of the last RebuildResultSchema.</summary>
-        public IReadOnlyDictionary<string, string[]> ResultSchema { get; private set; } = new Dictionary<string, string[]>();
+        /// <summary>The names of the queries the federation returns, as of the last RebuildResultSchema.</summary>
+        public IReadOnlyList<string> ResultSchema { get; private set; } = new List<string>();
 
-        /// <summary>Reads each query's columns from its source: a JSON source's schema or an object source's type.</summary>
         public void RebuildResultSchema()
         {
-            var schema = new Dictionary<string, string[]>();
-            foreach (var query in Queries)
-            {
-                schema[query.ActualName ?? string.Empty] = query.Sources.SelectMany(columnsOf).Distinct().ToArray();
-            }
-            ResultSchema = schema;
-        }
-
-        private static IEnumerable<string> columnsOf(Source source)
-        {
-            switch (source.DataSource)
-            {
-                case Json.JsonDataSource json when json.Schema != null:
-                    return json.Schema.Nodes.Where(n => n.Selected).Select(n => n.Name);
-                case ObjectBinding.ObjectDataSource objects when objects.DataSource is Type type:
-                    return type.GetProperties().Select(p => p.Name);
-                default:
-                    return Enumerable.Empty<string>();
-            }
+            ResultSchema = Queries.Select(q => q.ActualName).ToList();
         }
     }
 }
