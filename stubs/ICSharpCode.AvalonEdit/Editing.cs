@@ -76,6 +76,28 @@ namespace ICSharpCode.AvalonEdit
 
         public TextArea TextArea { get; }
 
+        public Brush LineNumbersForeground { get; set; } = Brushes.Gray;
+
+        public void Copy()
+        {
+            _box.Copy();
+        }
+
+        public void Paste()
+        {
+            _box.Paste();
+        }
+
+        public void ScrollToVerticalOffset(double offset)
+        {
+            _box.ScrollToVerticalOffset(offset);
+        }
+
+        public void ScrollToHorizontalOffset(double offset)
+        {
+            _box.ScrollToHorizontalOffset(offset);
+        }
+
         public TextDocument Document
         {
             get => TextArea.Document;

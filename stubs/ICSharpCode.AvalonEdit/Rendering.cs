@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.TextFormatting;
@@ -130,6 +131,11 @@ namespace ICSharpCode.AvalonEdit.Rendering
         public VisualLine GetVisualLineFromVisualTop(double visualTop)
         {
             return null;
+        }
+
+        public VisualLine GetVisualLine(int documentLineNumber)
+        {
+            return VisualLines.FirstOrDefault(l => l.FirstDocumentLine?.LineNumber == documentLineNumber);
         }
 
         internal void SetScrollOffset(double horizontal, double vertical)

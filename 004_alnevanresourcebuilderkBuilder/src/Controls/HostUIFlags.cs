@@ -6,7 +6,6 @@ using alnevan.resourcebuilder.kBuilder.Core;
 using Caliburn.Micro;
 using Gemini.Framework;
 using Gemini.Framework.Services;
-using alnevan.galnelio.ajax;
 namespace alnevan.resourcebuilder.kBuilder.Controls;
 
 /// <summary>

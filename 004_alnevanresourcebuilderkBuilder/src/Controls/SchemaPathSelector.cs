@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using alnevan.galnelio.reporting.filtering;

@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using AppRepository.Client.Model;
+using Caliburn.Micro;
 using Newtonsoft.Json;
 using alnevan.reporting.ParameterValues;
 using alnevan.galnelio.datasource;
@@ -74,13 +75,14 @@ public partial class SqlDesigner : UserControl, Caliburn.Micro.IHandle<ExecuteSq
     /// Sign-out happens only when the view model is closed, not merely deactivated, so the session
     /// survives switching between tabs.
     /// </summary>
-    private void ViewModelDeactivated(object sender, Caliburn.Micro.DeactivationEventArgs e)
+    private Task ViewModelDeactivated(object sender, Caliburn.Micro.DeactivationEventArgs e)
     {
         if (e.WasClosed)
         {
             ((Core.ViewModel)DataContext).Deactivated -= ViewModelDeactivated;
             SignOut();
         }
+        return Task.CompletedTask;
     }
 
     /// <summary>
@@ -228,7 +230,7 @@ public partial class SqlDesigner : UserControl, Caliburn.Micro.IHandle<ExecuteSq
                         // pageIndex starts at -1, so the pre-increment makes the first request
                         // page 0.
                         fetchRequest.pageIndex = ++pageIndex;
-                        fetchResult = await commandClient.DataSources().Fetch(fetchRequest);
+                        fetchResult = await commandClient.DataSources().Fetch(fetchRequest, CancellationToken.None);
                         foreach (var item in fetchResult.records)
                         {
                             // Row values are taken in the order of the record's attribute
@@ -396,7 +398,7 @@ public partial class SqlDesigner : UserControl, Caliburn.Micro.IHandle<ExecuteSq
     /// Signs in only when there is no prompt yet or its environment is not signed in. Cancelling
     /// sign-in or the parameter prompt aborts the run.
     /// </summary>
-    async void Caliburn.Micro.IHandle<ExecuteSqlEventMessage>.Handle(ExecuteSqlEventMessage message)
+    async Task Caliburn.Micro.IHandle<ExecuteSqlEventMessage>.HandleAsync(ExecuteSqlEventMessage message, CancellationToken cancellationToken)
     {
         if (_projectPromptViewModel == null || _projectPromptViewModel.Environment?.SignedIn != true)
         {
@@ -435,7 +437,7 @@ public partial class SqlDesigner : UserControl, Caliburn.Micro.IHandle<ExecuteSq
     /// <summary>
     /// Opens the environment/project prompt without running the query.
     /// </summary>
-    async void Caliburn.Micro.IHandle<ConfigureSqlEventMessage>.Handle(ConfigureSqlEventMessage message)
+    async Task Caliburn.Micro.IHandle<ConfigureSqlEventMessage>.HandleAsync(ConfigureSqlEventMessage message, CancellationToken cancellationToken)
     {
         await SignIn();
     }

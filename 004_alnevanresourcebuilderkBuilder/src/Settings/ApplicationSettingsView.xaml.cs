@@ -58,12 +58,12 @@ namespace alnevan.resourcebuilder.kBuilder.Settings
 
         public string SettingsPageName
         {
-            get { return Properties.Resources.SettingsPageApplication; }
+            get { return kBuilder.Properties.Resources.SettingsPageApplication; }
         }
 
         public string SettingsPagePath
         {
-            get { return Properties.Resources.SettingsPageEnvironment; }
+            get { return kBuilder.Properties.Resources.SettingsPageEnvironment; }
         }
 
         public int Order
