@@ -2404,6 +2404,12 @@ namespace alnevan.resourcebuilder.kBuilder.Properties {
             }
         }
 
+        internal static string Templates_ApplicationInfoViewModel_ErrorMessage_InvalidApplicationName {
+            get {
+                return ResourceManager.GetString("Templates_ApplicationInfoViewModel_ErrorMessage_InvalidApplicationName", resourceCulture);
+            }
+        }
+
         internal static string TargetActionViewModel {
             get {
                 return ResourceManager.GetString("TargetActionViewModel", resourceCulture);

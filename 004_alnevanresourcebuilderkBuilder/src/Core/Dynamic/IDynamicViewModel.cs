@@ -10,6 +10,8 @@ namespace alnevan.resourcebuilder.kBuilder.Core.Dynamic
     {
         object GetPropertyValue(string name);
 
+        void SetPropertyValue(string name, object value);
+
         DesignerAttribute GetDesigner();
     }
 

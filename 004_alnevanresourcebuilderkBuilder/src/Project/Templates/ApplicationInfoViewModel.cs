@@ -286,13 +286,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates
                 App = new AppViewModel(new alnevan.galnelio.app.App
                 {
                     Name = ApplicationName,
-                    AppScope = AppScope.Partner,
+                    AppScope = AppScope.Partition,
                     Version = 1,
                     Label = "[AppLabel]",
                     Description = "[AppDescription]",
                     IsConfigurable = true,
                     IsShareable = true,
-                    PermissionMode = AppPermissionMode.Secure
+                    PermissionMode = AppPermissionMode.RevokeByDefault
                 });
 
                 IDynamicViewModel launchVm = (IDynamicViewModel)App.Launch;

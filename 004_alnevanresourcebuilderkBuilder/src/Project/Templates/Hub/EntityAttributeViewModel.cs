@@ -17,7 +17,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
     /// Wizard step that edits one attribute of a record type being added; persisted as an
     /// EntityAttribute element and restored in two passes, Hydrate and then AllHydrated.
     /// </summary>
-    public sealed class EntityAttributeViewModel : ViewModel, Shell.ICanNavigationMoveNext, IHandleXml
+    public sealed class EntityAttributeViewModel : ViewModel, ICanNavigationMoveNext, IHandleXml
     {
         #region Fields
 
@@ -361,11 +361,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
 
                 // Only plain value types become built-in entries; link, file, media and layout
                 // kinds are excluded here and links come from the XML file instead.
-                var types = Enum.GetValues( typeof( EntityAttributeDataType ) ).Cast<EntityAttributeDataType>().Where( d => d != EntityAttributeDataType.Entity && d != EntityAttributeDataType.EntityCollection && d != EntityAttributeDataType.File &&
-                        d != EntityAttributeDataType.Control && d != EntityAttributeDataType.DataSource && d != EntityAttributeDataType.Section &&
-                        d != EntityAttributeDataType.Image && d != EntityAttributeDataType.ImageCollection && d != EntityAttributeDataType.FileCollection &&
-                        d != EntityAttributeDataType.Signature && d != EntityAttributeDataType.Location && d != EntityAttributeDataType.Note &&
-                        d != EntityAttributeDataType.Link && d != EntityAttributeDataType.Custom );
+                // Of these kinds galnelio's EntityAttributeDataType holds Entity, File and Image.
+                var types = Enum.GetValues( typeof( EntityAttributeDataType ) ).Cast<EntityAttributeDataType>().Where( d => d != EntityAttributeDataType.Entity && d != EntityAttributeDataType.File &&
+                        d != EntityAttributeDataType.Image );
 
                 foreach ( var type in types )
                 {
@@ -387,7 +385,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                         SelectTemplate = element.Attribute( "SelectTemplate" )?.Value,
                         ItemsDataSource = element.Attribute( "ItemsDataSource" )?.Value,
                         CustomReturnAttribute = element.Attribute( "CustomReturnAttribute" )?.Value,
-                        ReferenceType = element.GetEnum( "ReferenceType", EntityReferenceType.None ),
+                        ReferenceType = element.GetEnum( "ReferenceType", EntityReferenceType.Default ),
                         Cardinality = element.GetEnum<AttributeCardinality>( "Cardinality", AttributeCardinality.OneToOne ),
                         DefaultMode = element.GetEnum( "DefaultMode", alnevan.galnelio.data.DefaultModeType.None ),
                         Scope = element.GetEnum( "Scope", PartitionScope.Domain ),

@@ -228,7 +228,7 @@ public class OptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNaviga
         var vm = GetAncestorViewModel<NavigationPromptViewModel>().GetChildren<AddEntityAttributeViewModel>().First();
         // Both lists are shown only for Link fields, so the two visibility flags always hold the
         // same value after activation. Finish reads them as "the new field is a link".
-        IsLinkedSelectTemplatesVisible = IsLinkedDataSourcesVisible = vm.SelectedDataType == nameof(EntityAttributeDataType.Link);
+        IsLinkedSelectTemplatesVisible = IsLinkedDataSourcesVisible = vm.SelectedDataType == "Link";
         if (IsLinkedSelectTemplatesVisible)
         {
             var app = Shell.ApplicationService.GetAppByName(vm.SelectedLinkedEntityApp);
