@@ -214,7 +214,7 @@ public class AddCostStatusConfigurationViewModel : ViewModel, ICanNavigationMove
             // unit step. First throws if that entity is absent.
             var costItemConfigEntity = addCostUnitsViewModel.AddedEntitySet.GetEntities().First(e => e.EntityDef == "alnevan_Cost.CostUnitConfiguration");
             var costItemStatusConfigEntitySet = new alnevan.galnelio.entity.EntitySet();
-            costItemConfigEntity.AddAttribute("CostItemStatusConfig", EntityAttributeDataType.EntitySet, costItemStatusConfigEntitySet);
+            costItemConfigEntity.AddAttribute("CostItemStatusConfig", EntityAttributeDataType.Entity, costItemStatusConfigEntitySet);
 
             foreach (var costItemStatusConfig in CostItemStatusConfigurations)
             {
@@ -223,7 +223,7 @@ public class AddCostStatusConfigurationViewModel : ViewModel, ICanNavigationMove
                     var costItemStatusConfigEntity =
                         new Entity("alnevan_Cost.CostItemStatusConfig")
                         {
-                            EntityType = EntityType.Normal,
+                            EntityType = EntityType.Default,
                             ClientId = costItemStatusConfig.EntityDef + "_Config_CostItemStatuses_" + status.Name,
                         };
 
@@ -271,12 +271,12 @@ public class AddCostStatusConfigurationViewModel : ViewModel, ICanNavigationMove
                     var costItemStatusEntity =
                         new Entity("alnevan_Cost.CostItemStatus")
                         {
-                            EntityType = EntityType.Normal,
+                            EntityType = EntityType.Default,
                             ClientId = costItemStatusConfig.EntityDef + "_CostItemStatus_" + status.Name,
                         };
 
                     costItemStatusEntity.AddAttribute("Name", EntityAttributeDataType.String, status.Name);
-                    costItemStatusEntity.AddAttribute("Rank", EntityAttributeDataType.Long, (long)status.Rank);
+                    costItemStatusEntity.AddAttribute("Rank", EntityAttributeDataType.Integer, (long)status.Rank);
                     costItemStatusEntity.AddAttribute("IsDefault", EntityAttributeDataType.Boolean, status.IsDefault);
 
                     var costUnitSettingEntitySet = new alnevan.galnelio.entity.EntitySet();
@@ -285,7 +285,7 @@ public class AddCostStatusConfigurationViewModel : ViewModel, ICanNavigationMove
                         var costUnitSetting =
                             new Entity("alnevan_Cost.CostUnitSetting")
                             {
-                                EntityType = EntityType.Normal,
+                                EntityType = EntityType.Default,
                                 ClientId = costItemStatusConfig.EntityDef + "_CostItemStatus_" + status.Name + "_CostUnit_" + costUnit.CostUnitDefinition.CostUnit
                             };
 
@@ -298,21 +298,21 @@ public class AddCostStatusConfigurationViewModel : ViewModel, ICanNavigationMove
                         var costUnitDefinition =
                             new Entity("alnevan_Cost.CostUnitDefinition")
                             {
-                                EntityType = EntityType.Normal,
+                                EntityType = EntityType.Default,
                                 ClientId = costItemStatusConfig.EntityDef + "_CostUnit_" + costUnit.CostUnitDefinition.CostUnit
                             };
 
                         costUnitDefinitionEntitySet.AddEntity(costUnitDefinition);
-                        costUnitSetting.AddAttribute("Definition", EntityAttributeDataType.EntitySet, costUnitDefinitionEntitySet).ReferenceType = EntityReferenceType.BiDirectional;
+                        costUnitSetting.AddAttribute("Definition", EntityAttributeDataType.Entity, costUnitDefinitionEntitySet).ReferenceType = EntityReferenceType.Link;
 
                         costUnitSettingEntitySet.AddEntity(costUnitSetting);
                     }
-                    costItemStatusEntity.AddAttribute("CostUnitSetting", EntityAttributeDataType.EntitySet, costUnitSettingEntitySet);
+                    costItemStatusEntity.AddAttribute("CostUnitSetting", EntityAttributeDataType.Entity, costUnitSettingEntitySet);
 
                     costItemStatusEntitySet.AddEntity(costItemStatusEntity);
                     // Each config entity holds exactly one status, so a type with three statuses
                     // produces three config entities.
-                    costItemStatusConfigEntity.AddAttribute("Status", EntityAttributeDataType.EntitySet, costItemStatusEntitySet);
+                    costItemStatusConfigEntity.AddAttribute("Status", EntityAttributeDataType.Entity, costItemStatusEntitySet);
 
                     costItemStatusConfigEntitySet.AddEntity(costItemStatusConfigEntity);
                 }

@@ -258,7 +258,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddCostStatu
                 Entity costUnitConfigurationEntity = new Entity()
                 {
                     EntityDef = "alnevan_Cost.CostUnitConfiguration",
-                    EntityType = EntityType.Unmanaged,
+                    EntityType = EntityType.Default,
                     ClientId = appName + "_Config_CostUnits",
                 };
 
@@ -267,7 +267,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddCostStatu
 
                 // create cost unit definitions entity set and add to cost unit configuration entity
                 EntitySet costUnitDefinitions = new EntitySet();
-                costUnitConfigurationEntity.AddAttribute("CostUnitDefinitions", EntityAttributeDataType.EntitySet, costUnitDefinitions);
+                costUnitConfigurationEntity.AddAttribute("CostUnitDefinitions", EntityAttributeDataType.Entity, costUnitDefinitions);
 
                 // add cost unit definition entities to cost unit definitions entity set
                 foreach (CostUnitConfiguration configuration in CostUnitConfigurations)
@@ -277,7 +277,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddCostStatu
                     Entity costUnitDefinitionEntity = new Entity()
                     {
                         EntityDef = "alnevan_Cost.CostUnitDefinition",
-                        EntityType = EntityType.Unmanaged,
+                        EntityType = EntityType.Default,
                         ClientId = configuration.EntityDef + "_CostUnit_" + configuration.CostUnit
                     };
 
