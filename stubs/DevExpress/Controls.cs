@@ -15,41 +15,31 @@ namespace DevExpress.XtraReports.UI
 {
     public enum HorizontalAnchorStyles
     {
-        None = 0,
-        Left = 1,
-        Right = 2,
-        Both = 3
+        None,
+        Left,
+        Both
     }
 
     public enum VerticalAnchorStyles
     {
-        None = 0,
-        Top = 1,
-        Bottom = 2,
-        Both = 3
+        None,
+        Top,
+        Both
     }
 
     public enum SummaryRunning
     {
         None,
-        Group,
-        Page,
-        Report
+        Page
     }
 
     public enum SummaryFunc
     {
-        Avg,
-        Count,
-        Sum,
-        Max,
-        Min,
-        Custom
+        Sum
     }
 
     public enum DataBindingMode
     {
-        Bindings,
         Expressions,
         ExpressionsAdvanced
     }
@@ -76,12 +66,6 @@ namespace DevExpress.XtraReports.UI
             item.Parent = _owner;
             base.InsertItem(index, item);
         }
-
-        protected override void SetItem(int index, T item)
-        {
-            item.Parent = _owner;
-            base.SetItem(index, item);
-        }
     }
 
     public class XRControl : Component
@@ -107,8 +91,6 @@ namespace DevExpress.XtraReports.UI
 
         public string AccessibleDescription { get; set; }
 
-        public object Tag { get; set; }
-
         public bool CanGrow { get; set; } = true;
 
         public bool CanShrink { get; set; }
@@ -116,8 +98,6 @@ namespace DevExpress.XtraReports.UI
         public bool AutoWidth { get; set; }
 
         public bool WordWrap { get; set; } = true;
-
-        public bool Visible { get; set; } = true;
 
         public bool LockedInUserDesigner { get; set; }
 
@@ -151,7 +131,7 @@ namespace DevExpress.XtraReports.UI
 
         public DXStringTrimming TextTrimming { get; set; }
 
-        public ExpressionBindingCollection ExpressionBindings { get; set; } = new ExpressionBindingCollection();
+        public Collection<ExpressionBinding> ExpressionBindings { get; } = new Collection<ExpressionBinding>();
 
         public XRCollection<XRControl> Controls { get; }
 
@@ -191,9 +171,9 @@ namespace DevExpress.XtraReports.UI
 
     public class XRPageInfo : XRLabel
     {
-        public PageInfo PageInfo { get; set; } = PageInfo.NumberOfTotal;
+        public PageInfo PageInfo { get; set; }
 
-        public int StartPageNumber { get; set; } = 1;
+        public int StartPageNumber { get; set; }
     }
 
     public class XRPictureBox : XRControl
@@ -272,18 +252,6 @@ namespace DevExpress.XtraReports.UI
     {
     }
 
-    public class TopMarginBand : Band
-    {
-    }
-
-    public class BottomMarginBand : Band
-    {
-    }
-
-    public class ReportHeaderBand : Band
-    {
-    }
-
     public class PageHeaderBand : Band
     {
     }
@@ -294,10 +262,6 @@ namespace DevExpress.XtraReports.UI
     }
 
     public class DetailBand : Band
-    {
-    }
-
-    public class GroupFooterBand : Band
     {
     }
 
