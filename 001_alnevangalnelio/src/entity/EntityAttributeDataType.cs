@@ -198,6 +198,10 @@ namespace alnevan.galnelio.entity
         Enumeration,
         EntitySet,
         Variant,
-        Classification
+        Classification,
+        // The measure and wide-integer types kBuilder's report designer sends as numbers.
+        Length,
+        Ratio,
+        LongInteger
     }
 }
