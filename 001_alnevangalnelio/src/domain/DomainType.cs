@@ -30,6 +30,13 @@ namespace alnevan.galnelio.domain
         /// </summary>
         Contact,
 
+        // The kinds kBuilder's domain prompts leave out.
+        System,
+        Work,
+        Claims,
+        Portal,
+        Infrastructure,
+        Invalid,
         /// <summary>
         /// Domains kBuilder's sign-in leaves out of the domain list: an application's own domain
         /// and a stub.

@@ -182,6 +182,23 @@ namespace alnevan.galnelio.entity
         ShortText,
         RecordIdentity,
         OscSlotPosting,
+
+        // The names kBuilder's designers read.
+        Template,
+        EntityLink,
+        Alias,
+        Memo,
+        Raw,
+        Numeric,
+        Reference,
+        Int,
+        Float,
+        Decimal,
+        Money,
+        Enumeration,
+        EntitySet,
+        Variant,
+        Classification,
         // The measure and wide-integer types kBuilder's report designer sends as numbers.
         Length,
         Ratio,

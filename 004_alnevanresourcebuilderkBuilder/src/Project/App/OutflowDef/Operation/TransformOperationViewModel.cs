@@ -94,7 +94,7 @@ public class TransformOperationViewModel : OperationViewModel
     }
 
     [DisplayName("Entity Source")]
-    public TransformEntitySource EntitySource
+    public string EntitySource
     { 
         get => Resource.EntitySource;
         set 
@@ -234,7 +234,7 @@ public class TransformOperationViewModel : OperationViewModel
         Attributes.Children.Add(new TransformOperationAttributeViewModel(new()
         {
             Name = name,
-            DataType = galnelio.entity.EntityAttributeDataType.STRING
+            DataType = galnelio.entity.EntityAttributeDataType.String
         }));
     }
 
