@@ -9,9 +9,9 @@ namespace PlatformService
     /// <summary>
     /// Keeps what the commands save, per domain and feature, and answers the commands that read it.
     /// A command "Feature.SaveX" (Set, Update, Add, Create) keeps each XML element among its
-    /// parameters, in place of a kept element of the same name with the same key attributes. A
-    /// command "Feature.GetX" (List, Find) answers with the kept elements of the feature whose
-    /// attributes match its plain parameters; "Feature.DeleteX" (Remove) drops them. Other
+    /// parameters, in place of a kept element of the same name with the same key attributes, and
+    /// answers with them. A command "Feature.GetX" (List, Find) answers with the kept elements of
+    /// the feature whose attributes match its plain parameters; "Feature.DeleteX" (Remove) drops them. Other
     /// commands are accepted and change nothing. Sign-in, entity saves and data gets are not served.
     /// </summary>
     public class PlatformStore
@@ -94,7 +94,8 @@ namespace PlatformService
                         kept.RemoveAll(k => k.Name == element.Name && sameKey(k, element));
                         kept.Add(element);
                     }
-                    result.Add(new XElement("ResultXml"));
+                    // The saved items come back, as the controllers rebuild what they saved from the reply.
+                    result.Add(new XElement("ResultXml", xmlValues.Select(e => new XElement(e))));
                 }
                 else if (GetVerbs.Any(verb.StartsWith))
                 {
