@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.Xpf.Bars and DevExpress.Xpf.Docking.VisualElements: only the members kBuilder calls
-// (the click arguments of a bar item, the two contents of a split layout panel). Nothing is drawn.
+// (a bar button that raises ItemClick, the click arguments of a bar item, the two contents of a split layout
+// panel). Nothing is drawn.
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,6 +14,20 @@ namespace DevExpress.Xpf.Bars
         }
 
         public object Item { get; }
+    }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    /// <summary>A button of a bar: a click raises ItemClick with this item.</summary>
+    public class BarButtonItem : Button
+    {
+        public event ItemClickEventHandler ItemClick;
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+        }
     }
 }
 

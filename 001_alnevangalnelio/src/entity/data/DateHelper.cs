@@ -572,6 +572,10 @@ namespace alnevan.galnelio.entity.data
                     // Use 'D' format, customized for culture
                     return formatDateTime(dateTime, culture, "D");
 
+                case DateTimeFormat.LongTime:
+                    // Use 'T' format, customized for culture
+                    return formatDateTime(dateTime, culture, "T");
+
                 default:
                     // Use 'g' format, customized for culture
                     return formatDateTime(dateTime, culture, "g");
@@ -648,7 +652,8 @@ namespace alnevan.galnelio.entity.data
             DateShort,          // 6/15/2009
             DateLong,           // Monday, June 15, 2009
             DateTimeShort,      // 6/15/2009 1:45 PM
-            TimeShort           // 1:45 PM
+            TimeShort,          // 1:45 PM
+            LongTime            // 1:45:30 PM
         }
 
         private static class DateTimeFormatString

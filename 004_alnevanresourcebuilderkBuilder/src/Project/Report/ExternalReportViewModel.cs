@@ -38,6 +38,31 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report
 
         #endregion
 
+        #region Construction
+
+        /// <summary>
+        /// The report keeps an app of its own name that holds its references and data sources, so
+        /// the designers that look up an app find them; the report's references are a collection
+        /// of its app refs, and its menus offer the commands below.
+        /// </summary>
+        public ExternalReportViewModel(ExternalReport externalReport) : base(externalReport)
+        {
+            _app = new AppViewModel(new alnevan.galnelio.app.App { Name = externalReport.Name() });
+
+            var references = new ResourceCollectionViewModel<ReferenceViewModel, ExternalAppRef>("Reference.png", externalReport.AppRefs(), r => new ReferenceViewModel(r), addResource: (r, i) => externalReport.AppRef(r));
+            references.DisplayName = "References";
+            References = references;
+            References.TreeMenuItems.Add(new TreeItemMenuViewModel { Label = "Add Repository References...", ExecuteAction = AddRepoReference });
+            References.TreeMenuItems.Add(new TreeItemMenuViewModel { Label = "Add Domain References...", ExecuteAction = AddDomainReferences });
+            Children.Add(References);
+            References.Children.CollectionChanged += ReferencesChanged;
+            this.GetCollection<IResourceViewModel<DataSourceBase>>("DataSources")?.Children.CollectionChanged += DataSourcesChanged;
+
+            TreeMenuItems.Add(new TreeItemMenuViewModel { Label = "Export to RPT...", ExecuteAction = ExportRPT });
+        }
+
+        #endregion
+
         #region Private
 
         /// <summary>

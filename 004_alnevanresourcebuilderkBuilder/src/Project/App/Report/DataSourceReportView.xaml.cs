@@ -310,7 +310,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 // if they are here - we just want the result json to pass to the report directly
                 _useJsonDataSource = true;
 
-                var dataSourceParameters = dataSourceReport.GetAllDataSources().GetDataSourcesParameters(out bool hadConflicts);
+                var dataSourceParameters = DataSourceHelper.GetDataSourcesParameters(dataSourceReport.GetAllDataSources(), out bool hadConflicts);
                 if (hadConflicts)
                 {
                     IoC.Get<ShellViewModel>().ShowError(
@@ -493,7 +493,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 using (var busy = IoC.Get<UIService>().SetBusy())
                 {
                     var dataSourcePairs= dataSourceReport.SyncDataSources(_document, _document!.Report);
-                    var dataSourceParameters = dataSourcePairs.Select(dsp => dsp.Item1).GetDataSourcesParameters(out bool hadConflicts);
+                    var dataSourceParameters = DataSourceHelper.GetDataSourcesParameters(dataSourcePairs.Select(dsp => dsp.Item1), out bool hadConflicts);
                     if (hadConflicts)
                     {
                         IoC.Get<ShellViewModel>().ShowError(
@@ -549,7 +549,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 schemaObject.Nodes.Add(new DataSourceSchemaAttribute
                 {
                     Name = "ImageData",
-                    Type = DataSourceSchemaAttributeType.ImageData
+                    Type = DataSourceSchemaAttributeType.Image
                 });
             }
             // OfType creates a lazy view. The ImageData attribute added above is not a
