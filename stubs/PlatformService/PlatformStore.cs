@@ -9,10 +9,11 @@ namespace PlatformService
     /// <summary>
     /// Keeps what the commands save, per domain and feature, and answers the commands that read it.
     /// A command "Feature.SaveX" (Set, Update, Add, Create) keeps each XML element among its
-    /// parameters, in place of a kept element of the same name with the same key attributes, and
-    /// answers with them. A command "Feature.GetX" (List, Find) answers with the kept elements of
-    /// the feature whose attributes match its plain parameters; "Feature.DeleteX" (Remove) drops them. Other
-    /// commands are accepted and change nothing. Sign-in, entity saves and data gets are not served.
+    /// parameters, with the save's plain parameters, in place of a kept element of the same name
+    /// with the same key attributes and plain parameters, and answers with them. A command
+    /// "Feature.GetX" (List, Find) answers with the kept elements of the feature whose attributes
+    /// (or saved plain parameters) match its plain parameters; "Feature.DeleteX" (Remove) drops
+    /// them. Other commands are accepted and change nothing. Sign-in, entity saves and data gets are not served.
     /// </summary>
     public class PlatformStore
     {
@@ -91,7 +92,9 @@ namespace PlatformService
                 {
                     foreach (var element in xmlValues)
                     {
-                        kept.RemoveAll(k => k.Name == element.Name && sameKey(k, element));
+                        // The save's plain parameters (an app and data key, say) are kept with the element.
+                        element.AddAnnotation(filter);
+                        kept.RemoveAll(k => k.Name == element.Name && sameKey(k, element) && matches(k, filter));
                         kept.Add(element);
                     }
                     // The saved items come back, as the controllers rebuild what they saved from the reply.
@@ -122,12 +125,17 @@ namespace PlatformService
             return keys.All(a => (string)kept.Attribute(a.Name) == a.Value);
         }
 
-        /// <summary>A kept element matches where each parameter it also holds, as an attribute or child, has the same value.</summary>
+        /// <summary>
+        /// A kept element matches where each parameter it also holds, as an attribute or child or
+        /// among the plain parameters of its save, has the same value.
+        /// </summary>
         private static bool matches(XElement kept, Dictionary<string, string> filter)
         {
+            var saved = kept.Annotation<Dictionary<string, string>>();
             foreach (var parameter in filter)
             {
-                var held = (string)kept.Attribute(parameter.Key) ?? (string)kept.Element(parameter.Key);
+                var held = (string)kept.Attribute(parameter.Key) ?? (string)kept.Element(parameter.Key)
+                    ?? (saved != null && saved.TryGetValue(parameter.Key, out var value) ? value : null);
                 if (held != null && !string.Equals(held, parameter.Value, StringComparison.OrdinalIgnoreCase))
                 {
                     return false;
