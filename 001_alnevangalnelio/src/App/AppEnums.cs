@@ -36,7 +36,8 @@ public enum AppPermissionMode
     Unknown,
     GrantByDefault,
     Ignore,
-    RevokeByDefault
+    RevokeByDefault,
+    LicenseBased
 }
 
 /// <summary>
@@ -145,7 +146,11 @@ public enum AppScope
     /// At domain level, read and write data from partition data.
     /// Support domain, partition.
     /// </summary>
-    Partition
+    Partition,
+    /// <summary>
+    /// App group behavior: the scope new app groups start with.
+    /// </summary>
+    Enterprise
 }
 
 /// <summary>
@@ -260,6 +265,11 @@ public enum ProductDeliveryType : byte
     /// No specific delivery method.
     /// </value>
     None = 2,
+
+    /// <value>
+    /// Installed from kBuilder for development.
+    /// </value>
+    Development = 3,
 }
 
 /// <summary>

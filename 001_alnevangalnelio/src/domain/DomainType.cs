@@ -28,6 +28,20 @@ namespace alnevan.galnelio.domain
         /// <summary>
         /// A contact domain.
         /// </summary>
-        Contact
+        Contact,
+
+        // The kinds kBuilder's domain prompts leave out.
+        System,
+        Work,
+        Claims,
+        Portal,
+        Infrastructure,
+        Invalid,
+        /// <summary>
+        /// Domains kBuilder's sign-in leaves out of the domain list: an application's own domain
+        /// and a stub.
+        /// </summary>
+        Application,
+        Stub
     }
 }

@@ -181,6 +181,27 @@ namespace alnevan.galnelio.entity
         NVarChar,
         ShortText,
         RecordIdentity,
-        OscSlotPosting
+        OscSlotPosting,
+
+        // The names kBuilder's designers read.
+        Template,
+        EntityLink,
+        Alias,
+        Memo,
+        Raw,
+        Numeric,
+        Reference,
+        Int,
+        Float,
+        Decimal,
+        Money,
+        Enumeration,
+        EntitySet,
+        Variant,
+        Classification,
+        // The measure and wide-integer types kBuilder's report designer sends as numbers.
+        Length,
+        Ratio,
+        LongInteger
     }
 }

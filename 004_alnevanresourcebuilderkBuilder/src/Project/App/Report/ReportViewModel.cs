@@ -20,7 +20,6 @@ using GrpcDotNetNamedPipes;
 using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
 using RemoteWpf;
-using alnevan.galnelio.rules;
 using alnevan.galnelio.data;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.data;
@@ -44,8 +43,7 @@ using alnevan.resourcebuilder.kBuilder.Settings;
 using alnevan.resourcebuilder.kBuilder.Shell;
 using AttributeViewModel = alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select.AttributeViewModel;
 using Caliburn.Micro;
-using IDataAdapter = alnevan.resourcebuilder.kBuilder.Core.Data.IDataAdapter;
-using static alnevan.galnelio.entity.constants.UIConstantNames;
+using CurrencyFormatType = alnevan.galnelio.entity.data.CurrencyFormatType;
 using static alnevan.resourcebuilder.kBuilder.Core.ForceCloseContext;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.reporting;
@@ -142,7 +140,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             /// Every handler in this class checks DestinationId, because all report tabs publish
             /// these messages to the same aggregator.
             /// </summary>
-            async void IHandle<LoadReportEventMessage>.Handle(LoadReportEventMessage message)
+            async Task IHandle<LoadReportEventMessage>.HandleAsync(LoadReportEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -150,7 +148,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<GenerateDataSourceEventMessage>.Handle(GenerateDataSourceEventMessage message)
+            async Task IHandle<GenerateDataSourceEventMessage>.HandleAsync(GenerateDataSourceEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -158,7 +156,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<GenerateEntityAttributesEventMessage>.Handle(GenerateEntityAttributesEventMessage message)
+            async Task IHandle<GenerateEntityAttributesEventMessage>.HandleAsync(GenerateEntityAttributesEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -166,7 +164,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<AddEntityAttributeEventMessage>.Handle(AddEntityAttributeEventMessage message)
+            async Task IHandle<AddEntityAttributeEventMessage>.HandleAsync(AddEntityAttributeEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -174,7 +172,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 }
             }
 
-            async void IHandle<ShutdownEventMessage>.Handle(ShutdownEventMessage message)
+            async Task IHandle<ShutdownEventMessage>.HandleAsync(ShutdownEventMessage message, CancellationToken cancellationToken)
             {
                 if (message.Info.DestinationId == _reportVM.ReportId)
                 {
@@ -456,20 +454,20 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             GenerateDataSourceEventMessage message = new GenerateDataSourceEventMessage
             {
                 Name = dsName,
-                CurrencyFormat = CurrencyFormat,
+                CurrencyFormat = (RemoteWpf.CurrencyFormatType)CurrencyFormat,
                 Info = new EventMessageInfo { }
             };
 
             DataSourceViewModel dsVM = new DataSourceViewModel(new alnevan.galnelio.data.DataSource { Name = dsName });
             dsVM.From.EntityDef = entityDefName;
-            dsVM.From.Type = FromSourceType.EntityDef;
+            dsVM.From.Type = FromSourceType.Entity;
             dsVM.From.Name = entityDefName;
             dsVM.From.Alias = dsName;
 
             foreach (var attribute in Shell.ApplicationService.GetAllAttributesForEntityDef(this.App.Resource, entityDefName).OrderBy(a => a.Name))
             {
                 var attributeName = attribute.Name;
-                if (attribute.DataType == alnevan.galnelio.entity.EntityAttributeDataType.EntityAdapter)
+                if (attribute.DataType == alnevan.galnelio.entity.EntityAttributeDataType.Entity)
                 {
                     // Entity adapter attributes are exposed through their ShortLabel sub-field,
                     // not the raw value.
@@ -500,7 +498,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     Type = alnevan.galnelio.condition.ConditionalType.Where,
                     Operator = alnevan.galnelio.condition.OperatorType.Equals,
                     Parameter = "EntityId",
-                    DataType = alnevan.galnelio.entity.EntityAttributeDataType.GUID
+                    DataType = alnevan.galnelio.entity.EntityAttributeDataType.Guid
                 });
             }
             this.DataSources.Children.Add(dsVM);
@@ -523,7 +521,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             }
 
             var linkedAppName = ObjectNameHelper.GetAppNameFromRefValue(ead.LinkedEntityDefName);
-            return ead != null && ead.DataType == alnevan.galnelio.entity.EntityAttributeDataType.EntityAdapter && this.App.AppListIncludingSelf.Any(a => a == linkedAppName);
+            return ead != null && ead.DataType == alnevan.galnelio.entity.EntityAttributeDataType.Entity && this.App.AppListIncludingSelf.Any(a => a == linkedAppName);
         }
 
         public void GenerateEntityAttributes(AttributeViewModel attribute)
@@ -548,10 +546,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 {
                     Info = new EventMessageInfo { DestinationId = this.ReportId },
                     AttributeName = ead.Name,
-                    Cardinality = ead.Cardinality,
+                    Cardinality = (RemoteWpf.Cardinality)ead.Cardinality,
                     LinkedEntityDefName = ead.LinkedEntityDefName,
                     ParentEntityDef = resolved.Item1,
-                    CurrencyFormat = CurrencyFormat,
+                    CurrencyFormat = (RemoteWpf.CurrencyFormatType)CurrencyFormat,
                 };
                 foreach (var adpadtorAttribute in attributes)
                 {
@@ -586,7 +584,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         /// together with that attribute. It stops early, with the attribute as null, when a name is
         /// not found.
         /// </summary>
-        public (string, EntityDefAttribute) ResolveAttribute(AttributeViewModel attribute)
+        public (string parentEntityDef, EntityDefAttribute attribute) ResolveAttribute(AttributeViewModel attribute)
         {
             var attributeParent = attribute.GetThisAndAncestors().Where(vm => !(vm is ICollectionViewModel)).TakeWhile(vm => vm != this).Reverse();
             // The first view model that is not a collection, below this report, must be a
@@ -605,7 +603,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 {
                     break;
                 }
-                if (ead.DataType != alnevan.galnelio.entity.EntityAttributeDataType.EntityAdapter)
+                if (ead.DataType != alnevan.galnelio.entity.EntityAttributeDataType.Entity)
                 {
                     break;
                 }
@@ -1037,10 +1035,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         /// When the application closes, the pipe server is disposed even if the tab was never
         /// closed.
         /// </summary>
-        void IHandle<ClosingEventMessage>.Handle(ClosingEventMessage message)
+        Task IHandle<ClosingEventMessage>.HandleAsync(ClosingEventMessage message, CancellationToken cancellationToken)
         {
             _server?.Dispose();
             _server = null;
+            return Task.CompletedTask;
         }
 
         private async void ImportMRT()
@@ -1170,7 +1169,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             switch (attributeDataType)
             {
                 case alnevan.galnelio.entity.EntityAttributeDataType.Length:
-                case alnevan.galnelio.entity.EntityAttributeDataType.Percent:
+                case alnevan.galnelio.entity.EntityAttributeDataType.Percentage:
                     dataType = DataType.Double;
                     break;
 
@@ -1213,26 +1212,26 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             }
         }
 
-        void IHandle<SaveEventMessage>.Handle(SaveEventMessage message)
+        Task IHandle<SaveEventMessage>.HandleAsync(SaveEventMessage message, CancellationToken cancellationToken)
         {
             if(message.App == this.App)
                 Save();
+            return Task.CompletedTask;
         }
 
         ViewModel ICloneableViewModel.Clone(ViewModel parent)
         {
-            // The clone copies the resource without reloading the config file. It gets no process,
-            // path or report id.
-            var reportResource = new alnevan.galnelio.report.Report(this.Resource, loadConfigFile: false);
+            // The clone copies the resource with new keys. It gets no process, path or report id.
+            var reportResource = new alnevan.galnelio.report.Report(this.Resource, copyKeys: false);
             var reportVM = new ReportViewModel(reportResource);
 
             return reportVM;
         }
 
-        void IHandle<RemoteWpf.ReportModifiedEventMessage>.Handle(ReportModifiedEventMessage message)
+        Task IHandle<RemoteWpf.ReportModifiedEventMessage>.HandleAsync(ReportModifiedEventMessage message, CancellationToken cancellationToken)
         {
             if (message.Info.SourceId != this.ReportId)
-                return;
+                return Task.CompletedTask;
 
             IsDirty = true;
 
@@ -1246,6 +1245,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             EnsureXmlData();
             Resource.DesignerData.Xml.Value = message.Content;
             OnViewModelChanged();
+            return Task.CompletedTask;
         }
     }
 }

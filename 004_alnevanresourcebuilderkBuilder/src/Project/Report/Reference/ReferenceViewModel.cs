@@ -5,6 +5,7 @@ using alnevan.resourcebuilder.kBuilder.Helpers;
 using alnevan.resourcebuilder.kBuilder.Services;
 using System;
 using System.ComponentModel;
+using Caliburn.Micro;
 
 namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference;
 
@@ -124,7 +125,7 @@ public class ReferenceViewModel : ResourceViewModel<ExternalAppRef>, Caliburn.Mi
     /// <summary>
     /// Matches by name only; unloaded clears the app, any other event type sets it and revalidates.
     /// </summary>
-    public void Handle(AppLoadEventMessage message)
+    public System.Threading.Tasks.Task HandleAsync(AppLoadEventMessage message, System.Threading.CancellationToken cancellationToken)
     {
         if (message.App.Name == this.Name)
         {
@@ -140,5 +141,6 @@ public class ReferenceViewModel : ResourceViewModel<ExternalAppRef>, Caliburn.Mi
 
             this.NotifyOfPropertyChange(() => IconSource);
         }
+        return System.Threading.Tasks.Task.CompletedTask;
     }
 }

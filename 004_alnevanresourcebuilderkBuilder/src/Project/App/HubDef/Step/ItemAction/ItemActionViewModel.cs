@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Gemini.Modules.Inspector;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition;
-using alnevan.galnelio.hub.reporting;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
@@ -289,8 +288,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.ItemAction
 				"Select a new condition:",
 				"The condition type is required.",
 				validation: null,
-				model: prompt,
-				button: null);
+				promptViewModel: prompt);
 
 			if (prompt.Accepted)
 			{
@@ -309,8 +307,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.ItemAction
 				"Select a new condition:",
 				"The condition type is required.",
 				validation: null,
-				model: prompt,
-				button: null);
+				promptViewModel: prompt);
 
 			if (prompt.Accepted)
 			{
