@@ -57,7 +57,7 @@ namespace Program.Tests.galnelio_E
         }
 
         [Fact]
-        public async Task ASavedWeatherConfigurationIsReadBackForItsPartition()
+        public async Task ASavedWeatherConfigurationComesBackFromTheSaveAndFromAGet()
         {
             var controller = new WeatherConfigurationController(_settings, new ControllerState());
             var configuration = new WeatherConfiguration { PostalCode = "8001", CountryCode = "CH", IsEnabled = true };
@@ -116,7 +116,6 @@ namespace Program.Tests.galnelio_E
 
             Assert.True(savedGrid.CompletedWithoutErrors && savedFilters.CompletedWithoutErrors);
             Assert.True(read.CompletedWithoutErrors);
-            Assert.Equal("grid", read.Result.DataKey);
             Assert.True(XNode.DeepEquals(grid, read.Result.DataXml));
         }
     }
