@@ -1,16 +1,10 @@
 using System.Linq;
 using System.Text;
 using System.IO;
-using alnevan.galnelio.core;
-using alnevan.galnelio.core.model;
-using alnevan.galnelio.core.queue;
 using alnevan.galnelio.data;
-using alnevan.galnelio.data.message;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.dataview;
-using alnevan.galnelio.propertyview;
 using System.Diagnostics.CodeAnalysis;
-using alnevan.galnelio.ui.content;
 using System.Collections.Generic;
 using System;
 using System.Xml.Linq;
@@ -36,7 +30,6 @@ using alnevan.galnelio.ui.action;
 using alnevan.galnelio.property;
 using System.Text.RegularExpressions;
 using Action = System.Action;
-using alnevan.galnelio.hub.definition.actor;
 using alnevan.galnelio.scheduling;
 
 namespace HubMigration
