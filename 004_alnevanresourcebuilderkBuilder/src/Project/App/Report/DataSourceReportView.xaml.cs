@@ -16,6 +16,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
     using DevExpress.Xpf.Bars;
     using DevExpress.Xpf.Docking.VisualElements;
     using DevExpress.Xpf.Reports.UserDesigner;
+    using DevExpress.Xpf.Reports.UserDesigner.Native;
     using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
     using DevExpress.DataAccess.Json;
     using DevExpress.DataAccess.ObjectBinding;
