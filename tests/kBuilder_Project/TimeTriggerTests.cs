@@ -14,7 +14,8 @@ namespace Program.Tests.kBuilder_Project
             // schedule offsets are set; the app loader writes the collection's properties and
             // reads them back into a TriggerCollection.
             var triggers = new TriggerCollection("App.Triggers");
-            var trigger = new TimeTrigger().Name("Nightly");
+            var trigger = new TimeTrigger();
+            trigger.Name("Nightly");
             trigger.Schedule().HourOffset(2).DayOffset(1);
             triggers.Add(trigger);
 
