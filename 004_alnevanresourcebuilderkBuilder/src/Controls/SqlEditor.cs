@@ -326,12 +326,12 @@ public class SqlEditor : TextEditor
 		byte[] sQL_Dark;
 		if (IoC.Get<IThemeManager>().CurrentTheme.Name == "Dark")
 		{
-			byte[] sQL_2 = Resources.SQL_Dark; 
+			byte[] sQL_2 = Properties.Resources.SQL_Dark; 
 			sQL_Dark = sQL_2;
 		}
 		else
 		{
-			byte[] sQL_2 = Resources.SQL_Light;
+			byte[] sQL_2 = Properties.Resources.SQL_Light;
 			sQL_Dark = sQL_2;
 		}
 		using (MemoryStream input = new MemoryStream(sQL_Dark))
