@@ -36,6 +36,12 @@ namespace alnevan.galnelio.domain
         Claims,
         Portal,
         Infrastructure,
-        Invalid
+        Invalid,
+        /// <summary>
+        /// Domains kBuilder's sign-in leaves out of the domain list: an application's own domain
+        /// and a stub.
+        /// </summary>
+        Application,
+        Stub
     }
 }

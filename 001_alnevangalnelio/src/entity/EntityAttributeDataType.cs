@@ -189,6 +189,19 @@ namespace alnevan.galnelio.entity
         Alias,
         Memo,
         Raw,
-        Numeric
+        Numeric,
+        Reference,
+        Int,
+        Float,
+        Decimal,
+        Money,
+        Enumeration,
+        EntitySet,
+        Variant,
+        Classification,
+        // The measure and wide-integer types kBuilder's report designer sends as numbers.
+        Length,
+        Ratio,
+        LongInteger
     }
 }

@@ -94,6 +94,18 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
+        /// <summary>
+        /// A callback that adds its editors to the group without giving the builder back.
+        /// </summary>
+        public TBuilder WithCollapsibleGroup(string name, Action<CollapsibleGroupBuilder> callback)
+        {
+            return WithCollapsibleGroup(name, g =>
+            {
+                callback(g);
+                return g;
+            });
+        }
+
         public TBuilder WithCollapsibleGroup(string name, Func<CollapsibleGroupBuilder, CollapsibleGroupBuilder> callback)
         {
             var existing = _inspectors.OfType<CollapsibleGroupViewModel>().FirstOrDefault(g => g.Name == name);
@@ -109,10 +121,16 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
-        public TBuilder WithEditor<T, TProperty, TEditor>(object instance, Expression<Func<T, TProperty>> propertyExpression, TEditor editor)
+        public TBuilder WithEditor<T, TProperty, TEditor>(T instance, Expression<Func<T, TProperty>> propertyExpression, TEditor editor)
             where TEditor : IEditor
         {
             return WithEditor(instance, GetPropertyName(propertyExpression), editor);
+        }
+
+        public TBuilder WithEditor<T, TProperty, TEditor>(T instance, Expression<Func<T, TProperty>> propertyExpression)
+            where TEditor : IEditor, new()
+        {
+            return WithEditor(instance, propertyExpression, new TEditor());
         }
 
         public TBuilder WithEditor<TEditor>(object instance, string propertyName, TEditor editor)
@@ -123,17 +141,17 @@ namespace Gemini.Modules.Inspector
             return (TBuilder)this;
         }
 
-        public TBuilder WithTextBoxEditor<T, TProperty>(object instance, Expression<Func<T, TProperty>> propertyExpression)
+        public TBuilder WithTextBoxEditor<T, TProperty>(T instance, Expression<Func<T, TProperty>> propertyExpression)
         {
             return WithEditor(instance, propertyExpression, new TextBoxEditorViewModel<TProperty>());
         }
 
-        public TBuilder WithCheckBoxEditor<T>(object instance, Expression<Func<T, bool>> propertyExpression)
+        public TBuilder WithCheckBoxEditor<T>(T instance, Expression<Func<T, bool>> propertyExpression)
         {
             return WithEditor(instance, propertyExpression, new CheckBoxEditorViewModel());
         }
 
-        public TBuilder WithDefaultCheckBoxEditor<T>(object instance, Expression<Func<T, bool?>> propertyExpression)
+        public TBuilder WithDefaultCheckBoxEditor<T>(T instance, Expression<Func<T, bool?>> propertyExpression)
         {
             return WithEditor(instance, propertyExpression, new DefaultCheckBoxEditorViewModel());
         }
@@ -260,7 +278,7 @@ namespace Gemini.Modules.Inspector.Inspectors
     {
         BoundPropertyDescriptor BoundPropertyDescriptor { get; set; }
 
-        IEditor WithVisibilityConditional(Func<bool> condition, object instance, string propertyName);
+        IEditor WithVisibilityConditional(Func<bool> condition, object instance = null, string propertyName = null);
     }
 
     public interface ILabelledInspector
@@ -388,7 +406,11 @@ namespace Gemini.Modules.Inspector.Inspectors
             }
         }
 
-        public IEditor WithVisibilityConditional(Func<bool> condition, object instance, string propertyName)
+        /// <summary>
+        /// Without an instance the condition is read once; without a property name any change of
+        /// the instance reads it again.
+        /// </summary>
+        public IEditor WithVisibilityConditional(Func<bool> condition, object instance = null, string propertyName = null)
         {
             _visibilityCondition = condition;
             IsVisible = condition();
@@ -396,13 +418,21 @@ namespace Gemini.Modules.Inspector.Inspectors
             {
                 notifying.PropertyChanged += (s, e) =>
                 {
-                    if (e.PropertyName == propertyName)
+                    if (propertyName == null || e.PropertyName == propertyName)
                     {
                         IsVisible = _visibilityCondition();
                     }
                 };
             }
             return this;
+        }
+
+        /// <summary>
+        /// Without a property named, any change of the instance checks the condition again.
+        /// </summary>
+        public IEditor WithVisibilityConditional<TViewModel>(Func<bool> condition, TViewModel instance)
+        {
+            return WithVisibilityConditional(condition, instance, null);
         }
 
         public IEditor WithVisibilityConditional<TViewModel>(Func<bool> condition, TViewModel instance, Expression<Func<TViewModel, object>> propertyExpression)
@@ -424,10 +454,25 @@ namespace Gemini.Modules.Inspector.Inspectors
 
     public class TextBoxEditorViewModel<T> : EditorBase<T>, ILabelledInspector
     {
+        public bool IsSpellCheckEnabled { get; set; }
+
+        public TextBoxEditorViewModel<T> EnableSpellCheck()
+        {
+            IsSpellCheckEnabled = true;
+            return this;
+        }
     }
 
     public class CheckBoxEditorViewModel : EditorBase<bool>, ILabelledInspector
     {
+    }
+
+    public class BitmapSourceEditorViewModel : EditorBase<System.Windows.Media.Imaging.BitmapSource>, ILabelledInspector
+    {
+        /// <summary>
+        /// The file dialog filter offered when an image is chosen.
+        /// </summary>
+        public string Filter { get; set; }
     }
 
     public class DefaultCheckBoxEditorViewModel : EditorBase<bool?>, ILabelledInspector

@@ -4,7 +4,6 @@ using Gemini.Framework.Menus;
 using alnevan.galnelio.app.loader;
 using alnevan.galnelio.autosequence;
 using alnevan.galnelio.datasource;
-using alnevan.galnelio.extension;
 using alnevan.galnelio.feature;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.utility;
@@ -112,7 +111,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             using (new ApplicationService.Publishing())
             {
                 var commandService = IoC.Get<ICommandService>();
-                var cd = MenuDefinitions.SaveProjectMenuItem;
+                var cd = alnevan.resourcebuilder.kBuilder.ProjectExplorer.MenuDefinitions.SaveProjectMenuItem;
                 var cmd = commandService.GetCommand(cd.CommandDefinition);
                 var commandRouter = IoC.Get<ICommandRouter>();
                 if (!await commandRouter.GetCommandHandler(cd.CommandDefinition).Run(cmd))
@@ -371,7 +370,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             var replacement = Shell.ShowInput("Replace", "Enter text to replace:", "The text is required.");
             if (replacement == null)
                 return;
-            PropertiesSearch.Replace(find, replacement, this);
+            PropertiesSearch.Replace(find, replacement, new object[] { this });
             PropertiesSearch.Replace(find, replacement, this.GetDescendants<ViewModel>());
         }
 
@@ -408,7 +407,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             if (!string.IsNullOrEmpty(name))
             {
                 // New app groups always start with enterprise scope.
-                AppGroups.Children.Add(new AppGroupViewModel(new alnevan.galnelio.app.AppGroup { Name = name, AppScope = AppScope.Enterprise}));
+                AppGroups.Children.Add(new AppGroupViewModel(new alnevan.galnelio.app.AppGroup { Name = name, AppScope = alnevan.galnelio.app.AppScope.Enterprise}));
             }
         }
 

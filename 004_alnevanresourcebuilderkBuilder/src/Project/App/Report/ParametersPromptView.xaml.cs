@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
@@ -13,7 +14,6 @@ using alnevan.galnelio.hub.query.sort;
 using alnevan.galnelio.report;
 using alnevan.galnelio.utility;
 using alnevan.reporting.ParameterValues;
-using alnevan.reporting.Reports;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Project.Report;
 using alnevan.resourcebuilder.kBuilder.Services;
@@ -60,7 +60,7 @@ public sealed class ParametersPromptViewModel : PromptViewModel, IParameterValue
         NotifyOfPropertyChange(nameof(IsOKEnabled));
     }
 
-    async Task IParameterValuesProvider.RefreshParameterValues(DataStoreParameterValueViewModel parameterValueViewModel, CancellationToken cancellationToken, long[]? entityIds, Action onCompletion)
+    async Task IParameterValuesProvider.RefreshParameterValues(DataStoreParameterValueViewModel parameterValueViewModel, CancellationToken cancellationToken, long[]? entityIds, System.Action onCompletion)
     {
         var shell = IoC.Get<ShellViewModel>();
         // An external report's own app comes first, and the nearest AppViewModel ancestor is the
@@ -92,7 +92,7 @@ public sealed class ParametersPromptViewModel : PromptViewModel, IParameterValue
                     .IgnoreCasing(true)
                     .Path("ShortLabel")
                     .Value(filter)
-                    .ConditionType(DataConditionType.BeginsWith);
+                    .ConditionType(DataConditionType.StartsWith);
 
             if (entityParameterValueViewModel.EntityDef == "alnevan_PeopleManager.alnevan_Contact")
             {
@@ -127,7 +127,7 @@ public sealed class ParametersPromptViewModel : PromptViewModel, IParameterValue
 
             // If the entity comes from another app and no partition was set above, the search uses
             // the Private scope.
-            if (query.Partition().Scope() == PartitionScope.Standard && appViewModel!.RootName != ObjectNameHelper.GetAppNameFromRefValue(entityParameterValueViewModel.EntityDef))
+            if (query.Partition().Scope() == PartitionScope.Partition && appViewModel!.RootName != ObjectNameHelper.GetAppNameFromRefValue(entityParameterValueViewModel.EntityDef))
             {
                 query.Partition(new Partition().Scope(PartitionScope.Private));
             }

@@ -8,9 +8,7 @@ using Gemini.Modules.Inspector.Inspectors;
 using alnevan.galnelio.attributegroup;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.data.defaultvalue;
-using alnevan.galnelio.entity.validation.criteria.typebased;
 using alnevan.galnelio.utility;
-using alnevan.galnelio.validation;
 using alnevan.resourcebuilder.kBuilder.Converters;
 using alnevan.resourcebuilder.kBuilder.Core;
 using alnevan.resourcebuilder.kBuilder.Helpers;
@@ -452,9 +450,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityDef.Attribute
 					() => this.App.AddLabel(l => Description = l),
 					new CultureLabelConverter()))
 
-					.WithEditor(this, a => a.Cardinality, new EnumEditorViewModel<Cardinality>()
+					.WithEditor(this, a => a.Cardinality, new alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<Cardinality>()
 						.WithVisibilityConditional(() => DataType == EntityAttributeDataType.Reference, this, a => a.DataType))
-					.WithEditor(this, a => a.ReferenceType, new EnumEditorViewModel<EntityReferenceType>()
+					.WithEditor(this, a => a.ReferenceType, new alnevan.resourcebuilder.kBuilder.Inspectors.EnumEditorViewModel<EntityReferenceType>()
 						.WithVisibilityConditional(() => DataType == EntityAttributeDataType.Reference, this, a => a.DataType))
 					.WithEditor(this, a => a.LinkedEntityDef, new ComboBoxEditorViewModel<string, IEnumerable<string>>(this.App, () => this.App.EntityDefList)
 						.WithVisibilityConditional(() => DataType == EntityAttributeDataType.Reference, this, a => a.DataType))
