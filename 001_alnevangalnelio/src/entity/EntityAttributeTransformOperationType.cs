@@ -30,6 +30,11 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// Updates one or more existing values.
         /// </summary>
-        Update = 32
+        Update = 32,
+
+        /// <summary>
+        /// Clears the value (read by kBuilder's hub migration).
+        /// </summary>
+        Clear = 64
     }
 }

@@ -8,6 +8,7 @@ namespace alnevan.galnelio.permission
         Unknown,
         Group,
         Operation,
-        Role
+        Role,
+        Node
     }
 }

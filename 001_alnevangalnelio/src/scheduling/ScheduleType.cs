@@ -6,6 +6,11 @@ namespace alnevan.galnelio.scheduling
     public enum ScheduleType
     {
         OneTime, 
-        Recurring
+        Recurring,
+
+        // The schedules of legacy activity notifications that kBuilder's hub migration reads.
+        Immediate,
+        Exact,
+        Interval
     }
 }

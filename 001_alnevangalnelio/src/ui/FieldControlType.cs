@@ -77,6 +77,15 @@ namespace alnevan.galnelio.ui
 		FieldHyperlink,
 		FieldRadioGroup,
 		FieldCurrency,
-		FieldNumberBox
+		FieldNumberBox,
+
+		// The legacy control types kBuilder's hub migration reads from an app's views.
+		Display,
+		SingleSelection,
+		MultiChoice,
+		LocationComboBox,
+		VaultManager,
+		FileManager,
+		ChartManager
     }
 }

@@ -1,16 +1,10 @@
 using System.Linq;
 using System.Text;
 using System.IO;
-using alnevan.galnelio.core;
-using alnevan.galnelio.core.model;
-using alnevan.galnelio.core.queue;
 using alnevan.galnelio.data;
-using alnevan.galnelio.data.message;
 using alnevan.galnelio.utility;
 using alnevan.galnelio.dataview;
-using alnevan.galnelio.propertyview;
 using System.Diagnostics.CodeAnalysis;
-using alnevan.galnelio.ui.content;
 using System.Collections.Generic;
 using System;
 using System.Xml.Linq;
@@ -36,7 +30,6 @@ using alnevan.galnelio.ui.action;
 using alnevan.galnelio.property;
 using System.Text.RegularExpressions;
 using Action = System.Action;
-using alnevan.galnelio.hub.definition.actor;
 using alnevan.galnelio.scheduling;
 
 namespace HubMigration
@@ -67,10 +60,10 @@ namespace HubMigration
         {
             var appLoader = new AppLoader();
             var app = appLoader.CreateFromXml(XDocument.Load(appPath).Root);
-            using (new ServiceOptionsScope(new ServiceOptions(includeId: true, includeLabel: true)))
+            using (new ServiceOptionsScope(new ServiceOptions(disablePacking: true, disableCompression: true)))
             {
                 var xml = appLoader.CreateXml(app);
-                File.WriteAllText(appPath.Replace(".xml", ".reformatted.xml"), xml.ToString());
+                System.IO.File.WriteAllText(appPath.Replace(".xml", ".reformatted.xml"), xml.ToString());
             }
         }
 
@@ -107,10 +100,10 @@ namespace HubMigration
                     existingWorkflow.WorkflowDefMigration = migration.WorkflowDefMigration;
             }
 
-            using (new ServiceOptionsScope(new ServiceOptions(includeId: true, includeLabel: true)))
+            using (new ServiceOptionsScope(new ServiceOptions(disablePacking: true, disableCompression: true)))
             {
                 var xml = appLoader.CreateXml(app);
-                File.WriteAllText(appPath.Replace(".xml", ".out.xml"), xml.ToString());
+                System.IO.File.WriteAllText(appPath.Replace(".xml", ".out.xml"), xml.ToString());
             }
         }
 
@@ -140,22 +133,22 @@ namespace HubMigration
             _knownQueries["Locations"] = new Query()
                 .Name("Locations")
                 .EntityDef("alnevan_Location.Location")
-                .Partition(new Partition().Scope("Work"))
-                .Condition(new DataCondition().Path("ShortLabel").ConditionType("Contains").Value("{Search.Text}"));
+                .Partition(new Partition().Scope(alnevan.galnelio.hub.query.PartitionScope.Work))
+                .Condition(new DataCondition().Path("ShortLabel").ConditionType(DataConditionType.Contains).Value("{Search.Text}"));
 
             _knownQueries["CSICodes"] = new Query()
                 .Name("CSICodes")
                 .EntityDef("alnevan_AEC_CSICode.CSICode")
-                .Partition(new Partition().Scope("Work"))
-                .Condition(new DataCondition().Path("ShortLabel").ConditionType("Contains").Value("{Search.Text}"));
+                .Partition(new Partition().Scope(alnevan.galnelio.hub.query.PartitionScope.Work))
+                .Condition(new DataCondition().Path("ShortLabel").ConditionType(DataConditionType.Contains).Value("{Search.Text}"));
 
             _knownQueries["MessageParticipants"] = new Query()
                 .Name("MessageParticipants")
                 .EntityDef("alnevan_MessageManager.alnevan_MessageParticipant")
-                .Partition(new Partition().Scope("Global"))
-                .Type("Primary")
-                .Condition(new DataCondition().Path("ShortLabel").ConditionType("Contains").Value("{Search.Text}"))
-                .Sort(new alnevan.galnelio.hub.query.sort.Sort("ShortLabel", "Ascending"));
+                .Partition(new Partition().Scope(alnevan.galnelio.hub.query.PartitionScope.Global))
+                .Type(alnevan.galnelio.hub.query.QueryType.Primary)
+                .Condition(new DataCondition().Path("ShortLabel").ConditionType(DataConditionType.Contains).Value("{Search.Text}"))
+                .Sort(new alnevan.galnelio.hub.query.sort.Sort("ShortLabel", alnevan.galnelio.hub.query.sort.SortDirection.Ascending));
             #endregion
 
             var workflowDefs = app.WorkflowDefs.Where(o => o.DocumentEntityDef == entityDef).ToList();
@@ -557,7 +550,7 @@ namespace HubMigration
                                 var onTaskOpenEvent = new OnEvent().Event("OnOpen");
                                 foreach (var createTaskActivitySettingsDetail in eventSegment)
                                 {
-                                    var createTaskCondition = createTaskActivitySettingsDetail.Conditions.ToCondition(convertAgainstFunctions: true, convertUnknownToString: true);
+                                    var createTaskCondition = createTaskActivitySettingsDetail.Conditions.ToCondition(translateParameters: true);
 
                                     if (!string.IsNullOrEmpty(createTaskActivitySettingsDetail.EntityTransformName))
                                     {
@@ -661,7 +654,7 @@ namespace HubMigration
                                 if (map.Assignments().Count() == 0 && map.Mappings().Count() == 0)
                                     onEvent.RemoveDirective(map);
                                 else
-                                    map.Direction("None");
+                                    map.Direction(Direction.None);
                             }
                         }
                         foreach (var command in hubStep.Commands())
@@ -671,7 +664,7 @@ namespace HubMigration
                                 if (map.Assignments().Count() == 0 && map.Mappings().Count() == 0)
                                     command.RemoveDirective(map);
                                 else
-                                    map.Direction("None");
+                                    map.Direction(Direction.None);
                             }
                         }
                     }
@@ -1114,7 +1107,7 @@ namespace HubMigration
                     addField<AutoNumber>(section, field, label, new AutoNumber());
                     break;
                 case FieldControlType.Date:
-                    addField<Date>(section, field, label, new Date());
+                    addField<alnevan.galnelio.hub.definition.visual.Date>(section, field, label, new alnevan.galnelio.hub.definition.visual.Date());
                     break;
                 case FieldControlType.Number:
                     addField<alnevan.galnelio.hub.definition.visual.Number>(section, field, label, new alnevan.galnelio.hub.definition.visual.Number());
@@ -1146,7 +1139,7 @@ namespace HubMigration
                             lookup.List(field.LookupDataSource);
                     });
                     break;
-                case FieldControlType.Dropdown:
+                case FieldControlType.DropDown:
                     addField<AutoCompleteLookup>(section, field, label, new AutoCompleteLookup(), lookup =>
                     {
                         if (!string.IsNullOrEmpty(field.LookupDataSource))
@@ -1165,7 +1158,7 @@ namespace HubMigration
                             select.ItemType(WorkBreakdownItemType.Task));
                     }
                     else
-                        addField<Select>(section, field, label, new Select(), select => select.ItemsSource(mapItemsDataSourceToItemsSource(_app.DataSources().OfType<alnevan.galnelio.datasource.LegacyDataSource>().Select(lds => lds.DataSource()), field)));
+                        addField<alnevan.galnelio.hub.definition.visual.Select>(section, field, label, new alnevan.galnelio.hub.definition.visual.Select(), select => select.ItemsSource(mapItemsDataSourceToItemsSource(_app.DataSources().OfType<alnevan.galnelio.datasource.LegacyDataSource>().Select(lds => lds.DataSource()), field)));
                     break;
                 case FieldControlType.LocationComboBox:
                     if (field.ItemsDataSource == "alnevan_PeopleManager.ContactLookupBySearchField" ||
@@ -1585,8 +1578,8 @@ namespace HubMigration
 
             if (activitiesToMap.Count > 0)
             {
-                var noneMap = new MapDirective().Direction("None");
-                var upMap = new MapDirective().Direction("Up");
+                var noneMap = new MapDirective().Direction(Direction.None);
+                var upMap = new MapDirective().Direction(Direction.Up);
 
                 foreach (var activity in activitiesToMap)
                 {
@@ -1648,8 +1641,8 @@ namespace HubMigration
 
             if (activitiesToMap.Count > 0)
             {
-                var noneMap = new MapDirective().Direction("None");
-                var upMap = new MapDirective().Direction("Up");
+                var noneMap = new MapDirective().Direction(Direction.None);
+                var upMap = new MapDirective().Direction(Direction.Up);
 
                 foreach (var activity in activitiesToMap)
                 {
@@ -1874,7 +1867,7 @@ namespace HubMigration
 
                 foreach (var dataView in appConfiguration.DataViewConfiguration.DataViews.Where(o => migratedDataViewDefs.Contains(o.DataViewDef)))
                 {
-                    var log = new Log().Label(dataView.Label).ShowPrinting(true).ShowCharting(false).ShowSearch(true).ShowSettingsConfig(true);
+                    var log = new alnevan.galnelio.hub.definition.Log().Label(dataView.Label).ShowPrinting(true).ShowCharting(false).ShowSearch(true).ShowSettingsConfig(true);
                     foreach (var columnRef in dataView.ColumnsReferences)
                     {
                         log.Field(new Field().FieldDef(columnRef.ColumnDef.Replace("_Column", "")));
@@ -1901,7 +1894,7 @@ namespace HubMigration
 
                 // A guard lists the conditions under which the transition is blocked, while an
                 // assert states what must hold. That is why the guard conditions are negated here.
-                assert.Condition(negate(guard.Conditions.ToCondition(convertAgainstFunctions: true, convertUnknownToString: true)));
+                assert.Condition(negate(guard.Conditions.ToCondition(translateParameters: true)));
             }
         }
 
@@ -1942,11 +1935,11 @@ namespace HubMigration
 
                 switch (dc.ConditionType())
                 {
-                    case DataConditionType.Equals:
-                        dc.ConditionType(DataConditionType.NotEquals);
+                    case DataConditionType.EqualTo:
+                        dc.ConditionType(DataConditionType.NotEqualTo);
                         break;
-                    case DataConditionType.NotEquals:
-                        dc.ConditionType(DataConditionType.Equals);
+                    case DataConditionType.NotEqualTo:
+                        dc.ConditionType(DataConditionType.EqualTo);
                         break;
                     case DataConditionType.LessThan:
                         dc.ConditionType(DataConditionType.GreaterThanOrEqualTo);
@@ -1961,9 +1954,9 @@ namespace HubMigration
                         dc.ConditionType(DataConditionType.In);
                         break;
                     case DataConditionType.Contains:
-                        dc.ConditionType(DataConditionType.NotContains);
+                        dc.ConditionType(DataConditionType.DoesNotContain);
                         break;
-                    case DataConditionType.NotContains:
+                    case DataConditionType.DoesNotContain:
                         dc.ConditionType(DataConditionType.Contains);
                         break;
                     case DataConditionType.GreaterThan:
@@ -1972,11 +1965,11 @@ namespace HubMigration
                     case DataConditionType.LessThanOrEqualTo:
                         dc.ConditionType(DataConditionType.GreaterThan);
                         break;
-                    case DataConditionType.BeginsWith:
-                        dc.ConditionType(DataConditionType.NotBeginsWith);
+                    case DataConditionType.StartsWith:
+                        dc.ConditionType(DataConditionType.NotStartsWith);
                         break;
-                    case DataConditionType.NotBeginsWith:
-                        dc.ConditionType(DataConditionType.BeginsWith);
+                    case DataConditionType.NotStartsWith:
+                        dc.ConditionType(DataConditionType.StartsWith);
                         break;
                     default:
                         throw new Exception($"Unknown ConditionType {dc.ConditionType()}");
@@ -2193,16 +2186,16 @@ namespace HubMigration
                                         switch (attributeMapItem.DefaultDate.Offset)
                                         {
                                             case EntityTransformAttributeDateOffsetEnum.Year:
-                                                dateAssignment.OffsetType("Year");
+                                                dateAssignment.OffsetType(DateOffsetType.Year);
                                                 break;
                                             case EntityTransformAttributeDateOffsetEnum.Month:
-                                                dateAssignment.OffsetType("Month");
+                                                dateAssignment.OffsetType(DateOffsetType.Month);
                                                 break;
                                             case EntityTransformAttributeDateOffsetEnum.Week:
-                                                dateAssignment.OffsetType("Week");
+                                                dateAssignment.OffsetType(DateOffsetType.Week);
                                                 break;
                                             case EntityTransformAttributeDateOffsetEnum.Day:
-                                                dateAssignment.OffsetType("Day");
+                                                dateAssignment.OffsetType(DateOffsetType.Day);
                                                 break;
                                         }
                                     }
@@ -2231,16 +2224,16 @@ namespace HubMigration
                                         switch (attributeMapItem.DefaultDateTime.Offset)
                                         {
                                             case EntityTransformAttributeDateOffsetEnum.Year:
-                                                dateTimeAssignment.OffsetType("Year");
+                                                dateTimeAssignment.OffsetType(DateOffsetType.Year);
                                                 break;
                                             case EntityTransformAttributeDateOffsetEnum.Month:
-                                                dateTimeAssignment.OffsetType("Month");
+                                                dateTimeAssignment.OffsetType(DateOffsetType.Month);
                                                 break;
                                             case EntityTransformAttributeDateOffsetEnum.Week:
-                                                dateTimeAssignment.OffsetType("Week");
+                                                dateTimeAssignment.OffsetType(DateOffsetType.Week);
                                                 break;
                                             case EntityTransformAttributeDateOffsetEnum.Day:
-                                                dateTimeAssignment.OffsetType("Day");
+                                                dateTimeAssignment.OffsetType(DateOffsetType.Day);
                                                 break;
                                         }
                                     }
@@ -2255,7 +2248,7 @@ namespace HubMigration
                                     // Unless the item is marked as always default, the default
                                     // applies only when the target has no value.
                                     if (!attributeMapItem.AlwaysDefault)
-                                        assignment.AppliesWhen("NoValue");
+                                        assignment.AppliesWhen(AppliesWhenType.Empty);
 
                                     assignment.To(targetPrefix + attributeMapItem.TargetAttribute?.Trim());
 
@@ -2504,7 +2497,7 @@ namespace HubMigration
         {
             if (control.EnabledWhen != null)
             {
-                var condition = control.EnabledWhen.ToCondition(convertAgainstFunctions: true, convertUnknownToString: true);
+                var condition = control.EnabledWhen.ToCondition(translateParameters: true);
                 if (condition != null)
                     visual.EnabledWhen(condition);
             }
@@ -2515,7 +2508,7 @@ namespace HubMigration
             if (control.VisibleWhen != null)
             {
                 //Convert the control visibility to a hub condition
-                var condition = control.VisibleWhen.ToCondition(convertAgainstFunctions: true, convertUnknownToString: true);
+                var condition = control.VisibleWhen.ToCondition(translateParameters: true);
                 if (condition != null)
                     visual.VisibleWhen(condition);
             }

@@ -151,7 +151,14 @@ namespace alnevan.galnelio.hub.query
         /// </summary>
         Read,
 
-        Private
+        Private,
+
+        /// <summary>
+        /// The scopes kBuilder's hub migration gives the queries it writes.
+        /// </summary>
+        Work,
+
+        Global
     }
 
     /// <summary>
@@ -472,5 +479,10 @@ namespace alnevan.galnelio.hub.query
         /// The records of the signed-in user, as kBuilder's report prompts search them.
         /// </summary>
         User,
+
+        /// <summary>
+        /// The type kBuilder's hub migration gives its message participants query.
+        /// </summary>
+        Primary,
     }
 }

@@ -14,5 +14,7 @@ public enum WorkBreakdownItemType
 
     Contract,
 
-    Account
+    Account,
+
+    Task
 }
