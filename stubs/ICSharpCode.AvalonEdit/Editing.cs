@@ -195,6 +195,16 @@ namespace ICSharpCode.AvalonEdit
             Text += text;
         }
 
+        public void Copy()
+        {
+            _box.Copy();
+        }
+
+        public void Paste()
+        {
+            _box.Paste();
+        }
+
         protected override int VisualChildrenCount => 1;
 
         protected override Visual GetVisualChild(int index)
