@@ -43,13 +43,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report
         /// <summary>
         /// The report keeps an app of its own name that holds its references and data sources, so
         /// the designers that look up an app find them; the report's references are a collection
-        /// of its app refs, and its menus offer the commands below.
+        /// of its app refs (added and removed through the report, whose list is made on the first
+        /// add), and its menus offer the commands below.
         /// </summary>
         public ExternalReportViewModel(ExternalReport externalReport) : base(externalReport)
         {
             _app = new AppViewModel(new alnevan.galnelio.app.App { Name = externalReport.Name() });
 
-            var references = new ResourceCollectionViewModel<ReferenceViewModel, ExternalAppRef>("Reference.png", externalReport.AppRefs(), r => new ReferenceViewModel(r), addResource: (r, i) => externalReport.AppRef(r));
+            var references = new ResourceCollectionViewModel<ReferenceViewModel, ExternalAppRef>("Reference.png", externalReport.AppRefs(), r => new ReferenceViewModel(r), addResource: (r, i) => externalReport.AppRef(r), removeResource: r => externalReport.AppRefs().Remove(r));
             references.DisplayName = "References";
             References = references;
             References.TreeMenuItems.Add(new TreeItemMenuViewModel { Label = "Add Repository References...", ExecuteAction = AddRepoReference });
