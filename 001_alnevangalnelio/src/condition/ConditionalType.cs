@@ -23,6 +23,9 @@ namespace alnevan.galnelio.condition
         App,
         Step,
         Hub,
-        Where
+        Where,
+
+        // The name kBuilder's legacy data view template gives a condition over its nested ones.
+        NotIsNullOrEmpty
 	}
 }

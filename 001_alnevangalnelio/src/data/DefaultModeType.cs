@@ -22,6 +22,7 @@ namespace alnevan.galnelio.data
 
     AlwaysInclude = 3,
 
-    IncludeIfNonNull = 4
+    IncludeIfNonNull = 4,
+    Summary
   }
 }

@@ -18,6 +18,9 @@ namespace alnevan.galnelio.entity
 
         ManyToMany,
 
-        ZeroToMany
+        ZeroToMany,
+
+        // Read when a definition names no cardinality.
+        NotSet
     }
 }

@@ -202,6 +202,17 @@ namespace alnevan.galnelio.entity
         // The measure and wide-integer types kBuilder's report designer sends as numbers.
         Length,
         Ratio,
-        LongInteger
+        LongInteger,
+
+        // The types kBuilder's legacy entity template leaves out of its list.
+        Cardinality,
+        ValueTable,
+        OrganizationTypedAttribute,
+        Collection,
+        CompositeReferenceList,
+        CompositeReferenceSmart,
+        CompositeReferenceAdvanced,
+        FiscalOutputAttribute,
+        Split
     }
 }

@@ -15,6 +15,10 @@ namespace alnevan.galnelio.ui
 		Group,
 		Workflow,
         Flyout,
-        Separator
+        Separator,
+
+        // The menu items kBuilder's legacy templates add for an entity list and a data view.
+        EntityList,
+        DataView
 	}
 }

@@ -10,6 +10,7 @@ namespace alnevan.galnelio.ui.action
     {
         Default = 0,
         Chained = 1,
-        Parallel = 2
+        Parallel = 2,
+        OnDestination
 	}
 }

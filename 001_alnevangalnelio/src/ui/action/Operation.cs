@@ -104,6 +104,7 @@ namespace alnevan.galnelio.ui.action
         GetLocal,
         SetValue,
         ExecuteWorkflowAction,
-        CloseHubView
+        CloseHubView,
+        LoadPartitions
     }
 }

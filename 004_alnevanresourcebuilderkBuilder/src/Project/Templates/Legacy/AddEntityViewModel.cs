@@ -51,8 +51,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
         /// </summary>
         private EntityAttributeViewModel.DataTypeInfo _dataTypeInfo = new EntityAttributeViewModel.DataTypeInfo()
         {
-            Type = EntityAttributeDataType.otEntityReference,
-            ReferenceType = EntityReferenceType.relationship
+            Type = EntityAttributeDataType.Reference,
+            ReferenceType = EntityReferenceType.Link
         };
 
         public override string Name
@@ -280,7 +280,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 attribute.Description = "References";
                 attribute.DataType = new EntityAttributeViewModel.DataTypeInfo()
                 {
-                    Type = EntityAttributeDataType.otEntityReference,
+                    Type = EntityAttributeDataType.Reference,
                     SelectTemplate = "alnevan_Reference.Reference",
                     Name = "alnevan_Reference.alnevan_ReferenceBase",
                     Label = "Reference (Entity)"
@@ -338,13 +338,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var app = this.GetAncestorViewModel<NavigationPromptViewModel>().GetChildren<ApplicationInfoViewModel>().First();
 
             app.App.ImportCultures = "alnevan_Core";
-            app.App.PermissionMode = alnevan.galnelio.app.AppPermissionMode.IgnorePermissions;
+            app.App.PermissionMode = alnevan.galnelio.app.AppPermissionMode.Ignore;
             app.App.Labels.Add(new LabelViewModel(new Label() { Key = EntityName + "Label", Value = EntityLabel }));
             app.App.Labels.Add(new LabelViewModel(new Label() { Key = EntityName + "Description", Value = EntityDescription }));
 
             foreach (var attribute in this.GetChildren<EntityAttributeViewModel>())
             {
-                if (attribute.DataType.Type == EntityAttributeDataType.otEntityReference)
+                if (attribute.DataType.Type == EntityAttributeDataType.Reference)
                 {
                     // Only names that already include an application prefix add an application
                     // reference; plain names are treated as local to this application.
@@ -405,7 +405,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                     CultureLabelKey = label,
                 }));
 
-                if (attribute.DataType.Type == EntityAttributeDataType.otLookup)
+                if (attribute.DataType.Type == EntityAttributeDataType.Lookup)
                 {
                     // Lookup keys use only the attribute name, so matching lookup attribute names
                     // across entities produce identical label and list names.
@@ -434,7 +434,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 });
                 ds.Attributes.Add(selectAttr);
 
-                if (attribute.DataType.Type == EntityAttributeDataType.otEntityReference)
+                if (attribute.DataType.Type == EntityAttributeDataType.Reference)
                 {
                     selectAttr.SelectTemplate = new SelectTemplateViewModel(new SelectTemplate()
                     {
@@ -446,7 +446,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                     // template's own default mode.
                     if (attribute.DataType.Name == "alnevan_Address.Address")
                     {
-                        selectAttr.DefaultMode = alnevan.galnelio.data.DefaultModeType.summary;
+                        selectAttr.DefaultMode = alnevan.galnelio.data.DefaultModeType.Summary;
                     }
                 }
             }
@@ -459,17 +459,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             // The data source selects one row where <Entity>.Id equals the "Id" parameter.
             ds.Where.Add(new ConditionalViewModel(new Conditional()
             {
-                Type = alnevan.galnelio.condition.ConditionalType.single,
+                Type = alnevan.galnelio.condition.ConditionalType.Attribute,
                 Name = ObjectNameHelper.CreateCompositeObjectName(EntityName, "Id"),
-                Operator = alnevan.galnelio.condition.OperatorType.Equal,
+                Operator = alnevan.galnelio.condition.OperatorType.Equals,
                 Parameter = "Id"
             }));
 
-            ds.Access = DataSourceAccessType.fullAccess;
+            ds.Access = DataSourceAccessType.Write;
 
             ds.From.EntityDef = ObjectNameHelper.CreateCompositeObjectName(app.ApplicationName, EntityName);
             ds.From.Name = ObjectNameHelper.CreateCompositeObjectName(app.ApplicationName, EntityName);
-            ds.From.Type = FromSourceType.EntityDefinition;
+            ds.From.Type = FromSourceType.Entity;
             ds.From.Alias = EntityName;
 
             // The data source is held in a LegacyDataSource wrapper, and its "DataSource" property
@@ -536,7 +536,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                         // whatever was persisted for it.
                         attribute.DataType = new EntityAttributeViewModel.DataTypeInfo()
                         {
-                            Type = EntityAttributeDataType.otEntityReference,
+                            Type = EntityAttributeDataType.Reference,
                             SelectTemplate = "alnevan_Reference.Reference",
                             Name = "alnevan_Reference.alnevan_ReferenceBase",
                             Label = "Reference (Entity)"

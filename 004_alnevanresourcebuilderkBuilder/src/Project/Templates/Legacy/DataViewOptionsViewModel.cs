@@ -309,7 +309,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             // view, which are both created later in this method.
             var appConfiguration = new AppConfigurationViewModel(new AppConfiguration()
             {
-                ListVisibility = ListVisibilityType.Show,
+                ListVisibility = ListVisibilityType.Visible,
                 DefaultView = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "ListView"),
                 DefaultDataView = "All",
                 DataViewConfiguration = new DataViewConfiguration()
@@ -331,13 +331,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 string attributeName = attribute.Name == "OutwardReferences" ? "References" : attribute.Name;
                 string controlName = attribute.Name == "OutwardReferences" ? "FieldReferences" : attributeName;
 
-                var definitionViewModel = new DataViewColumnDefViewModel(new ColumnDef()
+                var definitionViewModel = new DataViewColumnDefViewModel(new alnevan.galnelio.dataview.ColumnDef()
                 {
                     Label = attribute.Name == "OutwardReferences" ? $"[{controlName}Label]" : $"[{entityInfo.EntityName}_{controlName}Label]",
                     Control =
                     {
                         Type = "GridColumn",
-                        FieldType = attribute.Name == "OutwardReferences" ? FieldControlType.FieldReferences : FieldControlType.AppReferenceShort,
+                        FieldType = attribute.Name == "OutwardReferences" ? FieldControlType.FieldReference : FieldControlType.Reference,
                         HeaderLabel = attribute.Name == "OutwardReferences" ? $"[{controlName}Label]" : $"[{entityInfo.EntityName}_{controlName}Label]",
                         DataSourceField = ObjectNameHelper.CreateCompositeObjectName(entityInfo.EntityName, attribute.Name),
                         IsEditable = BooleanType.False,
@@ -360,9 +360,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                     imageControl.VisibleWhen.Add(new alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional.ConditionalViewModel(
                         new alnevan.galnelio.condition.Conditional()
                         {
-                            Type = ConditionalType.CompareTo,
+                            Type = ConditionalType.Expression,
                             Target = "{Data.Entity.Attributes[" + ObjectNameHelper.CreateCompositeObjectName(entityInfo.EntityName, attribute.Name) + "].Data.Value.TotalRecords}",
-                            Operator = OperatorType.EqualTo,
+                            Operator = OperatorType.Equals,
                             Value = "0",
                         }));
 
@@ -413,7 +413,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                     .EntityDefAttributeName(attribute.Name)
                     .EntityDefName(ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName))
                     .StartingNumber(1)
-                    .Type(AutoNumberType.System)
+                    .Type(AutoNumberType.Auto)
                     .Width(4)));
             }
 
@@ -437,7 +437,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 var attributeViewModel = new AttributeViewModel(select);
 
                 // A Link attribute also carries the select template named on its data type.
-                if (selectedAttribute.DataType.Type == EntityAttributeDataType.Link)
+                if (selectedAttribute.DataType.Type == EntityAttributeDataType.EntityLink)
                 {
                     attributeViewModel.SelectTemplate = new SelectTemplateViewModel(new galnelio.data.SelectTemplate()
                     {
@@ -458,7 +458,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             dataSourceViewModel.From.EntityDef = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName);
             dataSourceViewModel.From.Name = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName);
-            dataSourceViewModel.From.Type = FromSourceType.IsEntity;
+            dataSourceViewModel.From.Type = FromSourceType.Entity;
             dataSourceViewModel.From.Alias = entityInfo.EntityName;
 
             // The data source is wrapped in a dynamic LegacyDataSource and set through its
@@ -562,8 +562,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             domainAdminGroupAppViewModel.Roles.Add(new RoleViewModel(new AppRole()
             {
-                Command = AppRoleCommand.Add,
-                Type = AppRoleType.Group,
+                Command = AppRoleCommand.Grant,
+                Type = AppRoleType.Application,
                 Name = "Administrator",
                 Ref = "Administrator",
             }));
@@ -583,8 +583,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             domainUserGroupAppViewModel.Roles.Add(new RoleViewModel(new AppRole()
             {
-                Command = AppRoleCommand.Add,
-                Type = AppRoleType.Group,
+                Command = AppRoleCommand.Grant,
+                Type = AppRoleType.Application,
                 Name = "Contributor",
                 Ref = "Contributor",
             }));
@@ -597,82 +597,82 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 Name = "Administrator",
                 Label = "[AppRoleAdministratorLabel]",
-                Type = AppRoleType.Group,
+                Type = AppRoleType.Application,
             });
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Add",
                 Ref = "Add"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Configure",
                 Ref = "Configure"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "CreateList",
                 Ref = "CreateList"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Delete",
                 Ref = "Delete"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Edit",
                 Ref = "Edit"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Export",
                 Ref = "Export"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Import",
                 Ref = "Import"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "OpenApp",
                 Ref = "OpenApp"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Send",
                 Ref = "Send"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Share",
                 Ref = "Share"
             }));
 
             adminRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "View",
                 Ref = "View"
             }));
@@ -685,47 +685,47 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 Name = "Contributor",
                 Label = "[AppRoleContributorLabel]",
-                Type = AppRoleType.Group,
+                Type = AppRoleType.Application,
             });
 
             contributorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Add",
                 Ref = "Add"
             }));
 
             contributorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Edit",
                 Ref = "Edit"
             }));
 
             contributorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Export",
                 Ref = "Export"
             }));
 
             contributorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "OpenApp",
                 Ref = "OpenApp"
             }));
 
             contributorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Send",
                 Ref = "Send"
             }));
 
             contributorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "View",
                 Ref = "View"
             }));
@@ -737,68 +737,68 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 Name = "Moderator",
                 Label = "[AppRoleModeratorLabel]",
-                Type = AppRoleType.Group,
+                Type = AppRoleType.Application,
             });
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Add",
                 Ref = "Add"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Delete",
                 Ref = "Delete"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Edit",
                 Ref = "Edit"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Export",
                 Ref = "Export"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Import",
                 Ref = "Import"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "OpenApp",
                 Ref = "OpenApp"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Send",
                 Ref = "Send"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Share",
                 Ref = "Share"
             }));
 
             moderatorRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "View",
                 Ref = "View"
             }));
@@ -810,33 +810,33 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 Name = "Observer",
                 Label = "[AppRoleObserverLabel]",
-                Type = AppRoleType.Group,
+                Type = AppRoleType.Application,
             });
 
             observerRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Export",
                 Ref = "Export"
             }));
 
             observerRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "OpenApp",
                 Ref = "OpenApp"
             }));
 
             observerRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "Send",
                 Ref = "Send"
             }));
 
             observerRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "View",
                 Ref = "View"
             }));
@@ -848,12 +848,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 Name = "Referencer",
                 Label = "[AppRoleReferencerLabel]",
-                Type = AppRoleType.Group,
+                Type = AppRoleType.Application,
             });
 
             referencerRole.Operations.Add(new OperationViewModel(new AppOperation
             {
-                Command = AppOperationCommand.Add,
+                Command = AppOperationCommand.Grant,
                 Name = "View",
                 Ref = "View"
             }));
@@ -898,7 +898,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var entityAction = new EntityActionViewModel(new EntityAction()
             {
                 Name = entityInfo.EntityName + "Save",
-                EntityType = EntityActionEntityType.Data,
+                EntityType = EntityActionEntityType.ExistingEntity,
             });
 
 
@@ -920,9 +920,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             // holds conditional3, is set by the two Add calls below.
             var conditional1 = new ConditionalViewModel(new alnevan.galnelio.condition.Conditional()
             {
-                Type = ConditionalType.CompareTo,
+                Type = ConditionalType.Expression,
                 Target = "{View.IsDirty}",
-                Operator = OperatorType.Equal,
+                Operator = OperatorType.Equals,
                 Value = "True",
             });
 
@@ -933,9 +933,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             var conditional3 = new ConditionalViewModel(new alnevan.galnelio.condition.Conditional()
             {
-                Type = ConditionalType.CompareTo,
+                Type = ConditionalType.Expression,
                 Target = "{View.Parameters[EntityId]}",
-                Operator = OperatorType.NotEqual,
+                Operator = OperatorType.DoesNotEqual,
             });
 
             conditional2.Conditionals.Add(conditional3);
@@ -992,7 +992,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var action = new ActionViewModel(new Action
             {
                 TargetType = TargetType.Domain,
-                Operation = Operation.ShowAppModal,
+                Operation = Operation.OpenHostModal,
                 Scope = TargetType.Domain
             });
 
@@ -1117,7 +1117,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             actionToEdit = new ActionViewModel(new galnelio.ui.action.Action
             {
                 TargetType = TargetType.Workspace,
-                Operation = Operation.ShowModal,
+                Operation = Operation.OpenModal,
                 Scope = TargetType.View,
                 Target = "alnevan_Sharing.AppSharingView",
             });
@@ -1176,7 +1176,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var itemSelect = new ActionViewModel(new galnelio.ui.action.Action()
             {
                 Name = entityInfo.EntityName + "NewAction",
-                Operation = Operation.ShowModal
+                Operation = Operation.OpenModal
             });
 
             itemSelect.Scope = TargetType.View;
@@ -1215,7 +1215,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var editAction = new ActionViewModel(new galnelio.ui.action.Action
             {
                 Name = entityInfo.EntityName + "EditAction",
-                Operation = Operation.ShowModal,
+                Operation = Operation.OpenModal,
                 Scope = TargetType.View,
                 Target = "PlatformSelect",
                 TargetType = TargetType.Workspace,
@@ -1288,7 +1288,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var itemSelectAction = new ActionViewModel(new galnelio.ui.action.Action
             {
                 Name = entityInfo.EntityName + "ItemSelectAction",
-                Operation = Operation.ShowModal,
+                Operation = Operation.OpenModal,
                 Scope = TargetType.View,
                 Target = "PlatformSelect",
                 TargetType = TargetType.Workspace,
@@ -1331,7 +1331,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var saveAction = new ActionViewModel(new galnelio.ui.action.Action
             {
                 Name = entityInfo.EntityName + "SaveAction",
-                Operation = Operation.UpdateOrInsert,
+                Operation = Operation.Save,
                 Scope = TargetType.Workspace,
                 Target = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "Data"),
                 TargetType = TargetType.DataSource
@@ -1355,7 +1355,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var reportWorkspaceShowAction = new ActionViewModel(new galnelio.ui.action.Action
             {
                 Name = entityInfo.EntityName + "ReportWorkspaceShowAction",
-                Operation = Operation.ShowModal,
+                Operation = Operation.OpenModal,
                 Scope = TargetType.View,
                 Target = "alnevan_Report.ReportListView",
                 TargetType = TargetType.Workspace
@@ -1378,7 +1378,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var createReportAction = new ActionViewModel(new galnelio.ui.action.Action
             {
                 Name = entityInfo.EntityName + "CreateReportAction",
-                Operation = Operation.ShowModal,
+                Operation = Operation.OpenModal,
                 Scope = TargetType.View,
                 Target = "alnevan_Report.CreateReportView",
                 TargetType = TargetType.Workspace
@@ -1437,7 +1437,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 TargetType = TargetType.Workspace,
                 Target = "{Source.Target.View}",
-                Operation = Operation.GoBack,
+                Operation = Operation.Close,
                 Scope = TargetType.View,
             });
 
@@ -1516,7 +1516,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 TargetType = TargetType.Workspace,
                 Target = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "Preview"),
-                Operation = Operation.GoBack,
+                Operation = Operation.Close,
                 Scope = TargetType.View,
             });
 
@@ -1527,7 +1527,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 TargetType = TargetType.Workspace,
                 Target = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "Edit"),
-                Operation = Operation.GoBack,
+                Operation = Operation.Close,
                 Scope = TargetType.View,
             });
 
@@ -1547,7 +1547,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             // The list view has a grid with the menu bar in row 1 and the data view in row 2. On
             // load it loads partitions into the control named "<Entity>DataViewControl".
-            var entityListView = new ViewViewModel(new View
+            var entityListView = new ViewViewModel(new galnelio.ui.View
             {
                 Name = entityInfo.EntityName + "ListView"
             });
@@ -1620,8 +1620,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             var entityListViewDataView = new ControlViewModel(dataViewControl)
             {
                 Name = entityInfo.EntityName + "DataViewControl",
-                HorizontalAlignment = HorizontalAlignment.Fill,
-                VerticalAlignment = VerticalAlignment.Fill,
+                HorizontalAlignment = HorizontalAlignment.Stretch,
+                VerticalAlignment = VerticalAlignment.Stretch,
             };
 
             entityListViewDataView.Menu = new MenuViewModel(new galnelio.ui.Menu()
@@ -1649,7 +1649,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             // The preview is a window that can be docked and resized. On load it reads the entity
             // by the Id and PartitionId taken from the view parameters.
-            var previewView = new ViewViewModel(new View
+            var previewView = new ViewViewModel(new galnelio.ui.View
             {
                 Name = entityInfo.EntityName + "Preview"
             });

@@ -71,7 +71,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                             SelectTemplate = selectTemplate,
                             ItemsDataSource = itemsDataSource,
                             CustomReturnAttribute = element.Attribute("CustomReturnAttribute")?.Value,
-                            ReferenceType = element.GetEnum<EntityReferenceType>("ReferenceType", EntityReferenceType.Undefined),
+                            ReferenceType = element.GetEnum<EntityReferenceType>("ReferenceType", EntityReferenceType.Default),
                             Cardinality = element.GetEnum<Cardinality>("Cardinality", Cardinality.NotSet),
                             DefaultMode = element.GetEnum<DefaultModeType>("DefaultMode")
                         };
