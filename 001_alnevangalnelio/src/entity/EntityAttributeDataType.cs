@@ -213,6 +213,9 @@ namespace alnevan.galnelio.entity
         CompositeReferenceSmart,
         CompositeReferenceAdvanced,
         FiscalOutputAttribute,
-        Split
+        Split,
+
+        // A value the platform calculates; kBuilder's hub template shows it read-only.
+        Calculated
     }
 }
