@@ -322,7 +322,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.QuickActions.AddField
             // Calculated is not offered as a data type; the other names are sorted alphabetically.
             this.DataTypes = new OwnerObservableCollection<string>(Enum
                 .GetNames(typeof(EntityAttributeDataType))
-                .Where(s => s != "Calculated")
+                .Where(s => s != EntityAttributeDataType.Calculated.ToString())
                 .OrderBy(s => s));
         }
 
