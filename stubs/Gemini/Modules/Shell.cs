@@ -1,7 +1,7 @@
 // Stand-in for Gemini's shell, main window and bootstrapper: only the members kBuilder calls.
-// The bootstrapper composes the exported parts with MEF and hands them out through IoC; the shell
-// conducts documents, keeps tools and runs each module's Initialize and PostInitialize. Docking
-// and layout state do nothing.
+// The bootstrapper composes the exported parts with MEF (the application's own assembly first) and
+// hands them out through IoC; the shell conducts documents, keeps tools and runs each module's
+// Initialize and PostInitialize. Docking and layout state do nothing.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -241,11 +241,19 @@ namespace Gemini
 
         protected override void Configure()
         {
-            var catalog = new AggregateCatalog(AssemblySource.Instance.Select(a => new AssemblyCatalog(a)).OfType<ComposablePartCatalog>());
-            Container = new CompositionContainer(catalog);
+            // The priority assemblies (the application's own) are asked first: an import of one
+            // export takes theirs, so the application's shell replaces the library's IShell; an
+            // import of many takes the exports of both.
+            var priorityCatalog = new AggregateCatalog(_priorityAssemblies.Select(a => new AssemblyCatalog(a)));
+            var mainCatalog = new AggregateCatalog(AssemblySource.Instance.Where(a => !_priorityAssemblies.Contains(a)).Select(a => new AssemblyCatalog(a)));
+            var priorityProvider = new CatalogExportProvider(priorityCatalog);
+            var mainProvider = new CatalogExportProvider(mainCatalog);
+            Container = new CompositionContainer(priorityProvider, mainProvider);
+            priorityProvider.SourceProvider = Container;
+            mainProvider.SourceProvider = Container;
             var batch = new CompositionBatch();
             BindServices(batch);
-            batch.AddExportedValue(catalog);
+            batch.AddExportedValue(new AggregateCatalog(priorityCatalog, mainCatalog));
             Container.Compose(batch);
         }
 
