@@ -37,7 +37,11 @@ public enum AppPermissionMode
     GrantByDefault,
     Ignore,
     RevokeByDefault,
-    LicenseBased
+    LicenseBased,
+    /// <summary>
+    /// Permissions are set per entity or per item (the new-app templates set it).
+    /// </summary>
+    ByEntityOrItem
 }
 
 /// <summary>

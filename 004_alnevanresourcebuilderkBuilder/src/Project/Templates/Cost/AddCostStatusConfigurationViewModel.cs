@@ -183,7 +183,7 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
             // unit step, so that step must have created it.
             var costUnitConfigEntity = costUnitVm.AddedEntitySet.GetEntities().First(e => e.EntityDef == "alnevan_Cost.CostUnitConfiguration");
             var costStatusConfigEntitySet = new EntitySet();
-            costUnitConfigEntity.AddAttribute("CostItemStatusConfig", EntityAttributeDataType.K_ENTITY_SET, costStatusConfigEntitySet);
+            costUnitConfigEntity.AddAttribute("CostItemStatusConfig", EntityAttributeDataType.EntitySet, costStatusConfigEntitySet);
 
             foreach (var statusConfig in CostItemStatusConfigurations)
             {
@@ -194,26 +194,26 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
                     // statuses with the same name in one item type give duplicate ids.
                     var costStatusConfigEntity = new Entity("alnevan_Cost.CostItemStatusConfig")
                         { EntityType = default, ClientId = $"{statusConfig.EntityDef.EntityName}_Config_CostItemStatuses_{status.Name}" };
-                    costStatusConfigEntity.AddAttribute("AppEntityDefName", EntityAttributeDataType.K_STRING,
+                    costStatusConfigEntity.AddAttribute("AppEntityDefName", EntityAttributeDataType.String,
                         ObjectNameHelper.CreateCompositeObjectName(appName, statusConfig.EntityDef.EntityName));
-                    costStatusConfigEntity.AddAttribute("AppLabel", EntityAttributeDataType.K_STRING, statusConfig.EntityDef.EntityLabel);
+                    costStatusConfigEntity.AddAttribute("AppLabel", EntityAttributeDataType.String, statusConfig.EntityDef.EntityLabel);
 
                     var statusEntitySet = new EntitySet();
                     var statusEntity = new Entity("alnevan_Cost.CostItemStatus")
                         { EntityType = default, ClientId = $"{statusConfig.EntityDef.EntityName}_CostItemStatus_{status.Name}" };
-                    statusEntity.AddAttribute("Name", EntityAttributeDataType.K_STRING, status.Name);
+                    statusEntity.AddAttribute("Name", EntityAttributeDataType.String, status.Name);
                     // Rank is widened to long because K_INT attributes are stored as long.
-                    statusEntity.AddAttribute("Rank", EntityAttributeDataType.K_INT, (long)status.Rank);
-                    statusEntity.AddAttribute("IsDefault", EntityAttributeDataType.K_BOOL, status.IsDefault);
+                    statusEntity.AddAttribute("Rank", EntityAttributeDataType.Integer, (long)status.Rank);
+                    statusEntity.AddAttribute("IsDefault", EntityAttributeDataType.Boolean, status.IsDefault);
                     var costUnitSettingEntitySet = new EntitySet();
 
                     foreach (var costUnitSetting in status.CostUnitSettings)
                     {
                         var costUnitSettingEntity =
                             new Entity("alnevan_Cost.CostUnitSetting") { EntityType = default, ClientId = $"{statusConfig.EntityDef.EntityName}_CostItemStatus_{status.Name}_CostUnit_{costUnitSetting.CostUnitDefinition.CostUnit}" };
-                        costUnitSettingEntity.AddAttribute("IsActive", EntityAttributeDataType.K_BOOL, costUnitSetting.IsActive);
-                        costUnitSettingEntity.AddAttribute("IsCounted", EntityAttributeDataType.K_BOOL, costUnitSetting.IsCounted);
-                        costUnitSettingEntity.AddAttribute("IsEditable", EntityAttributeDataType.K_BOOL, costUnitSetting.IsEditable);
+                        costUnitSettingEntity.AddAttribute("IsActive", EntityAttributeDataType.Boolean, costUnitSetting.IsActive);
+                        costUnitSettingEntity.AddAttribute("IsCounted", EntityAttributeDataType.Boolean, costUnitSetting.IsCounted);
+                        costUnitSettingEntity.AddAttribute("IsEditable", EntityAttributeDataType.Boolean, costUnitSetting.IsEditable);
 
                         var costUnitDefEntitySet = new EntitySet();
                         // The definition is written only as a reference id matching the record of
@@ -224,16 +224,16 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
                         costUnitDefEntitySet.AddEntity(costUnitDefEntity);
 
 
-                        costUnitSettingEntity.AddAttribute("Definition", EntityAttributeDataType.K_ENTITY_SET, costUnitDefEntitySet).ReferenceType =
-                            EntityReferenceType.EMBEDDED;
+                        costUnitSettingEntity.AddAttribute("Definition", EntityAttributeDataType.EntitySet, costUnitDefEntitySet).ReferenceType =
+                            EntityReferenceType.Owner;
 
                         costUnitSettingEntitySet.AddEntity(costUnitSettingEntity);
                     }
 
-                    statusEntity.AddAttribute("CostUnitSetting", EntityAttributeDataType.K_ENTITY_SET, costUnitSettingEntitySet);
+                    statusEntity.AddAttribute("CostUnitSetting", EntityAttributeDataType.EntitySet, costUnitSettingEntitySet);
 
                     statusEntitySet.AddEntity(statusEntity);
-                    costStatusConfigEntity.AddAttribute("Status", EntityAttributeDataType.K_ENTITY_SET, statusEntitySet);
+                    costStatusConfigEntity.AddAttribute("Status", EntityAttributeDataType.EntitySet, statusEntitySet);
 
                     costStatusConfigEntitySet.AddEntity(costStatusConfigEntity);
                 }

@@ -259,10 +259,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 var entity = new Entity()
                 {
                     EntityDef = "alnevan_Cost.CostUnitConfiguration",
-                    EntityType = EntityType.Entity,
+                    EntityType = EntityType.Default,
                     ClientId = appName + "_Config_CostUnits",
                 };
-                entity.AddAttribute("AppName", EntityAttributeDataType.ShortString, appName);
+                entity.AddAttribute("AppName", EntityAttributeDataType.ShortText, appName);
 
                 var costUnitDefienitonEntitySet = new EntitySet();
                 entity.AddAttribute("CostUnitDefinitions", EntityAttributeDataType.EntitySet, costUnitDefienitonEntitySet);
@@ -275,14 +275,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     var cuDef = new Entity()
                     {
                         EntityDef = "alnevan_Cost.CostUnitDefinition",
-                        EntityType = EntityType.Entity,
+                        EntityType = EntityType.Default,
                         ClientId = cuc.EntityDef.EntityName + "_CostUnit_" + cuc.CostUnit,
                     };
                     // The entity def name is qualified with the application name so it resolves
                     // inside the generated app.
-                    cuDef.AddAttribute("EntityDefName", EntityAttributeDataType.ShortString, ObjectNameHelper.CreateCompositeObjectName(appName, cuc.EntityDef.EntityName));
-                    cuDef.AddAttribute("CostUnitName", EntityAttributeDataType.ShortString, cuc.CostUnit);
-                    cuDef.AddAttribute("Label", EntityAttributeDataType.ShortString, cuc.Label);
+                    cuDef.AddAttribute("EntityDefName", EntityAttributeDataType.ShortText, ObjectNameHelper.CreateCompositeObjectName(appName, cuc.EntityDef.EntityName));
+                    cuDef.AddAttribute("CostUnitName", EntityAttributeDataType.ShortText, cuc.CostUnit);
+                    cuDef.AddAttribute("Label", EntityAttributeDataType.ShortText, cuc.Label);
 
                     costUnitDefienitonEntitySet.AddEntity(cuDef);
                 }
@@ -293,16 +293,16 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 var costUnitConfigurations = GetParentViewModel<NavigationPromptViewModel>().GetChildren<AddCostUnitConfigurationViewModel>().First();
 
                 // add attributes to entity defs
-                EntityDefViewModel headerEntityDef = appInfo.App.EntityDefs.GetChildren<EntityDefViewModel>().FirstOrDefault(e => e.EntityType == EntityType.Header);
-                EntityDefViewModel lineItemEntityDef = appInfo.App.EntityDefs.GetChildren<EntityDefViewModel>().FirstOrDefault(e => e.EntityType == EntityType.LineItem);
+                EntityDefViewModel headerEntityDef = appInfo.App.EntityDefs.GetChildren<EntityDefViewModel>().FirstOrDefault(e => e.EntityType == EntityType.FundingItem);
+                EntityDefViewModel lineItemEntityDef = appInfo.App.EntityDefs.GetChildren<EntityDefViewModel>().FirstOrDefault(e => e.EntityType == EntityType.ExpenseItem);
                 foreach (var cuc in costUnitConfigurations.CostUnitConfigurations)
                 {
                     if (cuc.EntityDef.IsCost)
                     {
                         // Only Header and LineItem rows get an attribute. Other entity types get a
                         // definition record only.
-                        if (cuc.EntityDef.EntityType == EntityType.Header ||
-                            cuc.EntityDef.EntityType == EntityType.LineItem)
+                        if (cuc.EntityDef.EntityType == EntityType.FundingItem ||
+                            cuc.EntityDef.EntityType == EntityType.ExpenseItem)
                         {
                             // add an attribute
                             AttributeViewModel costAttribute = new AttributeViewModel(new EntityDefAttribute()
@@ -311,15 +311,15 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                                 Label = "[Attribute" + cuc.CostUnit + "Label]",
                                 Description = "[CostUnitDescription" + cuc.CostUnit + "Description]",
                                 Template = "alnevan_Cost.CostUnit",
-                                DataType = EntityAttributeDataType.CostUnit,
+                                DataType = EntityAttributeDataType.Template,
                             });
                             // The Header or LineItem def found above is assumed to exist.
                             // FirstOrDefault returns null when the app has none.
-                            if (cuc.EntityDef.EntityType == EntityType.Header)
+                            if (cuc.EntityDef.EntityType == EntityType.FundingItem)
                             {
                                 headerEntityDef.Attributes.Add(costAttribute);
                             }
-                            else if (cuc.EntityDef.EntityType == EntityType.LineItem)
+                            else if (cuc.EntityDef.EntityType == EntityType.ExpenseItem)
                             {
                                 lineItemEntityDef.Attributes.Add(costAttribute);
                             }

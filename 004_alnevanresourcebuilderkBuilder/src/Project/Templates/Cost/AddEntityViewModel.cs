@@ -43,7 +43,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
         private bool? _isConfigurable = true;
         private bool _useReferences;
         private EntityAttributeViewModel _selectedAttribute;
-        private EntityAttributeViewModel.DataTypeInfo _dataTypeInfo = new EntityAttributeViewModel.DataTypeInfo { Type = EntityAttributeDataType.reference, ReferenceType = EntityReferenceType.compose };
+        private EntityAttributeViewModel.DataTypeInfo _dataTypeInfo = new EntityAttributeViewModel.DataTypeInfo { Type = EntityAttributeDataType.Reference, ReferenceType = EntityReferenceType.Owner };
 
         public AddEntityViewModel()
         {
@@ -166,7 +166,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     // other entity on the wizard has a one-to-many reference attribute naming it.
                     // The match compares this entity's bare EntityName. This needs a parent
                     // AddEntitiesViewModel.
-                    return this.GetParentViewModel<AddEntitiesViewModel>().GetChildren<AddEntityViewModel>().Where(e => !ReferenceEquals(e, this)).Any(e => e.GetChildren<EntityAttributeViewModel>().Any(a => a.DataType != null && a.DataType.Type == EntityAttributeDataType.reference && a.Cardinality == EntityAttributeViewModel.AttributeCardinality.OneToMany && a.DataType.Name == EntityName));
+                    return this.GetParentViewModel<AddEntitiesViewModel>().GetChildren<AddEntityViewModel>().Where(e => !ReferenceEquals(e, this)).Any(e => e.GetChildren<EntityAttributeViewModel>().Any(a => a.DataType != null && a.DataType.Type == EntityAttributeDataType.Reference && a.Cardinality == EntityAttributeViewModel.AttributeCardinality.OneToMany && a.DataType.Name == EntityName));
                 }
             }
         }
@@ -421,7 +421,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 attribute.Description = "References";
                 attribute.DataType = new EntityAttributeViewModel.DataTypeInfo
                 {
-                    Type = EntityAttributeDataType.reference,
+                    Type = EntityAttributeDataType.Reference,
                     SelectTemplate = "alnevan_Reference.Reference",
                     Name = "alnevan_Reference.alnevan_ReferenceBase",
                     Label = "Reference (Entity)"
@@ -492,7 +492,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             var application = this.GetAncestorViewModel<NavigationPromptViewModel>(int.MaxValue).GetChildren<ApplicationInfoViewModel>().First();
             var costInfoViewModel = this.GetAncestorViewModel<NavigationPromptViewModel>(int.MaxValue).GetChildren<CostInfoViewModel>().First();
             application.App.ImportCultures = "alnevan_Core";
-            application.App.PermissionMode = AppPermissionMode.managed;
+            application.App.PermissionMode = AppPermissionMode.ByEntityOrItem;
             // The label and description keys here are the ones the entity definition below refers
             // to in brackets, for example "[CostLabel]".
             application.App.Labels.Add(new LabelViewModel(new Label { Key = (EntityName + "Label"), Value = EntityLabel }));
@@ -502,7 +502,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             {
                 // Each referenced app in a composite name is added to the app references once,
                 // skipping duplicates by name.
-                if (childEntityAttribute.DataType.Type == EntityAttributeDataType.reference && ObjectNameHelper.IsCompositeName(childEntityAttribute.DataType.Name))
+                if (childEntityAttribute.DataType.Type == EntityAttributeDataType.Reference && ObjectNameHelper.IsCompositeName(childEntityAttribute.DataType.Name))
                 {
                     var referenceName = ObjectNameHelper.GetAppNameFromRefValue(childEntityAttribute.DataType.Name);
                     if (!application.App.References.Any(r => r.Name == referenceName))
@@ -566,7 +566,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     if (childEntityAttribute.Propagations.Count > 0)
                     {
                         string referenceEntity = null;
-                        if (childEntityAttribute.DataType.Type == EntityAttributeDataType.reference)
+                        if (childEntityAttribute.DataType.Type == EntityAttributeDataType.Reference)
                         {
                             // A bare reference name is qualified with the current application
                             // name; a composite name is used as it is.
@@ -586,12 +586,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     application.App.Labels.Add(new LabelViewModel(new Label { Key = (EntityName + "_" + childEntityAttribute.Name + "Description"), Value = childEntityAttribute.Description }));
 
                     string referenceEntity = null;
-                    if (childEntityAttribute.DataType.Type == EntityAttributeDataType.reference)
+                    if (childEntityAttribute.DataType.Type == EntityAttributeDataType.Reference)
                     {
                         referenceEntity = ObjectNameHelper.IsCompositeName(childEntityAttribute.DataType.Name) ? childEntityAttribute.DataType.Name : ObjectNameHelper.CreateCompositeObjectName(application.ApplicationName, childEntityAttribute.DataType.Name);
                         // Compose references are deactivated with their parent and when removed.
                         // The collection is created lazily on the first such attribute.
-                        if (childEntityAttribute.DataType.ReferenceType == EntityReferenceType.compose)
+                        if (childEntityAttribute.DataType.ReferenceType == EntityReferenceType.Owner)
                         {
                             if (entityDefViewModel.Resource.Deactivates == null)
                             {
@@ -620,7 +620,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
 
                     // Variable attributes get their own lookup list and labels. The lookup is
                     // referenced by the composite name "App.Entity_AttrLookup".
-                    if (childEntityAttribute.DataType.Type == EntityAttributeDataType.variable)
+                    if (childEntityAttribute.DataType.Type == EntityAttributeDataType.Variant)
                     {
                         application.App.Labels.Add(new LabelViewModel(new Label { Key = (EntityName + "_" + childEntityAttribute.Name + "LookupLabel"), Value = childEntityAttribute.Label }));
                         application.App.Labels.Add(new LabelViewModel(new Label { Key = (EntityName + "_" + childEntityAttribute.Name + "LookupDescription"), Value = childEntityAttribute.Description }));
@@ -632,19 +632,19 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
 
             // These five text attributes always come last, after the user's attributes. All except
             // AppNameLabel default to the entity's label key.
-            var appNameLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "AppNameLabel", DataType = EntityAttributeDataType.text, IsConfigurable = true });
+            var appNameLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "AppNameLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             appNameLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText("[AppLabel]")));
             entityDefViewModel.Attributes.Add(appNameLabelAttribute);
-            var shortLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "ShortLabel", DataType = EntityAttributeDataType.text, IsConfigurable = true });
+            var shortLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "ShortLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             shortLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText("[" + EntityName + "Label]")));
             entityDefViewModel.Attributes.Add(shortLabelAttribute);
-            var longLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "LongLabel", DataType = EntityAttributeDataType.text, IsConfigurable = true });
+            var longLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "LongLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             longLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText("[" + EntityName + "Label]")));
             entityDefViewModel.Attributes.Add(longLabelAttribute);
-            var detailLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "DetailLabel", DataType = EntityAttributeDataType.text, IsConfigurable = true });
+            var detailLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "DetailLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             detailLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText("[" + EntityName + "Label]")));
             entityDefViewModel.Attributes.Add(detailLabelAttribute);
-            var recycleBinLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "RecycleBinLabel", DataType = EntityAttributeDataType.text, IsConfigurable = true });
+            var recycleBinLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "RecycleBinLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             recycleBinLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText("[" + EntityName + "Label]")));
             entityDefViewModel.Attributes.Add(recycleBinLabelAttribute);
         }
@@ -681,7 +681,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             IsPrimary = element.GetBool("IsPrimary", true);
             IsCost = element.GetBool("IsCost", false);
             IsVisible = element.GetBool("IsVisible", true);
-            EntityType = element.GetEnum<EntityType>("EntityType", EntityType.none);
+            EntityType = element.GetEnum<EntityType>("EntityType", EntityType.Default);
             // The backing field is set directly because the setter would add a second references
             // child. The references child is restored from the saved attributes below.
             _useReferences = element.GetBool("UseReferences", false);
@@ -700,7 +700,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     {
                         attribute.DataType = new EntityAttributeViewModel.DataTypeInfo
                         {
-                            Type = EntityAttributeDataType.reference,
+                            Type = EntityAttributeDataType.Reference,
                             SelectTemplate = "alnevan_Reference.Reference",
                             Name = "alnevan_Reference.alnevan_ReferenceBase",
                             Label = "Reference (Entity)",

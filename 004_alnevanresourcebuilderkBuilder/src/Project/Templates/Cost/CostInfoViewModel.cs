@@ -174,7 +174,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 mainEntity.Children.Add(new EntityAttributeViewModel()
                 {
                     Label = "Status",
-                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "alnevan_Cost.CostItemStatus", Label = "Cost Item Status (Entity)", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.AttributeValueData },
+                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "alnevan_Cost.CostItemStatus", Label = "Cost Item Status (Entity)", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Reference },
                     AddAttribute = false,
                     CanRemove = false,
                     IsReadOnly = true,
@@ -194,8 +194,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     mainEntity.ClearName();
                     mainEntity.EntityLabel = EntityDefName;
                 }
-                originalFundingItem = previousEntities.FirstOrDefault(e => e.IsCost && e.EntityType == EntityType.Metric);
-                originalExpenseItem = previousEntities.FirstOrDefault(e => e.IsCost && e.EntityType == EntityType.None);
+                originalFundingItem = previousEntities.FirstOrDefault(e => e.IsCost && e.EntityType == EntityType.FundingItem);
+                originalExpenseItem = previousEntities.FirstOrDefault(e => e.IsCost && e.EntityType == EntityType.ExpenseItem);
 
                 if (originalFundingItem != null && originalExpenseItem != null)
                 {
@@ -220,7 +220,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                         //Transform to expense item (basically delete CostUnit attribute, rename, flip EntityType to None)
                         originalExpenseItem = originalFundingItem;
                         originalFundingItem = null;
-                        originalExpenseItem.EntityType = EntityType.None;
+                        originalExpenseItem.EntityType = EntityType.ExpenseItem;
                         originalExpenseItem.ClearName();
                         originalExpenseItem.EntityLabel = EntityDefName + " Expense Item";
                         // ClearName runs before the relabel so the name can be taken from the new
@@ -252,7 +252,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                             //Transform to funding item (basically delete Expense attribute, rename, flip EntityType to Metric)
                             originalFundingItem = originalExpenseItem;
                             originalExpenseItem = null;
-                            originalFundingItem.EntityType = EntityType.Metric;
+                            originalFundingItem.EntityType = EntityType.FundingItem;
                             originalFundingItem.ClearName();
                             originalFundingItem.EntityLabel = EntityDefName + " Funding Item";
                             originalFundingItem.DisplayName = originalFundingItem.Name;
@@ -284,7 +284,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     mainEntity.Children.Add(new EntityAttributeViewModel()
                     {
                         Label = "Calculation Template",
-                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "alnevan_Cost.CalculationTemplate", Label = "Calculation Template", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.AttributeValueData },
+                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "alnevan_Cost.CalculationTemplate", Label = "Calculation Template", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Reference },
                         AddAttribute = false,
                         CanRemove = false,
                         IsReadOnly = true,
@@ -306,7 +306,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             ///New-style items entities
             if (SelectedCostType != CostType.Expense && originalFundingItem == null)
             {
-                originalFundingItem = new AddEntityViewModel() { EntityLabel = EntityDefName + " Funding Item", EntityType = EntityType.Metric, IsCost = true };
+                originalFundingItem = new AddEntityViewModel() { EntityLabel = EntityDefName + " Funding Item", EntityType = EntityType.FundingItem, IsCost = true };
                 addEntitiesViewModel.Children.Add(originalFundingItem);
             }
             if (SelectedCostType != CostType.Funding)
@@ -315,7 +315,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 {
                     // In Both mode the expense item stays hidden and is reached only through the
                     // funding item's Items field. It is visible only when Expense alone is chosen.
-                    originalExpenseItem = new AddEntityViewModel() { EntityLabel = EntityDefName + " Expense Item", EntityType = EntityType.None, IsCost = true, IsVisible = SelectedCostType == CostType.Expense };
+                    originalExpenseItem = new AddEntityViewModel() { EntityLabel = EntityDefName + " Expense Item", EntityType = EntityType.ExpenseItem, IsCost = true, IsVisible = SelectedCostType == CostType.Expense };
                     addEntitiesViewModel.Children.Add(originalExpenseItem);
                 }
                 // The one-to-one Items link from the funding item to the expense item is added
@@ -396,7 +396,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     mainEntity.Children.Add(new EntityAttributeViewModel()
                     {
                         Label = "Cost Summary",
-                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "CostSummary", Label = "Cost Summary", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.AttributeValueData },
+                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "CostSummary", Label = "Cost Summary", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Reference },
                         AddAttribute = false,
                         Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
                         IsReadOnly = true,
@@ -428,7 +428,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 itemEntity.Children.Add(new EntityAttributeViewModel
                 {
                     Label = "Number",
-                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = EntityAttributeDataType.NumericStringData.ToString(), Label = EntityAttributeDataType.NumericStringData.ToString(), Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.NumericStringData },
+                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = EntityAttributeDataType.Numeric.ToString(), Label = EntityAttributeDataType.Numeric.ToString(), Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Numeric },
                     AddAttribute = false,
                     CanRemove = true,
                     IsReadOnly = true,
@@ -441,7 +441,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 itemEntity.Children.Add(new EntityAttributeViewModel()
                 {
                     Label = "Description",
-                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = EntityAttributeDataType.MultiLineStringData.ToString(), Label = EntityAttributeDataType.MultiLineStringData.ToString(), Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.MultiLineStringData },
+                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = EntityAttributeDataType.Memo.ToString(), Label = EntityAttributeDataType.Memo.ToString(), Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Memo },
                     AddAttribute = false,
                     CanRemove = true,
                     IsReadOnly = true,
@@ -458,7 +458,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 costCodeAttr = new EntityAttributeViewModel
                 {
                     Label = "Activity Code",
-                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "alnevan_WorkBreakdown.Item", Label = "WorkBreakdown Item", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.AttributeValueData },
+                    DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "alnevan_WorkBreakdown.Item", Label = "WorkBreakdown Item", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Reference },
                     Name = "WorkBreakdownItem",
                     AddAttribute = false,
                     CanRemove = false, 
@@ -486,7 +486,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     itemEntity.Children.Add(new EntityAttributeViewModel()
                     {
                         Label = "Funding",
-                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "CostUnit", Label = "Cost Unit", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.AttributeValueData },
+                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "CostUnit", Label = "Cost Unit", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Reference },
                         AddAttribute = false,
                         CanRemove = false,
                         IsReadOnly = true
@@ -500,7 +500,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     itemEntity.Children.Add(new EntityAttributeViewModel()
                     {
                         Label = "Expense",
-                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "CostUnit", Label = "Cost Unit", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.AttributeValueData },
+                        DataType = new EntityAttributeViewModel.DataTypeInfo() { Name = "CostUnit", Label = "Cost Unit", Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne, Type = EntityAttributeDataType.Reference },
                         AddAttribute = false,
                         CanRemove = false,
                         IsReadOnly = true

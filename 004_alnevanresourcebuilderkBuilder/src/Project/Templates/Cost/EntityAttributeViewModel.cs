@@ -544,7 +544,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             public string ItemsDataSource { get; set; }
             public string CustomReturnAttribute { get; set; }
             public EntityReferenceType ReferenceType { get; set; }
-            public alnevan.galnelio.hub.query.PartitionScope Scope { get; set; } = alnevan.galnelio.hub.query.PartitionScope.CustomerEntitlementLibrary;
+            public alnevan.galnelio.hub.query.PartitionScope Scope { get; set; } = alnevan.galnelio.hub.query.PartitionScope.Domain;
             public AttributeCardinality Cardinality { get; set; }
             public DefaultModeType DefaultMode { get; set; }
             public bool IsHidden { get; set; }
@@ -557,21 +557,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 var result = new List<DataTypeInfo>();
 
                 // These types are left out of the plain list; Entity is offered only through the
-                // file-defined entries below.
+                // file-defined entries below. Of the link, file and media kinds galnelio's
+                // EntityAttributeDataType holds Entity, Image, File, Url and Money.
                 foreach (EntityAttributeDataType type in Enum.GetValues(typeof(EntityAttributeDataType)).Cast<EntityAttributeDataType>().Where(d => d != EntityAttributeDataType.Entity &&
                         d != EntityAttributeDataType.Image &&
                         d != EntityAttributeDataType.File &&
-                        d != EntityAttributeDataType.Document &&
-                        d != EntityAttributeDataType.Hyperlink &&
-                        d != EntityAttributeDataType.Money &&
-                        d != EntityAttributeDataType.BillingAccount &&
-                        d != EntityAttributeDataType.CompanyKey &&
-                        d != EntityAttributeDataType.Contact &&
-                        d != EntityAttributeDataType.Company &&
-                        d != EntityAttributeDataType.Community &&
-                        d != EntityAttributeDataType.Address &&
-                        d != EntityAttributeDataType.Location &&
-                        d != EntityAttributeDataType.Signature))
+                        d != EntityAttributeDataType.Url &&
+                        d != EntityAttributeDataType.Money))
                 {
                     result.Add(new DataTypeInfo { Type = type, Label = type.ToString(), Name = type.ToString() });
                 }
@@ -592,10 +584,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                         SelectTemplate = ele.Attribute("SelectTemplate")?.Value,
                         ItemsDataSource = ele.Attribute("ItemsDataSource")?.Value,
                         CustomReturnAttribute = ele.Attribute("CustomReturnAttribute")?.Value,
-                        ReferenceType = ele.GetEnum("ReferenceType", EntityReferenceType.ResourceLibrary),
+                        ReferenceType = ele.GetEnum("ReferenceType", EntityReferenceType.Default),
                         Cardinality = ele.GetEnum("Cardinality", AttributeCardinality.OneToOne),
-                        DefaultMode = ele.GetEnum("DefaultMode", DefaultModeType.DefaultObject),
-                        Scope = ele.GetEnum("Scope", alnevan.galnelio.hub.query.PartitionScope.CustomerEntitlementLibrary),
+                        DefaultMode = ele.GetEnum("DefaultMode", DefaultModeType.None),
+                        Scope = ele.GetEnum("Scope", alnevan.galnelio.hub.query.PartitionScope.Domain),
                         IsHidden = ele.GetBool("IsHidden", false)
                     };
                     result.Add(info);

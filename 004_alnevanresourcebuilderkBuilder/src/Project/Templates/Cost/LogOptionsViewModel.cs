@@ -14,6 +14,7 @@ using alnevan.galnelio.group;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.visual;
+using Panel = alnevan.galnelio.hub.definition.visual.Panel;
 using alnevan.galnelio.hub.definition.visual.behavior;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.hub.query.sort;
@@ -342,7 +343,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 			{
 				AutoNumberConfigurationViewModel autoNumberConfigurationViewModel = new AutoNumberConfigurationViewModel(new alnevan.galnelio.autonumber.AutoNumber().EntityDefAttributeName(attribute.Name).EntityDefName(ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entity.EntityName))
 					.StartingNumber(1L)
-					.Type(AutoNumberType.Database)
+					.Type(AutoNumberType.Auto)
 					.Width(4L));
 				appConfigurationViewModel.AutoNumberConfigurations.Add(autoNumberConfigurationViewModel);
 			}
@@ -442,7 +443,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		groupAppViewModel.Roles.Add(new RoleViewModel(new AppRole
 		{
-			Command = AppRoleCommand.Enabled,
+			Command = AppRoleCommand.Grant,
 			Type = AppRoleType.Application,
 			Name = "Administrator",
 			Ref = "Administrator"
@@ -459,7 +460,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		groupAppViewModel.Roles.Add(new RoleViewModel(new AppRole
 		{
-			Command = AppRoleCommand.Enabled,
+			Command = AppRoleCommand.Grant,
 			Type = AppRoleType.Application,
 			Name = "Contributor",
 			Ref = "Contributor"
@@ -477,67 +478,67 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Add",
 			Ref = "Add"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Configure",
 			Ref = "Configure"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "CreateList",
 			Ref = "CreateList"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Delete",
 			Ref = "Delete"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Edit",
 			Ref = "Edit"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Export",
 			Ref = "Export"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Import",
 			Ref = "Import"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "OpenApp",
 			Ref = "OpenApp"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Send",
 			Ref = "Send"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Share",
 			Ref = "Share"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "View",
 			Ref = "View"
 		}));
@@ -550,31 +551,31 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Add",
 			Ref = "Add"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Edit",
 			Ref = "Edit"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "OpenApp",
 			Ref = "OpenApp"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Send",
 			Ref = "Send"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "View",
 			Ref = "View"
 		}));
@@ -587,55 +588,55 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Add",
 			Ref = "Add"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Delete",
 			Ref = "Delete"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Edit",
 			Ref = "Edit"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Export",
 			Ref = "Export"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Import",
 			Ref = "Import"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "OpenApp",
 			Ref = "OpenApp"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Send",
 			Ref = "Send"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Share",
 			Ref = "Share"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "View",
 			Ref = "View"
 		}));
@@ -648,19 +649,19 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "OpenApp",
 			Ref = "OpenApp"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "Send",
 			Ref = "Send"
 		}));
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "View",
 			Ref = "View"
 		}));
@@ -673,7 +674,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		});
 		roleViewModel.Operations.Add(new OperationViewModel(new AppOperation
 		{
-			Command = AppOperationCommand.Enabled,
+			Command = AppOperationCommand.Grant,
 			Name = "View",
 			Ref = "View"
 		}));
@@ -726,14 +727,14 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 			}
 			hubDefViewModel.LogDef.FieldDefs.Add(new DynamicViewModel<FieldDef>(def));
 		}
-		LogViewModel logViewModel = new LogViewModel(new Log().Label("[LogLabel]"));
+		LogViewModel logViewModel = new LogViewModel(new alnevan.galnelio.hub.definition.Log().Label("[LogLabel]"));
 		hubDefViewModel.Logs.Add(logViewModel);
 		foreach (EntityAttributeViewModel listViewAttribute in ListViewAttributes)
 		{
 			// The same rename as for the field definitions, so a column for OutwardReferences
 			// resolves to the "References" field definition.
 			string fieldDef = ((listViewAttribute.Name == "OutwardReferences") ? "References" : listViewAttribute.Name);
-			FieldViewModel field = new FieldViewModel(new Field().FieldDef(fieldDef));
+			FieldViewModel field = new FieldViewModel(new alnevan.galnelio.hub.definition.Field().FieldDef(fieldDef));
 			logViewModel.Fields.Add(field);
 		}
 		// Sorts by the attribute name itself, not the field-definition name, so it would not
@@ -833,7 +834,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		{
 		case EntityAttributeDataType.AutoNumber:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.AutoNumber>(new alnevan.galnelio.hub.definition.visual.AutoNumber().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
-		case EntityAttributeDataType.TextUnlimited:
+		case EntityAttributeDataType.UnlimitedText:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.TextBlock>(new alnevan.galnelio.hub.definition.visual.TextBlock().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
 		case EntityAttributeDataType.Boolean:
 			return new DynamicVisualViewModel<CheckBox>(new CheckBox().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
@@ -844,13 +845,13 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		case EntityAttributeDataType.Time:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.Time>(new alnevan.galnelio.hub.definition.visual.Time().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
 		case EntityAttributeDataType.Integer:
-		case EntityAttributeDataType.Real:
+		case EntityAttributeDataType.Float:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.Number>(new alnevan.galnelio.hub.definition.visual.Number().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
-		case EntityAttributeDataType.Int64:
+		case EntityAttributeDataType.LongInteger:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.Integer>(new alnevan.galnelio.hub.definition.visual.Integer().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
 		case EntityAttributeDataType.Currency:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.Currency>(new alnevan.galnelio.hub.definition.visual.Currency().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
-		case EntityAttributeDataType.Ref:
+		case EntityAttributeDataType.Lookup:
 			return new DynamicVisualViewModel<alnevan.galnelio.hub.definition.visual.Lookup>(new alnevan.galnelio.hub.definition.visual.Lookup().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name)
 				.List(ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityVM.EntityName + "_" + item.Name + "Lookup")));
 		case EntityAttributeDataType.String:
@@ -858,7 +859,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 			// Text gets a five-line box and String a single line.
 			return new DynamicVisualViewModel<TextBox>(new TextBox().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name)
 				.Lines(item.DataType.Type == EntityAttributeDataType.Text ? 5 : 1));
-		case EntityAttributeDataType.Object:
+		case EntityAttributeDataType.Reference:
 			if (item.DataType.Name == "alnevan_Reference.alnevan_ReferenceBase")
 			{
 				return new DynamicVisualViewModel<References>(new References().Name(item.DataType.PluralName).Label(label).Path(item.Name));
@@ -919,7 +920,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 								Name = "alnevan_WorkBreakdown.Item",
 								Label = "WorkBreakdown Item",
 								Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
-								Type = EntityAttributeDataType.Object
+								Type = EntityAttributeDataType.Reference
 							},
 							Name = "WorkBreakdownItem",
 							AddAttribute = false,
@@ -937,7 +938,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 								Name = "alnevan_Cost.CostItemStatus",
 								Label = "Cost Item Status",
 								Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
-								Type = EntityAttributeDataType.Object
+								Type = EntityAttributeDataType.Reference
 							},
 							AddAttribute = false,
 							CanRemove = false,
@@ -952,7 +953,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 							{
 								Name = "CostValueText",
 								Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
-								Type = EntityAttributeDataType.Object
+								Type = EntityAttributeDataType.Reference
 							},
 							AddAttribute = false,
 							Name = "{Status.ActiveCostUnitSetting.CostUnitName}TotalValue",
@@ -1001,7 +1002,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 						case EntityAttributeDataType.AutoNumber:
 							itemsField = new AutoNumberItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.TextUnlimited:
+						case EntityAttributeDataType.UnlimitedText:
 							itemsField = new TextBlockItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
 						case EntityAttributeDataType.Boolean:
@@ -1016,7 +1017,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 						case EntityAttributeDataType.Time:
 							itemsField = new TimeItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.Ref:
+						case EntityAttributeDataType.Lookup:
 							itemsField = new LookupItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel).List(ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, nestedEntityVM.EntityName + "_" + nestedAttribute.Name + "Lookup"));
 							break;
 						case EntityAttributeDataType.String:
@@ -1025,7 +1026,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 							// shows as read-only text.
 							itemsField = ((!nestedAttribute.IsEditable) ? ((IItemsField)new TextBlockItemsField().HeaderLabel(headerLabel).Path(nestedAttribute.Name)) : ((IItemsField)new TextBoxItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel)));
 							break;
-						case EntityAttributeDataType.Int64:
+						case EntityAttributeDataType.LongInteger:
 							itemsField = new IntegerItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
 						case EntityAttributeDataType.Currency:
@@ -1034,7 +1035,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 						case EntityAttributeDataType.Integer:
 							itemsField = new NumberItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.Object:
+						case EntityAttributeDataType.Reference:
 							switch (nestedAttribute.DataType.Name)
 							{
 							case "alnevan_WorkBreakdown.Item":
@@ -1058,7 +1059,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 								// Funding and Expense cost units share one grouping each per grid,
 								// created on first use, so repeated attributes land under the same
 								// heading.
-								if (nestedAttribute.Name == "Funding" && nestedEntityVM.EntityType == EntityType.Any)
+								if (nestedAttribute.Name == "Funding" && nestedEntityVM.EntityType == EntityType.FundingItem)
 								{
 									if (fundingGrouping == null)
 									{
@@ -1067,7 +1068,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 									}
 									costUnitItemsField.FieldGrouping(fundingGrouping.Name);
 								}
-								else if (nestedAttribute.Name == "Expense" && (nestedEntityVM.EntityType == EntityType.Request || costInfo2.SelectedCostType == CostInfoViewModel.CostType.Both))
+								else if (nestedAttribute.Name == "Expense" && (nestedEntityVM.EntityType == EntityType.ExpenseItem || costInfo2.SelectedCostType == CostInfoViewModel.CostType.Both))
 								{
 									if (expenseGrouping == null)
 									{
@@ -1148,7 +1149,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 					.UnitPriceHeaderLabel("[AttributeUnitPriceLabelCapitalized]")
 					.StatusLabel("[AttributeStatusLabelCapitalized]")
 					.TotalHeaderLabel("[AttributeTotalLabelCapitalized]");
-				if (entityVM.EntityType == EntityType.Any && item.Name == "Expense" && GetParentViewModel<NavigationPromptViewModel>().GetChildren<CostInfoViewModel>().First()
+				if (entityVM.EntityType == EntityType.FundingItem && item.Name == "Expense" && GetParentViewModel<NavigationPromptViewModel>().GetChildren<CostInfoViewModel>().First()
 					.SelectedCostType == CostInfoViewModel.CostType.Both)
 				{
 					costUnit.Path("Items");
@@ -1167,10 +1168,10 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 				Query value = new Query().Name(item.DataType.PluralName).Partition(new Partition().Scope(item.DataType.Scope)).EntityDef(item.DataType.Name)
 					.Sort("ShortLabel")
 					.Ascending()
-					.Condition(new DataCondition().Path("ShortLabel").ConditionType(DataConditionType.Like).Value("{Search.Text}"));
+					.Condition(new DataCondition().Path("ShortLabel").ConditionType(DataConditionType.Contains).Value("{Search.Text}"));
 				if (item.DataType.Name == "alnevan_MessageManager.alnevan_MessageParticipant")
 				{
-					value.Type(QueryType.Report);
+					value.Type(QueryType.MessageParticipant);
 				}
 				DynamicViewModel<Query> queryViewModel = new DynamicViewModel<Query>(value);
 				hubDef.Queries.Children.Add(queryViewModel);
@@ -1199,7 +1200,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		{
 			label = "[" + item.OverrideLabel + "]";
 		}
-		if (item.DataType.Type == EntityAttributeDataType.Object)
+		if (item.DataType.Type == EntityAttributeDataType.Reference)
 		{
 			if (item.DataType.Name == "alnevan_Reference.alnevan_ReferenceBase")
 			{
@@ -1254,7 +1255,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 								Name = "alnevan_WorkBreakdown.Item",
 								Label = "WorkBreakdown Item",
 								Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
-								Type = EntityAttributeDataType.Object
+								Type = EntityAttributeDataType.Reference
 							},
 							Name = "WorkBreakdownItem",
 							AddAttribute = false,
@@ -1272,7 +1273,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 								Name = "alnevan_Cost.CostItemStatus",
 								Label = "Cost Item Status",
 								Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
-								Type = EntityAttributeDataType.Object
+								Type = EntityAttributeDataType.Reference
 							},
 							AddAttribute = false,
 							CanRemove = false,
@@ -1287,7 +1288,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 							{
 								Name = "CostValueText",
 								Cardinality = EntityAttributeViewModel.AttributeCardinality.OneToOne,
-								Type = EntityAttributeDataType.Object
+								Type = EntityAttributeDataType.Reference
 							},
 							AddAttribute = false,
 							Name = "{Status.ActiveCostUnitSetting.CostUnitName}TotalValue",
@@ -1334,7 +1335,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 						case EntityAttributeDataType.AutoNumber:
 							itemsField = new AutoNumberItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.TextUnlimited:
+						case EntityAttributeDataType.UnlimitedText:
 							itemsField = new TextBlockItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
 						case EntityAttributeDataType.Boolean:
@@ -1349,14 +1350,14 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 						case EntityAttributeDataType.Time:
 							itemsField = new TimeItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.Ref:
+						case EntityAttributeDataType.Lookup:
 							itemsField = new LookupItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel).List(ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, nestedEntityVM.EntityName + "_" + nestedAttribute.Name + "Lookup"));
 							break;
 						case EntityAttributeDataType.String:
 						case EntityAttributeDataType.Text:
 							itemsField = new TextBoxItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.Int64:
+						case EntityAttributeDataType.LongInteger:
 							itemsField = new IntegerItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
 						case EntityAttributeDataType.Currency:
@@ -1365,7 +1366,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 						case EntityAttributeDataType.Integer:
 							itemsField = new NumberItemsField().Path(nestedAttribute.Name).HeaderLabel(headerLabel);
 							break;
-						case EntityAttributeDataType.Object:
+						case EntityAttributeDataType.Reference:
 							switch (nestedAttribute.DataType.Name)
 							{
 							case "alnevan_WorkBreakdown.Item":
@@ -1386,7 +1387,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 									.UnitPriceHeaderLabel("[AttributeUnitPriceLabelCapitalized]")
 									.StatusHeaderLabel("[AttributeStatusLabelCapitalized]")
 									.TotalHeaderLabel("[AttributeTotalLabelCapitalized]");
-								if (nestedAttribute.Name == "Funding" && nestedEntityVM.EntityType == EntityType.Any)
+								if (nestedAttribute.Name == "Funding" && nestedEntityVM.EntityType == EntityType.FundingItem)
 								{
 									if (fundingGrouping == null)
 									{
@@ -1395,7 +1396,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 									}
 									costUnitItemsField.FieldGrouping(fundingGrouping.Name);
 								}
-								else if (nestedAttribute.Name == "Expense" && (nestedEntityVM.EntityType == EntityType.Request || costInfo2.SelectedCostType == CostInfoViewModel.CostType.Both))
+								else if (nestedAttribute.Name == "Expense" && (nestedEntityVM.EntityType == EntityType.ExpenseItem || costInfo2.SelectedCostType == CostInfoViewModel.CostType.Both))
 								{
 									if (expenseGrouping == null)
 									{
@@ -1466,7 +1467,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 					.UnitPriceHeaderLabel("[AttributeUnitPriceLabelCapitalized]")
 					.StatusLabel("[AttributeStatusLabelCapitalized]")
 					.TotalHeaderLabel("[AttributeTotalLabelCapitalized]");
-				if (entityVM.EntityType == EntityType.Any && item.Name == "Expense" && GetParentViewModel<NavigationPromptViewModel>().GetChildren<CostInfoViewModel>().First()
+				if (entityVM.EntityType == EntityType.FundingItem && item.Name == "Expense" && GetParentViewModel<NavigationPromptViewModel>().GetChildren<CostInfoViewModel>().First()
 					.SelectedCostType == CostInfoViewModel.CostType.Both)
 				{
 					costUnit.Path("Items");

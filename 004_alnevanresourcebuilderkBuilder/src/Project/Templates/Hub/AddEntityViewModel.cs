@@ -48,7 +48,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
 
         // Contains the initial values to use when the base data type is selected. 
         // The entity attributes associated with a selected entity definition can be edited by the user.  
-        private EntityAttributeViewModel.DataTypeInfo _dataTypeInfo = new EntityAttributeViewModel.DataTypeInfo { Type = EntityAttributeDataType.Entity, ReferenceType = EntityReferenceType.CompositionReference };
+        private EntityAttributeViewModel.DataTypeInfo _dataTypeInfo = new EntityAttributeViewModel.DataTypeInfo { Type = EntityAttributeDataType.Entity, ReferenceType = EntityReferenceType.Owner };
 
         public AddEntityViewModel()
         {
@@ -445,7 +445,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                     // composite name is used as given.
                     linkedEntityDefName = ObjectNameHelper.IsCompositeName(attribute.DataType.Name) ? attribute.DataType.Name : ObjectNameHelper.CreateCompositeObjectName(applicationInfoModel.ApplicationName, attribute.DataType.Name);
 
-                    if (attribute.DataType.ReferenceType == EntityReferenceType.CompositionReference)
+                    if (attribute.DataType.ReferenceType == EntityReferenceType.Owner)
                     {
                         // Composition references make the owner deactivate the child when it is
                         // removed, and the collection is created only on first need.
@@ -477,7 +477,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                 // required flag comes from the attribute.
                 applicationInfoModel.App.DataTags.Add(new DataTagViewModel(new DataTag
                     { Name = $"{EntityName}_{attribute.Name}", Label = $"[{fieldLabelKey}]", CultureLabelKey = fieldLabelKey, IsRequired = attribute.IsRequired.ToBooleanType() }));
-                if (attribute.DataType.Type == EntityAttributeDataType.LookUp)
+                if (attribute.DataType.Type == EntityAttributeDataType.Lookup)
                 {
                     applicationInfoModel.App.Labels.Add(new LabelViewModel(new Label { Key = $"{EntityName}_{attribute.Name}LookupLabel", Value = attribute.Label }));
                     applicationInfoModel.App.Labels.Add(new LabelViewModel(new Label { Key = $"{EntityName}_{attribute.Name}LookupDescription", Value = attribute.Description }));
@@ -489,25 +489,25 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
             }
 
             // Add the hub elements AppNameLabel, ShortLabel, and LongLabel
-            var appNameLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "AppNameLabel", DataType = EntityAttributeDataType.DisplayText, IsConfigurable = true});
+            var appNameLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "AppNameLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true});
             // The display label attributes are added after the user's attributes, so they always
             // come last in the definition.
             appNameLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText("[AppLabel]")));
             entityDef.Attributes.Add(appNameLabelAttribute);
 
-            var shortLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "ShortLabel", DataType = EntityAttributeDataType.DisplayText, IsConfigurable = true });
+            var shortLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "ShortLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             shortLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText($"[{EntityName}Label]")));
             entityDef.Attributes.Add(shortLabelAttribute);
 
-            var longLabelAttribute = new AttributeViewModel( new EntityDefAttribute { Name = "LongLabel", DataType = EntityAttributeDataType.DisplayText, IsConfigurable = true });
+            var longLabelAttribute = new AttributeViewModel( new EntityDefAttribute { Name = "LongLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             longLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText($"[{EntityName}Label]")));
             entityDef.Attributes.Add(longLabelAttribute);
 
-            var detailLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "DetailLabel", DataType = EntityAttributeDataType.DisplayText, IsConfigurable = true });
+            var detailLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "DetailLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             detailLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText($"[{EntityName}Label]")));
             entityDef.Attributes.Add(detailLabelAttribute);
 
-            var recycleBinLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "RecycleBinLabel", DataType = EntityAttributeDataType.DisplayText, IsConfigurable = true });
+            var recycleBinLabelAttribute = new AttributeViewModel(new EntityDefAttribute { Name = "RecycleBinLabel", DataType = EntityAttributeDataType.Text, IsConfigurable = true });
             recycleBinLabelAttribute.DefaultValues.Add(new DefaultTextViewModel(new DefaultText($"[{EntityName}Label]")));
             entityDef.Attributes.Add(recycleBinLabelAttribute);
         }

@@ -304,7 +304,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                     new AutoNumberConfigurationViewModel(
                         new alnevan.galnelio.autonumber.AutoNumber().EntityDefAttributeName(autoNumber.Name)
                             .EntityDefName(ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entity.EntityName))
-                            .StartingNumber(1).Type(AutoNumberType.RollOver).Width(4)));
+                            .StartingNumber(1).Type(AutoNumberType.Auto).Width(4)));
             }
         }
         #endregion
@@ -393,8 +393,8 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         var gap = new GroupAppViewModel(new alnevan.galnelio.group.GroupApp() { Ref = appInfo.ApplicationName });
         gap.Roles.Add(new RoleViewModel(new alnevan.galnelio.app.AppRole()
         {
-            Command = alnevan.galnelio.app.AppRoleCommand.Add,
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Command = alnevan.galnelio.app.AppRoleCommand.Grant,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
             Name = "Administrator",
             Ref = "Administrator"
         }));
@@ -405,8 +405,8 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         gap = new GroupAppViewModel(new alnevan.galnelio.group.GroupApp() { Ref = appInfo.ApplicationName });
         gap.Roles.Add(new RoleViewModel(new alnevan.galnelio.app.AppRole()
         {
-            Command = alnevan.galnelio.app.AppRoleCommand.Add,
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Command = alnevan.galnelio.app.AppRoleCommand.Grant,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
             Name = "Contributor",
             Ref = "Contributor"
         }));
@@ -422,72 +422,72 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             Name = "Administrator",
             Label = "[AppRoleAdministratorLabel]",
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
         });
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Add",
             Ref = "Add"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Configure",
             Ref = "Configure"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "CreateList",
             Ref = "CreateList"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Delete",
             Ref = "Delete"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Edit",
             Ref = "Edit"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Export",
             Ref = "Export"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Import",
             Ref = "Import"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "OpenApp",
             Ref = "OpenApp"
         }));
 
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Send",
             Ref = "Send"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Share",
             Ref = "Share"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "View",
             Ref = "View"
         }));
@@ -497,35 +497,35 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             Name = "Contributor",
             Label = "[AppRoleContributorLabel]",
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
         });
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Add",
             Ref = "Add"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Edit",
             Ref = "Edit"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "OpenApp",
             Ref = "OpenApp"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Send",
             Ref = "Send"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "View",
             Ref = "View"
         }));
@@ -535,59 +535,59 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             Name = "Moderator",
             Label = "[AppRoleModeratorLabel]",
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
         });
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Add",
             Ref = "Add"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Delete",
             Ref = "Delete"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Edit",
             Ref = "Edit"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Export",
             Ref = "Export"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Import",
             Ref = "Import"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "OpenApp",
             Ref = "OpenApp"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Send",
             Ref = "Send"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Share",
             Ref = "Share"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "View",
             Ref = "View"
         }));
@@ -597,23 +597,23 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             Name = "Observer",
             Label = "[AppRoleObserverLabel]",
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
         });
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "OpenApp",
             Ref = "OpenApp"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "Send",
             Ref = "Send"
         }));
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "View",
             Ref = "View"
         }));
@@ -623,11 +623,11 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             Name = "Referencer",
             Label = "[AppRoleReferencerLabel]",
-            Type = alnevan.galnelio.app.AppRoleType.Collaborative,
+            Type = alnevan.galnelio.app.AppRoleType.Application,
         });
         r.Operations.Add(new OperationViewModel(new alnevan.galnelio.app.AppOperation()
         {
-            Command = alnevan.galnelio.app.AppOperationCommand.Add,
+            Command = alnevan.galnelio.app.AppOperationCommand.Grant,
             Name = "View",
             Ref = "View"
         }));
@@ -666,7 +666,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         // present at this point, named after the role with a "Role" suffix.
         foreach (var role in appInfo.App.Roles)
         {
-            hubDef.Actors.Add(new DynamicViewModel<RoleActor>(new RoleActor().RoleName(role.Name).Name(role.Name + "Role")));
+            hubDef.Actors.Add(new DynamicViewModel<RoleActor>((RoleActor)new RoleActor().RoleName(role.Name).Name(role.Name + "Role")));
         }
 
         #region Log
@@ -697,7 +697,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
             hubDef.LogDef.FieldDefs.Add(new DynamicViewModel<FieldDef>(fieldDef));
         }
 
-        var log = new App.HubDef.Log.LogViewModel(new Log().Label("[LogLabel]"));
+        var log = new App.HubDef.Log.LogViewModel(new alnevan.galnelio.hub.definition.Log().Label("[LogLabel]"));
 
         hubDef.Logs.Add(log);
 
@@ -790,9 +790,9 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 
         menuItem.Action = new ActionViewModel(new alnevan.galnelio.ui.action.Action()
         {
-            TargetType = alnevan.galnelio.ui.action.TargetType.Type,
+            TargetType = alnevan.galnelio.ui.action.TargetType.Application,
             Operation = alnevan.galnelio.ui.action.Operation.Open,
-            Scope = alnevan.galnelio.ui.action.TargetType.Type
+            Scope = alnevan.galnelio.ui.action.TargetType.Application
         });
         menuItem.Action.Parameters.Add(new ParameterViewModel(new Parameter("AppName", appInfo.ApplicationName)));
 
@@ -817,7 +817,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             case EntityAttributeDataType.AutoNumber:
                 return new DynamicVisualViewModel<AutoNumber>(new AutoNumber().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
-            case EntityAttributeDataType.Calculated:
+            case EntityAttributeDataType.UnlimitedText:
                 return new DynamicVisualViewModel<TextBlock>(new TextBlock().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
             case EntityAttributeDataType.Boolean:
                 return new DynamicVisualViewModel<CheckBox>(new CheckBox().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
@@ -828,7 +828,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
             case EntityAttributeDataType.Time:
                 return new DynamicVisualViewModel<Time>(new Time().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
             case EntityAttributeDataType.Currency:
-            case EntityAttributeDataType.Double:
+            case EntityAttributeDataType.Float:
                 return new DynamicVisualViewModel<Number>(new Number().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
             case EntityAttributeDataType.Integer:
                 return new DynamicVisualViewModel<Integer>(new Integer().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
@@ -859,7 +859,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 
                         // Prepare is called on the model before it is wrapped, so the wrapper sees
                         // the prepared state.
-                        items.Prepare();
+                        ((alnevan.galnelio.resourcebuilder.IBuild)items).Prepare();
 
                         var itemsVM = new DynamicVisualViewModel<Items>(items);
                         // The Panel is set before the child loop, because the loop reads it back
@@ -885,7 +885,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                                     case EntityAttributeDataType.AutoNumber:
                                         field = new AutoNumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
-                                    case EntityAttributeDataType.Calculated:
+                                    case EntityAttributeDataType.UnlimitedText:
                                         field = new TextBlockItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
                                     case EntityAttributeDataType.Boolean:
@@ -913,7 +913,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                                     case EntityAttributeDataType.Money:
                                         field = new CurrencyItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
-                                    case EntityAttributeDataType.Double:
+                                    case EntityAttributeDataType.Float:
                                         field = new NumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
                                 }
@@ -954,13 +954,13 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                             .EntityDef(item.DataType.Name)
                             .Sort("ShortLabel").Ascending()
                             .Condition(new alnevan.galnelio.hub.condition.DataCondition().Path("ShortLabel")
-                                .ConditionType(alnevan.galnelio.hub.condition.DataConditionType.Is).Value("{Search.Text}"));
+                                .ConditionType(alnevan.galnelio.hub.condition.DataConditionType.Contains).Value("{Search.Text}"));
 
                         // The message participant type needs a composite query, while all the
                         // other types keep the default query type.
                         if (item.DataType.Name == "alnevan_MessageManager.alnevan_MessageParticipant")
                         {
-                            query.Type(alnevan.galnelio.hub.query.QueryType.Composite);
+                            query.Type(alnevan.galnelio.hub.query.QueryType.MessageParticipant);
                         }
 
                         var queryVM = new DynamicViewModel<alnevan.galnelio.hub.query.Query>(query);
@@ -1005,7 +1005,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 
                 var items = new Items().Name(item.DataType.PluralName).Label(label).Path(item.Name).IsReadOnly(true);
 
-                items.Prepare();
+                ((alnevan.galnelio.resourcebuilder.IBuild)items).Prepare();
 
                 var itemsVM = new DynamicVisualViewModel<Items>(items);
                 itemsVM.SetPropertyValue(nameof(Items.Panel), new DynamicVisualViewModel<Panel>(new Panel()) { DisplayName = "Panel" });
@@ -1026,7 +1026,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                             case EntityAttributeDataType.AutoNumber:
                                 field = new AutoNumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
-                            case EntityAttributeDataType.Calculated:
+                            case EntityAttributeDataType.UnlimitedText:
                                 field = new TextBlockItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
                             case EntityAttributeDataType.Boolean:
@@ -1054,7 +1054,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                             case EntityAttributeDataType.Money:
                                 field = new CurrencyItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
-                            case EntityAttributeDataType.Double:
+                            case EntityAttributeDataType.Float:
                                 field = new NumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
                         }
