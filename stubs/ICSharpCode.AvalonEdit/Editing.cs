@@ -95,16 +95,6 @@ namespace ICSharpCode.AvalonEdit
 
         public Brush LineNumbersForeground { get; set; } = Brushes.Gray;
 
-        public void Copy()
-        {
-            _box.Copy();
-        }
-
-        public void Paste()
-        {
-            _box.Paste();
-        }
-
         public void ScrollToVerticalOffset(double offset)
         {
             _box.ScrollToVerticalOffset(offset);
