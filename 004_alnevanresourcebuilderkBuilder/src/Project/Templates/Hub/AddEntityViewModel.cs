@@ -380,7 +380,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
             // Every generated app imports the core cultures and uses per-entity or per-item
             // permissions, whatever was set before.
             applicationInfoModel.App.ImportCultures = "alnevan_Core";
-            applicationInfoModel.App.PermissionMode = AppPermissionMode.ByEntityOrItem;
+            applicationInfoModel.App.PermissionMode = AppPermissionMode.RevokeByDefault;
 
             // Add a label for the Entity Label and the Entity Description.
             applicationInfoModel.App.Labels.Add(new LabelViewModel(new Label{Key = $"{EntityName}Label", Value = EntityLabel}));
