@@ -37,11 +37,7 @@ public enum AppPermissionMode
     GrantByDefault,
     Ignore,
     RevokeByDefault,
-    LicenseBased,
-    /// <summary>
-    /// Permissions are set per entity or per item (the new-app templates set it).
-    /// </summary>
-    ByEntityOrItem
+    LicenseBased
 }
 
 /// <summary>

@@ -492,7 +492,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             var application = this.GetAncestorViewModel<NavigationPromptViewModel>(int.MaxValue).GetChildren<ApplicationInfoViewModel>().First();
             var costInfoViewModel = this.GetAncestorViewModel<NavigationPromptViewModel>(int.MaxValue).GetChildren<CostInfoViewModel>().First();
             application.App.ImportCultures = "alnevan_Core";
-            application.App.PermissionMode = AppPermissionMode.ByEntityOrItem;
+            application.App.PermissionMode = AppPermissionMode.RevokeByDefault;
             // The label and description keys here are the ones the entity definition below refers
             // to in brackets, for example "[CostLabel]".
             application.App.Labels.Add(new LabelViewModel(new Label { Key = (EntityName + "Label"), Value = EntityLabel }));
