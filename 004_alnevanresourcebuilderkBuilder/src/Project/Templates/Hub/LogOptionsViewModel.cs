@@ -790,9 +790,9 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 
         menuItem.Action = new ActionViewModel(new alnevan.galnelio.ui.action.Action()
         {
-            TargetType = alnevan.galnelio.ui.action.TargetType.App,
+            TargetType = alnevan.galnelio.ui.action.TargetType.Application,
             Operation = alnevan.galnelio.ui.action.Operation.Open,
-            Scope = alnevan.galnelio.ui.action.TargetType.App
+            Scope = alnevan.galnelio.ui.action.TargetType.Application
         });
         menuItem.Action.Parameters.Add(new ParameterViewModel(new Parameter("AppName", appInfo.ApplicationName)));
 
@@ -817,7 +817,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             case EntityAttributeDataType.AutoNumber:
                 return new DynamicVisualViewModel<AutoNumber>(new AutoNumber().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
-            case EntityAttributeDataType.Calculated:
+            case EntityAttributeDataType.UnlimitedText:
                 return new DynamicVisualViewModel<TextBlock>(new TextBlock().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
             case EntityAttributeDataType.Boolean:
                 return new DynamicVisualViewModel<CheckBox>(new CheckBox().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
@@ -828,7 +828,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
             case EntityAttributeDataType.Time:
                 return new DynamicVisualViewModel<Time>(new Time().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
             case EntityAttributeDataType.Currency:
-            case EntityAttributeDataType.Number:
+            case EntityAttributeDataType.Float:
                 return new DynamicVisualViewModel<Number>(new Number().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
             case EntityAttributeDataType.Integer:
                 return new DynamicVisualViewModel<Integer>(new Integer().Name(item.Name).DataTag(entityVM.EntityName + "_" + item.Name).Path(item.Name));
@@ -885,7 +885,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                                     case EntityAttributeDataType.AutoNumber:
                                         field = new AutoNumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
-                                    case EntityAttributeDataType.Calculated:
+                                    case EntityAttributeDataType.UnlimitedText:
                                         field = new TextBlockItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
                                     case EntityAttributeDataType.Boolean:
@@ -913,7 +913,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                                     case EntityAttributeDataType.Money:
                                         field = new CurrencyItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
-                                    case EntityAttributeDataType.Number:
+                                    case EntityAttributeDataType.Float:
                                         field = new NumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                         break;
                                 }
@@ -954,7 +954,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                             .EntityDef(item.DataType.Name)
                             .Sort("ShortLabel").Ascending()
                             .Condition(new alnevan.galnelio.hub.condition.DataCondition().Path("ShortLabel")
-                                .ConditionType(alnevan.galnelio.hub.condition.DataConditionType.EqualTo).Value("{Search.Text}"));
+                                .ConditionType(alnevan.galnelio.hub.condition.DataConditionType.Contains).Value("{Search.Text}"));
 
                         // The message participant type needs a composite query, while all the
                         // other types keep the default query type.
@@ -1026,7 +1026,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                             case EntityAttributeDataType.AutoNumber:
                                 field = new AutoNumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
-                            case EntityAttributeDataType.Calculated:
+                            case EntityAttributeDataType.UnlimitedText:
                                 field = new TextBlockItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
                             case EntityAttributeDataType.Boolean:
@@ -1054,7 +1054,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
                             case EntityAttributeDataType.Money:
                                 field = new CurrencyItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
-                            case EntityAttributeDataType.Number:
+                            case EntityAttributeDataType.Float:
                                 field = new NumberItemsField().Path(childAttribute.Name).HeaderLabel(childLabel);
                                 break;
                         }
