@@ -196,24 +196,12 @@ namespace alnevan.galnelio.entity
         Decimal,
         Money,
         Enumeration,
-        EntitySet,
         Variant,
         Classification,
         // The measure and wide-integer types kBuilder's report designer sends as numbers.
         Length,
         Ratio,
         LongInteger,
-
-        // The types kBuilder's legacy entity template leaves out of its list.
-        Cardinality,
-        ValueTable,
-        OrganizationTypedAttribute,
-        Collection,
-        CompositeReferenceList,
-        CompositeReferenceSmart,
-        CompositeReferenceAdvanced,
-        FiscalOutputAttribute,
-        Split,
 
         // A value the platform calculates; kBuilder's hub template shows it read-only.
         Calculated

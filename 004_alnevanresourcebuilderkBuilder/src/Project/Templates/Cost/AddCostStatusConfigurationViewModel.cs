@@ -183,7 +183,7 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
             // unit step, so that step must have created it.
             var costUnitConfigEntity = costUnitVm.AddedEntitySet.GetEntities().First(e => e.EntityDef == "alnevan_Cost.CostUnitConfiguration");
             var costStatusConfigEntitySet = new EntitySet();
-            costUnitConfigEntity.AddAttribute("CostItemStatusConfig", EntityAttributeDataType.EntitySet, costStatusConfigEntitySet);
+            costUnitConfigEntity.AddAttribute("CostItemStatusConfig", EntityAttributeDataType.Entity, costStatusConfigEntitySet);
 
             foreach (var statusConfig in CostItemStatusConfigurations)
             {
@@ -224,16 +224,16 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
                         costUnitDefEntitySet.AddEntity(costUnitDefEntity);
 
 
-                        costUnitSettingEntity.AddAttribute("Definition", EntityAttributeDataType.EntitySet, costUnitDefEntitySet).ReferenceType =
+                        costUnitSettingEntity.AddAttribute("Definition", EntityAttributeDataType.Entity, costUnitDefEntitySet).ReferenceType =
                             EntityReferenceType.Owner;
 
                         costUnitSettingEntitySet.AddEntity(costUnitSettingEntity);
                     }
 
-                    statusEntity.AddAttribute("CostUnitSetting", EntityAttributeDataType.EntitySet, costUnitSettingEntitySet);
+                    statusEntity.AddAttribute("CostUnitSetting", EntityAttributeDataType.Entity, costUnitSettingEntitySet);
 
                     statusEntitySet.AddEntity(statusEntity);
-                    costStatusConfigEntity.AddAttribute("Status", EntityAttributeDataType.EntitySet, statusEntitySet);
+                    costStatusConfigEntity.AddAttribute("Status", EntityAttributeDataType.Entity, statusEntitySet);
 
                     costStatusConfigEntitySet.AddEntity(costStatusConfigEntity);
                 }

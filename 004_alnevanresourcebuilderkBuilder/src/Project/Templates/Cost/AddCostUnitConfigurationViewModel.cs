@@ -265,7 +265,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 entity.AddAttribute("AppName", EntityAttributeDataType.ShortText, appName);
 
                 var costUnitDefienitonEntitySet = new EntitySet();
-                entity.AddAttribute("CostUnitDefinitions", EntityAttributeDataType.EntitySet, costUnitDefienitonEntitySet);
+                entity.AddAttribute("CostUnitDefinitions", EntityAttributeDataType.Entity, costUnitDefienitonEntitySet);
 
                 foreach (var cuc in CostUnitConfigurations)
                 {

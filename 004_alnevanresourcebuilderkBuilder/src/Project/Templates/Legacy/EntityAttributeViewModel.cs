@@ -34,12 +34,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 // These reference-like and composite kinds are excluded from the plain list;
                 // Reference entries come only from the XML file below, one per element.
                 foreach ( var type in Enum.GetValues(typeof (EntityAttributeDataType)).Cast<EntityAttributeDataType>()
-                    .Where(d => d != EntityAttributeDataType.Reference &&
-                    d != EntityAttributeDataType.Cardinality && d != EntityAttributeDataType.ValueTable && 
-                    d != EntityAttributeDataType.OrganizationTypedAttribute && d != EntityAttributeDataType.Collection && 
-                    d != EntityAttributeDataType.CompositeReferenceList && d != EntityAttributeDataType.CompositeReferenceSmart &&
-                    d != EntityAttributeDataType.CompositeReferenceAdvanced && d != EntityAttributeDataType.FiscalOutputAttribute && 
-                    d != EntityAttributeDataType.Split))
+                    .Where(d => d != EntityAttributeDataType.Reference))
                 {
                     infos.Add(new DataTypeInfo { Type = type, Label = type.ToString(), Name = type.ToString() });
                 }

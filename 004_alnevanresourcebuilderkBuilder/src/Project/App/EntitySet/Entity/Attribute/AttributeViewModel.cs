@@ -71,7 +71,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntitySet.Entity.Attribut
                     // Adds the menu item only while no nested set exists, so switching to
                     // EntitySet twice does not stack a second item once one is attached. Switching
                     // away from EntitySet does not remove an item added here.
-                    if (DataType == EntityAttributeDataType.EntitySet && EntitySet == null)
+                    if (DataType == EntityAttributeDataType.Entity && EntitySet == null)
                     {
                         TreeMenuItems.Add(new TreeItemMenuViewModel()
                         {
@@ -231,7 +231,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntitySet.Entity.Attribut
             // The nested set view model is built only when the stored value already is an
             // EntitySet; otherwise OnInitializeViewModel offers the "Add Entity Set..." menu item
             // instead.
-            if (Resource.DataType == EntityAttributeDataType.EntitySet && Resource.Value is alnevan.galnelio.entity.EntitySet)
+            if (Resource.DataType == EntityAttributeDataType.Entity && Resource.Value is alnevan.galnelio.entity.EntitySet)
             {
                 EntitySet = new EntitySetViewModel((alnevan.galnelio.entity.EntitySet)attribute.Value);
                 Children.Add(EntitySet);
@@ -255,7 +255,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntitySet.Entity.Attribut
         {
             // Runs after construction, so attributes loaded as EntitySet without a set value still
             // get the add command.
-            if (DataType == EntityAttributeDataType.EntitySet && EntitySet == null)
+            if (DataType == EntityAttributeDataType.Entity && EntitySet == null)
             {
                 TreeMenuItems.Add(new TreeItemMenuViewModel()
                 {
