@@ -1,10 +1,10 @@
 namespace alnevan.galnelio.mobile
 {
-    /// <summary>
-    /// The mode of a mobile setting.
-    /// </summary>
-    public enum Mode
-    {
-        Default
-    }
+	/// <summary>
+	/// The mode of a mobile setting.
+	/// </summary>
+	public enum Mode
+	{
+		Default
+	}
 }

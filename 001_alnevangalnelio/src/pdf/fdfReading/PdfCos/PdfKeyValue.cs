@@ -1,17 +1,17 @@
 namespace alnevan.galnelio.pdf.fdfReading.PdfCos
 {
-  /// <summary>
-  /// One entry of a PdfDictionary; the key keeps its leading '/'.
-  /// </summary>
-  public class PdfKeyValue
-  {
-    public string Key;
-    public PdfBase Value;
-
-    public PdfKeyValue(string Key, PdfBase Value)
+    /// <summary>
+    /// One entry of a PdfDictionary; the key keeps its leading '/'.
+    /// </summary>
+    public class PdfKeyValue
     {
-      this.Key = Key;
-      this.Value = Value;
+        public string Key;
+        public PdfBase Value;
+
+        public PdfKeyValue(string Key, PdfBase Value)
+        {
+            this.Key = Key;
+            this.Value = Value;
+        }
     }
-  }
 }
