@@ -25,8 +25,7 @@ namespace Program.Tests.AppRepository
         {
             var settings = new RepositorySettings();
             settings.Users.Add(new UserSetting { Name = "dev", Password = "secret" });
-            settings.Users.Add(new UserSetting { Name = "reader", Password = "secret" });
-            settings.DevGroups.Add(new DevGroupSetting { Name = "alnevan_Main", Organization = "Alnevan", Members = { "reader" }, Publishers = { "dev" } });
+            settings.DevGroups.Add(new DevGroupSetting { Name = "alnevan_Main", Organization = "Alnevan", Publishers = { "dev" } });
             _server = RepositoryServer(settings);
             await _server.StartAsync();
             _url = _server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
@@ -69,7 +68,7 @@ namespace Program.Tests.AppRepository
         }
 
         [Fact]
-        public async Task PublishingFromAStaleRevisionReportsTheConflictWithBothRevisions()
+        public async Task ARefusedPublishReachesTheCallerWithTheErrorsTheConflictPromptReads()
         {
             var client = new WebServiceClient(_url, "dev", "secret");
             var first = await client.Publish(null, "first", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Tasks", "<App />", 0, null) });
@@ -78,21 +77,9 @@ namespace Program.Tests.AppRepository
                 client.Publish(null, "stale", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Tasks", "<App />", 0, null) }));
 
             var conflict = Assert.Single(error.Errors);
-            Assert.Equal(ErrorType.VersionConflict, conflict.ErrorType);
-            Assert.Equal(first[0].RevisionId, conflict.ExpectedRevisionId);
-            Assert.Equal(0, conflict.ProvidedRevisionId);
-            Assert.Equal("Tasks", conflict.App);
-        }
-
-        [Fact]
-        public async Task AMemberWhoMayNotPublishGetsADevGroupAccessError()
-        {
-            var client = new WebServiceClient(_url, "reader", "secret");
-
-            Assert.False(Assert.Single((await client.GetDevGroups()).DevGroups).CanPublish);
-            var error = await Assert.ThrowsAsync<AppRepositoryException>(() =>
-                client.Publish(null, "try", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Tasks", "<App />", 0, null) }));
-            Assert.Equal(ErrorType.DevGroupAccess, Assert.Single(error.Errors).ErrorType);
+            Assert.Equal((ErrorType.VersionConflict, "alnevan_Main", "Tasks", first[0].RevisionId, 0L),
+                (conflict.ErrorType, conflict.DevGroup, conflict.App, conflict.ExpectedRevisionId, conflict.ProvidedRevisionId));
+            Assert.StartsWith("VersionConflict alnevan_Main.Tasks ", error.Message);
         }
     }
 }

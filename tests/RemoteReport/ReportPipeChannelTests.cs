@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Security.Principal;
 using System.Threading;
 using System.Threading.Tasks;
 using alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess;
 using Caliburn.Micro;
+using Grpc.Core;
 using GrpcDotNetNamedPipes;
-using Program.Tests.ReportChannel;
 using RemoteWpf;
 using Xunit;
 
@@ -17,6 +18,39 @@ namespace Program.Tests.RemoteReport
     /// </summary>
     public class ReportPipeChannelTests
     {
+        /// <summary>
+        /// The host's side of the channel, as kBuilder's report view model plays it: it keeps the
+        /// designer's handle, sends its commands down the report stream and collects what comes back.
+        /// </summary>
+        sealed class Host : RemoteWpfService.RemoteWpfServiceBase
+        {
+            public long Handle;
+            public List<ReportEventMessageResponse> Commands = new List<ReportEventMessageResponse>();
+            public TaskCompletionSource<ReportModifiedEventMessage> Modified = new TaskCompletionSource<ReportModifiedEventMessage>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            public override Task<StartReply> Start(StartRequest request, ServerCallContext context)
+            {
+                Handle = request.Handle;
+                return Task.FromResult(new StartReply());
+            }
+
+            public override async Task ReportEventMessages(IAsyncStreamReader<ReportEventMessageRequest> requestStream, IServerStreamWriter<ReportEventMessageResponse> responseStream, ServerCallContext context)
+            {
+                foreach (var command in Commands)
+                {
+                    await responseStream.WriteAsync(command);
+                }
+                while (await requestStream.MoveNext(CancellationToken.None))
+                {
+                    var request = requestStream.Current;
+                    if (request.EventMessageCase == ReportEventMessageRequest.EventMessageOneofCase.ReportModified)
+                    {
+                        Modified.TrySetResult(request.ReportModified);
+                    }
+                }
+            }
+        }
+
         /// <summary>
         /// The designer's side of the process aggregator: what EventService hands on from the host.
         /// </summary>
@@ -38,7 +72,7 @@ namespace Program.Tests.RemoteReport
             }
         }
 
-        static NamedPipeServer Serve(string name, ReportChannelTests.Host host)
+        static NamedPipeServer Serve(string name, Host host)
         {
             // As ReportViewModel.OnViewReady binds and starts its server.
             var server = new NamedPipeServer(name, new NamedPipeServerOptions() { CurrentUserOnly = true });
@@ -58,7 +92,7 @@ namespace Program.Tests.RemoteReport
         public async Task TheHostsCommandsReachTheDesignerAndItsEditsComeBackStampedWithTheProcessId()
         {
             var name = "RemoteReportProcess." + Guid.NewGuid();
-            var host = new ReportChannelTests.Host();
+            var host = new Host();
             var load = new LoadReportEventMessage { Info = new EventMessageInfo { DestinationId = 5 }, Handle = 77, Content = "<StiSerializer />" };
             host.Commands.Add(new ReportEventMessageResponse { LoadReport = load });
             host.Commands.Add(new ReportEventMessageResponse { Shutdown = new ShutdownEventMessage { Info = new EventMessageInfo { DestinationId = 5 } } });
@@ -91,7 +125,7 @@ namespace Program.Tests.RemoteReport
         public async Task TheListenerEndsQuietlyWhenTheHostGoesAway()
         {
             var name = "RemoteReportProcess." + Guid.NewGuid();
-            var host = new ReportChannelTests.Host();
+            var host = new Host();
             var server = Serve(name, host);
             var client = Connect(name);
             var eventService = new EventService(new EventAggregator(), client.ReportEventMessages(), false);

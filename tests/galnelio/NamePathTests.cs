@@ -5,36 +5,16 @@ namespace Program.Tests.galnelio
 {
     public class NamePathTests
     {
-        [Fact]
-        public void ParsesADottedPathIntoItsPartsAndPrintsItBack()
+        [Theory]
+        [InlineData("Orders.Customer.Account.Name", "Orders", "Customer", "Account", "Name")]
+        [InlineData("Orders.Customer.Name", "Orders", "Customer", "", "Name")]
+        [InlineData("Total", "", "Total", "", "")]
+        public void ParsesADottedPathIntoItsPartsAndPrintsItBack(string name, string entity, string attribute, string linkedEntity, string linkedAttribute)
         {
-            var path = new NamePath("Orders.Customer.Account.Name");
+            var path = new NamePath(name);
 
-            Assert.Equal("Orders", path.EntityName);
-            Assert.Equal("Customer", path.AttributeName);
-            Assert.Equal("Account", path.LinkedEntityName);
-            Assert.Equal("Name", path.LinkedAttributeName);
-            Assert.Equal("Orders.Customer.Account.Name", path.ToString());
-        }
-
-        [Fact]
-        public void APathOfThreePartsKeepsTheThirdAsTheLinkedAttribute()
-        {
-            var path = new NamePath("Orders.Customer.Name");
-
-            Assert.Equal(string.Empty, path.LinkedEntityName);
-            Assert.Equal("Name", path.LinkedAttributeName);
-            Assert.Equal("Orders.Customer.Name", path.ToString());
-        }
-
-        [Fact]
-        public void ANameWithoutDotsIsOnlyAnAttribute()
-        {
-            var path = new NamePath("Total");
-
-            Assert.Equal(string.Empty, path.EntityName);
-            Assert.Equal("Total", path.AttributeName);
-            Assert.Equal("Total", path.ToString());
+            Assert.Equal((entity, attribute, linkedEntity, linkedAttribute), (path.EntityName, path.AttributeName, path.LinkedEntityName, path.LinkedAttributeName));
+            Assert.Equal(name, path.ToString());
         }
     }
 }

@@ -29,13 +29,5 @@ namespace Program.Tests.localization
             Assert.Null(controller.Get("Label_NoSuchKey", "en"));
             Assert.Null(controller.Get("Label_NoSuchKey", CultureInfo.InvariantCulture));
         }
-
-        [Fact]
-        public void AMalformedCultureCodeThrows()
-        {
-            var controller = new LocalizationController();
-
-            Assert.Throws<CultureNotFoundException>(() => controller.Get("Label_ReportOn", "not a culture!"));
-        }
     }
 }

@@ -3,7 +3,7 @@ using alnevan.galnelio.ui;
 using alnevan.galnelio.ui.loader;
 using Xunit;
 
-namespace Program.Tests.kBuilderProject
+namespace Program.Tests.galnelio_D
 {
     /// <summary>
     /// kBuilder's view designer sets a control's FieldType to its own control names (FieldTagBox,

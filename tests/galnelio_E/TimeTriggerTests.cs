@@ -3,7 +3,7 @@ using alnevan.galnelio.property;
 using alnevan.galnelio.triggers;
 using Xunit;
 
-namespace Program.Tests.kBuilder_Project
+namespace Program.Tests.galnelio_E
 {
     public class TimeTriggerTests
     {
