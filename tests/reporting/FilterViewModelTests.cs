@@ -23,6 +23,22 @@ namespace Program.Tests.reporting
         }
 
         /// <summary>
+        /// Like kBuilder's filter prompt, loads the keys of a lookup list and then calls back.
+        /// </summary>
+        private sealed class LookupKeysProvider : IFilterValuesProvider
+        {
+            public Task RefreshFilterValues(FilterValueViewModel filterValueViewModel, CancellationToken cancellationToken, long[] entityIds = null, Action onCompletion = null)
+            {
+                foreach (var key in new[] { "3", "5", "7" })
+                {
+                    ((LookupFilterValueViewModel)filterValueViewModel).Values.Add(key);
+                }
+                onCompletion?.Invoke();
+                return Task.CompletedTask;
+            }
+        }
+
+        /// <summary>
         /// The root that kBuilder's filter prompt edits.
         /// </summary>
         private static FilterViewModel Root(Filter filter)
@@ -112,6 +128,20 @@ namespace Program.Tests.reporting
 
             Assert.Equal("3", lookup.Value);
             Assert.True(lookup.IsOneToOne);
+        }
+
+        [Fact]
+        public void ASingleKeyComparisonKeepsOnlyTheFirstPickedTag()
+        {
+            var condition = new DataFilterItemViewModel(new FilterViewModel(new LookupKeysProvider(), new Filter()));
+            var lookup = new LookupFilterValueViewModel(condition, new LookupFilterValue().LookupList("Sizes").Comparison(LookupFilterValue.LookupFilterComparison.IsInList).Value("3,7"));
+            Assert.Equal(2, lookup.SelectedValues.Count);
+
+            lookup.Comparison = LookupFilterValue.LookupFilterComparison.Equals;
+
+            Assert.Equal("3", Assert.Single(lookup.SelectedValues).KeyValue);
+            Assert.Equal("3", lookup.Value);
+            Assert.True(lookup.LookupValues.Single(v => v.KeyValue == "7").IsSearchVisible);
         }
     }
 }

@@ -697,11 +697,13 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 
 			var result = await AsyncResult.ProxyAsync(taskCompletion =>
 			{
-				appController.InstallApps(installAppsRequest, r => taskCompletion.SetResult(r));
-
 				if (environment.RunDeployments)
 				{
 					appController.UpgradeApps(installAppsRequest, r => taskCompletion.SetResult(r));
+				}
+				else
+				{
+					appController.InstallApps(installAppsRequest, r => taskCompletion.SetResult(r));
 				}
 			});
 
@@ -2056,7 +2058,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 				{
 					app.OnAfterSave();
 				}
-			});
+			}).Unwrap();
 		}
 
 		public Task SaveApp(AppViewModel app, string path)

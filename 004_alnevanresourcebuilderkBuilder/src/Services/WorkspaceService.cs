@@ -187,7 +187,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
         {
             return Task.Run(() =>
             {
-                lock (_db)
+                lock (_db ?? new object())
                 {
                     var collection = _db?.GetCollection<WorkspaceDefinition>();
                     return collection?.FindOne(x => x.Key.Name == name && x.Key.DevGroup == devGroup);
@@ -199,7 +199,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
         {
             return Task.Run(() =>
             {
-                lock (_db)
+                lock (_db ?? new object())
                 {
                     var collection = _db?.GetCollection<WorkspaceDefinition>();
                     return collection?.Find(x => x.Key.DevGroup == devGroup, 0, int.MaxValue) ?? Enumerable.Empty<WorkspaceDefinition>();

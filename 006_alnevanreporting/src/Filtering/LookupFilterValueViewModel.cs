@@ -46,6 +46,10 @@ namespace alnevan.reporting.Filtering
                     // Remove all other keyValues but the first one when switch to IsIs or IsNot.
                     if (IsOneToOne && Value != null)
                     {
+                        while (SelectedValues.Count > 1)
+                        {
+                            removeSelectedItem(SelectedValues[1]);
+                        }
                         var idx = Value.IndexOf(',');
                         if (idx > 0)
                         {

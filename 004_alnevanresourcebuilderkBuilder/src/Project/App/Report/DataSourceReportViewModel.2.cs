@@ -236,7 +236,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                         var lpv = new LookupDataStoreParameterValue();
                         lpv.IsMultiValue(stsbp.AllowMultiple());
                         lpv.LookupList(stsbp.LookupList());
-                        dpvVm = new LookupDataStoreParameterValueViewModel(papVm, lpv) { IsOneToOne = !stsbp.AllowMultiple(), Value = stsbp.DefaultValue() };
+                        lpv.Value(stsbp.DefaultValue());
+                        dpvVm = new LookupDataStoreParameterValueViewModel(papVm, lpv) { IsOneToOne = !stsbp.AllowMultiple() };
 
                         break;
                     case EntityDataStoreParameter entiBp:

@@ -1,0 +1,20 @@
+using System;
+using System.Threading.Tasks;
+using alnevan.resourcebuilder.kBuilder.Services;
+using Xunit;
+
+namespace Program.Tests.kBuilder
+{
+    public class ApplicationServiceTests
+    {
+        /// <summary>
+        /// The project's save awaits SaveApp before it reports the app saved. An AppViewModel
+        /// cannot be made without WPF, so the save here fails on the missing app.
+        /// </summary>
+        [Fact]
+        public async Task AFailedSaveFailsTheAwaitedTask()
+        {
+            await Assert.ThrowsAsync<NullReferenceException>(() => new ApplicationService().SaveApp(null));
+        }
+    }
+}
