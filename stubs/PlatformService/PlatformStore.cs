@@ -7,13 +7,17 @@ using System.Xml.Linq;
 namespace PlatformService
 {
     /// <summary>
-    /// Keeps what the commands save, per domain and feature, and answers the commands that read it.
-    /// A command "Feature.SaveX" (Set, Update, Add, Create) keeps each XML element among its
-    /// parameters, with the save's plain parameters, in place of a kept element of the same name
-    /// with the same key attributes and plain parameters, and answers with them. A command
-    /// "Feature.GetX" (List, Find) answers with the kept elements of the feature whose attributes
-    /// (or saved plain parameters) match its plain parameters; "Feature.DeleteX" (Remove) drops
-    /// them. Other commands are accepted and change nothing. Sign-in, entity saves and data gets are not served.
+    /// Keeps what the commands save, per domain, feature and noun (the command name after its
+    /// verb), and answers the commands that read it. A command "Feature.SaveX" (Set, Update, Add,
+    /// Create) keeps each XML element among its parameters (each item of a list element), with
+    /// the save's plain parameters, in place of a kept item of the same name and key, gives an
+    /// item whose Key has no Id its Key/@Id, and answers with them. A command "Feature.GetX"
+    /// (List, Find, Load) answers with the kept items of "Feature.X" whose attributes, Key
+    /// attributes or saved plain parameters match its plain parameters, inside the list element
+    /// they were saved in or, for a plural noun, the plural of their name; "Feature.DeleteX"
+    /// (Remove) drops them. Session.Create signs in, Domain.GetDomains lists the domains of the
+    /// settings, App.InstallApps keeps apps that App.GetDomainApps and App.GetAppInfo list;
+    /// every other command is refused. Entity saves and data gets go to the EntityStore.
     /// </summary>
     public class PlatformStore
     {
@@ -22,119 +26,188 @@ namespace PlatformService
         private static readonly string[] DeleteVerbs = { "Delete", "Remove" };
 
         private readonly Dictionary<string, List<XElement>> _kept = new Dictionary<string, List<XElement>>();
+        private readonly Dictionary<string, List<XElement>> _installed = new Dictionary<string, List<XElement>>();
+        private readonly EntityStore _entities = new EntityStore();
         private readonly object _lock = new object();
+        private long _lastId;
 
-        /// <summary>Answers every request of one wrapped RequestXml; the content of the Response.</summary>
-        public XElement Handle(string service, string domainKey, XElement request, out bool hasErrors)
+        /// <summary>The domains the gateway lists (key and label); one when none is given.</summary>
+        public IReadOnlyList<(string Key, string Label)> Domains { get; }
+
+        public PlatformStore(params (string Key, string Label)[] domains)
+        {
+            Domains = domains.Length > 0 ? domains : new[] { ("domain-1", "Domain 1") };
+        }
+
+        /// <summary>
+        /// Answers every request of one wrapped RequestXml; the content of the Response. The
+        /// address is the stand-in's own, which the session and domains it hands out point at.
+        /// </summary>
+        public XElement Handle(string domainKey, string address, XElement request, out bool hasErrors)
         {
             var content = new XElement("Content");
+            lock (_lock)
+            {
+                var executes = request.Element("Executes");
+                if (executes != null)
+                {
+                    content.Add(new XElement("Executes", executes.Elements("Execute").Select(e => Execute(domainKey, address, e))));
+                }
+                var saves = request.Element("Saves");
+                if (saves != null)
+                {
+                    content.Add(new XElement("Saves", saves.Elements("Save").Select(s => _entities.Save(domainKey, s, () => ++_lastId))));
+                }
+                var gets = request.Element("Gets");
+                if (gets != null)
+                {
+                    content.Add(new XElement("Gets", gets.Elements("Get").Select(g => _entities.Get(domainKey, g))));
+                }
+            }
             hasErrors = false;
-
-            var executes = request.Element("Executes");
-            if (executes != null)
-            {
-                var results = new XElement("Executes");
-                foreach (var execute in executes.Elements("Execute"))
-                {
-                    results.Add(Execute(service, domainKey, execute));
-                }
-                content.Add(results);
-            }
-
-            foreach (var section in new[] { "Saves", "Gets" })
-            {
-                var items = request.Element(section);
-                if (items != null)
-                {
-                    var results = new XElement(section);
-                    foreach (var item in items.Elements())
-                    {
-                        results.Add(new XElement(item.Name, new XAttribute("Id", (string)item.Attribute("Id") ?? ""),
-                            Wire.Error("Not served", $"The platform stand-in serves commands only, not {section.ToLower()}.")));
-                    }
-                    content.Add(results);
-                }
-            }
-
             return content;
         }
 
-        public XElement Execute(string service, string domainKey, XElement execute)
+        private XElement Execute(string domainKey, string address, XElement execute)
         {
             var command = (string)execute.Attribute("Command") ?? "";
             var result = new XElement("Execute", new XAttribute("Id", (string)execute.Attribute("Id") ?? ""));
             var parameters = (execute.Element("Parameters")?.Elements() ?? Enumerable.Empty<XElement>())
-                .Select(p => new { Name = (string)p.Attribute("Name") ?? "", Value = (string)p.Attribute("Value") ?? "" })
+                .Select(p => (Name: (string)p.Attribute("Name") ?? "", Value: (string)p.Attribute("Value") ?? "", Xml: Wire.ParameterXml((string)p.Attribute("Value"))))
                 .ToList();
+            var filter = parameters.Where(p => p.Xml == null).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.Last().Value);
+            var installed = _installed.TryGetValue(domainKey, out var apps) ? apps : _installed[domainKey] = new List<XElement>();
 
             var dot = command.IndexOf('.');
             var feature = dot > 0 ? command.Substring(0, dot) : "";
-            var verb = command.Substring(dot + 1);
-
-            if (service == "authentication" || feature == "Session")
+            var name = command.Substring(dot + 1);
+            var verb = SaveVerbs.Concat(GetVerbs).Concat(DeleteVerbs).FirstOrDefault(name.StartsWith);
+            var noun = name.Substring(verb?.Length ?? 0).TrimEnd('s');
+            if (!_kept.TryGetValue(domainKey + "/" + feature + "/" + noun, out var kept))
             {
-                result.Add(Wire.Error("Not served", "Sign-in is not served by the platform stand-in."));
-                return result;
+                _kept[domainKey + "/" + feature + "/" + noun] = kept = new List<XElement>();
             }
 
-            var xmlValues = parameters.Select(p => Wire.ParameterXml(p.Value)).Where(x => x != null).ToList();
-            var filter = parameters.Where(p => Wire.ParameterXml(p.Value) == null).ToDictionary(p => p.Name, p => p.Value);
-            var bucket = domainKey + "/" + feature;
-
-            lock (_lock)
+            switch (command)
             {
-                if (!_kept.TryGetValue(bucket, out var kept))
-                {
-                    _kept[bucket] = kept = new List<XElement>();
-                }
-
-                if (SaveVerbs.Any(verb.StartsWith))
-                {
-                    foreach (var element in xmlValues)
+                case "Session.Create":
+                    result.Add(new XElement("ResultXml", Session(address, filter)));
+                    return result;
+                case "Domain.GetDomains":
+                    result.Add(new XElement("ResultXml", new XElement("Domains", Domains.Select(d => new XElement("Domain",
+                        new XElement("Key", d.Key), new XElement("Label", d.Label), new XElement("ServiceUri", address),
+                        new XElement("Uri", address), new XElement("ResourceUri", address), new XElement("Cluster", 1))))));
+                    return result;
+                case "App.InstallApps":
+                case "App.UpgradeApps":
+                    foreach (var app in parameters.Where(p => p.Xml != null).SelectMany(p => p.Xml.Elements("App")))
                     {
-                        // The save's plain parameters (an app and data key, say) are kept with the element.
-                        element.AddAnnotation(filter);
-                        kept.RemoveAll(k => k.Name == element.Name && sameKey(k, element) && matches(k, filter));
-                        kept.Add(element);
+                        installed.RemoveAll(a => (string)a.Attribute("Name") == (string)app.Attribute("Name"));
+                        installed.Add(new XElement("AppInfo", new XAttribute("IsEnabled", true),
+                            app.Attributes().Where(a => a.Name.LocalName is "Name" or "Label" or "Description" or "Ref")));
                     }
-                    // The saved items come back, as the controllers rebuild what they saved from the reply.
-                    result.Add(new XElement("ResultXml", xmlValues.Select(e => new XElement(e))));
-                }
-                else if (GetVerbs.Any(verb.StartsWith))
-                {
-                    result.Add(new XElement("ResultXml", kept.Where(k => matches(k, filter)).Select(k => new XElement(k))));
-                }
-                else if (DeleteVerbs.Any(verb.StartsWith))
-                {
-                    kept.RemoveAll(k => matches(k, filter));
                     result.Add(new XElement("ResultXml"));
-                }
-                else
-                {
-                    result.Add(new XElement("ResultXml"));
-                }
+                    return result;
+                case "App.GetDomainApps":
+                    result.Add(new XElement("ResultXml", new XElement("AppInfos", installed)));
+                    return result;
+                case "App.GetAppInfo":
+                case "App.Open":
+                    result.Add(new XElement("ResultXml", installed.Where(a => (string)a.Attribute("Name") == filter.GetValueOrDefault("AppName"))));
+                    return result;
             }
 
+            if (SaveVerbs.Contains(verb))
+            {
+                var saved = parameters.Where(p => p.Xml != null).Select(p => p.Xml).ToList();
+                foreach (var item in saved.SelectMany(x => IsList(x) ? x.Elements() : new[] { x }))
+                {
+                    var key = item.Element("Key");
+                    if (key != null && (long?)key.Attribute("Id") is null or 0)
+                    {
+                        key.SetAttributeValue("Id", ++_lastId);
+                    }
+                    // The save's plain parameters (an app and data key, say) and the list it came in are kept with the item.
+                    item.AddAnnotation(filter);
+                    if (IsList(item.Parent))
+                    {
+                        item.AddAnnotation(item.Parent.Name);
+                    }
+                    kept.RemoveAll(k => k.Name == item.Name && SameKey(k, item) && Matches(k, filter));
+                    kept.Add(item);
+                }
+                // The saved items come back, as the controllers rebuild what they saved from the reply.
+                result.Add(new XElement("ResultXml", saved));
+            }
+            else if (GetVerbs.Contains(verb))
+            {
+                var found = kept.Where(k => Matches(k, filter)).ToList();
+                result.Add(new XElement("ResultXml", found.GroupBy(k => k.Annotation<XName>() ?? (name.EndsWith("s") ? Plural(k.Name.LocalName) : null))
+                    .Select(g => g.Key == null ? (object)g.Select(k => new XElement(k)) : new XElement(g.Key, g.Select(k => new XElement(k))))));
+            }
+            else if (DeleteVerbs.Contains(verb))
+            {
+                kept.RemoveAll(k => Matches(k, filter));
+                result.Add(new XElement("ResultXml"));
+            }
+            else
+            {
+                result.Add(Wire.Error("Not served", $"The platform stand-in does not serve {command}."));
+            }
             return result;
         }
 
-        /// <summary>Key attributes: those named Key, Name or ending in "Id".</summary>
-        private static bool sameKey(XElement kept, XElement saved)
+        /// <summary>A new session for the user named, pointing at the stand-in itself.</summary>
+        private XElement Session(string address, Dictionary<string, string> parameters)
         {
-            var keys = saved.Attributes().Where(a => a.Name.LocalName == "Key" || a.Name.LocalName == "Name" || a.Name.LocalName.EndsWith("Id")).ToList();
-            return keys.All(a => (string)kept.Attribute(a.Name) == a.Value);
+            return new XElement("Session",
+                new XAttribute("SessionToken", Guid.NewGuid().ToString()),
+                new XAttribute("ServiceVersion", 2),
+                new XAttribute("Username", parameters.GetValueOrDefault("UserName") ?? ""),
+                new XAttribute("CultureCode", parameters.GetValueOrDefault("CultureCode") ?? ""),
+                new XAttribute("GatewayUri", address),
+                new XAttribute("GatewayServiceUri", address),
+                new XAttribute("DefaultDomainKey", Domains[0].Key),
+                new XAttribute("DefaultDomainUri", address),
+                new XAttribute("DefaultDomainResourceUri", address));
+        }
+
+        /// <summary>A list element: its items share one name, of which its own is the plural.</summary>
+        private static bool IsList(XElement element)
+        {
+            var first = element?.Elements().FirstOrDefault();
+            return first != null && element.Name.LocalName == Plural(first.Name.LocalName) && element.Elements().All(e => e.Name == first.Name);
+        }
+
+        private static string Plural(string name)
+        {
+            return name.EndsWith("y") ? name.Substring(0, name.Length - 1) + "ies" : name.EndsWith("s") ? name + "es" : name + "s";
+        }
+
+        /// <summary>Key attributes (Key, Name or ending in "Id", and those of the Key child) hold the same values.</summary>
+        private static bool SameKey(XElement kept, XElement saved)
+        {
+            return Keys(saved).All(a => (string)(a.Parent == saved ? kept : kept.Element("Key"))?.Attribute(a.Name) == a.Value);
+        }
+
+        private static IEnumerable<XAttribute> Keys(XElement item)
+        {
+            return item.Attributes().Where(a => a.Name.LocalName == "Key" || a.Name.LocalName == "Name" || a.Name.LocalName.EndsWith("Id"))
+                .Concat(item.Element("Key")?.Attributes().Where(a => a.Name.LocalName is "Id" or "PartitionId") ?? Enumerable.Empty<XAttribute>());
         }
 
         /// <summary>
-        /// A kept element matches where each parameter it also holds, as an attribute or child or
-        /// among the plain parameters of its save, has the same value.
+        /// A kept item matches where each parameter it also holds, as an attribute, child, Key
+        /// attribute (EntityId naming the Key's Id) or plain parameter of its save, has the same value.
         /// </summary>
-        private static bool matches(XElement kept, Dictionary<string, string> filter)
+        private static bool Matches(XElement kept, Dictionary<string, string> filter)
         {
             var saved = kept.Annotation<Dictionary<string, string>>();
+            var key = kept.Element("Key");
             foreach (var parameter in filter)
             {
                 var held = (string)kept.Attribute(parameter.Key) ?? (string)kept.Element(parameter.Key)
+                    ?? (string)key?.Attribute(parameter.Key == "EntityId" ? "Id" : parameter.Key)
                     ?? (saved != null && saved.TryGetValue(parameter.Key, out var value) ? value : null);
                 if (held != null && !string.Equals(held, parameter.Value, StringComparison.OrdinalIgnoreCase))
                 {

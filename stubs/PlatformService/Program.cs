@@ -1,10 +1,13 @@
 // Stand-in for the galnelio platform service that 001's CommandController calls through the Domain,
 // Gateway and Authentication services: a server on 127.0.0.1 (port from appsettings.json,
-// "PlatformService:Port") that reads the posted RequestXml as the client wraps it, keeps what the
-// commands save, per domain, in memory, and answers from it (PlatformStore). Sign-in is not served.
+// "PlatformService:Port", its domains "PlatformService:Domains") that reads the posted RequestXml as
+// the client wraps it, keeps what the commands and saves send, per domain, in memory, and answers
+// from it (PlatformStore, EntityStore); /domainresource keeps uploaded files (ResourceStore).
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -35,7 +38,9 @@ namespace PlatformService
                 .AddCommandLine(args)
                 .Build();
             var port = configuration.GetValue<int>("PlatformService:Port");
-            var app = Create(new PlatformStore(), port);
+            var domains = configuration.GetSection("PlatformService:Domains").GetChildren()
+                .Select(d => (d["Key"], d["Label"] ?? d["Key"])).ToArray();
+            var app = Create(new PlatformStore(domains), port);
             Console.WriteLine($"Platform service stand-in listening on http://127.0.0.1:{port}/");
             app.Run();
         }
@@ -49,6 +54,30 @@ namespace PlatformService
             builder.Logging.ClearProviders();
             builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
             var app = builder.Build();
+            var resources = new ResourceStore();
+
+            app.MapPost("/domainresource/StartBatchSession", async (HttpContext context) =>
+            {
+                var files = XElement.Parse(await new StreamReader(context.Request.Body).ReadToEndAsync());
+                return Results.Text(resources.StartBatch(context.Request.Query["domainKey"], files).ToString(), "text/xml");
+            });
+            app.MapPost("/domainresource/UploadFile", async (HttpContext context) =>
+            {
+                var query = context.Request.Query;
+                var bytes = new MemoryStream();
+                await context.Request.Body.CopyToAsync(bytes);
+                resources.Upload(query["batchId"], query["fileName"], query["fileId"], bytes.ToArray(),
+                    query["isChunked"] == "true" && !string.Equals(query["isFirstChunk"], "true", StringComparison.OrdinalIgnoreCase));
+                return Results.Ok();
+            });
+            foreach (var download in new[] { "/domainresource/File", "/domainresource/Download" })
+            {
+                app.MapGet(download, (string p) =>
+                {
+                    var bytes = resources.Download(p ?? "");
+                    return bytes == null ? Results.NotFound() : Results.Bytes(bytes, "application/octet-stream");
+                });
+            }
 
             app.MapPost("/{**path}", async (HttpContext context, string path) =>
             {
@@ -68,7 +97,8 @@ namespace PlatformService
                 // Version 1 posts the domain key in the form, the current services in the query.
                 var domainKey = form["DomainKey"].FirstOrDefault() ?? context.Request.Query["domainKey"].FirstOrDefault() ?? "";
                 var watch = Stopwatch.StartNew();
-                var content = store.Handle(route.Service, domainKey, Wire.Unwrap(requestXml), out var hasErrors);
+                var address = $"{context.Request.Scheme}://{context.Request.Host}";
+                var content = store.Handle(domainKey, address, Wire.Unwrap(requestXml), out var hasErrors);
                 return Results.Text(Wire.WrapResponse(content, hasErrors, watch.ElapsedMilliseconds), "text/xml");
             });
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using alnevan.galnelio.app;
 using alnevan.galnelio.common;
 using alnevan.galnelio.configuration;
 using alnevan.galnelio.controller;
@@ -16,20 +17,22 @@ using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using SaveResult = alnevan.galnelio.service.save.SaveResult;
 using Stand = PlatformService;
 
 namespace Program.Tests.galnelio_E
 {
     /// <summary>
-    /// Controllers send their "Feature.Command" commands through CommandController and the Domain
-    /// service to the in-process platform stand-in on a free port of 127.0.0.1, and read the
-    /// replies back through ServiceResultLoader.
+    /// Signed in through SessionController, controllers send their commands, saves and gets
+    /// through the Authentication, Gateway and Domain services to the in-process platform
+    /// stand-in on a free port of 127.0.0.1, and read the replies back through ServiceResultLoader.
     /// </summary>
     public class PlatformServiceCommandTests : IAsyncLifetime
     {
         private WebApplication _server;
         private ControllerSettings _settings;
         private SessionInstance _session;
+        private DataResult<SignInResult> _signIn;
 
         public async Task InitializeAsync()
         {
@@ -37,10 +40,10 @@ namespace Program.Tests.galnelio_E
             await _server.StartAsync();
             var url = _server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
 
-            // As kBuilder does: the signed-in session and the picked domain, whose ServiceUri the Domain service posts to.
-            var session = new Session { ServiceVersion = 2, SessionToken = Guid.NewGuid().ToString() };
-            var domain = new Domain { Key = "domain-1", ServiceUri = url, Cluster = 1 };
-            _session = new SessionInstance(session, domain, null);
+            // As kBuilder does: sign in with ServiceVersion 2, then work in the picked domain, whose ServiceUri the Domain service posts to.
+            var request = new SignInRequest(url, Guid.Empty.ToString(), "", "ada", "secret", "en") { ServiceVersion = 2 };
+            _signIn = await Reply<DataResult<SignInResult>>(h => SessionController.SignIn(request, r => h(r)));
+            _session = new SessionInstance(_signIn.Result?.Session, _signIn.Result?.Domains.FirstOrDefault(), null);
             _settings = new ControllerSettings(_session);
         }
 
@@ -57,10 +60,53 @@ namespace Program.Tests.galnelio_E
         }
 
         [Fact]
+        public async Task AfterSignInASavedRecordIsReadBackByItsNewId()
+        {
+            var controller = new EntityController(_settings, new ControllerState());
+            var note = new Entity("Notes.Note");
+            note.SetValue("Note.Title", EntityAttributeDataType.Text, "Größe & Co");
+            note.SetValue("Note.Pages", EntityAttributeDataType.Integer, 12);
+
+            var saved = await Reply<SaveResult>(h => controller.SaveEntity(note, null, r => h(r)));
+            var id = saved.EntitySet.Entities.Single().Key.Id;
+            var read = await Reply<DataResult<Entity>>(h => controller.GetEntity("Notes.Note", id, r => h(r)));
+
+            Assert.True(_signIn.CompletedWithoutErrors);
+            Assert.Equal("ada", _signIn.Result.Session.Username);
+            Assert.Equal(2, _signIn.Result.Session.ServiceVersion);
+            Assert.True(saved.CompletedWithoutErrors);
+            Assert.NotEqual(0, id);
+            Assert.True(read.CompletedWithoutErrors);
+            Assert.Equal(id, read.Result.Key.Id);
+            Assert.Equal("Größe & Co", read.Result.GetValue("Note.Title"));
+            Assert.Equal(12, Convert.ToInt32(read.Result.GetValue("Note.Pages")));
+        }
+
+        [Fact]
+        public async Task AnInstalledAppIsListedAmongTheDomainsApps()
+        {
+            var controller = new AppController(_settings, new ControllerState());
+            var request = new InstallAppsRequest { SkipVersionChecks = true };
+            request.Apps.Add(new App { Name = "Notes", Label = "Notes app" });
+
+            var before = await Reply<DataResult<List<AppInfo>>>(h => controller.GetAllDomainApps(new AppInfoRequest(), r => h(r)));
+            var installed = await Reply<Result>(h => controller.InstallApps(request, r => h(r)));
+            var listed = await Reply<DataResult<List<AppInfo>>>(h => controller.GetAllDomainApps(new AppInfoRequest(), r => h(r)));
+
+            Assert.Empty(before.Result);
+            Assert.True(installed.CompletedWithoutErrors);
+            Assert.True(listed.CompletedWithoutErrors);
+            var app = Assert.Single(listed.Result);
+            Assert.Equal("Notes", app.Name);
+            Assert.Equal("Notes app", app.Label);
+        }
+
+        [Fact]
         public async Task ASavedWeatherConfigurationComesBackFromTheSaveAndFromAGet()
         {
             var controller = new WeatherConfigurationController(_settings, new ControllerState());
             var configuration = new WeatherConfiguration { PostalCode = "8001", CountryCode = "CH", IsEnabled = true };
+            configuration.Key.PartitionId = 7;
             configuration.Schedule.Periodicity = TimeSpan.FromHours(3);
 
             var saved = await Reply<DataResult<WeatherConfiguration>>(h => controller.SaveWeatherConfiguration(configuration, r => h(r)));
@@ -83,16 +129,14 @@ namespace Program.Tests.galnelio_E
             var controller = new SessionController(settings, new ControllerState());
             var key = new EntityKey("domain-1", 5, 1, 0, 0, null);
 
-            // The stand-in refuses Session commands in the command's own reply.
+            // The stand-in refuses a command it does not serve in the command's own reply.
             var refused = await Reply<Result>(h => controller.PublishProfile(key, r => h(r)));
             // With the server gone, the post itself fails and the whole service result is wrapped.
             await _server.StopAsync();
             var failed = await Reply<Result>(h => controller.PublishProfile(key, r => h(r)));
 
             Assert.False(refused.CompletedWithoutErrors);
-            var error = Assert.Single(refused.Errors);
-            Assert.Equal("Not served", error.Caption);
-            Assert.Equal("Sign-in is not served by the platform stand-in.", error.Detail);
+            Assert.NotEmpty(refused.Errors);
             Assert.False(failed.CompletedWithoutErrors);
             Assert.NotEmpty(failed.Errors);
             Assert.Contains(refused, handled);
