@@ -43,7 +43,7 @@ namespace PlatformService
         /// Answers every request of one wrapped RequestXml; the content of the Response. The
         /// address is the stand-in's own, which the session and domains it hands out point at.
         /// </summary>
-        public XElement Handle(string domainKey, string address, XElement request, out bool hasErrors)
+        public XElement Handle(string domainKey, string address, XElement request)
         {
             var content = new XElement("Content");
             lock (_lock)
@@ -64,7 +64,6 @@ namespace PlatformService
                     content.Add(new XElement("Gets", gets.Elements("Get").Select(g => _entities.Get(domainKey, g))));
                 }
             }
-            hasErrors = false;
             return content;
         }
 

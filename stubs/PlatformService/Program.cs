@@ -98,8 +98,8 @@ namespace PlatformService
                 var domainKey = form["DomainKey"].FirstOrDefault() ?? context.Request.Query["domainKey"].FirstOrDefault() ?? "";
                 var watch = Stopwatch.StartNew();
                 var address = $"{context.Request.Scheme}://{context.Request.Host}";
-                var content = store.Handle(domainKey, address, Wire.Unwrap(requestXml), out var hasErrors);
-                return Results.Text(Wire.WrapResponse(content, hasErrors, watch.ElapsedMilliseconds), "text/xml");
+                var content = store.Handle(domainKey, address, Wire.Unwrap(requestXml));
+                return Results.Text(Wire.WrapResponse(content, false, watch.ElapsedMilliseconds), "text/xml");
             });
 
             return app;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using alnevan.galnelio.app;
@@ -9,6 +11,7 @@ using alnevan.galnelio.configuration;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
+using alnevan.galnelio.file;
 using alnevan.galnelio.service;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.session;
@@ -99,6 +102,22 @@ namespace Program.Tests.galnelio_E
             var app = Assert.Single(listed.Result);
             Assert.Equal("Notes", app.Name);
             Assert.Equal("Notes app", app.Label);
+        }
+
+        [Fact]
+        public async Task AnUploadedFileIsDownloadedFromItsBinaryLink()
+        {
+            var request = new CreateBatchRequest();
+            request.AddFile("notes.txt", Encoding.UTF8.GetBytes("Größe & Co"));
+
+            var batch = await new FileBatchController(_settings, new ControllerState(), null).CreateBatchAsync(request);
+            await batch.Result.StartUploads();
+            var file = batch.Result.AllFiles.Single();
+            using var client = new HttpClient();
+            var downloaded = await client.GetByteArrayAsync(FileHelper.CreateBinaryUri(_session, Guid.Parse(file.Id)));
+
+            Assert.Equal(FileBatchFileStatus.Uploaded, file.Status);
+            Assert.Equal("Größe & Co", Encoding.UTF8.GetString(downloaded));
         }
 
         [Fact]
