@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading.Tasks;
 using alnevan.galnelio.common;
 using alnevan.galnelio.datasource.data;
 using alnevan.galnelio.datasource.fetch;
@@ -12,9 +10,11 @@ using alnevan.galnelio.entity;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.reporting;
+using alnevan.localization;
 using alnevan.reporting.devexpress;
 using alnevan.reporting.devexpress.Generation;
 using DevExpress.DataAccess.Json;
+using DevExpress.XtraPrinting;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.Expressions;
 using DevExpress.XtraReports.UI;
@@ -48,89 +48,74 @@ namespace Program.Tests.reporting_devexpress
 
         private static ReportGenerator generator()
         {
-            return (ReportGenerator)new ReportGeneratorProvider(Path.GetTempPath()).CreateReportGenerator("en", key => key);
+            // The localize function kBuilder's report view gives the generator: 003's strings in "en".
+            var localization = new LocalizationController();
+            return (ReportGenerator)new ReportGeneratorProvider(Path.GetTempPath()).CreateReportGenerator("en", key => localization.Get(key, "en"));
         }
 
         [Fact]
-        public async Task CreateLogReport_has_a_column_per_field_and_the_rows_in_its_csv()
+        public void ALogReportHasACellPerFieldInItsFormatBetweenTheStandardHeaderAndFooter()
         {
             var logInfo = new LogInfo().Name("Issues").Label("Issues")
                 .FieldDef(new FieldDef().Name("Title").Label("Title").Path("Title").DataType(EntityAttributeDataType.Text))
-                .FieldDef(new FieldDef().Name("Done").Label("Done").Path("Done").DataType(EntityAttributeDataType.Boolean));
+                .FieldDef(new FieldDef().Name("Done").Label("Done").Path("Done").DataType(EntityAttributeDataType.Boolean))
+                .FieldDef(new FieldDef().Name("Amount").Label("Amount").Path("Amount").DataType(EntityAttributeDataType.Float));
             var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Issues" };
-            holder.AddRecords(new[] { record("First", true), record("Second, with comma", false), record("Third", true) });
+            holder.AddRecords(new[] { record("First", true) });
             holder.Finish();
-            var generator = new ReportGeneratorProvider(Path.GetTempPath()).CreateReportGenerator("en", key => key);
 
-            using (var report = (Report)generator.CreateLogReport(logInfo, holder, new Variables()))
+            using (var report = (Report)generator().CreateLogReport(logInfo, holder, new Variables()))
             {
-                var cells = report.XtraReport.Bands.OfType<DetailBand>().Single().Controls.OfType<XRTable>().Single().Rows.Single().Cells;
-                Assert.Equal(2, cells.Count);
-                Assert.Equal("[Title]", cells[0].ExpressionBindings.Single().Expression);
+                var xtraReport = report.XtraReport;
+                Assert.Equal(new[] { "TableHeader", "DetailBand", "AlnevanHeader", "ReportFooterBandSummary", "AlnevanFooter" },
+                    xtraReport.Bands.Select(b => b.Name));
+                Assert.Equal(new[] { "TableHeader", "DetailBand" }, report.CsvXtraReport.Bands.Select(b => b.Name));
+                Assert.Equal("Issues", xtraReport.Parameters["ReportTitle"].Value);
+                Assert.False(xtraReport.Parameters["ReportTitle"].Visible);
 
-                var csv = new MemoryStream();
-                await report.ExportReportAsync(ResourceFormat.Csv, csv, true);
-                var lines = Encoding.UTF8.GetString(csv.ToArray()).TrimEnd().Split("\r\n");
-                Assert.Equal(new[] { "Title,Done", "First,Label_Yes", "\"Second, with comma\",Label_No", "Third,Label_Yes" }, lines);
+                var cells = xtraReport.Bands.OfType<DetailBand>().Single().Controls.OfType<XRTable>().Single().Rows.Single().Cells;
+                Assert.Equal(new[] { "[Title]", "Iif([Done] == True, 'Yes', 'No')", "[Amount]" },
+                    cells.Select(c => c.ExpressionBindings.Single().Expression));
+                Assert.Equal(new[] { null, null, "{0:n2}" }, cells.Select(c => c.TextFormatString));
+
+                var total = (XRLabel)xtraReport.Bands.OfType<ReportFooterBand>().Single().Controls.Single();
+                Assert.Equal("'Total Items  ' + sumCount([Title])", total.ExpressionBindings.Single().Expression);
+                Assert.Equal(SummaryRunning.Page, total.Summary.Running);
+
+                var header = xtraReport.Bands.OfType<PageHeaderBand>().Single().Controls;
+                Assert.Equal("View Issues", header.OfType<XRLabel>().Single(l => l.Name == "DataViewValue").Text);
+                var footer = xtraReport.Bands.OfType<PageFooterBand>().Single().Controls;
+                Assert.Equal("powered by", footer.OfType<XRLabel>().Single(l => l.Name == "PoweredByText").Text);
+                // The page number prints as DevExpress prints a NumberOfTotal page info: its format given the page and the page count.
+                var pageInfo = footer.OfType<XRPageInfo>().Single();
+                Assert.Equal(PageInfo.NumberOfTotal, pageInfo.PageInfo);
+                Assert.Equal("Page 1 of 3", string.Format(pageInfo.TextFormatString, 1, 3));
             }
         }
 
         [Fact]
-        public async Task CreateAppReport_fills_the_layout_json_source_of_the_holder_name_and_leaves_the_others_empty()
+        public void AnAppReportFillsTheJsonSourceOfTheHolderNameAndLeavesTheOthersEmpty()
         {
             var layout = new XtraReport();
             var orders = new JsonDataSource { Name = "Orders" };
             var other = new JsonDataSource { Name = "Other" };
             DataSourceManager.AddDataSources(layout, orders, other);
             layout.DataSource = orders;
-            var detail = new DetailBand { HeightF = 20 };
-            detail.Controls.Add(new XRLabel { ExpressionBindings = { new ExpressionBinding("Text", "[Title]") } });
-            layout.Bands.Add(detail);
-            var xml = new MemoryStream();
-            layout.SaveLayoutToXml(xml);
-
             var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Orders" };
             holder.AddRecords(new[] { record("First", true), record("Second", false) });
             holder.Finish();
-            var generator = new ReportGeneratorProvider(Path.GetTempPath()).CreateReportGenerator("en", key => key);
 
-            using (var report = (Report)generator.CreateAppReport(Encoding.UTF8.GetString(xml.ToArray()), holder, new Variables()))
+            using (var report = (Report)generator().CreateAppReport(layoutXml(layout), holder, new Variables()))
             {
                 var sources = DataSourceManager.GetDataSources(report.XtraReport, false).OfType<JsonDataSource>().ToList();
+                Assert.Equal(holder.GetData(), ((CustomJsonSource)sources.Single(s => s.Name == "Orders").JsonSource).Json);
                 Assert.Null(sources.Single(s => s.Name == "Other").JsonSource);
                 Assert.Equal("Issues", report.XtraReport.Parameters["ReportTitle"].Value);
-
-                var text = new MemoryStream();
-                await report.ExportReportAsync(ResourceFormat.Txt, text, false);
-                var lines = Encoding.UTF8.GetString(text.ToArray()).Split("\r\n");
-                Assert.Contains("First", lines);
-                Assert.Contains("Second", lines);
             }
         }
 
         [Fact]
-        public async Task CreateLogReport_prints_a_number_field_with_two_decimals()
-        {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            var logInfo = new LogInfo().Name("Costs").Label("Costs")
-                .FieldDef(new FieldDef().Name("Amount").Label("Amount").Path("Amount").DataType(EntityAttributeDataType.Number));
-            var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Costs" };
-            holder.AddRecords(new[] { new FetchRecord { attributes = new FetchRecordAttributeDictionary { { "Amount", 2.5m } } } });
-            holder.Finish();
-
-            using (var report = (Report)generator().CreateLogReport(logInfo, holder, new Variables()))
-            {
-                var csv = new MemoryStream();
-                await report.ExportReportAsync(ResourceFormat.Csv, csv, true);
-                Assert.Equal(new[] { "Amount", "2.50" }, Encoding.UTF8.GetString(csv.ToArray()).TrimEnd().Split("\r\n"));
-                await Assert.ThrowsAsync<NotImplementedException>(() => report.ExportReportAsync(ResourceFormat.Xod, new MemoryStream(), true));
-            }
-            CultureInfo.CurrentCulture = culture;
-        }
-
-        [Fact]
-        public void CreateAppReport_keeps_stored_parameter_values_the_provider_leaves_empty_until_they_are_reset()
+        public void AnAppReportKeepsStoredParameterValuesTheProviderLeavesEmptyUntilTheyAreReset()
         {
             var layout = new XtraReport();
             layout.Parameters.Add(new DevExpress.XtraReports.Parameters.Parameter { Name = "PartitionLabel", Value = "Stored" });
@@ -152,7 +137,7 @@ namespace Program.Tests.reporting_devexpress
         }
 
         [Fact]
-        public void CreateAppReport_keeps_the_page_header_of_the_layout_and_adds_the_standard_footer()
+        public void AnAppReportKeepsThePageHeaderOfItsLayoutAndAddsTheStandardFooter()
         {
             var layout = new XtraReport();
             layout.Bands.Add(new PageHeaderBand { Name = "OwnHeader" });

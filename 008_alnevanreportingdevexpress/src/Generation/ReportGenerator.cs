@@ -535,7 +535,7 @@ namespace alnevan.reporting.devexpress.Generation
             if ((string)report.Parameters["CompanyLogo"].Value == "alnevan_snowflake")
             {
                 image.ImageSource = new ImageSource(ImageProvider.ProvideImage(Resources.alnevan_snowflake_logo));
-                image.AccessibleDescription = _localize("Label_AlnevanLogoAltText");
+                image.AccessibleDescription = _localize("Label_AlnevanLogoImage");
             }
             else
             {
@@ -577,7 +577,7 @@ namespace alnevan.reporting.devexpress.Generation
                 ImageSource = new ImageSource(ImageProvider.ProvideImage(Resources.alnevan_small_icon))
             };
 
-            image.AccessibleDescription = _localize("Label_AlnevanLogoAltText");
+            image.AccessibleDescription = _localize("Label_AlnevanLogoImage");
 
             return image;
         }
@@ -787,7 +787,7 @@ namespace alnevan.reporting.devexpress.Generation
                 case EntityAttributeDataType.DateTime:
                     cell.TextFormatString = $"{{0:{culture.ShortDatePattern} {culture.ShortTimePattern}}}";
                     break;
-                case EntityAttributeDataType.Number:
+                case EntityAttributeDataType.Float:
                     // Floats always show two decimals with group separators in the culture used
                     // for the report.
                     cell.TextFormatString = "{0:n2}";
