@@ -51,9 +51,9 @@ namespace alnevan.resourcebuilder.kBuilder.Core
       {
         if (resourceType_ != null)
         {
-          // Drops the first 31 characters of the full type name, turns dots into underscores and
-          // cuts generic arity, e.g. "X.Y`1" becomes "X_Y".
-          var rootClassName = resourceType_.FullName.Remove(0, 31).Replace('.', '_').Split('`')[0];
+          // Drops the namespace "alnevan.resourcebuilder.kBuilder." (33 characters) from the full
+          // type name, turns dots into underscores and cuts generic arity, e.g. "X.Y`1" becomes "X_Y".
+          var rootClassName = resourceType_.FullName.Remove(0, 33).Replace('.', '_').Split('`')[0];
           // Key is "<class>_<name>_Description", or "<class>_Description" without a name.
           var propertyName = resourceName_ != null ? rootClassName + "_" + resourceName_ + "_Description" : rootClassName + "_Description";
 

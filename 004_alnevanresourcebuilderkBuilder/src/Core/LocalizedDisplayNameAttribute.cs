@@ -51,9 +51,9 @@ namespace alnevan.resourcebuilder.kBuilder.Core
       {
         if (resourceType_ != null)
         {
-          // Same key scheme as the description attribute, with 31 leading characters dropped from
-          // the type name.
-          var rootClassName = resourceType_.FullName.Remove(0, 31).Replace('.', '_').Split('`')[0];
+          // Same key scheme as the description attribute, with the namespace
+          // "alnevan.resourcebuilder.kBuilder." (33 characters) dropped from the type name.
+          var rootClassName = resourceType_.FullName.Remove(0, 33).Replace('.', '_').Split('`')[0];
           // Key is "<class>_<name>_DisplayName", or "<class>_DisplayName" without a name.
           var propertyName = resourceName_ != null ? rootClassName + "_" + resourceName_ + "_DisplayName" : rootClassName + "_DisplayName";
 
