@@ -18,7 +18,12 @@ namespace alnevan.galnelio.ui.action.loader
 	/// </summary>
 	public class ActionLoader : AppResourceLoaderBase<Action>
 	{
-		public ActionLoader(bool isPreAction = false)
+		public ActionLoader()
+			: this(false)
+		{
+		}
+
+		public ActionLoader(bool isPreAction)
 			: base(ActionXml.Action, isPreAction ? ActionXml.PreActions : ActionXml.Actions)
 		{
 		}
