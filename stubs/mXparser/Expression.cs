@@ -1,7 +1,7 @@
 // Stand-in for mXparser (org.mariuszgromada.math.mxparser): only the members this project calls.
-// A small recursive-descent evaluator of arithmetic expressions: numbers, + - * / ^, parentheses,
-// unary signs, the constants pi and e, and the functions abs, round, root, log, ln, sqrt, min, max,
-// floor and ceil. As in mXparser, calculate() gives NaN for an expression it cannot read.
+// A small recursive-descent evaluator of arithmetic expressions: numbers, + - * / # (modulo) ^,
+// ! (factorial), parentheses, unary signs, the constants pi and e, and the functions abs, round,
+// root, log, ln, sqrt, min, max, floor, ceil, sin, cos, tan (radians) and mod. As in mXparser, calculate() gives NaN for an expression it cannot read.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -58,6 +58,7 @@ namespace org.mariuszgromada.math.mxparser
             {
                 if (take('*')) value *= parseUnary();
                 else if (take('/')) value /= parseUnary();
+                else if (take('#')) value %= parseUnary();
                 else return value;
             }
         }
@@ -70,9 +71,16 @@ namespace org.mariuszgromada.math.mxparser
         }
 
         // Power binds tighter than a sign on its left and is right-associative: -2^2 = -4, 2^3^2 = 512.
+        // The factorial binds tighter still: 2^3! = 64; it is NaN but for a whole number from 0.
         private double parsePower()
         {
             double value = parseAtom();
+            while (take('!'))
+            {
+                double product = value >= 0 && value == Math.Floor(value) ? 1 : double.NaN;
+                for (int i = 2; i <= value && product < double.PositiveInfinity; i++) product *= i;
+                value = product;
+            }
             if (take('^')) return Math.Pow(value, parseUnary());
             return value;
         }
@@ -144,6 +152,10 @@ namespace org.mariuszgromada.math.mxparser
                 case "log" when a.Count == 2: return Math.Log(a[1]) / Math.Log(a[0]);
                 case "floor" when a.Count == 1: return Math.Floor(a[0]);
                 case "ceil" when a.Count == 1: return Math.Ceiling(a[0]);
+                case "sin" when a.Count == 1: return Math.Sin(a[0]);
+                case "cos" when a.Count == 1: return Math.Cos(a[0]);
+                case "tan" when a.Count == 1: return Math.Tan(a[0]);
+                case "mod" when a.Count == 2: return a[0] % a[1];
                 case "round" when a.Count == 2: return Math.Round(a[0], (int)a[1], MidpointRounding.AwayFromZero);
                 case "root" when a.Count == 2:
                     if (a[1] < 0 && Math.Abs(a[0] % 2) == 1) return -Math.Pow(-a[1], 1.0 / a[0]);

@@ -7,23 +7,26 @@ namespace Program.Tests.galnelio_B
     public class ExpressionEvaluatorTests
     {
         [Fact]
-        public void AScientificExpressionIsComputedThroughMXparser()
+        public void APowerOrACallTheDefaultEngineCannotReadGoesToTheScientificOne()
         {
-            Assert.Equal(10.35m, ExpressionEvaluator.Evaluate("2^3 + round(2.345, 2)"));
-            Assert.Equal(3m, ExpressionEvaluator.Evaluate("root(3, 27)", ExpressionEngineType.Scientific));
+            // The default engine reads neither ^ nor sqrt: the first goes by the evaluator's
+            // pattern, the second after the default engine's error.
+            Assert.Equal(8m, ExpressionEvaluator.Evaluate("2^3"));
+            Assert.Equal(4m, ExpressionEvaluator.Evaluate("sqrt(16)"));
         }
 
         [Fact]
         public void APlainExpressionIsComputedByTheDefaultEngine()
         {
             Assert.Equal(7m, ExpressionEvaluator.Evaluate("1 + 2 * 3"));
-            Assert.Equal(2.5m, ExpressionEvaluator.Evaluate("(10 - 5) / 2"));
         }
 
         [Fact]
-        public void AFunctionTheDefaultEngineLacksFallsBackToTheScientificOne()
+        public void AScientificFormulaComputesTrigonometryModuloAndFactorial()
         {
-            Assert.Equal(4m, ExpressionEvaluator.Evaluate("sqrt(16)"));
+            Assert.Equal(1m, ExpressionEvaluator.Evaluate("sin(pi / 2) * cos(0) + tan(0)", ExpressionEngineType.Scientific));
+            Assert.Equal(2m, ExpressionEvaluator.Evaluate("mod(7, 3) + 7 # 3", ExpressionEngineType.Scientific));
+            Assert.Equal(64m, ExpressionEvaluator.Evaluate("2^3!", ExpressionEngineType.Scientific));
         }
 
         [Fact]

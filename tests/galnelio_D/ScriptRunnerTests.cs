@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Threading.Tasks;
 using alnevan.galnelio.script;
 using Xunit;
 
@@ -7,10 +8,10 @@ namespace Program.Tests.galnelio_D
 {
     public class ScriptRunnerTests
     {
-        private static ScriptRunner runner(string body)
+        private static ScriptRunner runner(string body, int timeout = 0)
         {
             ScriptRunner.Initialize(new[] { typeof(ScriptRunner).Assembly });
-            return new ScriptRunner("test", new CompiledScript { Name = "test", Body = body });
+            return new ScriptRunner("test", new CompiledScript { Name = "test", Body = body, Timeout = timeout });
         }
 
         [Fact]
@@ -42,6 +43,19 @@ namespace Program.Tests.galnelio_D
             var error = Assert.ThrowsAny<Exception>(() => script.Run("recurse", null, null, again));
             Assert.IsType<ScriptRecursionException>(error.GetBaseException());
             Assert.Equal(5, depth);
+        }
+
+        [Fact]
+        public void AnEndlessScriptIsStoppedAfterItsTimeoutAlsoInAClone()
+        {
+            var script = runner("function spin() { while (true) {} }", timeout: 1);
+
+            foreach (var each in new[] { script, script.Clone() })
+            {
+                var run = Task.Run(() => each.Run("spin", null, null));
+                var error = Assert.ThrowsAny<Exception>(() => run.Wait(TimeSpan.FromSeconds(10)));
+                Assert.IsType<TimeoutException>(error.GetBaseException());
+            }
         }
     }
 }

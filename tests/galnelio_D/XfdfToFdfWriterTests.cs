@@ -44,6 +44,27 @@ namespace Program.Tests.galnelio_D
             Assert.Equal(1, document.PageFor(document.ObjectArray[3]));
         }
 
+        [Fact]
+        public void ADashedBorderAndATitleBeyondAsciiComeBackFromTheFdf()
+        {
+            var annotations = new XfdfAnnotationFactory().ParseXfdf(
+                "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
+                "<square page=\"0\" rect=\"10,20,110,80\" name=\"sq2\" title=\"Zoë Ørsted\" width=\"2\" style=\"dash\" dashes=\"3,2\"/>" +
+                "</annots></xfdf>");
+            using (var file = new FileStream(_path, FileMode.Create))
+            {
+                new XfdfToFdfWriter().WriteFdf(file, annotations);
+            }
+
+            using var document = new FdfDocument();
+            document.OpenFdfFile(new FileStream(_path, FileMode.Open, FileAccess.Read));
+            var square = document.ObjectArray[2].Dictionary;
+            var border = (PdfDictionary)square.FindValue("/BS");
+            Assert.Equal("/D", border.FindValue("/S").ToName);
+            Assert.Equal(new[] { 3.0, 2 }, numbers(border.FindValue("/D")));
+            Assert.Equal("Zoë Ørsted", ((PdfString)square.FindValue("/T")).ToUnicode());
+        }
+
         private static double[] numbers(PdfBase array)
         {
             return Array.ConvertAll(((PdfArray)array).ArrayItems, i => i is PdfInteger n ? n.IntValue : ((PdfReal)i).RealValue);

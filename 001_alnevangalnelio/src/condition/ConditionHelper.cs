@@ -70,7 +70,7 @@ namespace alnevan.galnelio.condition
                     met = ConditionsMet(dataContext, conditional.Conditionals, onResolveAttribute, evaluateScriptConditional);
                     continue;
                 }
-                else if (conditional.Type == ConditionalType.And)
+                else if (conditional.Type == ConditionalType.And || conditional.Type == ConditionalType.NotIsNullOrEmpty)
                 {
                     if (met == false)
                     {
@@ -190,7 +190,7 @@ namespace alnevan.galnelio.condition
             var met = true;
             foreach (var cond in conditionals)
             {
-                if (cond.Type == ConditionalType.And)
+                if (cond.Type == ConditionalType.And || cond.Type == ConditionalType.NotIsNullOrEmpty)
                 {
                     var execute = true;
                     // The nested call's exist is read into execute, and the group counts only if

@@ -23,9 +23,9 @@ namespace alnevan.galnelio.condition
         App,
         Step,
         Hub,
-        Where,
 
-        // The name kBuilder's legacy data view template gives a condition over its nested ones.
+        // The name kBuilder's legacy data view template gives a condition over its nested ones;
+        // it is read, written and evaluated as an And group.
         NotIsNullOrEmpty
 	}
 }

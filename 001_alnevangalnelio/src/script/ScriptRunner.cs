@@ -70,6 +70,7 @@ namespace alnevan.galnelio.script
         {
             _scriptName = scriptName;
             _script = script;
+            _timeout = script.Timeout;
             // Size counts the characters of the body; a null body throws here.
             Size = script.Body.Length;
             createEngine();
@@ -84,6 +85,7 @@ namespace alnevan.galnelio.script
         {
             _scriptName = runner._scriptName;
             _script = runner._script;
+            _timeout = runner._timeout;
             Size = runner.Size;
             createEngine();
             _compiledProgram = runner._compiledProgram;
@@ -138,8 +140,6 @@ namespace alnevan.galnelio.script
                 options.AllowDebuggerStatement(_script.Debug);
                 options.DebugMode(_script.Debug);
                 options.AllowClr(_clrAssemblies);
-                // _timeout is never assigned in this class, so the interval is built from its
-                // default of zero.
                 options.TimeoutInterval(TimeSpan.FromSeconds(_timeout));
             });
             

@@ -34,9 +34,9 @@ namespace alnevan.galnelio.condition.loader
             conditional.DateOffsetType = EnumHelper<DateOffsetType>.Parse(conditionalXml.GetString("DateOffsetType"), DateOffsetType.Default);
             conditional.FilterName = conditionalXml.GetString("FilterName");
 
-            // And, Or and Parentheses groups hold one nested conditional per child element, read
-            // recursively.
-            if (conditional.Type == ConditionalType.And || conditional.Type == ConditionalType.Or || conditional.Type == ConditionalType.Parentheses)
+            // And, Or, Parentheses and NotIsNullOrEmpty groups hold one nested conditional per child
+            // element, read recursively.
+            if (conditional.Type == ConditionalType.And || conditional.Type == ConditionalType.Or || conditional.Type == ConditionalType.Parentheses || conditional.Type == ConditionalType.NotIsNullOrEmpty)
             {
                 foreach (XElement compareXml in conditionalXml.Elements())
                 {
@@ -91,7 +91,7 @@ namespace alnevan.galnelio.condition.loader
             conditionalXml.SetValue("DateOffsetType", conditional.DateOffsetType);
             conditionalXml.SetValue("FilterName", conditional.FilterName);
 
-            if (conditional.Type == ConditionalType.And || conditional.Type == ConditionalType.Or || conditional.Type == ConditionalType.Parentheses)
+            if (conditional.Type == ConditionalType.And || conditional.Type == ConditionalType.Or || conditional.Type == ConditionalType.Parentheses || conditional.Type == ConditionalType.NotIsNullOrEmpty)
             {
                 foreach (Conditional compare in conditional.Conditionals)
                 {

@@ -75,7 +75,7 @@ namespace alnevan.galnelio.entity.loader
             entityDef.LabelPlural = entityDefXml.GetInternedString("LabelPlural");
             entityDef.LabelAbbv = entityDefXml.GetInternedString("LabelAbbv");
             entityDef.LabelAbbvPlural = entityDefXml.GetInternedString("LabelAbbvPlural");
-            entityDef.StorageType = EnumHelper<EntityStorageType>.Parse(entityDefXml.GetInternedString("StorageType"));
+            entityDef.StorageType = entityDefXml.GetEnum<EntityStorageType>("StorageType", EntityStorageType.Entity);
             entityDef.EntityType = EnumHelper<EntityType>.Parse(entityDefXml.GetInternedString("EntityType"));
             entityDef.IsSearchable = entityDefXml.GetEnum<BooleanType>("IsSearchable", BooleanType.Default);
             entityDef.IsReportable = entityDefXml.GetEnum<BooleanType>("IsReportable", BooleanType.Default);

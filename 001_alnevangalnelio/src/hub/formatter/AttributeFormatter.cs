@@ -152,7 +152,7 @@ namespace alnevan.galnelio.hub.formatter
                             }
                         }
                     }
-                });
+                }, finalSegmentIsAttribute: true);
             }
             attributeDataType = localAttributeDataType;
             return result;
@@ -248,7 +248,7 @@ namespace alnevan.galnelio.hub.formatter
                         var entityItem = getEntity(entities, parameters);
                         result = entityAttributeToString(entityItem, attributeName, dataType, format, lookupList, useDefaults, cultureCode);
                     }
-                });
+                }, finalSegmentIsAttribute: true);
             }
             return result;
         }

@@ -249,7 +249,7 @@ namespace alnevan.galnelio.pdf.xelement {
       if (!string.IsNullOrEmpty(Contents)) {
         genericDict.AddPdfString("/Contents", Contents);
       }
-      fdfBorderInfo(document, objectWrapper, Width);
+      fdfBorderInfo(document, objectWrapper, Width, (FdfEnums.BorderStyle)Math.Max(0, Array.IndexOf(new[] { "solid", "dash", "bevelled", "inset", "underline" }, Style)));
       return true;
     }
 
@@ -341,7 +341,7 @@ namespace alnevan.galnelio.pdf.xelement {
     }
 
 
-    protected virtual void fdfBorderInfo(XfdfToFdfWriter writer, alnevan.galnelio.pdf.fdf.FdfObjectWrapper objectWrapper, string width, FdfEnums.BorderStyle style = FdfEnums.BorderStyle.Solid) {
+    protected override void fdfBorderInfo(alnevan.galnelio.pdf.fdf.pdfGeneration.PdfDocument document, alnevan.galnelio.pdf.fdf.FdfObjectWrapper objectWrapper, string width, FdfEnums.BorderStyle style = FdfEnums.BorderStyle.Solid) {
 
       if (string.IsNullOrEmpty(width)) {
         width = "0";
@@ -350,7 +350,7 @@ namespace alnevan.galnelio.pdf.xelement {
       borderInfo.AppendFormat("<</W {0}/S/{1}", width, FdfEnums.BorderCodeLetter[(int)style]);
       if (!string.IsNullOrEmpty(Dashes)) {
         borderInfo.Append(@"/D");
-        borderInfo.Append("[" + this.Dashes + "]");
+        borderInfo.Append("[" + this.Dashes.Replace(',', ' ') + "]");
       }
       borderInfo.Append("/Type/Border>>");
       objectWrapper.Dictionary.Add("/BS", borderInfo.ToString());

@@ -260,6 +260,7 @@ namespace alnevan.galnelio.pdf.xelement
          XElement ele = new XElement(XfdfBase.XfdfNamespace + "freetext");
          ele.SetValue("callout", freetext.Callout);
          ele.SetValue("color", freetext.Color);
+         ele.SetValue("TextColor", freetext.TextColor);
          ele.SetValue("creationdate", freetext.Creationdate);
 	      ele.SetValue("dashes", freetext.Dashes);
          ele.SetValue("date", freetext.Date);

@@ -72,7 +72,7 @@ namespace alnevan.galnelio.pdf.xelement
         /// <summary>
         /// Left empty so a squiggly writes no border information.
         /// </summary>
-        protected override void fdfBorderInfo(XfdfToFdfWriter writer, FdfObjectWrapper objectWrapper, string width, FdfEnums.BorderStyle style = FdfEnums.BorderStyle.Solid)
+        protected override void fdfBorderInfo(PdfDocument document, FdfObjectWrapper objectWrapper, string width, FdfEnums.BorderStyle style = FdfEnums.BorderStyle.Solid)
         {
         }
 

@@ -77,7 +77,7 @@ namespace alnevan.galnelio.pdf.xelement
         /// <summary>
         /// Left empty so the strikeout gets no border entry.
         /// </summary>
-        protected override void fdfBorderInfo(XfdfToFdfWriter writer, FdfObjectWrapper objectWrapper, string width, FdfEnums.BorderStyle style = FdfEnums.BorderStyle.Solid)
+        protected override void fdfBorderInfo(PdfDocument document, FdfObjectWrapper objectWrapper, string width, FdfEnums.BorderStyle style = FdfEnums.BorderStyle.Solid)
         {
            // Border has no meaning in this context
            

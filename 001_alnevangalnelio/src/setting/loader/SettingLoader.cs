@@ -42,9 +42,11 @@ namespace alnevan.galnelio.setting.loader
             }
             else if (appResource is NumberSetting)
             {
-                // BooleanSetting has no branch here, so a BooleanSetting read from XML gets only
-                // its Name.
                 createFromXml(appResourceXml, appResource as NumberSetting);
+            }
+            else if (appResource is BooleanSetting)
+            {
+                (appResource as BooleanSetting).Value = appResourceXml.GetBool("Value");
             }
         }
 

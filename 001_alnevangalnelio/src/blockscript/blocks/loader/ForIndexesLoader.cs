@@ -29,6 +29,7 @@ namespace alnevan.galnelio.blockscript.blocks.loader
 			public const string EndIndex = "EndIndex";
 			public const string EndIndexInput = "EndIndexInput";
 			public const string OutputCurrentIndex = "OutputCurrentIndex";
+			public const string IndexIncrement = "IndexIncrement";
 			public const string Each = "Each";			
 		}
 
@@ -47,6 +48,7 @@ namespace alnevan.galnelio.blockscript.blocks.loader
 			newBlock.EndIndex = blockXml.GetLong(ForIndexesXml.EndIndex);
 			newBlock.EndIndexInput = blockXml.GetString(ForIndexesXml.EndIndexInput);
 			newBlock.OutputCurrentIndex = blockXml.GetString(ForIndexesXml.OutputCurrentIndex);
+			newBlock.IndexIncrement = blockXml.GetLong(ForIndexesXml.IndexIncrement);
 			var eachXml = blockXml.Element(ForIndexesXml.Each);
 			// The body is appended to the Each list the new block starts with. A missing Each
 			// element leaves the body empty.
@@ -67,6 +69,7 @@ namespace alnevan.galnelio.blockscript.blocks.loader
 			blockXml.SetValue(ForIndexesXml.EndIndex, newBlock.EndIndex, 0);
 			blockXml.SetValue(ForIndexesXml.EndIndexInput, newBlock.EndIndexInput);
 			blockXml.SetValue(ForIndexesXml.OutputCurrentIndex, newBlock.OutputCurrentIndex);
+			blockXml.SetValue(ForIndexesXml.IndexIncrement, newBlock.IndexIncrement, 0);
 			// An empty or null body writes no Each element. Reading gives back the block's
 			// initial, empty list.
 			if (newBlock.Each != null && newBlock.Each.Count > 0)

@@ -108,7 +108,7 @@ namespace alnevan.galnelio.pdf.fdfReading.PdfCos
                 char[] ret = new char[StrValue.Length / 2];
                 for (int k = 0; k < ret.Length; ++k)
                     ret[k] = (char)((StrValue[2 * k] << 8) | StrValue[2 * k + 1]);
-                return new string(ret);
+                return new string(ret, 1, ret.Length - 1);
             }
             else
             {

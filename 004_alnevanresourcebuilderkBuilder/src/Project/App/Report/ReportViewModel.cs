@@ -495,7 +495,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 dsVM.Where.Add(new ConditionalViewModel(new alnevan.galnelio.condition.Conditional())
                 {
                     Name = ObjectNameHelper.CreateCompositeObjectName(dsName, "Id"),
-                    Type = alnevan.galnelio.condition.ConditionalType.Where,
+                    Type = alnevan.galnelio.condition.ConditionalType.Attribute,
                     Operator = alnevan.galnelio.condition.OperatorType.Equals,
                     Parameter = "EntityId",
                     DataType = alnevan.galnelio.entity.EntityAttributeDataType.Guid

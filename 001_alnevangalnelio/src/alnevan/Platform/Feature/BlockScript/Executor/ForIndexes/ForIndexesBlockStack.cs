@@ -43,6 +43,8 @@ namespace alnevan.Platform.Feature.BlockScript.Executor.ForIndexes
                     if (evaluate(blockExecutionContext))
                     {
                         _blockIndex = 0;
+                        if (!string.IsNullOrEmpty(_forIndexes.OutputCurrentIndex))
+                            blockExecutionContext.Scope.SetSlot(_forIndexes.OutputCurrentIndex, new LongSlot(_currentIndex));
                         _executeState = ForIndexesExecutionState.Run;
                     }
                     else
