@@ -2,6 +2,7 @@ using System.Linq;
 using alnevan.galnelio.app;
 using alnevan.galnelio.app.loader;
 using alnevan.galnelio.entity;
+using alnevan.galnelio.ui.action;
 using Xunit;
 
 namespace Program.Tests.galnelio_C
@@ -20,6 +21,18 @@ namespace Program.Tests.galnelio_C
 
             Assert.Equal(new[] { "Sales.Order", "Sales.Rate" }, back.EntityDefs.Select(d => d.Name));
             Assert.Equal(new[] { EntityStorageType.Entity, EntityStorageType.Table }, back.EntityDefs.Select(d => d.StorageType));
+        }
+
+        [Fact]
+        public void AnAppSavedWithAnActionLoadsAgainWithIt()
+        {
+            var app = new App { Name = "Sales" };
+            app.Actions.Add(new Action { Name = "Approve" });
+            var loader = new AppLoader();
+
+            App back = loader.CreateFromXml(loader.CreateXml(app));
+
+            Assert.Equal("Approve", Assert.Single(back.Actions).Name);
         }
     }
 }
