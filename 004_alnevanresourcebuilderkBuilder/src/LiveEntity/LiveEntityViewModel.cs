@@ -14,6 +14,7 @@ namespace alnevan.resourcebuilder.kBuilder.LiveEntity
     /// <summary>
     /// Tool pane docked on the right that tracks the shell's active document.
     /// </summary>
+    [Export]
     public sealed class LiveEntityViewModel : Tool
     {
         private IEventAggregator _eventAggregator;
