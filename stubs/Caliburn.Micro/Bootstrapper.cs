@@ -1,6 +1,7 @@
 // Stand-in for Caliburn.Micro's BootstrapperBase (WPF part): only the members kBuilder and Gemini
-// use. Initialize hooks the application's Startup and Exit, wires IoC to the overrides
-// (GetInstance, GetAllInstances, BuildUp) and calls Configure; Startup calls OnStartup.
+// use. Initialize sets the WPF platform provider, hooks the application's Startup and Exit, wires
+// IoC to the overrides (GetInstance, GetAllInstances, BuildUp) and calls Configure; Startup calls
+// OnStartup.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +30,7 @@ namespace Caliburn.Micro
                 return;
             }
             _isInitialized = true;
+            PlatformProvider.Current = new XamlPlatformProvider();
             if (UseApplication)
             {
                 Application = Application.Current;

@@ -1,6 +1,7 @@
 // Stand-in for Caliburn.Micro's ViewLocator, NameTransformer and ViewModelBinder (WPF part): only the
 // members kBuilder calls. A view is found by turning the model's type name into a view type name
-// ("...ViewModel" to "...View", plus the namespace mappings and rules added), created and bound.
+// ("...ViewModel" to "...View", "...ViewModels.XViewModel" to "...Views.XView", plus the namespace
+// mappings and rules added), created and bound.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,7 @@ namespace Caliburn.Micro
         {
             NameTransformer.AddRule(@"(?<ns>.*)\.(?<name>\w+)ViewModel", "${ns}.${name}View");
             NameTransformer.AddRule(@"(?<ns>.*)\.(?<name>\w+)ViewModel`\d+", "${ns}.${name}View");
+            NameTransformer.AddRule(@"(?<ns>.*)\.ViewModels\.(?<name>\w+)ViewModel", "${ns}.Views.${name}View");
         }
 
         public static void AddNamespaceMapping(string nsSource, string nsTarget, string viewSuffix = "View")

@@ -19,7 +19,15 @@ namespace Caliburn.Micro
         public virtual bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
         {
             var window = CreateWindow(rootModel, true, context, settings);
-            return window.ShowDialog();
+            XamlPlatformProvider.ShownModally.Add(window);
+            try
+            {
+                return window.ShowDialog();
+            }
+            finally
+            {
+                XamlPlatformProvider.ShownModally.Remove(window);
+            }
         }
 
         public virtual void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)

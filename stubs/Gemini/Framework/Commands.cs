@@ -148,7 +148,6 @@ namespace Gemini.Framework.Commands
     {
         public virtual void Update(Command command)
         {
-            command.Enabled = true;
         }
 
         public abstract Task<bool> Run(Command command);

@@ -1,7 +1,7 @@
 // Stand-in for Gemini's shell, main window and bootstrapper: only the members kBuilder calls.
 // The bootstrapper composes the exported parts with MEF (the application's own assembly first) and
 // hands them out through IoC; the shell conducts documents, keeps tools and runs each module's
-// Initialize and PostInitialize. Docking and layout state do nothing.
+// Initialize and PostInitialize. Docking and layout state do nothing (ShellView.cs draws them).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -138,15 +138,6 @@ namespace Gemini.Modules.Shell.ViewModels
         {
             public bool Visible { get; set; }
         }
-    }
-}
-
-namespace Gemini.Modules.Shell.Views
-{
-    using System.Windows.Controls;
-
-    public class ShellView : UserControl
-    {
     }
 }
 

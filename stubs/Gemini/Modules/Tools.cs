@@ -218,6 +218,8 @@ namespace Gemini.Framework.Themes
     {
         string Name { get; }
 
+        bool IsDefault { get; }
+
         IEnumerable<Uri> ApplicationResources { get; }
 
         IEnumerable<Uri> MainWindowResources { get; }
@@ -234,22 +236,32 @@ namespace Gemini.Framework.Themes
         bool SetCurrentTheme(string name);
     }
 
+    /// <summary>
+    /// Applies, when made, the theme saved as the setting "CurrentTheme", else the one marked
+    /// default; a theme's dictionaries replace the previous theme's among the application's.
+    /// </summary>
     [Export(typeof(IThemeManager))]
     public class ThemeManager : IThemeManager
     {
+        private readonly List<ResourceDictionary> _applied = new List<ResourceDictionary>();
         private ITheme _currentTheme;
 
         [ImportingConstructor]
-        public ThemeManager([ImportMany] ITheme[] themes)
+        public ThemeManager([ImportMany] ITheme[] themes, [ImportMany] Gemini.Modules.Settings.ISettingsService[] settings)
         {
             Themes = themes.ToList();
+            var saved = settings.Select(s => s.GetSetting<string>("CurrentTheme", null)).FirstOrDefault();
+            if (!SetCurrentTheme(saved))
+            {
+                SetCurrentTheme(Themes.FirstOrDefault(t => t.IsDefault)?.Name);
+            }
         }
 
         public event EventHandler CurrentThemeChanged;
 
         public List<ITheme> Themes { get; }
 
-        public ITheme CurrentTheme => _currentTheme ??= Themes.FirstOrDefault();
+        public ITheme CurrentTheme => _currentTheme;
 
         public bool SetCurrentTheme(string name)
         {
@@ -262,16 +274,19 @@ namespace Gemini.Framework.Themes
             if (Application.Current != null)
             {
                 var dictionaries = Application.Current.Resources.MergedDictionaries;
-                dictionaries.Clear();
+                _applied.ForEach(d => dictionaries.Remove(d));
+                _applied.Clear();
                 foreach (var uri in theme.ApplicationResources)
                 {
                     try
                     {
-                        dictionaries.Add(new ResourceDictionary { Source = uri });
+                        var dictionary = new ResourceDictionary { Source = uri };
+                        dictionaries.Add(dictionary);
+                        _applied.Add(dictionary);
                     }
                     catch (System.IO.IOException)
                     {
-                        // A theme dictionary that is not shipped is left out: theming is not drawn here.
+                        // A theme dictionary that is not shipped (AvalonDock's) is left out.
                     }
                 }
             }
@@ -292,6 +307,11 @@ namespace Gemini.Modules.Settings
         void ApplyChanges();
     }
 
+    /// <summary>
+    /// Every class that implements it is exported under it too (kBuilder's SettingsService), so
+    /// the theme manager reads the saved theme from it.
+    /// </summary>
+    [InheritedExport]
     public interface ISettingsService
     {
         T GetSetting<T>(string name, T defaultValue);
