@@ -2,6 +2,10 @@
 using System;
 using System.IO;
 using System.IO.Pipes;
+#if NETFRAMEWORK
+using System.Security.AccessControl;
+using System.Security.Principal;
+#endif
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -41,8 +45,19 @@ namespace GrpcDotNetNamedPipes
 
         NamedPipeServerStream CreatePipe()
         {
+#if NETFRAMEWORK
+            // .NET Framework has no PipeOptions.CurrentUserOnly: a pipe security that lets in the current user alone does its work.
+            PipeSecurity security = null;
+            if (_options.CurrentUserOnly)
+            {
+                security = new PipeSecurity();
+                security.AddAccessRule(new PipeAccessRule(WindowsIdentity.GetCurrent().User, PipeAccessRights.FullControl, AccessControlType.Allow));
+            }
+            return new NamedPipeServerStream(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 0, 0, security);
+#else
             var options = PipeOptions.Asynchronous | (_options.CurrentUserOnly ? PipeOptions.CurrentUserOnly : PipeOptions.None);
             return new NamedPipeServerStream(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, options);
+#endif
         }
 
         async Task AcceptAsync()

@@ -166,7 +166,7 @@ namespace GrpcDotNetNamedPipes
         /// </summary>
         public void Dispose()
         {
-            if (_connection.IsCompletedSuccessfully)
+            if (_connection.Status == TaskStatus.RanToCompletion)
             {
                 var connection = _connection.Result;
                 if (!_status.HasValue)

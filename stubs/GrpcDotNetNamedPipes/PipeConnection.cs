@@ -32,7 +32,7 @@ namespace GrpcDotNetNamedPipes
             await _writeLock.WaitAsync(cancellationToken).ConfigureAwait(false);
             try
             {
-                await _stream.WriteAsync(frame, cancellationToken).ConfigureAwait(false);
+                await _stream.WriteAsync(frame, 0, frame.Length, cancellationToken).ConfigureAwait(false);
                 await _stream.FlushAsync(cancellationToken).ConfigureAwait(false);
             }
             finally
@@ -63,12 +63,15 @@ namespace GrpcDotNetNamedPipes
         {
             try
             {
-                await _stream.ReadExactlyAsync(buffer, cancellationToken).ConfigureAwait(false);
+                for (int read = 0, last; read < buffer.Length; read += last)
+                {
+                    last = await _stream.ReadAsync(buffer, read, buffer.Length - read, cancellationToken).ConfigureAwait(false);
+                    if (last == 0)
+                    {
+                        return false;
+                    }
+                }
                 return true;
-            }
-            catch (EndOfStreamException)
-            {
-                return false;
             }
             catch (IOException)
             {

@@ -186,7 +186,7 @@ namespace alnevan.galnelio.geometry
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(M11, M12, M21, M22, OffsetX, OffsetY);
+            return (M11, M12, M21, M22, OffsetX, OffsetY).GetHashCode();
         }
     }
 }

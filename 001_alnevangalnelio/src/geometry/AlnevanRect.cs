@@ -141,7 +141,7 @@ namespace alnevan.galnelio.geometry
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(X, Y, Width, Height);
+            return (X, Y, Width, Height).GetHashCode();
         }
 
         public override string ToString()

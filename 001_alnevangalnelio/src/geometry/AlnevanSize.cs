@@ -49,7 +49,7 @@ namespace alnevan.galnelio.geometry
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(Width, Height);
+            return (Width, Height).GetHashCode();
         }
 
         public override string ToString()

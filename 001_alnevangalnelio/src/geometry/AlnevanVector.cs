@@ -96,7 +96,7 @@ namespace alnevan.galnelio.geometry
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(X, Y);
+            return (X, Y).GetHashCode();
         }
 
         public override string ToString()

@@ -45,7 +45,7 @@ namespace alnevan.galnelio.pdf.color
 
         private static byte ToByte(float component)
         {
-            return (byte)Math.Round(Math.Clamp(component, 0f, 1f) * 255f);
+            return (byte)Math.Round(Math.Min(Math.Max(component, 0f), 1f) * 255f);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace alnevan.galnelio.pdf.color
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(A, R, G, B);
+            return (A, R, G, B).GetHashCode();
         }
 
         public override string ToString()

@@ -1,12 +1,11 @@
-namespace alnevan.galnelio.hub.entity.pack
+namespace alnevan.galnelio.hub.entity.pack;
+
+/// <summary>
+/// The byte that opens each record in a pack: a record written in full, or a pointer to one
+/// written earlier in the same pack.
+/// </summary>
+public enum EntityDataType : byte
 {
-    /// <summary>
-    /// The byte that opens each record in a pack: a record written in full, or a pointer to one
-    /// written earlier in the same pack.
-    /// </summary>
-    public enum EntityDataType : byte
-    {
-        _data = 1,
-        _pointer = 2
-    }
+    _data = 1,
+    _pointer = 2
 }

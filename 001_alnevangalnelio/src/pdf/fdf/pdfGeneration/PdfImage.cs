@@ -109,12 +109,25 @@ namespace alnevan.galnelio.pdf.fdf.pdfGeneration
 			}
 		}
 
+		/// <summary>
+		/// The zlib form FlateDecode reads: a two-byte header, the deflated bytes and their Adler-32
+		/// checksum, high byte first.
+		/// </summary>
 		private static byte[] deflate(byte[] bytes)
 		{
 			using (var output = new MemoryStream())
 			{
-				using (var zlib = new ZLibStream(output, CompressionLevel.Optimal))
-					zlib.Write(bytes, 0, bytes.Length);
+				output.WriteByte(0x78);
+				output.WriteByte(0x9C);
+				using (var deflater = new DeflateStream(output, CompressionLevel.Optimal, true))
+					deflater.Write(bytes, 0, bytes.Length);
+				uint a = 1, b = 0;
+				foreach (var value in bytes)
+				{
+					a = (a + value) % 65521;
+					b = (b + a) % 65521;
+				}
+				output.Write(new[] { (byte)(b >> 8), (byte)b, (byte)(a >> 8), (byte)a }, 0, 4);
 				return output.ToArray();
 			}
 		}

@@ -120,12 +120,13 @@ namespace alnevan.galnelio.pdf.fdfReading.PdfCos
     }
 
     /// <summary>
-    /// Inflates zlib (FlateDecode) data.
+    /// Inflates zlib (FlateDecode) data: DeflateStream reads bare deflate data, so the two zlib
+    /// header bytes are skipped, and the checksum after the data is left unread.
     /// </summary>
     public static byte[] FlateDecode(byte[] data)
     {
-      using (var input = new MemoryStream(data))
-      using (var zlib = new ZLibStream(input, CompressionMode.Decompress))
+      using (var input = new MemoryStream(data, 2, data.Length - 2))
+      using (var zlib = new DeflateStream(input, CompressionMode.Decompress))
       using (var output = new MemoryStream())
       {
         zlib.CopyTo(output);
