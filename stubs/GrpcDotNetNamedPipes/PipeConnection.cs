@@ -63,13 +63,15 @@ namespace GrpcDotNetNamedPipes
         {
             try
             {
-                for (int read = 0, last; read < buffer.Length; read += last)
+                int read = 0;
+                while (read < buffer.Length)
                 {
-                    last = await _stream.ReadAsync(buffer, read, buffer.Length - read, cancellationToken).ConfigureAwait(false);
+                    int last = await _stream.ReadAsync(buffer, read, buffer.Length - read, cancellationToken).ConfigureAwait(false);
                     if (last == 0)
                     {
                         return false;
                     }
+                    read += last;
                 }
                 return true;
             }
