@@ -32,7 +32,7 @@ namespace GrpcDotNetNamedPipes
             await _writeLock.WaitAsync(cancellationToken).ConfigureAwait(false);
             try
             {
-                await _stream.WriteAsync(frame, cancellationToken).ConfigureAwait(false);
+                await _stream.WriteAsync(frame, 0, frame.Length, cancellationToken).ConfigureAwait(false);
                 await _stream.FlushAsync(cancellationToken).ConfigureAwait(false);
             }
             finally
@@ -63,12 +63,17 @@ namespace GrpcDotNetNamedPipes
         {
             try
             {
-                await _stream.ReadExactlyAsync(buffer, cancellationToken).ConfigureAwait(false);
+                int read = 0;
+                while (read < buffer.Length)
+                {
+                    int last = await _stream.ReadAsync(buffer, read, buffer.Length - read, cancellationToken).ConfigureAwait(false);
+                    if (last == 0)
+                    {
+                        return false;
+                    }
+                    read += last;
+                }
                 return true;
-            }
-            catch (EndOfStreamException)
-            {
-                return false;
             }
             catch (IOException)
             {
