@@ -2,8 +2,9 @@
 // Gemini.Modules.Shell.Views) in their plainest working form. The window shows the main window
 // model's title, icon and state around the shell. The shell view builds the main menu and the tool
 // bars from the exported definitions (each command's handler decides through its Update whether
-// the command is enabled and checked, and runs it through Run), binds the commands' key gestures,
-// shows the documents in tabs bound to the active one and the visible tools in panes by location.
+// the command is enabled, checked and visible, and runs it through Run), binds the commands' key
+// gestures, shows the documents in tabs bound to the active one and the visible tools in panes by
+// location, each tool's own tool bar above its view.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -49,16 +50,16 @@ namespace Gemini.Modules.Shell.Views
         private readonly ToolBarTray _toolBars = new ToolBarTray();
         private readonly Dictionary<PaneLocation, TabControl> _toolPanes = new Dictionary<PaneLocation, TabControl>
         {
-            [PaneLocation.Bottom] = Pane(),
-            [PaneLocation.Left] = Pane(),
-            [PaneLocation.Right] = Pane()
+            [PaneLocation.Bottom] = Pane(ToolTemplate()),
+            [PaneLocation.Left] = Pane(ToolTemplate()),
+            [PaneLocation.Right] = Pane(ToolTemplate())
         };
 
         private IShell _shell;
 
         public ShellView()
         {
-            var documents = Pane();
+            var documents = Pane(Template("<ContentControl cal:View.Model='{Binding}' />"));
             documents.ItemTemplate = Template("<DockPanel><Button DockPanel.Dock='Right' Content='x' Padding='4,0' Margin='6,0,0,0' Command='{Binding CloseCommand}' /><TextBlock Text='{Binding DisplayName}' /></DockPanel>");
             documents.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("Documents"));
             documents.SetBinding(Selector.SelectedItemProperty, new Binding("ActiveItem") { Mode = BindingMode.TwoWay });
@@ -90,13 +91,29 @@ namespace Gemini.Modules.Shell.Views
                 + "xmlns:cal='clr-namespace:Caliburn.Micro;assembly=Caliburn.Micro.Platform'>" + markup + "</DataTemplate>");
         }
 
-        private static TabControl Pane()
+        private static TabControl Pane(DataTemplate contentTemplate)
         {
             return new TabControl
             {
                 ItemTemplate = Template("<TextBlock Text='{Binding DisplayName}' />"),
-                ContentTemplate = Template("<ContentControl cal:View.Model='{Binding}' />")
+                ContentTemplate = contentTemplate
             };
+        }
+
+        /// <summary>
+        /// A tool's pane: the tool bar of the tool's ToolBarDefinition, if it has one, above the tool's view.
+        /// </summary>
+        private static DataTemplate ToolTemplate()
+        {
+            var toolBar = new FrameworkElementFactory(typeof(ContentControl));
+            toolBar.SetValue(DockPanel.DockProperty, Dock.Top);
+            toolBar.SetBinding(ContentControl.ContentProperty, new Binding(nameof(Tool.ToolBarDefinition)) { Converter = new ToolBarOfDefinition() });
+            var view = new FrameworkElementFactory(typeof(ContentControl));
+            view.SetBinding(View.ModelProperty, new Binding());
+            var panel = new FrameworkElementFactory(typeof(DockPanel));
+            panel.AppendChild(toolBar);
+            panel.AppendChild(view);
+            return new DataTemplate { VisualTree = panel };
         }
 
         private static List<T> All<T>()
@@ -221,51 +238,77 @@ namespace Gemini.Modules.Shell.Views
 
         private void BuildToolBars()
         {
-            var groups = All<ToolBarItemGroupDefinition>();
-            var items = All<ToolBarItemDefinition>();
-            var commandService = IoC.Get<ICommandService>();
             foreach (var definition in All<ToolBarDefinition>().OrderBy(t => t.SortOrder))
             {
-                var toolBar = new ToolBar();
-                foreach (var group in groups.Where(g => g.ToolBar == definition).OrderBy(g => g.SortOrder))
-                {
-                    var groupItems = items.Where(i => i.Group == group).OrderBy(i => i.SortOrder).ToList();
-                    if (groupItems.Count > 0 && toolBar.Items.Count > 0)
-                    {
-                        toolBar.Items.Add(new Separator());
-                    }
-                    foreach (var item in groupItems)
-                    {
-                        var button = new Button { ToolTip = item.Text };
-                        if (item is ToolBarItemLinkDefinition link)
-                        {
-                            button.Content = link.Text;
-                            link.TextChanged += (s, e) => button.Content = link.Text;
-                            button.Click += (s, e) => link.Click();
-                        }
-                        else
-                        {
-                            var content = new StackPanel { Orientation = Orientation.Horizontal };
-                            if (item.IconSource != null)
-                            {
-                                content.Children.Add(Icon(item.IconSource));
-                            }
-                            if (item.IconSource == null || Equals(item.GetType().GetProperty("Display")?.GetValue(item), ToolBarItemDisplay.IconAndText))
-                            {
-                                content.Children.Add(new TextBlock { Text = item.Text, Margin = new Thickness(4, 0, 0, 0) });
-                            }
-                            button.Content = content;
-                            button.Command = new CommandRunner(commandService.GetCommand(item.CommandDefinition));
-                        }
-                        toolBar.Items.Add(button);
-                    }
-                }
-                if (toolBar.Items.Count > 0)
+                var toolBar = BuildToolBar(definition);
+                if (toolBar != null)
                 {
                     _toolBars.ToolBars.Add(toolBar);
                 }
             }
             _toolBars.Visibility = _shell.ToolBars.Visible ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// The tool bar of the definition's exported groups and items, or null when it has none.
+        /// </summary>
+        private static ToolBar BuildToolBar(ToolBarDefinition definition)
+        {
+            var items = All<ToolBarItemDefinition>();
+            var commandService = IoC.Get<ICommandService>();
+            var toolBar = new ToolBar();
+            foreach (var group in All<ToolBarItemGroupDefinition>().Where(g => g.ToolBar == definition).OrderBy(g => g.SortOrder))
+            {
+                var groupItems = items.Where(i => i.Group == group).OrderBy(i => i.SortOrder).ToList();
+                if (groupItems.Count > 0 && toolBar.Items.Count > 0)
+                {
+                    toolBar.Items.Add(new Separator());
+                }
+                foreach (var item in groupItems)
+                {
+                    var button = new Button { ToolTip = item.Text };
+                    if (item is ToolBarItemLinkDefinition link)
+                    {
+                        button.Content = link.Text;
+                        link.TextChanged += (s, e) => button.Content = link.Text;
+                        button.Click += (s, e) => link.Click();
+                    }
+                    else
+                    {
+                        var content = new StackPanel { Orientation = Orientation.Horizontal };
+                        if (item.IconSource != null)
+                        {
+                            content.Children.Add(Icon(item.IconSource));
+                        }
+                        if (item.IconSource == null || Equals(item.GetType().GetProperty("Display")?.GetValue(item), ToolBarItemDisplay.IconAndText))
+                        {
+                            content.Children.Add(new TextBlock { Text = item.Text, Margin = new Thickness(4, 0, 0, 0) });
+                        }
+                        var command = commandService.GetCommand(item.CommandDefinition);
+                        button.Content = content;
+                        button.Command = new CommandRunner(command);
+                        button.SetBinding(VisibilityProperty, new Binding(nameof(Command.Visible)) { Source = command, Converter = new BooleanToVisibilityConverter() });
+                    }
+                    toolBar.Items.Add(button);
+                }
+            }
+            return toolBar.Items.Count > 0 ? toolBar : null;
+        }
+
+        /// <summary>
+        /// Turns a tool's ToolBarDefinition into its tool bar for the tool's pane.
+        /// </summary>
+        private sealed class ToolBarOfDefinition : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return value is ToolBarDefinition definition ? BuildToolBar(definition) : null;
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return Binding.DoNothing;
+            }
         }
 
         /// <summary>

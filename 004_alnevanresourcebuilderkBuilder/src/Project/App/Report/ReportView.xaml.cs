@@ -6,7 +6,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
     {
         public ReportView()
         {
-            // This builds the empty mainGrid that hosts the report designer.
+            // This builds the mainGrid that shows the report designer's window (Handle) through
+            // HandleToFrameworkElementConverter.
             InitializeComponent();
         }
     }
