@@ -92,5 +92,21 @@ namespace Program.Tests.reporting
 
             Assert.Equal("West", lookup.Value);
         }
+
+        [Fact]
+        public void AMultiKeyLookupDefaultKeepsEveryKey()
+        {
+            // As the report's parameters prompt builds it: the default is set before the view
+            // model is made, the mode in its initializer.
+            var parameterValue = new LookupDataStoreParameterValue();
+            parameterValue.IsMultiValue(true);
+            parameterValue.LookupList("Regions");
+            parameterValue.Value("North,West");
+
+            var lookup = new LookupDataStoreParameterValueViewModel(new CountingProvider { LookupKeys = new[] { "North", "South", "West" } }, parameterValue) { IsOneToOne = false };
+
+            Assert.Equal(new[] { "North", "West" }, lookup.SelectedValues.Select(v => v.KeyValue));
+            Assert.Equal("North,West", lookup.Value);
+        }
     }
 }

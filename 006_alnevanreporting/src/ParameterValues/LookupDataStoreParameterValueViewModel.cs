@@ -150,6 +150,8 @@ namespace alnevan.reporting.ParameterValues
             // The provider loads the keys into Values; each one is offered as a tag to pick.
             Values.CollectionChanged += (s, e) => LookupValues = new ObservableCollection<LookupValueViewModel>(Values.Select(v => new LookupValueViewModel { KeyValue = v, Value = v }));
             SelectedValues = new ObservableCollection<LookupValueViewModel>();
+            // The mode comes from the parameter value, so a multi-key default is restored whole.
+            _isOneToOne = !LookupParameterValue.IsMultiValue();
             // Started from the constructor without awaiting, so values may arrive after the view
             // model is bound.
             ActionHelper.CaptureContinuation(LoadValues());
