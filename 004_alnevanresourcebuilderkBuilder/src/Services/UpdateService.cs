@@ -23,7 +23,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
         /// </summary>
         public static bool CheckForUpdates { get; private set; }
 
-        private static string InstallRoot => Path.GetDirectoryName(Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+        private static string InstallRoot => Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
 
         public static void Initialize()
         {
