@@ -15,9 +15,13 @@ namespace PlatformService
     /// (List, Find, Load) answers with the kept items of "Feature.X" whose attributes, Key
     /// attributes or saved plain parameters match its plain parameters, inside the list element
     /// they were saved in or, for a plural noun, the plural of their name; "Feature.DeleteX"
-    /// (Remove) drops them. Session.Create signs in, Domain.GetDomains lists the domains of the
-    /// settings, App.InstallApps keeps apps that App.GetDomainApps and App.GetAppInfo list;
-    /// every other command is refused. Entity saves and data gets go to the EntityStore.
+    /// (Remove) drops them. Session.Create signs in with a profile per domain, Domain.GetDomains
+    /// lists the domains of the settings and Partition.GetItems the projects of one;
+    /// App.InstallApps and App.UpgradeApps keep whole apps, with their revision and partition,
+    /// that App.GetDomainApps, App.GetAppInfo, App.GetEnabledApps and App.GetCompiledAppDef
+    /// answer from; AppList.GetAppListsForApp lists the app lists kept for an app. A command for a
+    /// domain the settings do not name, or for an app not installed, answers an error; every
+    /// other command is refused. Entity saves and data gets go to the EntityStore.
     /// </summary>
     public class PlatformStore
     {
@@ -27,16 +31,24 @@ namespace PlatformService
 
         private readonly Dictionary<string, List<XElement>> _kept = new Dictionary<string, List<XElement>>();
         private readonly Dictionary<string, List<XElement>> _installed = new Dictionary<string, List<XElement>>();
+        private readonly Dictionary<string, List<XElement>> _projects = new Dictionary<string, List<XElement>>();
         private readonly EntityStore _entities = new EntityStore();
         private readonly object _lock = new object();
         private long _lastId;
 
-        /// <summary>The domains the gateway lists (key and label); one when none is given.</summary>
-        public IReadOnlyList<(string Key, string Label)> Domains { get; }
+        /// <summary>The domains the gateway lists (key, label and projects); one when none is given.</summary>
+        public IReadOnlyList<(string Key, string Label, (string Name, string Label)[] Projects)> Domains { get; }
 
-        public PlatformStore(params (string Key, string Label)[] domains)
+        /// <summary>Each project of a domain gets a new id, its EntityId and PartitionId.</summary>
+        public PlatformStore(params (string Key, string Label, (string Name, string Label)[] Projects)[] domains)
         {
-            Domains = domains.Length > 0 ? domains : new[] { ("domain-1", "Domain 1") };
+            Domains = domains.Length > 0 ? domains : new[] { ("domain-1", "Domain 1", new (string, string)[0]) };
+            foreach (var domain in Domains)
+            {
+                _projects[domain.Key] = domain.Projects.Select(p => new XElement("PartitionItem", new XAttribute("Type", "Project"),
+                    new XAttribute("Name", p.Name), new XAttribute("Label", p.Label), new XAttribute("EntityId", ++_lastId),
+                    new XAttribute("PartitionId", _lastId), new XAttribute("DomainKey", domain.Key), new XAttribute("DomainPartitionChildCount", 0))).ToList();
+            }
         }
 
         /// <summary>
@@ -75,7 +87,19 @@ namespace PlatformService
                 .Select(p => (Name: (string)p.Attribute("Name") ?? "", Value: (string)p.Attribute("Value") ?? "", Xml: Wire.ParameterXml((string)p.Attribute("Value"))))
                 .ToList();
             var filter = parameters.Where(p => p.Xml == null).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.Last().Value);
+            // The gateway and authentication services send no domain key.
+            if (domainKey != "" && !_projects.ContainsKey(domainKey))
+            {
+                result.Add(Wire.Error("Unknown domain", $"The platform stand-in has no domain {domainKey}."));
+                return result;
+            }
             var installed = _installed.TryGetValue(domainKey, out var apps) ? apps : _installed[domainKey] = new List<XElement>();
+            var named = installed.FirstOrDefault(a => (string)a.Attribute("Name") == filter.GetValueOrDefault("AppName"));
+            if (named == null && command is "App.GetCompiledAppDef" or "App.GetAppInfo" or "AppList.GetAppListsForApp")
+            {
+                result.Add(Wire.Error("Not installed", $"The app {filter.GetValueOrDefault("AppName")} is not installed in domain {domainKey}."));
+                return result;
+            }
 
             var dot = command.IndexOf('.');
             var feature = dot > 0 ? command.Substring(0, dot) : "";
@@ -99,20 +123,48 @@ namespace PlatformService
                     return result;
                 case "App.InstallApps":
                 case "App.UpgradeApps":
+                    // An install is revision 1 in the partition asked (0: the domain); an upgrade is one
+                    // more, in the partition the app went to.
                     foreach (var app in parameters.Where(p => p.Xml != null).SelectMany(p => p.Xml.Elements("App")))
                     {
-                        installed.RemoveAll(a => (string)a.Attribute("Name") == (string)app.Attribute("Name"));
+                        var old = installed.FirstOrDefault(a => (string)a.Attribute("Name") == (string)app.Attribute("Name"));
+                        installed.Remove(old);
                         installed.Add(new XElement("AppInfo", new XAttribute("IsEnabled", true),
-                            app.Attributes().Where(a => a.Name.LocalName is "Name" or "Label" or "Description" or "Ref")));
+                            app.Attributes().Where(a => a.Name.LocalName is "Name" or "Label" or "Description" or "Ref"),
+                            new XAttribute("Revision", command == "App.UpgradeApps" ? ((long?)old?.Attribute("Revision") ?? 0) + 1 : 1),
+                            new XAttribute("PartitionId", command == "App.UpgradeApps" ? (string)old?.Attribute("PartitionId") ?? "0" : filter.GetValueOrDefault("PartitionId") ?? "0"),
+                            new XElement(app)));
                     }
                     result.Add(new XElement("ResultXml"));
                     return result;
                 case "App.GetDomainApps":
-                    result.Add(new XElement("ResultXml", new XElement("AppInfos", installed)));
+                    result.Add(new XElement("ResultXml", new XElement("AppInfos", installed.Select(a => new XElement(a.Name, a.Attributes())))));
                     return result;
                 case "App.GetAppInfo":
                 case "App.Open":
-                    result.Add(new XElement("ResultXml", installed.Where(a => (string)a.Attribute("Name") == filter.GetValueOrDefault("AppName"))));
+                    result.Add(new XElement("ResultXml", named == null ? null : new XElement(named.Name, named.Attributes())));
+                    return result;
+                case "App.GetEnabledApps":
+                    result.Add(new XElement("ResultXml", new XElement("EnabledApps", installed
+                        .Where(a => (string)a.Attribute("PartitionId") is "0" || (string)a.Attribute("PartitionId") == filter.GetValueOrDefault("PartitionId"))
+                        .Select(a => new XElement("EnabledApp", a.Attributes().Where(x => x.Name.LocalName is "Name" or "Label" or "Description"))))));
+                    return result;
+                case "App.GetCompiledAppDef":
+                    // "name#revision" of the app, then of each installed app it references.
+                    var refs = named.Element("App").Element("Apps")?.Elements("App").Select(r => (string)r.Attribute("Ref")).ToList() ?? new List<string>();
+                    var revisions = new[] { named }.Concat(installed.Where(a => refs.Contains((string)a.Attribute("Name"))))
+                        .Select(a => (string)a.Attribute("Name") + "#" + (string)a.Attribute("Revision"));
+                    result.Add(new XElement("ResultXml", new XElement("CompiledAppDef", new XAttribute("Revisions", string.Join(",", revisions)), new XElement(named.Element("App")))));
+                    return result;
+                case "AppList.GetAppListsForApp":
+                    result.Add(new XElement("ResultXml", new XElement("AppLists",
+                        _kept.GetValueOrDefault(domainKey + "/AppList/AppList")?.Where(k => Matches(k, filter)).Select(k => new XElement(k)))));
+                    return result;
+                case "Partition.GetItems":
+                    // Projects lie at the root of their domain and hold no items themselves.
+                    var asked = filter.GetValueOrDefault("ItemType", "").Split(',').Select(t => t.Trim());
+                    result.Add(new XElement("ResultXml", new XElement("PartitionItems",
+                        asked.Contains("Project") && filter.GetValueOrDefault("EntityId") is null or "0" ? _projects[domainKey].Select(p => new XElement(p)) : null)));
                     return result;
             }
 
@@ -168,7 +220,9 @@ namespace PlatformService
                 new XAttribute("GatewayServiceUri", address),
                 new XAttribute("DefaultDomainKey", Domains[0].Key),
                 new XAttribute("DefaultDomainUri", address),
-                new XAttribute("DefaultDomainResourceUri", address));
+                new XAttribute("DefaultDomainResourceUri", address),
+                new XElement("DomainProfiles", Domains.Select((d, i) => new XElement("DomainProfile",
+                    new XAttribute("Key", d.Key + "|0|0"), new XAttribute("Label", d.Label), new XAttribute("IsDefault", i == 0)))));
         }
 
         /// <summary>A list element: its items share one name, of which its own is the plural.</summary>

@@ -1,8 +1,9 @@
 // Stand-in for the galnelio platform service that 001's CommandController calls through the Domain,
 // Gateway and Authentication services: a server on 127.0.0.1 (port from appsettings.json,
-// "PlatformService:Port", its domains "PlatformService:Domains") that reads the posted RequestXml as
-// the client wraps it, keeps what the commands and saves send, per domain, in memory, and answers
-// from it (PlatformStore, EntityStore); /domainresource keeps uploaded files (ResourceStore).
+// "PlatformService:Port", its domains and their projects "PlatformService:Domains") that reads the
+// posted RequestXml as the client wraps it, keeps what the commands and saves send, per domain, in
+// memory, and answers from it (PlatformStore, EntityStore); /domainresource keeps uploaded files
+// (ResourceStore).
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -39,7 +40,7 @@ namespace PlatformService
                 .Build();
             var port = configuration.GetValue<int>("PlatformService:Port");
             var domains = configuration.GetSection("PlatformService:Domains").GetChildren()
-                .Select(d => (d["Key"], d["Label"] ?? d["Key"])).ToArray();
+                .Select(d => (d["Key"], d["Label"] ?? d["Key"], d.GetSection("Projects").GetChildren().Select(p => (p["Name"], p["Label"] ?? p["Name"])).ToArray())).ToArray();
             var app = Create(new PlatformStore(domains), port);
             Console.WriteLine($"Platform service stand-in listening on http://127.0.0.1:{port}/");
             app.Run();

@@ -12,6 +12,7 @@ using alnevan.galnelio.controller;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.file;
+using alnevan.galnelio.partition;
 using alnevan.galnelio.service;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.session;
@@ -39,7 +40,7 @@ namespace Program.Tests.galnelio_E
 
         public async Task InitializeAsync()
         {
-            _server = Stand.Program.Create(new Stand.PlatformStore(), 0);
+            _server = Stand.Program.Create(new Stand.PlatformStore(("domain-1", "Domain 1", new[] { ("site", "Site"), ("office", "Office") })), 0);
             await _server.StartAsync();
             var url = _server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
 
@@ -102,6 +103,49 @@ namespace Program.Tests.galnelio_E
             var app = Assert.Single(listed.Result);
             Assert.Equal("Notes", app.Name);
             Assert.Equal("Notes app", app.Label);
+        }
+
+        [Fact]
+        public async Task AsKBuilderConnectsItListsTheProjectsAndAppsAndAnUpgradedAppsRevisions()
+        {
+            // As kBuilder's project prompt, install and install-revisions steps call them, in that order.
+            var root = new PartitionItem { Type = PartitionItemType.Domain | PartitionItemType.Project };
+            var controller = new AppController(_settings, new ControllerState());
+            var orders = new App { Name = "Orders", Label = "Orders app" };
+            orders.Apps.Add(new AppRef { Ref = "Base" });
+            var install = new InstallAppsRequest { SkipVersionChecks = true };
+            install.Apps.AddRange(new[] { new App { Name = "Base", Label = "Base app" }, orders });
+            var upgrade = new InstallAppsRequest();
+            upgrade.Apps.Add(orders);
+
+            var projects = await new PartitionController(_settings, new ControllerState()).GetPartitionItemsAsync(root, root.Type);
+            var project = projects.Result.Items.First();
+            var installed = await Reply<Result>(h => controller.InstallApps(install, r => h(r)));
+            var available = await Reply<DataResult<List<EnabledApp>>>(h => controller.GetAvailablePartitionApps(project.EntityId, r => h(r)));
+            var upgraded = await Reply<Result>(h => controller.UpgradeApps(upgrade, r => h(r)));
+            var compiled = await Reply<DataResult<CompiledAppInfo>>(h => controller.GetCompiledAppDef("Orders", r => h(r)));
+            var missing = await Reply<DataResult<CompiledAppInfo>>(h => controller.GetCompiledAppDef("Missing", r => h(r)));
+
+            Assert.Equal("domain-1", _signIn.Result.Session.DomainProfiles.First(p => p.IsDefault).Key.DomainKey);
+            Assert.Equal(new[] { "Site", "Office" }, projects.Result.Items.Select(p => p.Label));
+            Assert.True(installed.CompletedWithoutErrors && upgraded.CompletedWithoutErrors);
+            Assert.Equal(new[] { "Base", "Orders" }, available.Result.Select(a => a.Name));
+            Assert.Equal("Orders#2,Base#1", compiled.Result.Revisions);
+            Assert.Equal("Orders", (string)XElement.Parse(compiled.Result.AppDef).Attribute("Name"));
+            Assert.False(missing.CompletedWithoutErrors);
+            Assert.NotEqual(1100, missing.Errors.Single().Code);
+        }
+
+        [Fact]
+        public async Task AnInstallIntoADomainTheStandInDoesNotHoldIsRefused()
+        {
+            var request = new InstallAppsRequest { SkipVersionChecks = true };
+            request.Apps.Add(new App { Name = "Notes" });
+            _session.Domain.Key = "domain-9";
+
+            var installed = await Reply<Result>(h => new AppController(_settings, new ControllerState()).InstallApps(request, r => h(r)));
+
+            Assert.False(installed.CompletedWithoutErrors);
         }
 
         [Fact]
