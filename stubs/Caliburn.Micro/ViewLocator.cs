@@ -1,7 +1,8 @@
 // Stand-in for Caliburn.Micro's ViewLocator, NameTransformer and ViewModelBinder (WPF part): only the
 // members kBuilder calls. A view is found by turning the model's type name into a view type name
 // ("...ViewModel" to "...View", "...ViewModels.XViewModel" to "...Views.XView", plus the namespace
-// mappings and rules added), created and bound.
+// mappings and rules added), created and bound: each named element by its convention to the member
+// its name gives ("A_B" names A.B).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,14 +86,21 @@ namespace Caliburn.Micro
             var unmatched = new List<FrameworkElement>();
             foreach (var element in elements)
             {
-                var property = ConventionManager.GetPropertyCaseInsensitive(viewModelType, element.Name);
+                var parts = element.Name.Trim('_').Split(new[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
+                var ownerType = viewModelType;
+                var property = ConventionManager.GetPropertyCaseInsensitive(ownerType, parts[0]);
+                var path = property?.Name;
+                for (var i = 1; i < parts.Length && property != null; i++)
+                {
+                    ownerType = property.PropertyType;
+                    property = ConventionManager.GetPropertyCaseInsensitive(ownerType, parts[i]);
+                    path += "." + property?.Name;
+                }
                 var convention = ConventionManager.GetElementConvention(element.GetType());
-                if (property == null || convention == null)
+                if (property == null || convention == null || !convention.ApplyBinding(ownerType, path, property, element, convention))
                 {
                     unmatched.Add(element);
-                    continue;
                 }
-                ConventionManager.SetBindingWithoutBindingOverwrite(viewModelType, property.Name, property, element, convention, convention.GetBindableProperty(element));
             }
             return unmatched;
         };
