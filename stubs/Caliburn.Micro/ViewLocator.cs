@@ -2,7 +2,7 @@
 // members kBuilder calls. A view is found by turning the model's type name into a view type name
 // ("...ViewModel" to "...View", "...ViewModels.XViewModel" to "...Views.XView", plus the namespace
 // mappings and rules added), created and bound: each named element by its convention to the member
-// its name gives ("A_B" names A.B).
+// its name gives ("A_B" names A.B), not looking inside a nested user control.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -143,6 +143,11 @@ namespace Caliburn.Micro
                 if (child is FrameworkElement element && !string.IsNullOrEmpty(element.Name))
                 {
                     yield return element;
+                }
+                if (child is UserControl)
+                {
+                    // A nested view is bound to its own view model.
+                    continue;
                 }
                 foreach (var nested in FindNamedElements(child))
                 {
