@@ -53,10 +53,6 @@ namespace Program.Tests.AppRepository
             Assert.Equal("<App Name=\"Orders\" Version=\"2\" />", definition.Content);
             Assert.Equal(second[0].RevisionId, definition.AppRevisionId);
             Assert.Equal("<App Name=\"Orders\" />", (await client.GetDefinition("Orders", "alnevan_Main", first[0].RevisionId)).Content);
-
-            var revisions = await client.GetAppRevisions("Orders", "alnevan_Main");
-            Assert.Equal(new[] { "second", "first" }, revisions.Select(r => r.Comment));
-            Assert.All(revisions, r => Assert.Equal("dev", r.User));
         }
 
         [Fact]

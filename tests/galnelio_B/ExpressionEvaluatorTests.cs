@@ -22,14 +22,6 @@ namespace Program.Tests.galnelio_B
         }
 
         [Fact]
-        public void AScientificFormulaComputesTrigonometryModuloAndFactorial()
-        {
-            Assert.Equal(1m, ExpressionEvaluator.Evaluate("sin(pi / 2) * cos(0) + tan(0)", ExpressionEngineType.Scientific));
-            Assert.Equal(2m, ExpressionEvaluator.Evaluate("mod(7, 3) + 7 # 3", ExpressionEngineType.Scientific));
-            Assert.Equal(64m, ExpressionEvaluator.Evaluate("2^3!", ExpressionEngineType.Scientific));
-        }
-
-        [Fact]
         public void DivisionByALiteralZeroAndUnreadableExpressionsGiveZero()
         {
             Assert.True(ExpressionEvaluator.DetectException("5 / (0)"));

@@ -36,7 +36,10 @@ namespace Program.Tests.galnelio_C
         [Fact]
         public void AnEntityGoesToItsRecordAndBackWithItsRemovedChild()
         {
-            EntityData record = order().EntityToEntityData();
+            var entity = order();
+            entity.TransformIdentifier = "T-1";
+
+            EntityData record = entity.EntityToEntityData();
 
             Assert.Equal("Sales.Order", record.EntityDef());
             Assert.Equal(41, record.Id());
@@ -44,6 +47,7 @@ namespace Program.Tests.galnelio_C
             Assert.Equal(12, record.Integer("Quantity"));
             Assert.Equal(99.5m, record.Decimal("Amount"));
             Assert.True(record.Boolean("Approved"));
+            Assert.Equal("T-1", record.TransformIdentifier());
             Assert.Equal(new long[] { 100 }, record.Entities("Lines", tryFill: false).Select(e => e.Id()));
             Assert.Equal(new long[] { 101 }, record.Entities("Lines", added: false, existing: false, tryFill: false, removed: true).Select(e => e.Id()));
 
@@ -59,6 +63,7 @@ namespace Program.Tests.galnelio_C
             Assert.Equal(12, back.GetValueInteger("Quantity"));
             Assert.Equal(99.5m, back.GetValueNumber("Amount"));
             Assert.True(back.GetValueBoolean("Approved"));
+            Assert.Equal("T-1", back.TransformIdentifier);
 
             EntitySet lines = back.GetValueEntity("Lines");
             Assert.Equal("bolt", Assert.Single(lines.Entities).GetValueText("Item"));
@@ -121,18 +126,6 @@ namespace Program.Tests.galnelio_C
 
             Entity back = record.EntityDataToEntity();
             Assert.Same(back.GetValueEntity("Lines").Single(), back.GetValueEntity("Spares").Single());
-        }
-
-        [Fact]
-        public void ATransformIdentifierTravelsBothWays()
-        {
-            var entity = line(300, "pin");
-            entity.TransformIdentifier = "T-1";
-
-            EntityData record = entity.EntityToEntityData();
-            Assert.Equal("T-1", record.TransformIdentifier());
-
-            Assert.Equal("T-1", record.EntityDataToEntity().TransformIdentifier);
         }
     }
 }

@@ -1,5 +1,5 @@
-using System.Linq;
-using alnevan.galnelio.property;
+using alnevan.galnelio.app;
+using alnevan.galnelio.app.loader;
 using alnevan.galnelio.triggers;
 using Xunit;
 
@@ -8,25 +8,23 @@ namespace Program.Tests.galnelio_E
     public class TimeTriggerTests
     {
         [Fact]
-        public void ATimeTriggersScheduleIsWrittenWithTheAppsTriggersAndReadBack()
+        public void AnAppSavedWithATimeTriggerLoadsAgainWithItsSchedule()
         {
-            // As the app designer's time trigger node does: a trigger in App.Triggers whose
-            // schedule offsets are set; the app loader writes the collection's properties and
-            // reads them back into a TriggerCollection.
-            var triggers = new TriggerCollection("App.Triggers");
+            // As the app designer's time trigger node does: a trigger in the app's triggers whose
+            // schedule offsets are set; the app is saved and loaded again by the app loader.
+            var app = new App { Name = "Sales" };
             var trigger = new TimeTrigger();
             trigger.Name("Nightly");
             trigger.Schedule().HourOffset(2).DayOffset(1);
-            triggers.Add(trigger);
+            app.Triggers.Add(trigger);
+            var loader = new AppLoader();
 
-            var xml = triggers.Properties.CreateXml();
-            var loaded = new TriggerCollection(new PropertyCollection(xml, "", null, null));
+            App back = loader.CreateFromXml(loader.CreateXml(app));
 
-            var schedule = new TimeTrigger(loaded.Single().Properties).Schedule();
-            Assert.Equal("Nightly", loaded.Single().Name());
-            Assert.Equal(2, schedule.HourOffset());
-            Assert.Equal(1, schedule.DayOffset());
-            Assert.Null(schedule.MinuteOffset());
+            var loaded = new TimeTrigger(Assert.Single(back.Triggers).Properties);
+            Assert.Equal("Nightly", loaded.Name());
+            Assert.Equal(2, loaded.Schedule().HourOffset());
+            Assert.Equal(1, loaded.Schedule().DayOffset());
         }
     }
 }

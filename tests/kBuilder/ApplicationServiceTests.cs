@@ -9,12 +9,15 @@ namespace Program.Tests.kBuilder
     {
         /// <summary>
         /// The project's save awaits SaveApp before it reports the app saved. An AppViewModel
-        /// cannot be made without WPF, so the save here fails on the missing app.
+        /// cannot be made without WPF, so the save here fails on the missing app, inside the save.
         /// </summary>
         [Fact]
         public async Task AFailedSaveFailsTheAwaitedTask()
         {
-            await Assert.ThrowsAsync<NullReferenceException>(() => new ApplicationService().SaveApp(null));
+            var save = new ApplicationService().SaveApp(null);
+
+            var failure = await Assert.ThrowsAsync<NullReferenceException>(() => save);
+            Assert.Contains(nameof(ApplicationService.SaveApp), failure.StackTrace);
         }
     }
 }

@@ -119,18 +119,6 @@ namespace Program.Tests.reporting
         }
 
         [Fact]
-        public void ASingleKeyComparisonKeepsOnlyTheFirstLookupKey()
-        {
-            var condition = new DataFilterItemViewModel(Root(new Filter()));
-            var lookup = new LookupFilterValueViewModel(condition, new LookupFilterValue().Comparison(LookupFilterValue.LookupFilterComparison.IsInList).Value("3,7"));
-
-            lookup.Comparison = LookupFilterValue.LookupFilterComparison.NotEquals;
-
-            Assert.Equal("3", lookup.Value);
-            Assert.True(lookup.IsOneToOne);
-        }
-
-        [Fact]
         public void ASingleKeyComparisonKeepsOnlyTheFirstPickedTag()
         {
             var condition = new DataFilterItemViewModel(new FilterViewModel(new LookupKeysProvider(), new Filter()));
@@ -141,6 +129,7 @@ namespace Program.Tests.reporting
 
             Assert.Equal("3", Assert.Single(lookup.SelectedValues).KeyValue);
             Assert.Equal("3", lookup.Value);
+            Assert.True(lookup.IsOneToOne);
             Assert.True(lookup.LookupValues.Single(v => v.KeyValue == "7").IsSearchVisible);
         }
     }
