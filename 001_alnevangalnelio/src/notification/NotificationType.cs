@@ -1,10 +1,10 @@
 namespace alnevan.galnelio.notification
 {
-    /// <summary>
-    /// The kind of a notification.
-    /// </summary>
-    public enum NotificationType
-    {
-        Unspecified
-    }
+  /// <summary>
+  /// The kind of a notification.
+  /// </summary>
+  public enum NotificationType
+  {
+    Unspecified
+  }
 }

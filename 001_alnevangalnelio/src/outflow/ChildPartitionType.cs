@@ -1,10 +1,10 @@
 namespace alnevan.galnelio.outflow
 {
-    /// <summary>
-    /// Which child partitions an outflow includes.
-    /// </summary>
-    public enum ChildPartitionType
-    {
-        Default
-    }
+  /// <summary>
+  /// Which child partitions an outflow includes.
+  /// </summary>
+  public enum ChildPartitionType
+  {
+    Default
+  }
 }

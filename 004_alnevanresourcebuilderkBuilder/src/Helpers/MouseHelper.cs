@@ -1,20 +1,21 @@
 using System.Runtime.InteropServices;
 
-namespace alnevan.resourcebuilder.kBuilder.Helpers;
-
-/// <summary>
-/// Reads the cursor's screen position from Win32, which WPF does not update during a drag.
-/// </summary>
-public static class MouseHelper
+namespace alnevan.resourcebuilder.kBuilder.Helpers
 {
-    [StructLayout(LayoutKind.Sequential)]
-    public struct Win32Point
+    /// <summary>
+    /// Reads the cursor's screen position from Win32, which WPF does not update during a drag.
+    /// </summary>
+    public static class MouseHelper
     {
-        public int X;
-        public int Y;
-    }
+        [StructLayout(LayoutKind.Sequential)]
+        public struct Win32Point
+        {
+            public int X;
+            public int Y;
+        }
 
-    [DllImport("user32.dll")]
-    [return: MarshalAs(UnmanagedType.Bool)]
-    public static extern bool GetCursorPos(ref Win32Point pt);
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetCursorPos(ref Win32Point pt);
+    }
 }

@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace alnevan.galnelio.annotations.stamps.configuration
+namespace alnevan.galnelio.annotations.stamps.configuration;
+
+/// <summary>
+/// A markup stamp as the stamp administration service returns and saves it. The service's fields
+/// are kept as they arrive, so the object goes back unchanged when it is sent.
+/// </summary>
+public class MarkupStampConfiguration
 {
-    /// <summary>
-    /// A markup stamp as the stamp administration service returns and saves it. The service's fields are kept as they arrive, so the object goes back unchanged when it is sent.
-    /// </summary>
-    public class MarkupStampConfiguration
-    {
-        [JsonExtensionData]
-        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
-    }
+    [JsonExtensionData]
+    public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
 }

@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace alnevan.galnelio.annotations.stamps.configuration
+namespace alnevan.galnelio.annotations.stamps.configuration;
+
+/// <summary>
+/// A stamp that can be applied to a markup. The service's fields are kept as they arrive, so the
+/// object goes back unchanged when it is sent.
+/// </summary>
+public class MarkupStampInfo
 {
-    /// <summary>
-    /// A stamp that can be applied to a markup. The service's fields are kept as they arrive, so the object goes back unchanged when it is sent.
-    /// </summary>
-    public class MarkupStampInfo
-    {
-        [JsonExtensionData]
-        public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
-    }
+    [JsonExtensionData]
+    public IDictionary<string, JToken> Fields { get; set; } = new Dictionary<string, JToken>();
 }
