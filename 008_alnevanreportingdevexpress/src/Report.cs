@@ -118,8 +118,8 @@ namespace alnevan.reporting.devexpress
 					// ignoring the report layout.
 					if (isLogReport) // Export with custom options for logs reports
 					{
-						// This is a static setting, so it changes CSV export for every report in
-						// the process, not just this one.
+						// This is a static setting shared by every report in the process, so the
+						// report export below sets it back.
 						CsvExportOptions.FollowReportLayout = false;
 						var csvOptions = new CsvExportOptions()
 						{
@@ -130,6 +130,7 @@ namespace alnevan.reporting.devexpress
 					}
 					else
 					{
+						CsvExportOptions.FollowReportLayout = true;
 						await XtraReport?.ExportToCsvAsync(stream, null, token);
 					}
 

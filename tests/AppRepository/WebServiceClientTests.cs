@@ -26,6 +26,7 @@ namespace Program.Tests.AppRepository
             var settings = new RepositorySettings();
             settings.Users.Add(new UserSetting { Name = "dev", Password = "secret" });
             settings.DevGroups.Add(new DevGroupSetting { Name = "alnevan_Main", Organization = "Alnevan", Publishers = { "dev" } });
+            settings.DevGroups.Add(new DevGroupSetting { Name = "alnevan_Release", Organization = "Alnevan", Publishers = { "dev" } });
             _server = RepositoryServer(settings);
             await _server.StartAsync();
             _url = _server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
@@ -80,6 +81,35 @@ namespace Program.Tests.AppRepository
             Assert.Equal((ErrorType.VersionConflict, "alnevan_Main", "Tasks", first[0].RevisionId, 0L),
                 (conflict.ErrorType, conflict.DevGroup, conflict.App, conflict.ExpectedRevisionId, conflict.ProvidedRevisionId));
             Assert.StartsWith("VersionConflict alnevan_Main.Tasks ", error.Message);
+        }
+
+        [Fact]
+        public async Task APublishRequestIsCreatedWithItsReviewersUpdatedWithNewContentsAndAbandoned()
+        {
+            var client = new WebServiceClient(_url, "dev", "secret");
+            await client.CreatePublishRequest(null, "alnevan_Release", "other", null, 0, new List<PublishApp> { new PublishApp("alnevan_Release", "Tasks", "<App />", 0, null) }, new List<string>(), new List<string>());
+            var created = await client.CreatePublishRequest(null, "alnevan_Main", "Orders change", "why", 0,
+                new List<PublishApp> { new PublishApp("alnevan_Main", "Orders", "<App />", 0, null) }, new List<string> { "ann" }, new List<string> { "bob" });
+
+            var updated = await client.UpdatePublishRequest(created.Id, new PublishApp("alnevan_Main", "Orders", "<App Version=\"2\" />", 0, null));
+            await client.AbandonPublishRequest(created.Id);
+
+            Assert.Equal(("Orders change", "why", created.Id), (created.Title, created.Description, updated.Id));
+            Assert.Equal(new[] { "ann", "bob" }, created.Reviewers.Select(r => r.Username).OrderBy(n => n));
+            Assert.Equal("<App Version=\"2\" />", (await client.GetDefinition("Orders", "alnevan_Main", updated.AppRevisions.Last().SourceAppRevisionId)).Content);
+            Assert.Empty(await client.GetActivePublishRequests(null, "alnevan_Main"));
+        }
+
+        [Fact]
+        public async Task FindCommonAncestorReturnsTheTargetGroupsRevisionTheAppWasTakenFrom()
+        {
+            var client = new WebServiceClient(_url, "dev", "secret");
+            var release = await client.Publish(null, "release", null, new List<PublishApp> { new PublishApp("alnevan_Release", "Orders", "<App />", 0, null) });
+            var main = await client.Publish(null, "taken", null, new List<PublishApp> { new PublishApp("alnevan_Main", "Orders", "<App />", 0, release[0].RevisionId) });
+
+            var ancestor = await client.FindCommonAncestor("Orders", "alnevan_Main", main[0].RevisionId, "alnevan_Release");
+
+            Assert.Equal((release[0].RevisionId, "alnevan_Release"), (ancestor.Revision, ancestor.DevGroupName));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using alnevan.galnelio.common;
 using alnevan.galnelio.datasource.data;
 using alnevan.galnelio.datasource.fetch;
@@ -149,6 +150,36 @@ namespace Program.Tests.reporting_devexpress
                 Assert.Equal("OwnHeader", report.XtraReport.Bands.OfType<PageHeaderBand>().Single().Name);
                 Assert.Equal("AlnevanFooter", report.XtraReport.Bands.OfType<PageFooterBand>().Single().Name);
             }
+        }
+
+        [Fact]
+        public async Task ALogReportExportsItsTableAsCsvAndAReportExportedAfterItStillFollowsItsLayout()
+        {
+            var logInfo = new LogInfo().Name("Issues").Label("Issues")
+                .FieldDef(new FieldDef().Name("Title").Label("Title").Path("Title").DataType(EntityAttributeDataType.Text));
+            var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Orders" };
+            holder.AddRecords(new[] { record("First, then", true) });
+            holder.Finish();
+            var layout = new XtraReport();
+            var orders = new JsonDataSource { Name = "Orders" };
+            DataSourceManager.AddDataSources(layout, orders);
+            layout.DataSource = orders;
+            layout.Bands.Add(new PageHeaderBand { Controls = { new XRLabel { Text = "Orders" } } });
+            layout.Bands.Add(new DetailBand { Controls = { new XRLabel { ExpressionBindings = { new ExpressionBinding("Text", "[Title]") } } } });
+
+            var log = new MemoryStream();
+            var csv = new MemoryStream();
+            var reportGenerator = generator();
+            using (var logReport = reportGenerator.CreateLogReport(logInfo, holder, new Variables()))
+            using (var report = reportGenerator.CreateAppReport(layoutXml(layout), holder, new Variables()))
+            {
+                await logReport.ExportReportAsync(ResourceFormat.Csv, log, true);
+                await report.ExportReportAsync(ResourceFormat.Csv, csv, false);
+            }
+
+            Assert.Equal("Title\r\n\"First, then\"\r\n", Encoding.UTF8.GetString(log.ToArray()));
+            // The report's own page header and the standard footer (its run info empty) are in its CSV.
+            Assert.Equal("Orders\r\n\"First, then\"\r\npowered by,\r\n", Encoding.UTF8.GetString(csv.ToArray()));
         }
     }
 }

@@ -463,8 +463,8 @@ namespace alnevan.galnelio.permissionexplorer
 
         private Func<bool, bool> getInheritanceFilterStrategy(SortArgs sortArgs, bool hasInheritanceFilter) =>
             hasInheritanceFilter && sortArgs.FieldName != FieldNames.Inheritance
-                ? (v) => (v && (_filteredInheritance & InheritanceFilterTypes.Inherited) > 0)
-                            || (!v && (_filteredInheritance & InheritanceFilterTypes.Overridden) > 0)
+                ? (v) => (!v && (_filteredInheritance & InheritanceFilterTypes.Inherited) > 0)
+                            || (v && (_filteredInheritance & InheritanceFilterTypes.Overridden) > 0)
                 : (Func<bool, bool>)null;
 
         private Func<long, long, long, Func<long, long, long, bool>, bool> getInheritanceEvaluatorStrategy(SortArgs sortArgs, Func<bool, bool> inheritanceFilter, Func<long, long, long, bool> overriddenEvaluator) =>
