@@ -34,5 +34,17 @@ namespace Program.Tests.galnelio_C
 
             Assert.Equal("Approve", Assert.Single(back.Actions).Name);
         }
+
+        [Fact]
+        public void ANewAppsRenewalPeriodOfZeroComesBackZeroAndSavesTheSame()
+        {
+            var loader = new AppLoader();
+            var saved = loader.CreateXml(new App { Name = "Sales" });
+
+            App back = loader.CreateFromXml(saved);
+
+            Assert.Equal(0, back.AppPublishing.RenewalPeriod);
+            Assert.Equal(saved.ToString(), loader.CreateXml(back).ToString());
+        }
     }
 }

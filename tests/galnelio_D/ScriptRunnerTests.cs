@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Threading.Tasks;
+using alnevan.galnelio;
 using alnevan.galnelio.script;
 using Xunit;
 
@@ -8,10 +9,10 @@ namespace Program.Tests.galnelio_D
 {
     public class ScriptRunnerTests
     {
-        private static ScriptRunner runner(string body, int timeout = 0)
+        private static ScriptRunner runner(string body, int timeout = 0, bool debug = false)
         {
             ScriptRunner.Initialize(new[] { typeof(ScriptRunner).Assembly });
-            return new ScriptRunner("test", new CompiledScript { Name = "test", Body = body, Timeout = timeout });
+            return new ScriptRunner("test", new CompiledScript { Name = "test", Body = body, Timeout = timeout, Debug = debug });
         }
 
         [Fact]
@@ -43,6 +44,19 @@ namespace Program.Tests.galnelio_D
             var error = Assert.ThrowsAny<Exception>(() => script.Run("recurse", null, null, again));
             Assert.IsType<ScriptRecursionException>(error.GetBaseException());
             Assert.Equal(5, depth);
+        }
+
+        [Fact]
+        public void APlatformErrorRaisedInAScriptReachesTheCallerUnwrappedAlsoWhenDebugging()
+        {
+            foreach (var debug in new[] { false, true })
+            {
+                var script = runner("function fail(raise) { raise(); }", debug: debug);
+                Action raise = () => throw new PlatformException("Order is locked");
+
+                var error = Assert.Throws<PlatformException>(() => script.Run("fail", null, (name, exc, source) => false, raise));
+                Assert.Equal("Order is locked", error.Message);
+            }
         }
 
         [Fact]

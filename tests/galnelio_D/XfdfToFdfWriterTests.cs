@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using alnevan.galnelio.pdf.fdf;
 using alnevan.galnelio.pdf.fdfReading.PdfCos;
 using alnevan.galnelio.pdf.xelement;
@@ -20,14 +21,7 @@ namespace Program.Tests.galnelio_D
         [Fact]
         public void WritesAnFdfWithOneObjectForEachAnnotation()
         {
-            var annotations = new XfdfAnnotationFactory().ParseXfdf(Xfdf);
-            using (var file = new FileStream(_path, FileMode.Create))
-            {
-                new XfdfToFdfWriter().WriteFdf(file, annotations);
-            }
-
-            using var document = new FdfDocument();
-            document.OpenFdfFile(new FileStream(_path, FileMode.Open, FileAccess.Read));
+            using var document = writeAndOpen(Xfdf);
             var square = document.ObjectArray[2].Dictionary;
             var line = document.ObjectArray[3].Dictionary;
             Assert.True(document.IsAnnotation(document.ObjectArray[2]));
@@ -47,22 +41,39 @@ namespace Program.Tests.galnelio_D
         [Fact]
         public void ADashedBorderAndATitleBeyondAsciiComeBackFromTheFdf()
         {
-            var annotations = new XfdfAnnotationFactory().ParseXfdf(
+            using var document = writeAndOpen(
                 "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
                 "<square page=\"0\" rect=\"10,20,110,80\" name=\"sq2\" title=\"Zoë Ørsted\" width=\"2\" style=\"dash\" dashes=\"3,2\"/>" +
                 "</annots></xfdf>");
-            using (var file = new FileStream(_path, FileMode.Create))
-            {
-                new XfdfToFdfWriter().WriteFdf(file, annotations);
-            }
-
-            using var document = new FdfDocument();
-            document.OpenFdfFile(new FileStream(_path, FileMode.Open, FileAccess.Read));
             var square = document.ObjectArray[2].Dictionary;
             var border = (PdfDictionary)square.FindValue("/BS");
             Assert.Equal("/D", border.FindValue("/S").ToName);
             Assert.Equal(new[] { 3.0, 2 }, numbers(border.FindValue("/D")));
             Assert.Equal("Zoë Ørsted", ((PdfString)square.FindValue("/T")).ToUnicode());
+        }
+
+        [Fact]
+        public void ATextNoteGetsAPopupOnlyWhenItHasOne()
+        {
+            using var document = writeAndOpen(
+                "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
+                "<text page=\"0\" rect=\"10,20,30,40\" name=\"t1\"><contents>Bare</contents></text>" +
+                "<text page=\"0\" rect=\"50,20,70,40\" name=\"t2\"><popup rect=\"70,0,170,40\"/></text>" +
+                "</annots></xfdf>");
+            var notes = document.ObjectArray.Where(o => o?.Dictionary?.FindValue("/Subtype").ToName == "/Text");
+            Assert.Equal(new[] { false, true }, notes.Select(n => n.Dictionary.FindValue("/Popup") != PdfBase.Empty));
+            Assert.Single(document.ObjectArray, o => o?.Dictionary?.FindValue("/Subtype").ToName == "/Popup");
+        }
+
+        private FdfDocument writeAndOpen(string xfdf)
+        {
+            using (var file = new FileStream(_path, FileMode.Create))
+            {
+                new XfdfToFdfWriter().WriteFdf(file, new XfdfAnnotationFactory().ParseXfdf(xfdf));
+            }
+            var document = new FdfDocument();
+            document.OpenFdfFile(new FileStream(_path, FileMode.Open, FileAccess.Read));
+            return document;
         }
 
         private static double[] numbers(PdfBase array)

@@ -26,5 +26,16 @@ namespace Program.Tests.galnelio_E
             Assert.True(ConditionHelper.ConditionsMet(numbered, new List<Conditional> { back }));
             Assert.False(ConditionHelper.ConditionsMet(blank, new List<Conditional> { back }));
         }
+
+        [Fact]
+        public void ARuleBuiltInCodeIsSavedWithoutADataType()
+        {
+            var rule = new Conditional { Type = ConditionalType.Attribute, Name = "Number", Operator = OperatorType.IsNotEmpty };
+
+            var xml = new ConditionalLoader().CreateXml(rule);
+
+            Assert.Null(xml.Attribute("DataType"));
+            Assert.Equal(EntityAttributeDataType.Default, new ConditionalLoader().CreateFromXml(xml).DataType);
+        }
     }
 }

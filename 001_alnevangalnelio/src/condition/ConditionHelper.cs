@@ -252,8 +252,9 @@ namespace alnevan.galnelio.condition
 
         /// <summary>
         /// Picks the numeric or date kind used by the ordering operators. The attribute's declared
-        /// data type wins when an attribute is supplied. Any data type other than Currency, Number
-        /// or Integer yields Default, so the comparison returns false.
+        /// data type wins when an attribute is supplied. Any data type other than Currency, Number,
+        /// Integer, or Date and DateTime holding a DateTime yields Default, so the comparison
+        /// returns false.
         /// </summary>
         private static ResolvedType resolveValueType(EntityAttribute attribute, object rawValue, string value, Conditional condition)
         {
@@ -269,6 +270,11 @@ namespace alnevan.galnelio.condition
 
                     case EntityAttributeDataType.Integer:
                         type = ResolvedType.Long;
+                        break;
+
+                    case EntityAttributeDataType.Date:
+                    case EntityAttributeDataType.DateTime:
+                        type = rawValue is DateTime ? ResolvedType.DateTime : ResolvedType.Default;
                         break;
                 }
             }

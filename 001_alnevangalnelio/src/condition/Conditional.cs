@@ -242,8 +242,9 @@ namespace alnevan.galnelio.condition
 
 	    public Conditional()
 	      {
-	      // A new rule starts with ComparisonType.Default rather than the enum's zero value.
+	      // ComparisonType and DataType start at Default rather than the enums' zero values.
 	      ComparisonType = ComparisonType.Default;
+	      DataType = EntityAttributeDataType.Default;
 	      }
 
 	    /// <summary>

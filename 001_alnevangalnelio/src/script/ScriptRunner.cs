@@ -166,13 +166,13 @@ namespace alnevan.galnelio.script
                 ensureEngineRead();
                 _engine.Invoke(function, parameterList);
             }
-            catch (JavaScriptException exc)
+            catch (Exception exc)
             {
                 var inner = exc.InnerException;
                 if (inner is PlatformException)
                 {
                     // Platform errors raised from script code reach the caller as themselves, not
-                    // wrapped in a JavaScript error.
+                    // wrapped in the JavaScript or invocation error Jint throws.
                     throw inner;
                 }
                 throw;
@@ -229,7 +229,7 @@ namespace alnevan.galnelio.script
                 engine.Step += handler;
                 engine.Execute(script);
             }
-            catch (JavaScriptException exc)
+            catch (Exception exc) when (exc is JavaScriptException || exc.InnerException is PlatformException)
             {
                 var inner = exc.InnerException;
                 if (inner is PlatformException)
@@ -238,7 +238,7 @@ namespace alnevan.galnelio.script
                 }
 
                 // The callback decides whether the error is swallowed (true) or rethrown (false).
-                if (!onLogException(_scriptName, exc, exc.Source))
+                if (!onLogException(_scriptName, (JavaScriptException)exc, exc.Source))
                 {
                     throw;
                 }

@@ -28,8 +28,7 @@ namespace alnevan.galnelio.app.loader
             appPublishing.AvailabilityText = appPublishingXml.GetString("AvailabilityText");
             appPublishing.SupportsStandalone = appPublishingXml.GetBool("SupportsStandalone");
             appPublishing.UnitPrice = appPublishingXml.GetDecimal("UnitPrice");
-            // A missing RenewalPeriod reads as 12, but writing skips values equal to 0, so an
-            // explicit 0 is dropped and comes back as 12 on the next load.
+            // A missing RenewalPeriod reads as 12; writing leaves out 12 only.
             appPublishing.RenewalPeriod = appPublishingXml.GetLong("RenewalPeriod", 12);
             appPublishing.PublisherKey = appPublishingXml.GetString("PublisherKey");
             appPublishing.PriceType = appPublishingXml.GetEnum("PriceType", ProductPriceType.NotForSale);
@@ -126,7 +125,7 @@ namespace alnevan.galnelio.app.loader
             // default.
             appPublishingXml.SetValue("UnitPrice", appPublishing.UnitPrice, decimal.Zero);
             appPublishingXml.SetValue("PriceType", appPublishing.PriceType.ToString());
-            appPublishingXml.SetValue("RenewalPeriod", appPublishing.RenewalPeriod, 0L);
+            appPublishingXml.SetValue("RenewalPeriod", appPublishing.RenewalPeriod, 12L);
             appPublishingXml.SetValue("PublisherKey", appPublishing.PublisherKey);
             appPublishingXml.SetValue("DisplayOrder", appPublishing.DisplayOrder, 0L);
             appPublishingXml.SetValue("TestStatus", appPublishing.TestStatus);

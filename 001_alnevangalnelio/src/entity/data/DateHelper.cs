@@ -314,14 +314,14 @@ namespace alnevan.galnelio.entity.data
         }
 
         /// <summary>
-        /// This subtracts the delta, exactly as BackoutDaylightSavings does, and applies it whether
-        /// or not the date is in daylight time.
+        /// This adds the delta, which BackoutDaylightSavings subtracts, and applies it whether or
+        /// not the date is in daylight time.
         /// </summary>
         public static DateTime AddDaylightSavings(TimeZone timeZone, DateTime dateTime)
         {
             Adjustment adjustment = getAdjustmentForTime(timeZone, dateTime);
             if (adjustment != null)
-                return dateTime.Add(-adjustment.DaylightDelta);
+                return dateTime.Add(adjustment.DaylightDelta);
             else
                 return dateTime;
         }

@@ -29,8 +29,8 @@ namespace alnevan.galnelio.pdf.xelement
 
             #region POPUP NODE
 
-            text.PopupDateString = popupXml.GetString("date");
-            text.PopupRectString = popupXml.GetString("rect");
+            text.PopupDateString = popupXml?.GetString("date");
+            text.PopupRectString = popupXml?.GetString("rect");
             #endregion
 
             return text;

@@ -72,11 +72,14 @@ namespace alnevan.galnelio.pdf.xelement
                 }
                 if (!string.IsNullOrEmpty(Icon)) objectWrapper.Dictionary.AddName("/Name", Icon); 
 
-                // The popup shares the note's Flags and is referenced from the note through
-                // /Popup.
-                var popupobj = objectWrapper.AddAssociatedObject(document,
-                        new XfdfPopup{Rect = this.PopupRectString, Date=   this.PopupDateString, Flags= this.Flags}, true);
-                objectWrapper.Dictionary.AddRefNo("/Popup", popupobj.ProposedIndex);
+                // A popup with a rect shares the note's Flags and is referenced from the note
+                // through /Popup.
+                if (!string.IsNullOrEmpty(PopupRectString))
+                {
+                    var popupobj = objectWrapper.AddAssociatedObject(document,
+                            new XfdfPopup{Rect = this.PopupRectString, Date=   this.PopupDateString, Flags= this.Flags}, true);
+                    objectWrapper.Dictionary.AddRefNo("/Popup", popupobj.ProposedIndex);
+                }
               
                 return true;
             }
