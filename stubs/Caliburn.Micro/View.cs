@@ -1,5 +1,6 @@
 // Stand-in for Caliburn.Micro's View and Message attached properties (WPF part): only what
-// kBuilder's markup sets. View.Model shows the model's located view inside the host element;
+// kBuilder's markup sets. View.Model shows the model's located view inside the host element,
+// binding it only when new: a view the model holds is shown as it is, taken out of its former host;
 // Message.Attach calls the named view model method when the element's default event is raised.
 using System.Windows;
 using System.Windows.Controls;
@@ -36,7 +37,15 @@ namespace Caliburn.Micro
             }
             var context = GetContext(targetLocation);
             var view = ViewLocator.LocateForModel(args.NewValue, targetLocation, context);
-            ViewModelBinder.Bind(args.NewValue, view, context);
+            // A view the model already holds was bound and attached when it was first shown.
+            if (args.NewValue is not IViewAware viewAware || viewAware.GetView(context) != view)
+            {
+                ViewModelBinder.Bind(args.NewValue, view, context);
+            }
+            if (view is FrameworkElement { Parent: ContentControl previous } && previous != host)
+            {
+                previous.Content = null;
+            }
             host.Content = view;
         }
     }
