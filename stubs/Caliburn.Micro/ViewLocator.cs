@@ -2,13 +2,16 @@
 // members kBuilder calls. A view is found by turning the model's type name into a view type name
 // ("...ViewModel" to "...View", "...ViewModels.XViewModel" to "...Views.XView", plus the namespace
 // mappings and rules added), created and bound: each named element by its convention to the member
-// its name gives ("A_B" names A.B), not looking inside a nested user control.
+// its name gives ("A_B" names A.B), not looking inside a nested user control; a button named as a
+// view model method runs it when clicked and, where the view model has a bool Can<method> property,
+// is enabled only while that is true.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace Caliburn.Micro
 {
@@ -117,9 +120,23 @@ namespace Caliburn.Micro
                     continue;
                 }
                 button.Click += (s, e) => method.Invoke(button.DataContext, null);
+                BindGuard(button, viewModelType, method.Name);
             }
             return unmatched;
         };
+
+        /// <summary>
+        /// Enables the element only while its view model's bool Can&lt;action&gt; property is true, bound so
+        /// that it follows the property's change notices; an element whose IsEnabled is bound is left alone.
+        /// </summary>
+        internal static void BindGuard(FrameworkElement element, Type viewModelType, string actionName)
+        {
+            var guard = viewModelType == null ? null : ConventionManager.GetPropertyCaseInsensitive(viewModelType, "Can" + actionName);
+            if (guard?.PropertyType == typeof(bool) && !ConventionManager.HasBinding(element, UIElement.IsEnabledProperty))
+            {
+                BindingOperations.SetBinding(element, UIElement.IsEnabledProperty, new Binding(guard.Name) { Mode = BindingMode.OneWay });
+            }
+        }
 
         public static void Bind(object viewModel, DependencyObject view, object context)
         {
