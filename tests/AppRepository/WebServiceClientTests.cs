@@ -54,6 +54,8 @@ namespace Program.Tests.AppRepository
             Assert.Equal("<App Name=\"Orders\" Version=\"2\" />", definition.Content);
             Assert.Equal(second[0].RevisionId, definition.AppRevisionId);
             Assert.Equal("<App Name=\"Orders\" />", (await client.GetDefinition("Orders", "alnevan_Main", first[0].RevisionId)).Content);
+            var revisions = await client.GetAppRevisions("Orders", "alnevan_Main");
+            Assert.Equal(new[] { first[0].RevisionId, second[0].RevisionId }, revisions.Select(r => r.Revision).OrderBy(r => r));
         }
 
         [Fact]

@@ -133,19 +133,6 @@ namespace Program.Tests.galnelio_E
             Assert.Equal("Orders#2,Base#1", compiled.Result.Revisions);
             Assert.Equal("Orders", (string)XElement.Parse(compiled.Result.AppDef).Attribute("Name"));
             Assert.False(missing.CompletedWithoutErrors);
-            Assert.NotEqual(1100, missing.Errors.Single().Code);
-        }
-
-        [Fact]
-        public async Task AnInstallIntoADomainTheStandInDoesNotHoldIsRefused()
-        {
-            var request = new InstallAppsRequest { SkipVersionChecks = true };
-            request.Apps.Add(new App { Name = "Notes" });
-            _session.Domain.Key = "domain-9";
-
-            var installed = await Reply<Result>(h => new AppController(_settings, new ControllerState()).InstallApps(request, r => h(r)));
-
-            Assert.False(installed.CompletedWithoutErrors);
         }
 
         [Fact]

@@ -119,6 +119,17 @@ namespace Program.Tests.reporting
         }
 
         [Fact]
+        public void ASingleKeyComparisonKeepsOnlyTheFirstLookupKey()
+        {
+            var condition = new DataFilterItemViewModel(Root(new Filter()));
+            var lookup = new LookupFilterValueViewModel(condition, new LookupFilterValue().Comparison(LookupFilterValue.LookupFilterComparison.IsInList).Value("3,7"));
+
+            lookup.Comparison = LookupFilterValue.LookupFilterComparison.NotEquals;
+
+            Assert.Equal("3", lookup.Value);
+        }
+
+        [Fact]
         public void ASingleKeyComparisonKeepsOnlyTheFirstPickedTag()
         {
             var condition = new DataFilterItemViewModel(new FilterViewModel(new LookupKeysProvider(), new Filter()));
