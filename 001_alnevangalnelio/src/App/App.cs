@@ -217,6 +217,8 @@ namespace alnevan.galnelio.app
             CultureCode = app.CultureCode;
             Description = app.Description;
             Extends = app.Extends;
+            ExtensionOrder = app.ExtensionOrder;
+            SuppressAtDomainRoot = app.SuppressAtDomainRoot;
             IsConfigurable = app.IsConfigurable;
             IsLabelConfigurable = app.IsLabelConfigurable;
             IsShareable = app.IsShareable;
@@ -420,9 +422,9 @@ namespace alnevan.galnelio.app
 
             if (app.Dynamic != null)
             {
-                // The source's property collection is passed without Clone, so the copy may share
-                // it with the source.
-                Dynamic = new alnevan.galnelio.app.dynamic.Dynamic(app.Dynamic.Properties);
+                // The source's property collection is cloned, so the copy does not share it with
+                // the source.
+                Dynamic = new alnevan.galnelio.app.dynamic.Dynamic(app.Dynamic.Properties.Clone());
             }
             else
             {
