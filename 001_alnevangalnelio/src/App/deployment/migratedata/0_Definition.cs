@@ -418,11 +418,12 @@ namespace alnevan.galnelio.app.deployment.migratedata
 
 
         /// <summary>
-        /// Only sets the field; nothing is written to Properties here, so a link set this way is
-        /// not read back from the "Link" entry by onPropertiesSet.
+        /// Writes the link's properties under the "Link" entry and caches the wrapper, so it is
+        /// read back by onPropertiesSet.
         /// </summary>
         public IterateActionProjection Link(Link link)
         {
+            Properties.Properties("Link", link?.Properties);
             _link = link;
             return this;
         }
