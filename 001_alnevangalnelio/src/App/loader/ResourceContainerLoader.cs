@@ -609,6 +609,14 @@ namespace alnevan.galnelio.app.loader
                 resourcesXml.Add(loader.CreateXml(resourceContainer.Apps));
             }
             //
+            //  Groups
+            //
+            if (resourceContainer.AppGroups != null && resourceContainer.AppGroups.Any())
+            {
+                AppResourceCollectionLoader<AppGroup> loader = new AppResourceCollectionLoader<AppGroup>();
+                resourcesXml.Add(loader.CreateXml(resourceContainer.AppGroups));
+            }
+            //
             //  cultures
             //
             if (resourceContainer.Cultures != null && resourceContainer.Cultures.Cultures.Any())
