@@ -55,13 +55,13 @@ namespace alnevan.galnelio.app.package
 
         /// <summary>
         /// The cached group is rebuilt only when an "AppGroup" child exists; otherwise the field
-        /// keeps its current value.
+        /// is cleared.
         /// </summary>
         protected override void onPropertiesSet()
         {
             base.onPropertiesSet();
             var properties = Properties.Properties("AppGroup");
-            if (properties != null) _appGroup = new PackageInstallAppGroup(properties);
+            _appGroup = properties != null ? new PackageInstallAppGroup(properties) : null;
         }
     }
 
