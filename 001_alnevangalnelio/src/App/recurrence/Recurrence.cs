@@ -43,8 +43,8 @@ namespace alnevan.galnelio.App.recurrence
         }
 
         /// <summary>
-        /// The argument is ignored; this only ensures an instance exists, and that instance gets no
-        /// node in this item's store.
+        /// The argument is ignored; this only ensures an instance exists, backed by a node in this
+        /// item's store.
         /// </summary>
         public Recurrence Internal(RecurrenceInternal i)
         {
@@ -56,7 +56,7 @@ namespace alnevan.galnelio.App.recurrence
         {
             if (_internal == null)
             {
-                _internal = new RecurrenceInternal();
+                _internal = new RecurrenceInternal(Properties.New(Names.Internal));
             }
         }
 
