@@ -1,3 +1,4 @@
+using System.Linq;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.property;
@@ -25,8 +26,10 @@ namespace alnevan.galnelio.app.supplement
         {
             _queries = new PropertiedCollection<Query>(Properties);
 
-            // Iterates Properties itself, so each child entry produces exactly one Query.
-            foreach (PropertyCollection item in Properties)
+            // Iterates a copy of the stored children, so each child entry produces exactly one Query.
+            var items = Properties.Cast<PropertyCollection>().ToList();
+            _queries.Clear();
+            foreach (PropertyCollection item in items)
             {
                 Query query = new Query(item);
                 _queries.Add(query);
