@@ -62,32 +62,13 @@ namespace alnevan.galnelio.app.supplement
         public LookupList(String name) : base(name) { }
         public LookupList(PropertyCollection properties) : base(properties) {}
         /// <summary>
-        /// Wraps every child collection as a value, keyed by its property name; unknown names
-        /// become plain LookupListValue rather than being dropped. The new collection is named
-        /// "LookupListValues" and is built apart from the stored properties, and it replaces any
-        /// collection that Value set up earlier.
+        /// Wraps the stored "Values" child as the value collection, so values added later through
+        /// Value are kept under it; it replaces any collection that Value set up earlier.
         /// </summary>
         protected override void onPropertiesSet()
         {
-            _values = new LookupListValueCollection("LookupListValues");
-            foreach (PropertyCollection values in Properties)
-            {
-                switch (values.PropertyName)
-                {
-                    case "Add":
-                        _values.Add(new AddLookupListValue(values));
-                        break;
-                    case "Remove":
-                        _values.Add(new RemoveLookupListValue(values));
-                        break;
-                    case "Update":
-                        _values.Add(new UpdateLookupListValue(values));
-                        break;
-                    default:
-                        _values.Add(new LookupListValue(values));
-                        break;
-                }
-            }
+            PropertyCollection values = Properties.Properties("Values");
+            _values = values != null ? new LookupListValueCollection(values) : null;
         }
         /// <summary>
         /// Only "Add" and "Update" lists exist; other names give null.
