@@ -859,9 +859,10 @@ namespace alnevan.galnelio.configuration
       {
         foreach (EntityConfiguration sourceEntityConfiguration in appConfiguration.EntityConfigs)
         {
-          // Entity configurations are always copied with false, whatever copyKeys says.
+          // Entity configurations pass copyKeys on, so their attribute configs keep their keys
+          // only when copyKeys is set.
           EntityConfigs.Add(
-            new EntityConfiguration(sourceEntityConfiguration, false)
+            new EntityConfiguration(sourceEntityConfiguration, copyKeys)
             );
         }
       }

@@ -50,7 +50,7 @@ namespace alnevan.galnelio.configuration
             : this()
         {
             this.EntityDefName = entityConfiguration.EntityDefName;
-            // Unlike the nested attributes, the top-level key is copied only when copyKeys is set.
+            // Like the nested attributes, the top-level key is copied only when copyKeys is set.
             if(copyKeys)
             {
                this.Key = new EntityKey(entityConfiguration.Key);
@@ -59,8 +59,8 @@ namespace alnevan.galnelio.configuration
 
             foreach (EntityAttributeConfiguration entityAttributeConfig in entityConfiguration.AttributeConfigs)
             {
-                // Attribute configs are always copied with their keys, whatever copyKeys says.
-                this.AttributeConfigs.Add(new EntityAttributeConfiguration(entityAttributeConfig, true));
+                // Attribute configs keep their keys only when copyKeys is set.
+                this.AttributeConfigs.Add(new EntityAttributeConfiguration(entityAttributeConfig, copyKeys));
             }
         }
         #endregion
