@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using alnevan.galnelio.utility;
 using Newtonsoft.Json.Linq;
+using System.Runtime.Serialization;
 using static System.String;
 using alnevan.galnelio.cost.feature.configuration;
 
@@ -27,13 +28,32 @@ namespace alnevan.galnelio.Configuration.KpiModels
         [JsonIgnore]
         public Dictionary<string, string> Values { get; set; }
 
+        private Dictionary<string, JToken> _readValues;
+
         /// <summary>
-        /// The getter only, rebuilt from Values on every call.
+        /// The getter only, rebuilt from Values on every call, except while reading, when it collects
+        /// the keys that are then copied into Values.
         /// </summary>
         [JsonExtensionData]
         public Dictionary<string, JToken> ValuesJToken
         {
-            get => Values.ToDictionary(kv => kv.Key, kv => JToken.FromObject(kv.Value));
+            get => _readValues ?? Values.ToDictionary(kv => kv.Key, kv => JToken.FromObject(kv.Value));
+        }
+
+        [OnDeserializing]
+        private void OnDeserializingValues(StreamingContext context)
+        {
+            _readValues = new Dictionary<string, JToken>();
+        }
+
+        [OnDeserialized]
+        private void OnDeserializedValues(StreamingContext context)
+        {
+            foreach (var kv in _readValues)
+            {
+                Values[kv.Key] = kv.Value?.ToString();
+            }
+            _readValues = null;
         }
     }
 
