@@ -74,7 +74,7 @@ namespace alnevan.galnelio.configuration
         }
 
         /// <summary>
-        /// Copy constructor. TimeZoneId is not copied and stays 0.
+        /// Copy constructor. TimeZoneId is copied along with the schedule settings.
         /// </summary>
         public WeatherCollectionSchedule(WeatherCollectionSchedule rhs, bool copyKeys)
         {
@@ -83,6 +83,7 @@ namespace alnevan.galnelio.configuration
             CaptureEnd = rhs.CaptureEnd;
             DailyStartTime = rhs.DailyStartTime;
             DailyEndTime = rhs.DailyEndTime;
+            TimeZoneId = rhs.TimeZoneId;
             Periodicity = rhs.Periodicity;
         }
 
@@ -145,7 +146,7 @@ namespace alnevan.galnelio.configuration
 
             // Keeps entries a whole multiple of the interval after the start. Example: start
             // 06:00, periodicity 3h, entry 12:00 gives 6 hours, 6 % 3 = 0, so it passes.
-            if ((weatherConditions.EntryTimeToNearestHour.Subtract(DailyStartTime.Subtract(timeZoneOffset)).Hours) % Periodicity.Hours == 0)
+            if ((calcDate.Subtract(DailyStartTime).Hours) % Periodicity.Hours == 0)
             {
                 return true;
             }
