@@ -250,9 +250,9 @@ namespace alnevan.galnelio.configuration.loader {
 			// Stored by name so that createFromXml can parse it back, and an unknown name reads
 			// back as Total.
 			appConfigurationXml.SetValue( "CountType", appConfiguration.CountType.ToString() );
-			// Written only when non-empty, and under the name CustomCountDataSource.
+			// Written only when non-empty, and under the name CountDataSource.
 			if( !String.IsNullOrEmpty( appConfiguration.CustomCountDataSource ) ) {
-				var customCountDataSourceXml = new XElement( "CustomCountDataSource" );
+				var customCountDataSourceXml = new XElement( "CountDataSource" );
 				customCountDataSourceXml.Value = appConfiguration.CustomCountDataSource;
 				appConfigurationXml.Add( customCountDataSourceXml );
 			}
