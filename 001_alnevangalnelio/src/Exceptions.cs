@@ -28,7 +28,7 @@ namespace alnevan.galnelio
 
         protected PlatformException()
         {
-
+            _errors = new ErrorMessage[0];
         }
 
         public PlatformException(string caption, string detail)
@@ -63,7 +63,7 @@ namespace alnevan.galnelio
             get
             {
                 // With an empty error list the base exception message is used; the protected
-                // constructor leaves the array null, so this would throw.
+                // constructor leaves the array empty.
                 if (_errors.Length == 0)
                 {
                     return base.Message;
