@@ -113,7 +113,7 @@ namespace alnevan.galnelio.report
 
         /// <summary>
         /// The copy shares the ImageData array with the source, so changing bytes in one changes
-        /// the other. Height and Width are not copied and stay at 0.
+        /// the other. Height and Width are copied as well.
         /// </summary>
         public ReportImage(ReportImage reportImage)
         {
@@ -127,6 +127,8 @@ namespace alnevan.galnelio.report
             }
 
             this.VariableName = reportImage.VariableName;
+            this.Height = reportImage.Height;
+            this.Width = reportImage.Width;
         }
     }
 }
