@@ -7,7 +7,7 @@ namespace alnevan.galnelio.report.filter
     /// Filter for date-typed attributes, stored under the property name "Date", which Filter.Create
     /// maps back to this type.
     /// </summary>
-    public class DateFilter : Filter<TextFilter>
+    public class DateFilter : Filter<DateFilter>
     {
         public DateFilter()
             : base(Names.Date)
