@@ -377,19 +377,21 @@ namespace alnevan.galnelio.report.loader
         }
 
         /// <summary>
-        /// Runs XmlDecode repeatedly while "&amp;amp;" remains, then once more, so text escaped
-        /// several times over comes back as plain markup. For example "&amp;amp;amp;lt;" becomes
-        /// "&amp;amp;lt;", then "&amp;lt;", and the final pass gives "&lt;". Text without
-        /// "&amp;amp;" gets exactly one pass. A null source throws at Contains.
+        /// Runs XmlDecode one level at a time until the text is markup, so text escaped several
+        /// times over comes back as plain markup, and an ampersand escaped inside that markup is
+        /// kept. For example "&amp;amp;lt;" becomes "&amp;lt;", then "&lt;", then "<". Text that is
+        /// already markup gets no pass. A null source throws at TrimStart.
         /// </summary>
         public static string XmlDecodeFull(string source)
         {
             var result = source;
-            while(result.Contains("&amp;"))
+            while(!result.TrimStart().StartsWith("<"))
             {
-                result = result.XmlDecode();
+                var decoded = result.XmlDecode();
+                if (decoded == result) break;
+                result = decoded;
             }
-            return result.XmlDecode();
+            return result;
         }
 
         #endregion
