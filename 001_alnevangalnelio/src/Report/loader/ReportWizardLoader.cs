@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.condition.loader;
@@ -88,7 +89,7 @@ namespace alnevan.galnelio.report.loader
                 new XAttribute("PaperSize", reportWizard.PaperSize),
                 new XAttribute("Orientation", reportWizard.Orientation),
                 new XAttribute("ApplicationName", reportWizard.ApplicationName ?? string.Empty),
-                new XAttribute("Name", reportWizard.Name),
+                new XAttribute("Name", reportWizard.Name ?? string.Empty),
                 new XElement("Margins",
                     new XElement("Bottom", reportWizard.MarginBottom),
                     new XElement("Left", reportWizard.MarginLeft),
@@ -241,9 +242,9 @@ namespace alnevan.galnelio.report.loader
                     column.VerticalAlignment = verticalAlignmentEnum;
                 }
 
-                // double.TryParse uses the current culture, so a Width such as "1.5" is read
-                // according to the machine's number format.
-                if (double.TryParse(fieldElement.GetString("Width"), out var width))
+                // Width is written in invariant format, so a Width such as "1.5" is read
+                // with the invariant culture regardless of the machine's number format.
+                if (double.TryParse(fieldElement.GetString("Width"), NumberStyles.Float, CultureInfo.InvariantCulture, out var width))
                 {
                     column.Width = width;
                 }
