@@ -22,8 +22,8 @@ namespace alnevan.galnelio.account.preferences.loader
 
         protected override void createFromXml(XElement actionFlyoutSettingXml, ActionFlyoutControlSettings actionFlyoutSettings)
         {
-            // A missing ValidateOnSubmit reads as true, while createXml uses false as its default,
-            // so the two defaults differ.
+            // A missing ValidateOnSubmit reads as true, matching the default createXml uses
+            // when writing.
             actionFlyoutSettings.ValidateOnSubmit = actionFlyoutSettingXml.GetBool("ValidateOnSubmit", true);
             // A missing DisplayType falls back to ActionDisplayType.Default, matching the default
             // used when writing.
@@ -35,7 +35,7 @@ namespace alnevan.galnelio.account.preferences.loader
 
         protected override void createXml(ActionFlyoutControlSettings actionFlyoutSettings, XElement actionFlyoutSettingXml)
         {
-            actionFlyoutSettingXml.SetValue("ValidateOnSubmit", actionFlyoutSettings.ValidateOnSubmit, false);
+            actionFlyoutSettingXml.SetValue("ValidateOnSubmit", actionFlyoutSettings.ValidateOnSubmit, true);
             actionFlyoutSettingXml.SetValue("DisplayType", actionFlyoutSettings.DisplayType.ToString(), ActionDisplayType.Default.ToString());
             actionFlyoutSettingXml.SetValue("PersistenceEnabled", actionFlyoutSettings.PersistenceEnabled, false);
             // PersistenceScope is written without a default, unlike the reader, which falls back
