@@ -390,7 +390,8 @@ namespace alnevan.environment
                     {
                         string launchUrl = LaunchUrl(envName);
 
-                        if (link.StartsWith(launchUrl, StringComparison.OrdinalIgnoreCase))
+                        if (link.StartsWith(launchUrl, StringComparison.OrdinalIgnoreCase) &&
+                            (link.Length == launchUrl.Length || "/?#".IndexOf(link[launchUrl.Length]) >= 0))
                         {
                             processed = true;
                         }
