@@ -444,12 +444,14 @@ namespace alnevan.galnelio.annotations {
     /// <param name="annotsToBeRemoved">annotations to be removed</param>
     private void RemoveAnnotationsAndUpdateRawData(HashSet<string> annotationsKeyToReomve, List<BaseAnnotation> annotsToBeRemoved) {
       // Collection entries are removed first, then raw entries by name. Both use the same Ids, so
-      // a markup is gone from both places. If RawData() is empty or not XML, the parse throws
-      // after the collection has already lost its entries.
+      // a markup is gone from both places. If RawData() is empty, only the collection is updated.
+      // If it is not XML, the parse throws after the collection has already lost its entries.
       foreach (var annot in annotsToBeRemoved) {
         RemoveAnnotation(annot);
       }
-      var doc = XElement.Parse(RawData());
+      var rawData = RawData();
+      if (string.IsNullOrEmpty(rawData)) return;
+      var doc = XElement.Parse(rawData);
       var FDFAnnotsElements = doc.Descendants(doc.GetDefaultNamespace() + "annots");
       // Matches are gathered before removal because removing an XElement while enumerating its
       // siblings would break the enumeration.
