@@ -226,8 +226,8 @@ namespace alnevan.galnelio.annotations
 
             foreach (KeyValuePair<string, string> elem in replacements)
             {
-                // Replaces every occurrence of the raw text, including outside Comment attributes.
-                data = data.Replace(elem.Key, elem.Value);
+                // Replaces every Comment attribute whose whole value is the raw text.
+                data = data.Replace("Comment=\"" + elem.Key + "\"", "Comment=\"" + elem.Value + "\"");
             }
 
             return data;
