@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -45,6 +46,11 @@ namespace alnevan.galnelio.annotations
                         Rotate180(directionPage.Item1);
                         break;
                 }
+            }
+
+            if (_rawData == null)
+            {
+                getRawData();
             }
 
             return _rawData.ToString();
@@ -305,18 +311,18 @@ namespace alnevan.galnelio.annotations
         /// </summary>
         string processPoint(string[] coordinates, bool? isClockWise, int page)
         {
-            if (double.TryParse(coordinates[0], out double x)
-                 && double.TryParse(coordinates[1], out double y))
+            if (double.TryParse(coordinates[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double x)
+                 && double.TryParse(coordinates[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double y))
             {
                 if (isClockWise is bool)
                 {
                     if (!(bool)isClockWise)
                     {
-                        return string.Format("{0},{1}", _lengthByPageRotation[page] - y, x);
+                        return string.Format(CultureInfo.InvariantCulture, "{0},{1}", _lengthByPageRotation[page] - y, x);
                     }
                     else
                     {
-                        return string.Format("{0},{1}", y, _lengthByPageRotation[page] - x);
+                        return string.Format(CultureInfo.InvariantCulture, "{0},{1}", y, _lengthByPageRotation[page] - x);
                     }
                 }
                 else
@@ -324,7 +330,7 @@ namespace alnevan.galnelio.annotations
                     // A half turn maps (x, y) to (W - x, H - y); with W 600 and H 800, (100, 50)
                     // becomes (500, 750). The page list is indexed by position, so this assumes
                     // position matches page index.
-                    return string.Format("{0},{1}", _pageInfos[page].Width() - x, _pageInfos[page].Height() - y);
+                    return string.Format(CultureInfo.InvariantCulture, "{0},{1}", _pageInfos[page].Width() - x, _pageInfos[page].Height() - y);
                 }
             }
 
