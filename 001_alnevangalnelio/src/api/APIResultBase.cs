@@ -78,13 +78,13 @@ namespace alnevan.galnelio.api
 		}
 
 		/// <summary>
-		/// Copies errors from another result; HasErrors becomes true even when that result had
-		/// none.
+		/// Copies errors from another result; HasErrors is set only when errors are present.
 		/// </summary>
 		public void AddErrors(IAPIResultBase resultBase)
 		{
 			_errors.AddRange(resultBase.Errors);
-			HasErrors = true;
+			if (_errors.Count > 0)
+				HasErrors = true;
 		}
 
 		/// <summary>
