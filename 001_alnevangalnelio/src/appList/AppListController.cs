@@ -129,7 +129,7 @@ namespace alnevan.galnelio.applist
       var appListLoader = new AppListLoader();
       XElement appListsXml = appListLoader.CreateListXml(appLists);
 
-      var command = new Command(PlatformFeature.App, AppListCommand.SaveLists);
+      var command = new Command(PlatformFeature.AppList, AppListCommand.SaveLists);
       // Unlike CreateAppList the XML is sent without encoding.
       command.AddParameter("AppLists", appListsXml.ToString());
 
