@@ -21,27 +21,35 @@ namespace alnevan.galnelio.appresource
     protected override void createFromXml(XElement dataSourceXml, XElementAppResource xmlString)
     {
       base.createFromXml(dataSourceXml, xmlString);
-			// Captures everything inside the element, including the standard resource fields
+			// Captures everything inside the element except the standard resource fields
 			// written by the base loader.
-			xmlString.InnerContent = dataSourceXml.GetInnerContent();
+			var baseXml = new XElement(dataSourceXml.Name);
+			base.createXml(xmlString, baseXml);
+			var contentXml = new XElement(dataSourceXml);
+			foreach (var baseField in baseXml.Elements())
+			{
+				contentXml.Elements(baseField.Name).Remove();
+			}
+			xmlString.InnerContent = contentXml.GetInnerContent();
     }
 
 	  protected override void createXml(XElementAppResource xmlString, XElement xmlStringXml)
 	  {
 			base.createXml(xmlString,xmlStringXml);
 
-			// Content must parse as a single root element; anything else is dropped silently, so a
-			// save and reload can lose InnerContent.
+			// Content may hold any number of root elements; content that is not valid XML is kept
+			// as text.
 			if (!string.IsNullOrEmpty(xmlString.InnerContent))
 			{
 				try
 				{
-					var parsedXml = XElement.Parse(xmlString.InnerContent);
-					xmlStringXml.Add(parsedXml);
+					var parsedXml = XElement.Parse("<root>" + xmlString.InnerContent + "</root>");
+					xmlStringXml.Add(parsedXml.Nodes());
 				}
 				catch (Exception)
 				{
-					//if the inner content isn't valid xml then ignore it
+					//if the inner content isn't valid xml then keep it as text
+					xmlStringXml.Add(new XText(xmlString.InnerContent));
 				}
 				
 			}
