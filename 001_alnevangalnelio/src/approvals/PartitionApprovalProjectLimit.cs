@@ -215,6 +215,7 @@ namespace alnevan.galnelio.approvals
 			Properties.String("ApprovalPaths", approvalProjectLimit?.ApprovalPaths() ?? string.Empty);
 
 			// ApprovalProjectLimitApprovalCollection Properties
+			if (approvalProjectLimit != null)
 			foreach (ApprovalProjectLimitApproval approval in approvalProjectLimit.Approvals())
 			{
 				// Adding goes through Approval, so calling this setter twice appends the same
@@ -223,6 +224,7 @@ namespace alnevan.galnelio.approvals
 			}
 			
 			// ApprovalProjectLimitDocumentCollection Properties
+			if (approvalProjectLimit != null)
 			foreach (ApprovalProjectLimitDocument document in approvalProjectLimit.Documents())
 			{
 				Document(document);
