@@ -18,6 +18,7 @@ namespace alnevan.galnelio.condition
     /// Condition definition stored in a property collection. The declared properties here must
     /// match the keys used by the accessors and by onPropertiesSet below.
     /// </summary>
+    [PropertyAttribute<OperatorType>("Operator")]
     [PropertyAttribute<ConditionalType>("Type")]
     [PropertyAttribute<ComparisonType>("ComparisonType")]
     [PropertyAttribute<DateType>("DateType")]
