@@ -60,6 +60,9 @@ namespace alnevan.galnelio.contact
 
 			// deep copy the Company
 			Company = new Company(contact.Company);
+
+			// deep copy the Office
+			Office = new Office(contact.Office);
 		}
 	}
 }
