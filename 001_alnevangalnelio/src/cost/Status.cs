@@ -53,7 +53,7 @@ namespace alnevan.galnelio.cost
 		/// <returns>This status.</returns>
 		public Status Locked(bool locked = false)
 		{
-			Properties.BoolOrDefault(Names.Locked, locked);
+			Properties.Bool(Names.Locked, locked);
 			return this;
 		}
 	}
