@@ -43,6 +43,11 @@ namespace alnevan.galnelio.cost
 		{
 			Label = workBreakdownDetail.Label;
 			Value = workBreakdownDetail.Value;
+			DetailType = workBreakdownDetail.DetailType;
+			EntityLabel = workBreakdownDetail.EntityLabel;
+			CostUnitName = workBreakdownDetail.CostUnitName;
+			EntityDefName = workBreakdownDetail.EntityDefName;
+			EntityId = workBreakdownDetail.EntityId;
 			foreach (var workBreakdownDetailItem in workBreakdownDetail.WorkBreakdownDetailItems)
 			{
 				// Each item is copied, so changes to the copy's items do not affect the source.
@@ -84,6 +89,9 @@ namespace alnevan.galnelio.cost
 		{
 			Label = workBreakdownDetailItem.Label;
 			Value = workBreakdownDetailItem.Value;
+			EntityDefName = workBreakdownDetailItem.EntityDefName;
+			EntityId = workBreakdownDetailItem.EntityId;
+			DetailType = workBreakdownDetailItem.DetailType;
 		}
 
 		#region Constructors
