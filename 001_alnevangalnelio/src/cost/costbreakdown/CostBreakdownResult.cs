@@ -97,6 +97,7 @@ namespace alnevan.galnelio.cost.costbreakdown {
     /// </summary>
     public IEnumerable<CostBreakdownColumn> HeaderColumns(CostBreakdownRow.Types? rowType = null) {
       var result = new List<CostBreakdownColumn>();
+      if ( Columns() != null )
       foreach ( var column in Columns() ) {
         if ( rowType != null && column.RowType() != rowType ) {
           continue;
