@@ -69,8 +69,7 @@ namespace alnevan.galnelio.cost.costcodeindex
                 if (segmentDefinition.SegmentType() == CostCodeIndexSegmentType.StaticList)
                 {
                     var staticListContent = segmentDefinition.StaticListContent();
-                    // A null value always fails here. An empty allowed list (a source with no
-                    // comma) rejects every value.
+                    // A null value always fails here.
                     if (segmentValue == null || !staticListContent.Contains(segmentValue))
                     {
                         var validation = Validations.FirstOrDefault(v => v.DefaultMessageKey().Equals("CostCodeIndex_Validation_InvalidSegmentValue"));

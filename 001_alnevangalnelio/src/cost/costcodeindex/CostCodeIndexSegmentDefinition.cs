@@ -47,14 +47,14 @@ namespace alnevan.galnelio.cost.costcodeindex
         public CostCodeIndexSegmentDefinition CostTypeFilter(CostTypeFilter costTypeFilter) { Properties.Enum("CostTypeFilter", costTypeFilter); return this; }
 
         /// <summary>
-        /// The source only counts as a list when it contains a comma. A single value such as "A"
-        /// gives an empty list, which rejects all input. Items are not trimmed, so "A, B" holds "
+        /// The source is split on commas. A single value such as "A" gives a list holding that
+        /// value. Items are not trimmed, so "A, B" holds "
         /// B".
         /// </summary>
         public List<string> StaticListContent()
         {
             var staticlistsource = Properties.String("StaticListSource");
-            if (!String.IsNullOrEmpty(staticlistsource) && staticlistsource.Contains(","))
+            if (!String.IsNullOrEmpty(staticlistsource))
             {
                 return staticlistsource
                     .Split(',')
