@@ -101,15 +101,15 @@ namespace alnevan.galnelio.cost.feature.configuration
         }
 
         /// <summary>
-        /// The collection is created on first use under "_entryTypeFilters", while onPropertiesSet
-        /// reads "EntryTypeFilters", so filters added here do not come back after reload.
+        /// The collection is created on first use under "EntryTypeFilters", the child that
+        /// onPropertiesSet reads, so filters added here come back after reload.
         /// </summary>
         public CostConfigurationSetting EntryTypeFilter(EntryTypeFilter filter)
         {
             if (_entryTypeFilters == null)
                 _entryTypeFilters =
                   new EntryTypeFilterCollection(
-                    Properties.New("_entryTypeFilters"));
+                    Properties.New("EntryTypeFilters"));
             _entryTypeFilters.Add(filter);
 
             return this;
