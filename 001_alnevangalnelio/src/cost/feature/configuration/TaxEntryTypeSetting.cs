@@ -26,14 +26,14 @@ namespace alnevan.galnelio.cost.feature.configuration
         }
 
         /// <summary>
-        /// As with the default constructor, the attribute name and both default paths are reset to
-        /// their fixed values, overwriting stored ones.
+        /// As with the default constructor, the attribute name is reset to its fixed value; both
+        /// default paths are set to their fixed values only when no stored value exists.
         /// </summary>
         public TaxEntryTypeSetting(PropertyCollection properties) : base(properties)
         {
             AttributeName(Names.AttributeName);
-            DefaultTaxRatePath(Names.DefaultTaxRateDefaultPath);
-            DefaultTaxAllowsManualEntryPath(Names.DefaultTaxAllowsManualEntryPath);
+            if (null == DefaultTaxRatePath()) DefaultTaxRatePath(Names.DefaultTaxRateDefaultPath);
+            if (null == DefaultTaxAllowsManualEntryPath()) DefaultTaxAllowsManualEntryPath(Names.DefaultTaxAllowsManualEntryPath);
         }
 
         [Bindable(true)]
@@ -143,14 +143,14 @@ namespace alnevan.galnelio.cost.feature.configuration
         }
 
         /// <summary>
-        /// Creates the filter list before a build step. The name constructor is used here, while
-        /// CalculationFilter uses Properties.New.
+        /// Creates the filter list before a build step. Properties.New is used here, as in
+        /// CalculationFilter.
         /// </summary>
         void IBuild.Prepare()
         {
             if (null == _taxCalculationFilters)
             {
-                _taxCalculationFilters = new TaxCalculationFilterCollection("CalculationFilters");
+                _taxCalculationFilters = new TaxCalculationFilterCollection(Properties.New("CalculationFilters"));
             }
         }
 
