@@ -151,10 +151,9 @@ namespace alnevan.galnelio.cost.feature.markups
                 _calculation = calculation;
             }
 
-            // Reloading reads Names.CostMarkupSummaryGroupDefinition, while Summary writes under
-            // Names.SummaryGroupDefinition, so summaries added through Summary are not picked up
-            // here.
-            PropertyCollection summaryGroup = Properties.Properties(Names.CostMarkupSummaryGroupDefinition);
+            // Reloading reads Names.SummaryGroupDefinition, the same name Summary writes under, so
+            // summaries added through Summary are picked up here.
+            PropertyCollection summaryGroup = Properties.Properties(Names.SummaryGroupDefinition);
             if (summaryGroup != null)
             {
                 CostMarkupSummaryGroupCollection summaries = new CostMarkupSummaryGroupCollection(summaryGroup);
