@@ -367,11 +367,11 @@ namespace alnevan.galnelio.currency
             GetCurrencyRate(ProjectCurrency.Code(), null);
 
         /// <summary>
-        /// Rates of DefaultRateTypeId come first, not those of currencyRateTypeId; that argument
-        /// appears only in the exception message. Throws when no rate matches the code.
+        /// Rates of currencyRateTypeId, or of DefaultRateTypeId when it is null, come first.
+        /// Throws when no rate matches the code.
         /// </summary>
         public CurrencyRate GetCurrencyRate(string currencyCode, long? currencyRateTypeId) =>
-            CurrencyRates?.OrderByDescending(r => r.CurrencyRateTypeId() == DefaultRateTypeId)
+            CurrencyRates?.OrderByDescending(r => r.CurrencyRateTypeId() == (currencyRateTypeId ?? DefaultRateTypeId))
                 ?.FirstOrDefault(r => r.CurrencyCode() == currencyCode) ??
             throw new Exception($"Currency rate not found {currencyCode}, {currencyRateTypeId}");
 
