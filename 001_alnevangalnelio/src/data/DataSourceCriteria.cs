@@ -82,6 +82,7 @@ namespace alnevan.galnelio.data
             IncludeColumnDefs = criteria.IncludeColumnDefs;
             IncludeEntityDefs = criteria.IncludeEntityDefs;
             IncludeLookups = criteria.IncludeLookups;
+            IncludeSearchResultHighlighting = criteria.IncludeSearchResultHighlighting;
             Page = criteria.Page;
             PageSize = criteria.PageSize;
             PartitionId = criteria.PartitionId;
