@@ -329,6 +329,7 @@ namespace alnevan.galnelio.data
             // definition object.
             this.AttributeDef = select.AttributeDef;
             this.AppName = select.AppName;
+            this.IncludeMode = select.IncludeMode;
         }
 
     }
