@@ -87,9 +87,8 @@ namespace alnevan.galnelio.data.loader
             dataSource.Version = dataSourceXml.GetString(DataSourceXml.Version);
             dataSource.Label = dataSourceXml.GetString(DataSourceXml.Label);
             dataSource.DomainScope = dataSourceXml.GetEnum<DomainType>(DataSourceXml.DomainScope, DomainType.Default);
-            // The read default for PartitionScope is Context, but createXml omits the value when
-            // it equals App, so a saved Context is written out and a saved App is dropped and
-            // reads back as Context.
+            // The read default for PartitionScope is Context, and createXml omits the value when
+            // it equals Context, so an absent value reads back as the Context that was saved.
             dataSource.PartitionScope = dataSourceXml.GetEnum<PartitionScope>(DataSourceXml.PartitionScope, PartitionScope.Context);
             dataSource.Source = dataSourceXml.GetString(DataSourceXml.Source);
             dataSource.SourceField = dataSourceXml.GetString(DataSourceXml.SourceField);
@@ -219,16 +218,20 @@ namespace alnevan.galnelio.data.loader
             dataSourceXml.SetValue(DataSourceXml.ChildPartitionMode, EnumHelper<DataSourceChildPartitionMode>.ToString(dataSource.ChildPartitionMode));
             dataSourceXml.SetValue(DataSourceXml.Access, EnumHelper<DataSourceAccessType>.ToString(dataSource.Access));
 
-            // Permission is written as a value, while reading looks for a child element named
+            // Permission is written as a child element, which reading looks for under the name
             // PermissionXml.Permission.
-            dataSourceXml.SetValue(DataSourceXml.Permission, dataSource.Permission);
+            if (dataSource.Permission != null)
+            {
+                PermissionLoader permissionLoader = new PermissionLoader();
+                dataSourceXml.Add(permissionLoader.CreateXml(dataSource.Permission));
+            }
 
             dataSourceXml.SetValue(DataSourceXml.Description, dataSource.Description);
             dataSourceXml.SetValue(DataSourceXml.Label, dataSource.Label);
             dataSourceXml.SetValue(DataSourceXml.Version, dataSource.Version);
             // Values equal to the default passed as the last argument are left out of the output.
             dataSourceXml.SetValue(DataSourceXml.DomainScope, dataSource.DomainScope, DomainType.Default);
-            dataSourceXml.SetValue(DataSourceXml.PartitionScope, dataSource.PartitionScope, PartitionScope.App);
+            dataSourceXml.SetValue(DataSourceXml.PartitionScope, dataSource.PartitionScope, PartitionScope.Context);
             dataSourceXml.SetValue(DataSourceXml.Source, dataSource.Source);
             dataSourceXml.SetValue(DataSourceXml.SourceField, dataSource.SourceField);
             dataSourceXml.SetValue(DataSourceXml.LoadDefaultsWithContext, dataSource.LoadDefaultsWithContext, BooleanType.Default);
