@@ -140,7 +140,10 @@ namespace alnevan.galnelio.datasource.data
     {
       foreach (object obj in objectList)
       {
-        catalogExpandoObject(obj as ExpandoObject, attributeName, parentImageObject);
+        if (obj is ExpandoObject expandoObj)
+        {
+          catalogExpandoObject(expandoObj, attributeName, parentImageObject);
+        }
       }
     }
 
