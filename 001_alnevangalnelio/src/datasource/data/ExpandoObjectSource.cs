@@ -134,7 +134,7 @@ namespace alnevan.galnelio.datasource.data
             // A missing key is normal when the first row lacks the child. A placeholder is then
             // built so its schema can still describe the fields, but it is never stored back into
             // the parent.
-            if (!parentDictionary.TryGetValue(accessor.Name, out property))
+            if (!parentDictionary.TryGetValue(accessor.Name, out property) || property == null)
             {
                 property = new ExpandoObject();
                 ((dynamic)property).ScopeId = ScopeId;
@@ -190,13 +190,13 @@ namespace alnevan.galnelio.datasource.data
         /// <returns></returns>
         private PropertyDescriptorCollection getChildExpandoSourceProperties(IDictionary<string, object> parentDictionary, ExpandoObjectPropertyDescriptor accessor, PropertyDescriptor[] childAccessors)
         {
-            // Stays null when the key holds something other than an ExpandoObjectSource, and the
-            // method then returns null.
+            // Taken from the key when it holds an ExpandoObjectSource, otherwise a placeholder
+            // list is built below.
             ExpandoObjectSource currentChildCollection = null;
             // A missing child list is replaced by a one-row placeholder that only carries the
             // scope and entity definition. That row is enough for schema lookup, and nothing is
             // written back to the parent.
-            if (!parentDictionary.ContainsKey(accessor.Name))
+            if (!parentDictionary.ContainsKey(accessor.Name) || !(parentDictionary[accessor.Name] is ExpandoObjectSource))
             {
                 /*
                  * Create the child collection instance.
