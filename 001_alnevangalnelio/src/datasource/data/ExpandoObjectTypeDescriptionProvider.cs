@@ -61,7 +61,11 @@ namespace alnevan.galnelio.datasource.data
                     {
                         // entityDefName is null when entityDef is not a string, and TryGetValue on
                         // a null key throws.
-                        if (!descriptorsById.TryGetValue(entityDefName, out result))
+                        if (descriptorsById.TryGetValue(entityDefName, out ICustomTypeDescriptor cachedDescriptor))
+                        {
+                            result = cachedDescriptor;
+                        }
+                        else
                         {
                             if (_scopedSchemaCollections.TryGetValue(scopeId, out EntitySchemaCollection schemaCollection))
                             {
