@@ -16,6 +16,7 @@ namespace alnevan.galnelio.datasource.data
         const string JsonEnd = "]";
         StreamWriter _fileWriter = null;
         string _tempDirectoryPath = null;
+        bool _hasWrittenRecord = false;
 
         public override string Name { get; set; }
         public override bool IsUriBased => true;
@@ -44,6 +45,7 @@ namespace alnevan.galnelio.datasource.data
                 //Opening bracket
                 _fileWriter.WriteLine(JsonStart);
                 isFirstWrite = true;
+                _hasWrittenRecord = false;
             }
 
             if (records == null)
@@ -52,10 +54,9 @@ namespace alnevan.galnelio.datasource.data
                 return;
             }
 
-            if (!isFirstWrite)
+            if (_hasWrittenRecord && records.Length > 0)
             {
-                // Separates this batch from the previous one. An empty batch after a non-empty one
-                // would leave a dangling comma.
+                // Separates this batch from the previous records. Empty batches write nothing.
                 _fileWriter.Write(", ");
             }
 
@@ -70,6 +71,7 @@ namespace alnevan.galnelio.datasource.data
                 }
                 _fileWriter.WriteLine(JObject.FromObject(record));
                 isFirstLine = false;
+                _hasWrittenRecord = true;
             }
 
             _fileWriter.Flush();
