@@ -28,10 +28,17 @@ namespace alnevan.galnelio.datasource.fetch
                 {
                     if (val is IEnumerable a)
                     {
-                        List<FetchRecord> list = new List<FetchRecord>();
+                        List<object> list = new List<object>();
                         foreach (var e in a)
                         {
-                            list.Add(ToFetchRecord(e, sessionInstnace, convertToLocalTimezone));
+                            if (e is string || e is ValueType)
+                            {
+                                list.Add(e);
+                            }
+                            else
+                            {
+                                list.Add(ToFetchRecord(e, sessionInstnace, convertToLocalTimezone));
+                            }
                         }
                         val = list.ToArray();
                     }
