@@ -117,6 +117,8 @@ namespace alnevan.galnelio.dataview
                 this.DataSource = new DataSource();
             }
 
+            this.DataSourceCriteria = dataView.DataSourceCriteria != null ? new DataSourceCriteria(dataView.DataSourceCriteria) : new DataSourceCriteria();
+
             this.Key = (copyKeys && dataView.Key != null) ? new EntityKey(dataView.Key) : new EntityKey();
 
             this.Sorts = new List<Sort>();
