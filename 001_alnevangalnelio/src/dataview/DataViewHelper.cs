@@ -150,7 +150,7 @@ namespace alnevan.galnelio.dataview
                 {
                     // This uses view.DataSource, which is the copy only when the copy branch above
                     // ran; otherwise it is the view's own data source.
-                    view.DataSource.SortStates.Add(columnDef.Control.DataSourceField, Sort.SortOrder.Ascending);
+                    view.DataSource.SortStates.Add(columnDef.Control.DataSourceField, Sort.SortOrder.Descending);
                 }
 
                 // Each column control is cloned through XML so the view never shares a control
