@@ -60,13 +60,8 @@ namespace alnevan.galnelio.dictionary
       {
         ConcurrentDictionary<Key2, Value> data = null;
 
-        // Between this check and the store, two threads can each create an inner dictionary. The
-        // later one replaces the earlier, and a value written to the earlier one is lost.
-        if (!_data.TryGetValue(key1, out data))
-        {
-          data = new ConcurrentDictionary<Key2, Value>();
-          _data[key1] = data;
-        } // if
+        // GetOrAdd ensures all threads writing under the same key1 share one inner dictionary.
+        data = _data.GetOrAdd(key1, k => new ConcurrentDictionary<Key2, Value>());
 
         data[key2] = value;
       } // set
@@ -161,13 +156,17 @@ namespace alnevan.galnelio.dictionary
     } // method
 
     /// <summary>
-    /// If key1 is removed during enumeration, the indexer lookup throws KeyNotFoundException.
+    /// If key1 is removed during enumeration, it is skipped.
     /// </summary>
     public IEnumerator<System.Tuple<Key1, Key2, Value>> GetEnumerator()
     {
       foreach (var key1 in _data.Keys)
       {
-        var data = _data[key1];
+        ConcurrentDictionary<Key2, Value> data;
+        if (!_data.TryGetValue(key1, out data))
+        {
+          continue;
+        } // if
 
         foreach (var pair in data)
         {
