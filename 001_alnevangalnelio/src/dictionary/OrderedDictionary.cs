@@ -39,15 +39,17 @@ namespace alnevan.galnelio.dictionary
 			if (_lastIndex == Int32.MaxValue)
 			{
 				// Renumbers existing keys from zero when the counter reaches Int32.MaxValue. The
-				// comparer then reads the new map, while ContainsKey, Remove and the next Add
-				// still use the old one.
+				// comparer and the mapping then both use the new map, which also holds the key
+				// being added.
 				_lastIndex = 0;
 				var tempOrderMap = new Dictionary<TKey, int>();
 				foreach (var item in this._orderedItems)
 				{
 					tempOrderMap[item.Key] = _lastIndex++;
 				}
+				tempOrderMap[key] = _lastIndex++;
 
+				_keyToOrderMapping = tempOrderMap;
 				_comparer.OrderDictionary = tempOrderMap;
 
 			}
@@ -143,6 +145,8 @@ namespace alnevan.galnelio.dictionary
 		public void Remove(object key)
 		{
 			((IDictionary) _orderedItems).Remove(key);
+			if (key is TKey)
+				_keyToOrderMapping.Remove((TKey) key);
 		}
 
 		object IDictionary.this[object key]
@@ -153,7 +157,7 @@ namespace alnevan.galnelio.dictionary
 			}
 			set
 			{
-				((IDictionary) _orderedItems)[key] = value;
+				this[(TKey) key] = (TValue) value;
 			}
 		}
 
@@ -173,12 +177,11 @@ namespace alnevan.galnelio.dictionary
 		}
 
 		/// <summary>
-		/// Goes straight to the sorted list without recording an order, so the comparer places such
-		/// keys as -1.
+		/// Records an order for the key like the generic Add, so such keys go to the end.
 		/// </summary>
 		public void Add(object key, object value)
 		{
-			((IDictionary) _orderedItems).Add(key, value);
+			this.Add((TKey) key, (TValue) value);
 		}
 
 		public void Clear()
@@ -205,7 +208,8 @@ namespace alnevan.galnelio.dictionary
 		public bool Remove(KeyValuePair<TKey, TValue> item)
 		{
 			bool result = ((ICollection<KeyValuePair<TKey, TValue>>) _orderedItems).Remove(item);
-			_keyToOrderMapping.Remove(item.Key);
+			if (result)
+				_keyToOrderMapping.Remove(item.Key);
 			return result;
 		}
 
