@@ -82,17 +82,19 @@ namespace alnevan.galnelio.domain
 
         /// <summary>
         /// Rebuild the cached wrappers from the new properties; if a list is absent, the previous
-        /// cached value is kept, not cleared.
+        /// cached value is cleared.
         /// </summary>
         protected override void onPropertiesSet()
         {
             base.onPropertiesSet();
             var properties = Properties.Properties("FontFamilies");
+            _fontFamilies = null;
             if (properties != null)
             {
                 _fontFamilies = new FontFamilyInfoCollection(properties);
             }
             properties = Properties.Properties("FontSizes");
+            _fontSizes = null;
             if (properties != null)
             {
                 _fontSizes = new FontSizeInfoCollection(properties);
