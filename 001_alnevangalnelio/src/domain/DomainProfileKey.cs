@@ -57,8 +57,8 @@ namespace alnevan.galnelio.domain
         }
 
         /// <summary>
-        /// Value equality over all three parts. GetHashCode is not overridden, so equal keys can
-        /// land in different hash buckets.
+        /// Value equality over all three parts. GetHashCode is overridden to match, so equal keys
+        /// land in the same hash bucket.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -76,6 +76,18 @@ namespace alnevan.galnelio.domain
             return DomainKey == key2.DomainKey
                    && DomainContactEntityId == key2.DomainContactEntityId
                    && CommunityContactEntityId == key2.CommunityContactEntityId;
+        }
+
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (DomainKey == null ? 0 : DomainKey.GetHashCode());
+                hash = hash * 31 + DomainContactEntityId.GetHashCode();
+                hash = hash * 31 + CommunityContactEntityId.GetHashCode();
+                return hash;
+            }
         }
     }
 }
