@@ -42,9 +42,9 @@ namespace alnevan.galnelio.entity
 
 			if (appResource.DefaultEntity != null)
 			{
-				// The built element is not attached to appResourceXml, so the default entity does
-				// not reach the written XML.
-				_entityLoader.CreateXml(appResource.DefaultEntity, "DefaultEntity");
+				// The built element is attached to appResourceXml so the default entity
+				// reaches the written XML.
+				appResourceXml.Add(_entityLoader.CreateXml(appResource.DefaultEntity, "DefaultEntity"));
 			}
 		}
 	}
