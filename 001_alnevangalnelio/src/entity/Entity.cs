@@ -151,6 +151,7 @@ namespace alnevan.galnelio.entity
             _hubPath = entity._hubPath;
             _accessLevel = entity._accessLevel;
             _lastRemoveInstance = entity._lastRemoveInstance;
+            Deleted = entity.Deleted;
             // Registered before any attribute is copied, because the attribute copies receive the
             // same map and may meet this entity again.
             sourceToTargetInstanceMap[entity] = this;
@@ -2078,14 +2079,14 @@ namespace alnevan.galnelio.entity
         /// <param name="value">Value of the attribute.</param>
         public EntityAttribute SetValueFile(string attributeName, IEnumerable<FileItem> fileItems)
         {
-            // This key is built but never passed on; each file entity gets a null key.
+            // Each file entity gets its own copy of this key, placing it in this entity's partition.
             var key = new EntityKey();
             key.PartitionId = Key.PartitionId;
             var entitySet = new EntitySet();
 
             foreach (var fileItem in fileItems)
             {
-                var entity = FileHelper.GetSaveFileEntityFromFileItem(fileItem, null);
+                var entity = FileHelper.GetSaveFileEntityFromFileItem(fileItem, new EntityKey(key));
                 entitySet.Entities.Add(entity);
             }
 
