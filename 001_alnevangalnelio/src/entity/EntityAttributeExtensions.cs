@@ -220,11 +220,14 @@ namespace alnevan.galnelio.entity
                     return "boolean";
 
                 case (EntityAttributeDataType.Date):  // PlatformDataType.Date:
-                case (EntityAttributeDataType.DateTime):  // PlatformDataType.DateTime:
-                case (EntityAttributeDataType.Time):  // PlatformDataType.Time:
-                    // All three date and time types map to "date", so the time part is not carried
-                    // by the schema type.
+                    // Each date and time type maps to its own xsd type.
                     return "date";
+
+                case (EntityAttributeDataType.DateTime):  // PlatformDataType.DateTime:
+                    return "dateTime";
+
+                case (EntityAttributeDataType.Time):  // PlatformDataType.Time:
+                    return "time";
 
                 case (EntityAttributeDataType.Integer):  // PlatformDataType.Integer:
                     return "long";
