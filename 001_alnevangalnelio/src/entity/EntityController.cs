@@ -338,7 +338,7 @@ namespace alnevan.galnelio.entity
 					// Select is lazy, so the loader runs only when the handler enumerates the
 					// result, and it runs again on each enumeration. Any parse error surfaces at
 					// that point rather than inside this callback.
-					result.Result = executeResult.ResultXml.Descendants("Attributes").Select(loader.CreateFromXml);
+					result.Result = executeResult.ResultXml.Descendants("Attribute").Select(loader.CreateFromXml);
 				}
 
 				processDataResult(result, resultHandler);
