@@ -521,6 +521,7 @@ namespace alnevan.galnelio.entity
             Description = entityDefAttribute.Description;
 
             IsConfigurable = entityDefAttribute.IsConfigurable;
+            IsMultiLineInConfig = entityDefAttribute.IsMultiLineInConfig;
             IsUniqueInHierarchy = entityDefAttribute.IsUniqueInHierarchy;
             IsInherited = entityDefAttribute.IsInherited;
 
