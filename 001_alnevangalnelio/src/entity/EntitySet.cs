@@ -113,7 +113,7 @@ namespace alnevan.galnelio.entity
         /// </summary>
         public void RemoveEntity(Entity entity) {
             for(int e=0; e<Entities.Count; e++) {
-		        if(entity.Key.Id > 0 ? Entities[e].Key.Id == entity.Key.Id : Entities[e].ClientId == entity.ClientId) {
+		        if(entity.Key.Id > 0 ? Entities[e].Key.Id == entity.Key.Id : (entity.ClientId != null ? Entities[e].ClientId == entity.ClientId : ReferenceEquals(Entities[e], entity))) {
 			        Removed.Add(Entities[e]);
 			        Entities.RemoveAt(e);
             		PageRecords--;
