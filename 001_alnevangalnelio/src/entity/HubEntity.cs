@@ -585,7 +585,7 @@ namespace alnevan.galnelio.entity
                     if (attributeData.TryGetValue(name, out var childAttributeData))
                     {
                         var attribute = entityDef.Attributes.Get(name);
-                        copyAttribute(entityData, name, !string.IsNullOrEmpty(selectField.Alias) ? selectField.Alias : selectField.Name, childAttributeData, entity, entities, attributeDef: attribute, selects: selectField.Attributes, getEntityDef: getEntityDef, getAttributeDef: getAttributeDef);
+                        copyAttribute(entityData, name, !string.IsNullOrEmpty(selectField.Alias) ? selectField.Alias : selectField.Name, childAttributeData, entity, entities ?? new Dictionary<EntityData, Entity>(), attributeDef: attribute, selects: selectField.Attributes, getEntityDef: getEntityDef, getAttributeDef: getAttributeDef);
                     }
                 }
             }
