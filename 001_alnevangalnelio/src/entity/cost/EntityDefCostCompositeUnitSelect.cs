@@ -107,7 +107,7 @@ namespace alnevan.galnelio.entity.cost
         #region Overrides of Propertied
 
         /// <summary>
-        /// Rewraps an existing Units node after the property tree is replaced; an absent node keeps
+        /// Rewraps an existing Units node after the property tree is replaced; an absent node clears
         /// the current field.
         /// </summary>
         protected override void onPropertiesSet()
@@ -117,6 +117,10 @@ namespace alnevan.galnelio.entity.cost
             if (properties != null)
             {
                 _compositeUnits = new EntityDefCostCompositeUnits(properties);
+            }
+            else
+            {
+                _compositeUnits = null;
             }
         }
 
