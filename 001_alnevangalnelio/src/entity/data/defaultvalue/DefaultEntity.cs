@@ -60,13 +60,13 @@ namespace alnevan.galnelio.entity.data.defaultvalue
         }
 
         /// <summary>
-        /// Copy constructor. Key is not copied: the copy gets a fresh EntityKey. Entities is shared
+        /// Copy constructor. Key is copied from the source, so the copy points at the same record. Entities is shared
         /// by reference with the source, not duplicated.
         /// </summary>
         public DefaultEntity(DefaultEntity defaultEntity)
         {
             Text = defaultEntity.Text;
-            Key = new EntityKey();
+            Key = defaultEntity.Key?.CloneKey();
             EntityDef = defaultEntity.EntityDef;
             DataType = defaultEntity.DataType;
             CultureCode = defaultEntity.CultureCode;
