@@ -46,12 +46,12 @@ namespace alnevan.galnelio.entity.data.defaultvalue
 
         /// <summary>
         /// Values from the GUID tokens must not be cached, because every call produces a new
-        /// identifier. The CobieExternalIdentifier token also yields a new GUID, yet it is not
-        /// excluded here.
+        /// identifier. The CobieExternalIdentifier token also yields a new GUID, so it is
+        /// excluded as well.
         /// </summary>
         public bool CanBeCached
         {
-            get { return Tokenized != TokenGuid && Tokenized != TokenGuidBase64; }
+            get { return Tokenized != TokenGuid && Tokenized != TokenGuidBase64 && Tokenized != TokenCobieExternalIdentifier; }
         }
 
         public IDefaultProvider DefaultProvider
