@@ -72,7 +72,7 @@ namespace alnevan.galnelio.entity.data.lookup.loader
             // A null IsDynamic writes nothing, so it reads back as null.
             if (lookupList.IsDynamic.HasValue)
             {
-                lookupListXml.SetValue("IsDynamic", lookupList.IsDynamic.Value, false);
+                lookupListXml.SetValue("IsDynamic", lookupList.IsDynamic.Value, !lookupList.IsDynamic.Value);
             }
 
             // An empty key is omitted, and the reader then keeps a fresh key.
