@@ -17,9 +17,9 @@ namespace alnevan.galnelio.entity.data.state.loader
                 State<T, TV> state = new State<T,TV>();
                 foreach( XAttribute attr in stateXml.Attributes() )
                 {
-                    // Every attribute value is decoded before use; unknown attribute names are
+                    // Attribute values arrive already unescaped by the parser; unknown attribute names are
                     // ignored and missing ones leave their defaults.
-                    string value = StringHelper.XmlDecode(attr.Value);
+                    string value = attr.Value;
                     switch (attr.Name.LocalName)
                     {
                         case "CreatedDateTime":
@@ -47,10 +47,10 @@ namespace alnevan.galnelio.entity.data.state.loader
         public XElement CreateXmlFromState(State<T, TV> state)
         {
             return new XElement("State"
-                      , new XAttribute("CreatedDateTime", state.CreatedDateTime.ToUniversalTime().ToString())
-                      , new XAttribute("OwnerFirstName", state.OwnerFirstName)
-                      , new XAttribute("OwnerLastName", state.OwnerLastName)
-                      , new XAttribute("PersonalDomainKey", state.PersonalDomainKey)
+                      , new XAttribute("CreatedDateTime", state.CreatedDateTime.ToUniversalTime().ToString(CultureInfo.InvariantCulture))
+                      , state.OwnerFirstName == null ? null : new XAttribute("OwnerFirstName", state.OwnerFirstName)
+                      , state.OwnerLastName == null ? null : new XAttribute("OwnerLastName", state.OwnerLastName)
+                      , state.PersonalDomainKey == null ? null : new XAttribute("PersonalDomainKey", state.PersonalDomainKey)
                       , new XAttribute("CurrentState", state.Loader.CreateXml(state.CurrentState))
                    );
         }
