@@ -340,7 +340,7 @@ namespace alnevan.galnelio.entity.loader
             XElement defaultValue = new XElement((XName)"DefaultValue");
             XElement defaultTextXml = new XElement((XName)"DefaultInteger");
             // A null Integer produces an attribute with empty content.
-            defaultTextXml.Add(new XAttribute((XName)"Value", defaultBoolean.Integer));
+            defaultTextXml.Add(new XAttribute((XName)"Value", (object)defaultBoolean.Integer ?? string.Empty));
             defaultValue.Add(defaultTextXml);
             return defaultValue;
         }
