@@ -260,6 +260,7 @@ namespace alnevan.galnelio.entity.loader
             entityDefAttributeXml.SetValue(Xml.Template, attributeDef.Template);
             entityDefAttributeXml.SetValue(Xml.DataType, attributeDef.DataType, EntityAttributeDataType.Default);
             entityDefAttributeXml.SetValue(Xml.LinkedEntityDef, attributeDef.LinkedEntityDefName);
+            entityDefAttributeXml.SetValue(Xml.IsInherited, attributeDef.IsInherited, false);
             entityDefAttributeXml.SetValue(Xml.IsConfigurable, attributeDef.IsConfigurable, false);
             entityDefAttributeXml.SetValue(Xml.IsSearchable, attributeDef.IsSearchable, BooleanType.Default);
             entityDefAttributeXml.SetValue(Xml.IsSortable, attributeDef.IsSortable, BooleanType.Default);
