@@ -150,11 +150,11 @@ namespace alnevan.galnelio.entity.loader
                         }
                         else if (valueXml.Name.LocalName == "DefaultText")
                         {
-                            // Only Text is read back. createXml also writes Tokenized, but that
-                            // value is not restored here.
+                            // Text and Tokenized are read back as createXml writes them.
                             map.DefaultText = new EntityTransformAttributeDefaultText
                             {
-                                Text = valueXml.GetString("Text")
+                                Text = valueXml.GetString("Text"),
+                                Tokenized = valueXml.GetString("Tokenized")
                             };
                         }
                         else if (valueXml.Name.LocalName == "DefaultNumber")
