@@ -42,11 +42,13 @@ namespace alnevan.galnelio.entityflow
         public EntityFlowReferenceSettings(EntityFlowReferenceSettings entityFlowReferenceSettings)
         {
             // The copy takes SourceKey, the suppress flag, the parent flag and the view name. Both
-            // Include flags keep their default of false.
+            // Include flags are copied from their stored values.
             SourceKey = new EntityKey(entityFlowReferenceSettings.SourceKey);
             SupressReferenceLinking = entityFlowReferenceSettings.SupressReferenceLinking;
             UseParentAsInitiatingDocument = entityFlowReferenceSettings.UseParentAsInitiatingDocument;
             InitiatingDocumentViewName = entityFlowReferenceSettings.InitiatingDocumentViewName;
+            _includeInitiatingReference = entityFlowReferenceSettings._includeInitiatingReference;
+            _includeDestinationReference = entityFlowReferenceSettings._includeDestinationReference;
         }
         #endregion Construction
 
