@@ -118,8 +118,8 @@ namespace alnevan.galnelio.entityflow
         /// <returns>This <b>ProcessItemMatchingDirective</b> instance for fluent setter.</returns>
         public ProcessItemPath SourceMatching(bool sourceMatching)
         {
-            // Writes the flag through BoolOrDefault, the same helper the getter reads with.
-            Properties.BoolOrDefault(Names.SourceMatching, sourceMatching);
+            // Writes the flag that the getter reads back through BoolOrDefault.
+            Properties.Bool(Names.SourceMatching, sourceMatching);
             return this;
         }
         #endregion
