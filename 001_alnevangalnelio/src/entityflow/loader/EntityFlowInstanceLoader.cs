@@ -387,12 +387,12 @@ namespace alnevan.galnelio.entityflow.loader
             appResource.EntityPartitionId = appResourceXml.GetLong("EntityPartitionId");
 
 
-            var refXml = appResourceXml.Element("References");
+            var refXml = appResourceXml.GetString("References", null);
             if (refXml != null)
             {
                 // The entity loader is created without a session instance.
                 var loader = new EntityLoader((session.SessionInstance)null);
-                appResource.References = loader.CreateFromXml(refXml);
+                appResource.References = loader.CreateFromXml(XElement.Parse(refXml));
             }
         }
 
@@ -426,8 +426,8 @@ namespace alnevan.galnelio.entityflow.loader
             {
                 var loader = new EntityLoader((session.SessionInstance)null);
                 var entityXml = loader.CreateXml(appResource.References);
-                 // References is stored as the entity XML serialized into a string value, while
-                 // loading reads the References element as an entity, so both directions have to
+                 // References is stored as the entity XML serialized into a string value, and
+                 // loading parses that string back into an entity, so both directions have to
                  // agree on this shape.
                  appResourceXml.SetValue("References", entityXml.ToString());
             }
