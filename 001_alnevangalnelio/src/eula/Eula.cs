@@ -48,8 +48,8 @@ namespace alnevan.galnelio.eula
 			Name = eula.Name;
 			Version = eula.Version;
 			Bodies = new List<EulaBody>();
-			Bodies.ForEach(body => eula.Bodies.Add(body));
-			Bodies = eula.Bodies;
+			if (eula.Bodies != null)
+				eula.Bodies.ForEach(body => Bodies.Add(new EulaBody(body)));
 		}
 
 		#endregion Constructors 
