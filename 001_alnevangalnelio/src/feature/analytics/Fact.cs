@@ -36,11 +36,11 @@ namespace alnevan.galnelio.feature.analytics
         [Bindable(true)]
         public FactCostType CostType() => Properties.EnumOrDefault(Names.CostType, FactCostType.None);
         /// <summary>
-        /// Stores the given cost type through the same enum accessor the getter reads.
+        /// Stores the given cost type under the same key the getter reads.
         /// </summary>
         public Fact Type(FactCostType type)
         {
-            Properties.EnumOrDefault(Names.CostType, type);
+            Properties.Enum(Names.CostType, type);
             return this;
         }
 
