@@ -152,12 +152,13 @@ namespace alnevan.galnelio.file {
                         _uploaders.Add(fileBatchFileUploader);
                     }
 
-                    // Exceptions from an uploader are swallowed, so failures surface only through
-                    // file status events.
+                    // An exception from an uploader marks its claimed file Errored, so failures
+                    // surface through file status events.
                     try {
                         await fileBatchFileUploader.Run(this);
                     }
                     catch (Exception) {
+                        setClaimedFilesErrored();
                     }
 
                 }
@@ -177,6 +178,7 @@ namespace alnevan.galnelio.file {
                             await fileBatchFileUploader.Run(this);
                         }
                         catch (Exception) {
+                            setClaimedFilesErrored();
                         }
                     }
                 }
@@ -228,6 +230,17 @@ namespace alnevan.galnelio.file {
                 if (BatchStatusUpdated != null)
                     BatchStatusUpdated(this, new FileBatchStatusUpdatedEventArgs(this, FileBatchStatus.Complete));
             }
+        }
+
+        void setClaimedFilesErrored() {
+            List<FileBatchFile> claimed;
+
+            lock (_syncLock) {
+                claimed = _files.Where(f => f.Status == FileBatchFileStatus.Uploading).ToList();
+            }
+
+            foreach (FileBatchFile file in claimed)
+                SetFileErrored(file);
         }
 
         /// <summary>
