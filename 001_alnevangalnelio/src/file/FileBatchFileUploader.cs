@@ -222,7 +222,11 @@ namespace alnevan.galnelio.file
                     }
 
                     await Task.Delay(5000);     // wait 5 seconds (in hopes to let the file be released)
-                    // retry
+                    // retry from the start of the stream
+                    if (file.FileDataStream != null && file.FileDataStream.CanSeek)
+                    {
+                        file.FileDataStream.Seek(0, SeekOrigin.Begin);
+                    }
                 }
                 finally
                 {
@@ -355,7 +359,7 @@ namespace alnevan.galnelio.file
                         if (!response.IsSuccessStatusCode)
                         { 
                             // Throwing here hands the failure to the retry loop in uploadFile,
-                            // which restarts from the stream's current position.
+                            // which restarts from the start of the stream.
                             throw new FileUploadException("Upload could not complete");
                         }
 
