@@ -299,13 +299,20 @@ namespace alnevan.galnelio.file
             try
             {
                 // EndGetResponse throws on HTTP error statuses. The finally block still delivers
-                // the result to the handler, with a null stream, and then the exception
-                // propagates.
+                // the result to the handler, with a null stream.
                 WebResponse response = request.EndGetResponse(webRequestResult);
                 Stream stream = response.GetResponseStream();
                 // The caller receives the open response stream and must dispose it, which also
                 // releases the response.
                 dataResult.Result = stream;
+            }
+            catch (WebException e)
+            {
+                dataResult.AddError(new alnevan.galnelio.message.ExceptionErrorMessage(e));
+                if (e.Response != null)
+                {
+                    e.Response.Close();
+                }
             }
             finally
             {
