@@ -64,8 +64,8 @@ namespace alnevan.galnelio.file
         private const string _getBaxUriFormat = "{resourceUri}/Bax?p={p}";
         private const string _updateBaxUriFormat = "{resourceUri}/BaxUpdate?p={p}";
         private const string _downloadUriFormat = "{resourceUri}/Download?p={p}";
-        private const string _quickViewPageUriFormat = "{resourceUri}/QuickViewPage?p={p}";
-        private const string _reportPageUriFormat = "{resourceUri}/ReportPage?p={p}";
+        private const string _quickViewPageUriFormat = "{resourceUri}/QuickViewPage?p={p}&page={page}";
+        private const string _reportPageUriFormat = "{resourceUri}/ReportPage?p={p}&page={page}";
         private const string _filePdfUriFormat = "{resourceUri}/DocumentPdf?p={p}";
         private const string _reportPdfUriFormat = "{resourceUri}/ReportPdf?p={p}&reportName={reportName}";
         private const string _reportExcel2007UriFormat = "{resourceUri}/ReportExcel2007?p={p}";
