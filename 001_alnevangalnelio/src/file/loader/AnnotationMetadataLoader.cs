@@ -43,8 +43,7 @@ namespace alnevan.galnelio.file.loader
                 }
             }
 
-            // Entries under RemovedAnnotations are added to Annotations, not to
-            // RemovedAnnotations. An Id that is in both lists throws here.
+            // Entries under RemovedAnnotations are added to RemovedAnnotations.
             var removedAnnotationsXml = annotationMetadataXml.Element("RemovedAnnotations");
             if (removedAnnotationsXml != null)
             {
@@ -55,7 +54,7 @@ namespace alnevan.galnelio.file.loader
                     {
                         foreach (var annotation in annotationList)
                         {
-                            annotationMetadata.Annotations.Add(annotation.Id, annotation);
+                            annotationMetadata.RemovedAnnotations.Add(annotation.Id, annotation);
                         }
                     }
                 }
