@@ -229,6 +229,7 @@ namespace alnevan.galnelio.file.loader
             fileXml.SetValue("MarkupEnabled", fileItem.MarkupEnabled);
             fileXml.SetValue("RenderStoragePath", fileItem.RenderStoragePath);
             fileXml.SetValue("StoragePath", fileItem.StoragePath);
+            fileXml.SetValue("SecondaryStoragePath", fileItem.SecondaryStoragePath);
             fileXml.SetValue("ResourceContext", fileItem.ResourceContext);
             fileXml.SetValue("Guid", fileItem.Guid);
             fileXml.SetValue("Id", fileItem.Id);
@@ -289,9 +290,9 @@ namespace alnevan.galnelio.file.loader
 
             if (fileItem.MarkupFile != null)
             {
-                // The markup file is written with the loader's default element name, "File". The
-                // reader looks for "MarkupFile", so it does not read this back.
-                fileXml.Add(new FileItemLoader().CreateXml(fileItem.MarkupFile));
+                // The markup file is written under the element name "MarkupFile", which the
+                // reader looks for.
+                fileXml.Add(new FileItemLoader().CreateXml(fileItem.MarkupFile, "MarkupFile"));
             }
 
             fileXml.SetValue("SourceDomainKey", fileItem.SourceDomainKey);
