@@ -88,10 +88,6 @@ namespace alnevan.galnelio.group
             comm.AddParameter("Name", request.Name);
             comm.AddParameter("PartitionId", request.Key.PartitionId);
 
-            // Adds a second Name parameter after the one from the request, so the command carries
-            // both values.
-            comm.AddParameter("Name", "alnevan_DomainAdministrator");
-
             CommandController cc = new CommandController(Settings, State);
             cc.ExecuteCommand(comm, delegate(ExecuteResult executeResult)
             {
