@@ -48,6 +48,7 @@ namespace alnevan.galnelio.hub
 		public HubFlowState StepEvent( StepEvent stepEvent )
 		{
 			Properties.Properties( Names.StepEvent, stepEvent.Properties );
+			_stepEvent = stepEvent;
 			return this;
 		}
 
