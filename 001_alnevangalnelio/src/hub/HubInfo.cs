@@ -97,6 +97,10 @@ namespace alnevan.galnelio.hub
 			if ( extentProperties != null )
 				_explicit = new Explicit( extentProperties );
 
+			PropertyCollection activitiesProperties = Properties.Properties( Names.Activities );
+			if ( activitiesProperties != null )
+				_activities = new ActivityCollection( activitiesProperties );
+
 			PropertyCollection logDefProperties = Properties.Properties( Names.LogDef );
 			if ( logDefProperties != null )
 				_logDef = new LogDef( logDefProperties );
@@ -207,8 +211,8 @@ namespace alnevan.galnelio.hub
 
 		public HubInfo Inflow( Inflow inflow )
 		{
-			if ( _inflow == null )
-				_inflow = new Inflow( inflow.Properties );
+			_inflow = new Inflow( inflow.Properties );
+			Properties.Properties( Names.Inflow, _inflow.Properties );
 			return this;
 		}
 
@@ -457,6 +461,7 @@ namespace alnevan.galnelio.hub
 		public HubInfo Explicit( Explicit extent )
 		{
 			Properties.Properties( Names.Explicit, extent?.Properties );
+			_explicit = extent;
 			return this;
 		}
 
