@@ -7,7 +7,7 @@ namespace alnevan.galnelio.hub {
     public TextExtractionTemplatesEvent() : base("TextExtractionTemplatesEvent") {
     }
 
-    public TextExtractionTemplatesEvent(HubPath hubPath) : base("SaveLogEvent", hubPath) {
+    public TextExtractionTemplatesEvent(HubPath hubPath) : base("TextExtractionTemplatesEvent", hubPath) {
     }
 
     public TextExtractionTemplatesEvent(alnevan.galnelio.property.PropertyCollection properties) : base(properties) {
