@@ -283,8 +283,8 @@ namespace alnevan.galnelio.hub.aspect
                 {
                     decimal value = entityData.DecimalOrDefault(attributeName, decimal.Zero);
                     // A lifted comparison against a null result is false, so the first value is
-                    // taken only through the sequence test.
-                    if (value > resultValue || sequence > previousSequence)
+                    // taken by the explicit null test.
+                    if (!resultValue.HasValue || value > resultValue || sequence > previousSequence)
                     {
                         resultValue = value;
                     }
