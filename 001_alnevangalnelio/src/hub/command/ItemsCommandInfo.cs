@@ -67,13 +67,16 @@ public class ItemsCommandInfo : CommandInfo
 	public ConditionCollection? VisibleWhen() => _visibleConditions;
 
 	/// <summary>
-	/// With null, a fresh empty collection is created for the field, but the stored properties are
-	/// left unchanged.
+	/// With null, a fresh empty collection is created for the field and also replaces the stored
+	/// properties.
 	/// </summary>
 	public ItemsCommandInfo VisibleWhen( ConditionCollection? conditionCollection )
 	{
 		if( conditionCollection == null )
+		{
 			_visibleConditions = new( Names.VisibleWhen );
+			Properties.Properties( Names.VisibleWhen, _visibleConditions.Properties );
+		}
 		else
 		{
 			Properties.Properties( Names.VisibleWhen, conditionCollection.Properties );
@@ -86,12 +89,15 @@ public class ItemsCommandInfo : CommandInfo
 	public ConditionCollection? EnabledWhen() => _enabledConditions;
 
 	/// <summary>
-	/// Same as VisibleWhen: null resets only the field, not the stored EnabledWhen properties.
+	/// Same as VisibleWhen: null resets both the field and the stored EnabledWhen properties.
 	/// </summary>
 	public ItemsCommandInfo EnabledWhen( ConditionCollection? conditionCollection )
 	{
 		if( conditionCollection == null )
+		{
 			_enabledConditions = new( Names.EnabledWhen );
+			Properties.Properties( Names.EnabledWhen, _enabledConditions.Properties );
+		}
 		else
 		{
 			Properties.Properties( Names.EnabledWhen, conditionCollection.Properties );
