@@ -341,9 +341,9 @@ namespace alnevan.galnelio.hub.condition
                     if (context.EntityData == rightSideEntityData)
                         rightSideEntityData = enumerableItem;
 
-                    // The child context does not carry ResolveVisualValue or
-                    // ParsedExpressionContextResolver, so visual conditions nested inside items
-                    // throw and expressions use the default adapter.
+                    // The child context carries ResolveVisualValue and
+                    // ParsedExpressionContextResolver, so nested visual conditions and
+                    // expressions use the caller's resolvers.
                     ConditionEvaluatorContext childContext = new ConditionEvaluatorContext()
                     {
                         EntityData = enumerableItem,
@@ -353,7 +353,9 @@ namespace alnevan.galnelio.hub.condition
                         AttributeFormatter = context.AttributeFormatter,
                         IgnoreCasing = context.IgnoreCasing,
                         AncestorResolver = context.AncestorResolver,
-                        NewEntities = context.NewEntities
+                        NewEntities = context.NewEntities,
+                        ResolveVisualValue = context.ResolveVisualValue,
+                        ParsedExpressionContextResolver = context.ParsedExpressionContextResolver
                     };
 
                     switch (pathMode)
@@ -786,11 +788,15 @@ namespace alnevan.galnelio.hub.condition
             {
                 rightSideList = rightSide.Split(new string[] { _comma }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToArray();
 
-                // Only the list form is lower-cased. A single value keeps its case.
+                // Both the list form and a single value are lower-cased when casing is ignored.
                 if (context.IgnoreCasing || (typeCondition as DataCondition)?.IgnoreCasing() == true)
                 {
                     rightSideList = rightSideList.Select(x => x.ToLower()).ToArray();
                 }
+            }
+            else if (context.IgnoreCasing || (typeCondition as DataCondition)?.IgnoreCasing() == true)
+            {
+                rightSide = rightSide.ToLower();
             }
 
             switch (conditionType)
@@ -1128,6 +1134,7 @@ namespace alnevan.galnelio.hub.condition
 
             string rightSide = null;
 
+            context.ResolvedDataType = EntityAttributeDataType.Default;
             if (evaluateRightSide(conditionType))
             {
                 EntityAttributeDataType rightSideDataType;
