@@ -209,11 +209,27 @@ namespace alnevan.galnelio.hub.condition
 							builder.Data(name).HasValue();
 							break;
 						// Values split on commas with no trimming; "a, b" gives "a" and " b". A
-						// null value throws here.
+						// null value is logged and dropped.
 						case OperatorType.In:
+							if (value == null)
+							{
+								if (errorLogger != null)
+								{
+									errorLogger(string.Format("Dropping {0} where clause from {1} since it has no value", whereCondition.Operator, sourceLabel));
+								}
+								break;
+							}
 							builder.Data(name).In(value.Split(new char[] { ',' }));
 							break;
 						case OperatorType.NotIn:
+							if (value == null)
+							{
+								if (errorLogger != null)
+								{
+									errorLogger(string.Format("Dropping {0} where clause from {1} since it has no value", whereCondition.Operator, sourceLabel));
+								}
+								break;
+							}
 							builder.Data(name).NotIn(value.Split(new char[] { ',' }));
 							break;
 						default:
@@ -235,7 +251,7 @@ namespace alnevan.galnelio.hub.condition
 					{
 						conditions.AddRange(childConditions as AllOfCondition);
 					}
-					else if (childConditions is DataCondition)
+					else if (childConditions is DataCondition || childConditions is ParameterCondition)
 					{
 						conditions.Add(childConditions);
 					}
@@ -258,13 +274,13 @@ namespace alnevan.galnelio.hub.condition
 							var lastConditionAsAnyOf = lastCondition as AnyOfCondition;
 							if (lastConditionAsAnyOf != null)
 							{
-								if (childConditions is DataCondition)
+								if (childConditions is DataCondition || childConditions is ParameterCondition)
 								{
-									lastConditionAsAnyOf.Add(childConditions as DataCondition);
+									lastConditionAsAnyOf.Add(childConditions);
 								}
 								else
 								{
-									// For an AllOf or a ParameterCondition, its children are added
+									// For an AllOf, its children are added
 									// one by one to the AnyOf instead of as a group.
 									foreach (var childCondition in childConditions)
 									{
