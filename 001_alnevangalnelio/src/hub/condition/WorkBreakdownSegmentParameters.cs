@@ -88,6 +88,7 @@ namespace alnevan.galnelio.hub.condition
             }
             else
                 ResolvedOrdinal(0);
+            Resolved(true);
         }
 
         public static class Names
