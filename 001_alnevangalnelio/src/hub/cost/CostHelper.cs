@@ -180,7 +180,7 @@ namespace alnevan.galnelio.hub.cost
         public static string GetCostUnitName(alnevan.galnelio.hub.entity.EntityData entityData, string path)
         {
             // Throws if entityData is null, unlike the extension method of the same name.
-            return entityData.ResolveString(path + ".ActiveCostUnitSetting.CostUnitName", null);
+            return entityData.ResolveString(path + ".ActiveCostUnitSetting." + Names.Definition + "." + Names.CostUnitName, null);
         }
 
         /// <summary>
