@@ -732,14 +732,14 @@ namespace alnevan.galnelio.hub.definition
 
         /// <summary>
         /// The field is replaced by a new Inflow built over the argument's own property collection.
-        /// Unlike the other single-object setters, nothing is written to this definition's
-        /// Properties here.
+        /// That collection is also stored under the Inflow key, so the value survives a reload.
         /// </summary>
         public HubDef Inflow(Inflow inflow)
         {
             createInflow();
 
             _inflow = new Inflow(inflow.Properties);
+            Properties.Properties(Names.Inflow, inflow.Properties);
             return this;
         }
 
