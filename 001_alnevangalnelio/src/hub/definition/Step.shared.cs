@@ -571,6 +571,7 @@ namespace alnevan.galnelio.hub.definition
 			createStepInflow();
 
 			_stepInflow = new StepInflow(inflow.Properties);
+			Properties.Properties(Names.Inflow, inflow.Properties);
 
 			return this;
 		}
