@@ -143,13 +143,13 @@ namespace alnevan.galnelio.hub.definition.activity.flow
         }
 
         /// <summary>
-        /// Adds the internal collection to the properties rather than replacing a named child; a
+        /// Sets the internal collection as the named child, replacing any earlier one; a
         /// null argument throws here.
         /// </summary>
         public IterateItem Internal(IterateItemInternal internalSettings)
         {
             _internalSettings = internalSettings;
-            Properties.Add(internalSettings.Properties);
+            Properties.Properties(IterateItemInternal.Names.Internal, internalSettings.Properties);
             return this;
         }
 
