@@ -290,7 +290,7 @@ namespace alnevan.galnelio.hub.definition.chronicle
 	}
 
 	/// <summary>
-	/// Source backed by a query. The query wraps this source's own property node, not a child node.
+	/// Source backed by a query. The query wraps the child node named "Query" of this source.
 	/// </summary>
 	public class ChronicleEngineSourceQuery : ChronicleEngineSource
 	{
@@ -315,13 +315,13 @@ namespace alnevan.galnelio.hub.definition.chronicle
 		}
 
 		/// <summary>
-		/// Properties is passed directly to Query, so the query shares its node with this source.
+		/// The child node named "Query" is passed to Query, so the query keeps its own node.
 		/// </summary>
 		protected override void onPropertiesSet()
 		{
 			base.onPropertiesSet();
 
-			var query = Properties;
+			var query = Properties.Properties("Query");
 
 			if (query != null) _query = new query.Query(query);
 		}
