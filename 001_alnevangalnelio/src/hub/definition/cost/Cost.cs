@@ -114,8 +114,9 @@ namespace alnevan.galnelio.hub.definition.cost
 						var a = vm.SourceCondition();
 						var b = vm.TargetCondition();
 
-						return sc.Concat(a ?? Enumerable.Empty<condition.Condition>())
-							.Concat(b ?? Enumerable.Empty<condition.Condition>());
+						if (a != null) sc.Add(a);
+						if (b != null) sc.Add(b);
+						return sc;
 					});
 
 				var paths = new List<string>();
