@@ -25,10 +25,10 @@ namespace alnevan.galnelio.hub.definition.directive
         private DirectiveCollection _directives;
 
         /// <summary>
-        /// Passes Names.Variables to the base constructor.
+        /// Passes Names.Context to the base constructor.
         /// </summary>
         public ContextDirective()
-            : base(Names.Variables)
+            : base(Names.Context)
         {
         }
 
