@@ -159,12 +159,14 @@ namespace alnevan.galnelio.hub.definition.directive
         {
             base.onPropertiesSet();
 
-            // Only the condition is restored here; directives loaded from Properties are not
-            // wrapped, so Directives returns the empty list until Directive or Prepare creates a
-            // new node.
+            // The condition and the nested directives are restored from Properties here.
             PropertyCollection conditions = Properties.Properties(Names.ItemsCondition);
             if (conditions != null)
                 _itemsConditions = new ConditionCollection(conditions);
+
+            PropertyCollection directives = Properties.Properties(Names.Directives);
+            if (directives != null)
+                _directives = new DirectiveCollection(directives);
         }
 
         /// <summary>
