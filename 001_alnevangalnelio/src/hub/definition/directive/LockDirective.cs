@@ -59,7 +59,7 @@ namespace alnevan.galnelio.hub.definition.directive
         private DirectiveCollection _directives;
 
         public LockDirective()
-            : base(Names.LockDirective)
+            : base(Names.Lock)
         {
         }
 
