@@ -103,7 +103,7 @@ namespace alnevan.galnelio.hub.definition.directive
 
 		/// <summary>
 		/// Rebuilds the cached reference after the properties are replaced. When the key is absent
-		/// the old cached value is kept, not cleared.
+		/// the cached value is cleared.
 		/// </summary>
 		protected override void onPropertiesSet()
 		{
@@ -112,6 +112,8 @@ namespace alnevan.galnelio.hub.definition.directive
 			var jo = Properties.Properties("PartReference");
 			if (jo != null)
 				_partReference = new PartsReference(jo);
+			else
+				_partReference = null;
 		}
 
 		public StepToDirective() : base(Names.StepTo) { }
