@@ -218,10 +218,10 @@ namespace alnevan.galnelio.hub.definition.directive.connect
 
 
         /// <summary>
-        /// Uses the name "ConnectSourceEvent".
+        /// Uses the name "SourceEvent".
         /// </summary>
         public ConnectSourceEvent()
-            : base(Names.ConnectSourceEvent)
+            : base(Names.SourceEvent)
         {
         }
 
@@ -303,10 +303,10 @@ namespace alnevan.galnelio.hub.definition.directive.connect
         #endregion
 
         /// <summary>
-        /// Uses the name "ConnectTargetEvent".
+        /// Uses the name "TargetEvent".
         /// </summary>
         public ConnectTargetEvent()
-            : base(Names.ConnectTargetEvent)
+            : base(Names.TargetEvent)
         {
         }
 
