@@ -7,12 +7,12 @@ using alnevan.galnelio.resourcebuilder;
 namespace alnevan.galnelio.hub.definition.form
 {
     /// <summary>
-    /// Form action with no settings of its own. The name passed to the base class is "BidLeveling".
+    /// Form action with no settings of its own. The name passed to the base class is "BidAggregates".
     /// </summary>
     [Bindable(true)]
     public class BidAggregates : Form<BidAggregates>
     {
-        public BidAggregates() : base("BidLeveling")
+        public BidAggregates() : base("BidAggregates")
         {
         }
 
