@@ -200,11 +200,21 @@ namespace alnevan.galnelio.hub.definition.form {
 		}
 
 		/// <summary>
-		/// Reloads the files, commands, behaviors and part reference from newly set properties.
-		/// Open actions and operations are not reloaded here.
+		/// Reloads the files, open actions, operations, commands, behaviors and part reference from
+		/// newly set properties.
 		/// </summary>
 		protected override void onPropertiesSet() {
 			base.onPropertiesSet();
+			var openActions = Properties.Properties(Names.OpenActions);
+			if (openActions != null) {
+				_openActions = new ActionCollection(openActions);
+			}
+
+			var operations = Properties.Properties(Names.Operations);
+			if (operations != null) {
+				_operations = new OperationCollection(operations);
+			}
+
 			var files = Properties.Properties(Names.Files);
 			if (files != null) {
 				_formFiles = new FormFiles(files);
