@@ -4,11 +4,11 @@ using alnevan.galnelio.property;
 namespace alnevan.galnelio.hub.definition.logaction
 {
     /// <summary>
-    /// Its generic argument is FileDownload, so the inherited fluent setters return this cast to
-    /// FileDownload, which yields null here; only DefaultFileName returns this object.
+    /// Its generic argument is ReferencesDownload, so the inherited fluent setters return this
+    /// object, as DefaultFileName does.
     /// </summary>
     [Bindable(true)]
-    public class ReferencesDownload : LogAction<FileDownload>
+    public class ReferencesDownload : LogAction<ReferencesDownload>
     {
         [Bindable(true)]
         public string DefaultFileName()
