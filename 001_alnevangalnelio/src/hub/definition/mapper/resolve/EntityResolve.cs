@@ -93,6 +93,7 @@ namespace alnevan.galnelio.hub.definition.mapper.resolve
             if (_eachSourceCondition == null)
             {
                 _eachSourceCondition = new ConditionCollection(Names.EachSource);
+                Properties.Properties(Names.EachSource, _eachSourceCondition.Properties);
             }
             else
             {
