@@ -79,13 +79,13 @@ namespace alnevan.galnelio.hub.definition.mapper.resolve
         }
 
         /// <summary>
-        /// Picks the resolve type from the stored property name. SystemResolve is not listed, so a
-        /// stored "System" entry loads as null.
+        /// Picks the resolve type from the stored property name; an unlisted name loads as null.
         /// </summary>
         public static Resolve Create(PropertyCollection properties)
         {
             switch (properties.PropertyName)
             {
+                case SystemResolve.Names.System: return new SystemResolve(properties);
                 case "CommunityContact": return new CommunityContactResolve(properties);
                 case "File": return new FileResolve(properties);
                 case ReferenceResolve.Names.Reference: return new ReferenceResolve(properties);
