@@ -7,11 +7,10 @@ namespace alnevan.galnelio.hub.definition.variable.cost {
     [Bindable(true)]
     public class ActiveCostUnitNameVariableItem : CostVariableItem{
         /// <summary>
-        /// The cast targets ActiveCostUnitTotalVariableItem, which this class does not derive from,
-        /// so calling Name on it throws InvalidCastException at run time.
+        /// Sets the name and returns this item for chaining.
         /// </summary>
-        public new ActiveCostUnitTotalVariableItem Name(string name) {
-            return (ActiveCostUnitTotalVariableItem)base.Name(name);
+        public new ActiveCostUnitNameVariableItem Name(string name) {
+            return (ActiveCostUnitNameVariableItem)base.Name(name);
         }
 
         /// <summary>
