@@ -388,7 +388,8 @@ namespace alnevan.galnelio.hub.definition.visual {
         }
 
         /// <summary>
-        /// Requires a tax entry type setting, because the allows-manual-entry path is read from it.
+        /// Reads the allows-manual-entry path from the tax entry type setting. The path is null
+        /// when no setting exists.
         /// </summary>
         private Condition getManualTaxVisibleWhenCondition()
         {
@@ -398,7 +399,7 @@ namespace alnevan.galnelio.hub.definition.visual {
                 .Value(alnevan.galnelio.cost.feature.configuration.TaxEntryType.SeparateLineItem.ToString());
 
             var sealedCondition = new DataCondition()
-                .Path(this.DefaultTaxEntryType().DefaultTaxAllowsManualEntryPath())
+                .Path(TaxAllowManualEntryPath())
                 .ConditionType(DataConditionType.IsTrue);
 
             return new AllOfCondition(taxEntryTypeCondition, sealedCondition);
