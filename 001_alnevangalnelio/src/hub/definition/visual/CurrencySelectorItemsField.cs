@@ -5,11 +5,11 @@ using System.ComponentModel;
 namespace alnevan.galnelio.hub.definition.visual
 {
     /// <summary>
-    /// Item-list form of CurrencySelector. Its generic argument is CurrencyItemsField, so inherited
-    /// fluent members return that type and not this class.
+    /// Item-list form of CurrencySelector. Its generic argument is CurrencySelectorItemsField, so inherited
+    /// fluent members return this class.
     /// </summary>
     [Bindable(true)]
-    public class CurrencySelectorItemsField : ItemsField<CurrencyItemsField>
+    public class CurrencySelectorItemsField : ItemsField<CurrencySelectorItemsField>
     {
         public override string Type
         {
