@@ -85,12 +85,12 @@ public class Intake : Visual<Intake>, IBuild, IAddItemAction
   public Duplicates? Duplicates() => _duplicates;
 
   /// <summary>
-  /// Only the first call takes effect; once _duplicates is set, later values are ignored and
-  /// nothing is written to Properties.
+  /// Replaces the cached duplicates and writes their properties under Duplicates.
   /// </summary>
   public Intake Duplicates(Duplicates duplicates)
   {
-    if (_duplicates is null) _duplicates = duplicates;
+    _duplicates = duplicates;
+    Properties.Properties("Duplicates", duplicates?.Properties);
     return this;
   }
 
@@ -390,7 +390,7 @@ public class Intake : Visual<Intake>, IBuild, IAddItemAction
     }
     else
     {
-      // Duplicates is always non-null after loading, so a later Duplicates(...) call is ignored.
+      // Duplicates is always non-null after loading.
       _duplicates = new Duplicates();
     }
 
