@@ -179,6 +179,7 @@ namespace alnevan.galnelio.hub.definition.visual
             // Wraps the given settings in a new ReferencesVersioning rather than keeping the
             // caller's instance.
             _versioning = new ReferencesVersioning(versioning);
+            Properties.Properties(Names.Versioning, _versioning.Properties);
 
             return this;
         }
@@ -194,6 +195,7 @@ namespace alnevan.galnelio.hub.definition.visual
             // Wraps the given settings in a new ReferencesUpload rather than keeping the caller's
             // instance.
             _upload = new ReferencesUpload(upload);
+            Properties.Properties(Names.Upload, _upload.Properties);
 
             return this;
         }
