@@ -95,12 +95,12 @@ namespace alnevan.galnelio.hub.definition.visual
     }
 
     /// <summary>
-    /// This setter takes an int and stores it with Properties.Int, while the getter reads the same
-    /// key back as a bool.
+    /// This setter takes an int and stores it as a bool (non-zero is true), matching the getter,
+    /// which reads the same key back as a bool.
     /// </summary>
     public TextBlock IsMultipleCurrencyOnly(int isMultipleCurrencyOnly)
     {
-      Properties.Int(Names.IsMultipleCurrencyOnly, isMultipleCurrencyOnly);
+      Properties.Bool(Names.IsMultipleCurrencyOnly, isMultipleCurrencyOnly != 0);
       return this;
     }
 
