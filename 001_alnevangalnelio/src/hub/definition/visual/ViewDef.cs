@@ -444,9 +444,9 @@ namespace alnevan.galnelio.hub.definition.visual
     {
       if (_instructions == null)
       {
-        // Unlike the other create methods, this one builds the collection without a Properties.New
+        // Like the other create methods, this one builds the collection on a Properties.New
         // entry.
-        _instructions = new InstructionCollection();
+        _instructions = new InstructionCollection(Properties.New(Names.Instructions));
       }
     }
 
