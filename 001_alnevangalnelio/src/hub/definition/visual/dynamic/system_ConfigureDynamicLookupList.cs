@@ -95,7 +95,7 @@ public class system_ConfigureDynamicLookupList : Visual<system_ConfigureDynamicL
         return this;
     }
 
-    public system_ConfigureDynamicLookupList() : base("DynamicAttributes")
+    public system_ConfigureDynamicLookupList() : base("system_ConfigureDynamicLookupList")
     {
     }
 
