@@ -9,7 +9,7 @@ namespace alnevan.galnelio.hub.directive
     /// Copy instruction for a single entity data. The data is kept in the property list form that
     /// holds several entity datas.
     /// </summary>
-    public class CopyEntry : EntryOf<PersistEntry>
+    public class CopyEntry : EntryOf<CopyEntry>
     {
         private  static class Names
         {
