@@ -406,14 +406,14 @@ namespace alnevan.galnelio.hub.directive
                     }
                 }
 
-                if (string.IsNullOrEmpty(entityDataMetadata.EntityData.HubPath()))
+                if (string.IsNullOrEmpty(entityDataMetadata.EntityData?.HubPath()))
                 {
-                    string hubPath = entityDataMetadata.EntityData.HubPath();
+                    string hubPath = entityDataMetadata.EntityData?.HubPath();
                 }
 
                 if (!string.IsNullOrEmpty(_itemsIterate.ContextPath()))
                 {
-                    string hubPath = entityDataMetadata.EntityData.Entity(_itemsIterate.ContextPath()).HubPath();
+                    string hubPath = entityDataMetadata.EntityData?.Entity(_itemsIterate.ContextPath()).HubPath();
                 }
 
                 // An item with no entity data runs in partition 0.
