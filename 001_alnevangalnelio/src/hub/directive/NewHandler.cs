@@ -26,8 +26,8 @@ namespace alnevan.galnelio.hub.directive
 
         protected override void handle(IRuntimeDirectiveContext context)
         {
-            // Only the first context record is used; with no records it is null and the HubParent
-            // lookup below dereferences it.
+            // Only the first context record is used; with no records it is null and the
+            // current-partition fallback below dereferences it.
             var entityData = context.EntityDatas.FirstOrDefault();
 
             var newEntities = new System.Collections.Generic.List<EntityData>();
@@ -39,7 +39,7 @@ namespace alnevan.galnelio.hub.directive
                 }
 
                 EntityData en = context.DataProvider.GetDefaultEntityData(entity.EntityDef());
-                var parent = entityData.Entity("HubParent");
+                var parent = entityData?.Entity("HubParent");
 
                 long partitionId;
                 // InRoot set to true puts the record in partition 0 and ignores any path.
