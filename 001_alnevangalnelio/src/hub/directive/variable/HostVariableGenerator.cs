@@ -213,7 +213,7 @@ namespace alnevan.galnelio.hub.directive.variable
                     if (workBreakdownItem != null && (workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem")) != null)
                     {
 
-                        EntityData wbItem = null;
+                        EntityData wbItem = workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem");
 
                         if (wbItem != null)
                         {
@@ -325,7 +325,7 @@ namespace alnevan.galnelio.hub.directive.variable
                     var total = 0m;
                     if (workBreakdownItem != null && (workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem")) != null)
                     {
-                        EntityData wbItem = null;
+                        EntityData wbItem = workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem");
                         if (wbItem != null)
                         {
                             foreach (var unit in costItemTotalVar.CostUnits().Split(','))
