@@ -400,9 +400,9 @@ namespace alnevan.galnelio.hub.directive.variable
                     }
 
                     // A negative or too-large index yields "" rather than throwing. With "Last" on
-                    // an empty result, index is -1, and that is caught by the unguarded lower
-                    // bound only because Count() is 0.
-                    if (found && index < split1.Count()) 
+                    // an empty result, index is -1, and that is caught by the lower bound
+                    // check.
+                    if (found && index >= 0 && index < split1.Count()) 
                     {
                         splitValue = split1[index];
                     }
@@ -845,14 +845,14 @@ namespace alnevan.galnelio.hub.directive.variable
         /// </summary>
         private Partition resolvePartition(EntityData entityData, EntitiesVariable entitiesVariable)
         {
-            var partitionId = entityData.PartitionId();
+            var partitionId = entityData?.PartitionId() ?? 0;
             if(ThreadContext<HubInstance>.Current.IsEvent)
             {
                 partitionId = ThreadContext<HubInstance>.Current.EventPartitionId() ?? 0;
             }
             else
             {
-                var hubParentEntityData = entityData.Entity("HubParent");
+                var hubParentEntityData = entityData?.Entity("HubParent");
                 if(hubParentEntityData != null)
                 {
                     partitionId = hubParentEntityData.PartitionId();
