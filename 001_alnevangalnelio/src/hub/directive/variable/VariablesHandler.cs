@@ -37,7 +37,7 @@ using utility;
                 ExpressionParser.Parse(_variables.Path(), null);
                 // Only the first entity the path resolves to is kept; if the path matches nothing,
                 // the generators receive null.
-                entityData = entityData.ResolveEntities(_variables.Path()).FirstOrDefault();
+                entityData = entityData?.ResolveEntities(_variables.Path()).FirstOrDefault();
             }
 
             // Inline variables are created before the named set, so a set variable with the same
