@@ -562,7 +562,7 @@ namespace alnevan.galnelio.hub.entity
                     {
                         if(states[i] != EntityAttributeDataItemState.Removed)
                         {
-                            removedFilter.Add(states[i]);
+                            removedFilter.Add(EntityAttributeDataItemState.Existing);
                             entityFilter.Add(entityDatas[i]);
                         }
                     }
@@ -668,6 +668,8 @@ namespace alnevan.galnelio.hub.entity
 
             // Empty lists sort first. Non-empty lists are ordered by their smallest item Id, so
             // [5,9] comes before [7].
+            if (IsEmpty && o.IsEmpty)
+                return 0;
             if (IsEmpty && !o.IsEmpty)
                 return -1;
             if (!IsEmpty && o.IsEmpty)
