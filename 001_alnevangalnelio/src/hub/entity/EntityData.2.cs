@@ -77,18 +77,17 @@ namespace alnevan.galnelio.hub.entity
                 var segments = path.Split('.');
                 var lastSegment = segments[segments.Length - 1];
 
-                // Intermediate segments that are not found are skipped, and the walk stays on the
-                // last entity that was found. The replacement can therefore land on a shallower
-                // entity than the path names.
+                // If any intermediate segment is not found, nothing is replaced.
                 var container = entityData;
                 for (int i = 0; i < segments.Length - 1; i++)
                 {
                     var segment = segments[i];
                     var child = container?.Entity(segment);
-                    if (child != null)
+                    if (child == null)
                     {
-                        container = child;
+                        return;
                     }
+                    container = child;
                 }
 
                 // The last segment is the attribute whose entities are replaced.
