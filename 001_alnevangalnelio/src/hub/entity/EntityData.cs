@@ -227,6 +227,11 @@ namespace alnevan.galnelio.hub.entity
                 traversed.Add(this);
             }
 
+            if (maxDepth.HasValue && depth >= maxDepth.Value)
+            {
+                return paths;
+            }
+
             foreach (KeyValuePair<EntityAttributeData, string> kvp in _entityAttributeToName)
             {
                 string attributeName = kvp.Value;
@@ -274,7 +279,7 @@ namespace alnevan.galnelio.hub.entity
 
         public bool CheckIsModified(Func<string, string, bool> isModifiableAttribute)
         {
-            return HubPathModified || AccessLevelModified || _id == 0 || isModified(new HashSet<EntityData>() { this });
+            return HubPathModified || AccessLevelModified || _id == 0 || isModified(new HashSet<EntityData>() { this }, isModifiableAttribute);
         }
 
         public List<Tuple<string, AttributeData>> GetNameToAttributes()
@@ -3178,7 +3183,7 @@ namespace alnevan.galnelio.hub.entity
 
         /// <summary>
         /// Without an explicit state, the copy is Unchanged when this record's value under the
-        /// source name equals it, and Modified otherwise. A missing source attribute empties the
+        /// target name equals it, and Modified otherwise. A missing source attribute empties the
         /// target only when emptyIfNotFound is set.
         /// </summary>
         public void CopyAttribute(string toAttributeName, string fromAttributeName, EntityData from, bool emptyIfNotFound = false, AttributeState? newState = null)
@@ -3189,7 +3194,7 @@ namespace alnevan.galnelio.hub.entity
                 if (newState == null)
                 {
                     AttributeData current = null;
-                    if (tryGetAttribute(fromAttributeName, out current, false)
+                    if (tryGetAttribute(toAttributeName, out current, false)
                         && current.HasCurrentValue(attributeData))
                     {
                         newState = CommitData.AttributeState.Unchanged;
@@ -4188,7 +4193,7 @@ namespace alnevan.galnelio.hub.entity
                                 return false;
                             }
                         }
-                        else if (!partsFilled(parts, index + 1))
+                        else if (!child.partsFilled(parts, index + 1))
                         {
                             return false;
                         }
