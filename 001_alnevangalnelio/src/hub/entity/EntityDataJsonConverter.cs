@@ -288,10 +288,10 @@ namespace alnevan.galnelio.hub.entity
                 entityCache.Add(refId.Value, entity);
             }
 
-            // AccessLevel is not listed here, so after being read as a header it also falls into
-            // the switch below and is stored as an Integer attribute as well.
+            // Header keys read above are skipped here so they are not stored as attributes too.
             var ignoreElements = new HashSet<string>
             {
+                ElementNames.AccessLevel,
                 ElementNames.EntityDef,
                 ElementNames.PartitionId,
                 ElementNames.DomainKey,
@@ -331,7 +331,7 @@ namespace alnevan.galnelio.hub.entity
                     case JTokenType.Date:
                         // Json.NET may parse date strings as Date tokens. They are normalised to
                         // UTC here, so Date and Time values come back as DateTime in UTC.
-                        entity.DateTime(document2.Key, document2.Value.ToObject<DateTime?>()?.ToUniversalTime());
+                        entity.DateTime(document2.Key, document2.Value.ToObject<DateTime?>() is DateTime dt ? (dt.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(dt, DateTimeKind.Utc) : dt.ToUniversalTime()) : (DateTime?)null);
                         break;
 
                     case JTokenType.Float:
