@@ -15,7 +15,7 @@ namespace alnevan.galnelio.hub.entity
         /// <summary>
         /// Matches replacement tokens in the format of '{AttributeName}' or '[Attribute(AttributeName)]'
         /// </summary>
-        private const string TokenRegex = @"\{(?<a>.*?)\}|\[Attribute\((?<a>.*?)\)\]|";
+        private const string TokenRegex = @"\{(?<a>.*?)\}|\[Attribute\((?<a>.*?)\)\]";
 
         private AttributeFormatter _attributeFormatter;
         #endregion
@@ -95,9 +95,8 @@ namespace alnevan.galnelio.hub.entity
                 return text;
             }
 
-            // Empty matches from the last regex alternative insert AttributeToString of an empty
-            // name at every position, and they also add entries under empty keys in
-            // resolvedTokenValues.
+            // Each matched token is replaced by AttributeToString of the named attribute, and
+            // the value is also recorded in resolvedTokenValues.
             string retval = Regex.Replace(text, TokenRegex,
                 m =>
                 {
