@@ -310,7 +310,7 @@ namespace alnevan.galnelio.hub.entity.aspect
                     }
                     else if (unitValue == decimal.Zero && totalValue != decimal.Zero)
                     {
-                        entityData.Decimal(unitValueAttributeName, totalValue);
+                        entityData.Decimal(unitValueAttributeName, totalValue / quantity);
                     }
                     else if (totalValue != decimal.Zero && quantity != decimal.Zero)
                     {
