@@ -83,7 +83,7 @@ namespace alnevan.galnelio.hub.expression
                         isToken = true;
                     }
                 }
-                else if (expressionString[pos] == '}' && !escapedCharacters.Contains(pos))
+                else if (expressionString[pos] == '}' && !escapedCharacters.Contains(pos) && isToken)
                 {
                     //expect the token inside {} to be in like code:value
                     string token = expressionString.Substring(tokenStart, pos - tokenStart);
