@@ -3,7 +3,9 @@ using System.Globalization;
 using alnevan.galnelio.hub.condition;
 using alnevan.galnelio.hub.definition.variable;
 using alnevan.galnelio.hub.directive.variable;
+using alnevan.galnelio.entity;
 using alnevan.galnelio.hub.entity;
+using alnevan.galnelio.hub.formatter;
 using Xunit;
 
 namespace Program.Tests.galnelio_B
@@ -41,6 +43,19 @@ namespace Program.Tests.galnelio_B
             Assert.True(ConditionEvaluator.Evaluate(new DataCondition().Path("Lines.Qty").ConditionType(DataConditionType.EqualTo).Value("4"), record));
             Assert.True(ConditionEvaluator.Evaluate(new DataCondition().Path("Qty").ConditionType(DataConditionType.GreaterThan).Value("2"), record));
             Assert.False(ConditionEvaluator.Evaluate(new DataCondition().Path("Qty").ConditionType(DataConditionType.LessThan).Value("2"), record));
+        }
+
+        [Fact]
+        public void AListConditionWithoutATypeComparesForEquality()
+        {
+            var record = new EntityData();
+            record.Add("Lines", new EntityData().String("Code", "A").String("Kind", "x"));
+            record.Add("Lines", new EntityData().String("Code", "B").String("Kind", "y"));
+            var parameters = new Dictionary<string, string> { { "entity", "list" }, { "conditionpath", "Kind" }, { "conditionvalue", "x" } };
+
+            var text = new AttributeFormatter(true).AttributeToString(record, "Lines.Code", EntityAttributeDataType.Text, parameters);
+
+            Assert.Equal("A", text);
         }
     }
 }

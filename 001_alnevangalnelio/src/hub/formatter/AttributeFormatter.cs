@@ -298,9 +298,9 @@ namespace alnevan.galnelio.hub.formatter
             if (parameters != null && parameters.ContainsKey("conditionpath"))
             {
                 var conditionType = DataConditionType.EqualTo;
-                // A missing or unparsable condition type leaves the type at EqualTo, but a missing
-                // "conditiontype" key makes the indexer throw KeyNotFoundException.
-                Enum.TryParse(parameters["conditiontype"], out conditionType);
+                // A missing or unparsable condition type leaves the type at EqualTo.
+                if (parameters.ContainsKey("conditiontype"))
+                    Enum.TryParse(parameters["conditiontype"], out conditionType);
                 var dataCondition = new DataCondition().Path(parameters["conditionpath"]).ConditionType(conditionType);
                 if (parameters.ContainsKey("conditionvalue"))
                 {
@@ -315,7 +315,8 @@ namespace alnevan.galnelio.hub.formatter
             if (parameters != null && parameters.ContainsKey("andconditionpath"))
             {
                 var andConditionType = DataConditionType.EqualTo;
-                Enum.TryParse(parameters["andconditiontype"], out andConditionType);
+                if (parameters.ContainsKey("andconditiontype"))
+                    Enum.TryParse(parameters["andconditiontype"], out andConditionType);
                 var andCondition = new DataCondition().Path(parameters["andconditionpath"]).ConditionType(andConditionType);
                 if (parameters.ContainsKey("andconditionvalue"))
                 {
@@ -841,7 +842,7 @@ namespace alnevan.galnelio.hub.formatter
             // Only the first attribute of the first entity is shown. A null set throws, and a null
             // first attribute value yields an empty string.
             var entity = entitySet.FirstOrDefault();
-            var attributeValue = entity?.Attributes.FirstOrDefault()?.Value.ToString() ?? string.Empty;
+            var attributeValue = entity?.Attributes.FirstOrDefault()?.Value?.ToString() ?? string.Empty;
             return attributeValue;
         }
 
