@@ -15,8 +15,8 @@ namespace alnevan.galnelio.hub.logevent
         {
             // The hub path is omitted when it is null. Event() being null still formats as an
             // empty string, because ToString on a null string reference would throw but here the
-            // concatenation uses the already-returned value.
-            return this.HubPath()?.ToString() + "-" + this.Event().ToString();
+            // concatenation uses the returned value directly and treats null as empty.
+            return this.HubPath()?.ToString() + "-" + this.Event();
         }
         private static class Names
         {
