@@ -5,6 +5,7 @@ using alnevan.galnelio.hub.definition.mapping;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.threading;
 using System;
+using System.Globalization;
 
 namespace alnevan.galnelio.hub.mapping
 {
@@ -68,10 +69,11 @@ namespace alnevan.galnelio.hub.mapping
                                         // empty integer source writes 0m.
                                         return Convert.ToDecimal(fromEntity.IntegerOrDefault(name, 0));
                                     case EntityAttributeDataType.Text:
-                                    // Text and any unlisted type share this branch;
-                                    // Convert.ToDecimal parses with the current culture and throws
-                                    // FormatException on non-numeric text, so "12.5" can fail
-                                    // under a comma-decimal culture.
+                                    // Text is parsed with the invariant culture; Convert.ToDecimal
+                                    // throws FormatException on non-numeric text.
+                                        return Convert.ToDecimal(fromEntity.String(name), CultureInfo.InvariantCulture);
+                                    // Any unlisted type (Currency, Percentage) reads back the text
+                                    // String() wrote in the current culture.
                                     default:
                                         return Convert.ToDecimal(fromEntity.String(name));
                                 }
@@ -90,6 +92,7 @@ namespace alnevan.galnelio.hub.mapping
                                     case EntityAttributeDataType.Integer:
                                         return Convert.ToDecimal(fromEntity.IntegerOrDefault(name, 0));
                                     case EntityAttributeDataType.Text:
+                                        return Convert.ToDecimal(fromEntity.String(name), CultureInfo.InvariantCulture);
                                     default:
                                         return Convert.ToDecimal(fromEntity.String(name));
                                 }
