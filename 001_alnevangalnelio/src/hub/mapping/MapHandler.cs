@@ -43,6 +43,7 @@ namespace alnevan.galnelio.hub.mapping
       EntityData fromData;
       EntityData toData;
 
+      _entitiesToRecalculate = null;
       resolveData(context, out fromData, out toData);
 
       var fromPath = _mapDirective.FromPath();
@@ -53,7 +54,7 @@ namespace alnevan.galnelio.hub.mapping
 
       if (String.IsNullOrEmpty(fromPath)) {
         fromDatas.Add(fromData);
-      } else {
+      } else if (fromData != null) {
         fromData.Resolve(fromPath, (entities) => {
           foreach (var entityData in entities) {
             fromDatas.Add(entityData);
