@@ -695,6 +695,7 @@ namespace alnevan.galnelio.hub.mapping
 
                 // HubMap the entities to ensure its retained
                 entitiesMapped.Add(mappedEntity);
+                matchedEntities.Add(mappedEntity);
 
                 //If Local mapping defined under mapping tag then ReInvoke the Deep Copy operation to map all the sub items 
                 //to new mapping defined at mapping level
