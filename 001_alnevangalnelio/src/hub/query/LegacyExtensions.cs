@@ -112,7 +112,7 @@ namespace alnevan.galnelio.hub.query
             {
                 // A dotted plain attribute only needs its owning entity: "Customer.Name" adds
                 // "Customer". A plain attribute with no dot adds nothing.
-                String entityPath = attributeName.Substring(0, attributeName.LastIndexOf("."));
+                String entityPath = path.Substring(0, path.LastIndexOf("."));
                 explicits.Add(entityPath);
             }
         }
