@@ -48,7 +48,7 @@ namespace alnevan.galnelio.hub.query.sort
             get => Properties.EnumOrDefault(Names.DataType, EntityAttributeDataType.Default);
             // Third argument is the value the property helper is given alongside the data type;
             // the getter still treats a missing value as Default.
-            set => Properties.Enum(Names.DataType, value, EntityAttributeDataType.OscSlotPosting);
+            set => Properties.Enum(Names.DataType, value, EntityAttributeDataType.Default);
         }
 
         public Sort() : base(Sort.Names.Sort)
