@@ -50,9 +50,8 @@ namespace alnevan.galnelio.hub.query.sort
                     var leftDisplayValue = _attributeFormatter.AttributeToString(left, sort.Path(), true);
                     var rightDisplayValue = _attributeFormatter.AttributeToString(right, sort.Path(), true);
 
-                    // A null left display value yields 0 (equal), while a null right value is
-                    // treated as an empty string.
-                    value = leftDisplayValue?.CompareTo(rightDisplayValue ?? string.Empty) ?? 0;
+                    // A null display value on either side is treated as an empty string.
+                    value = (leftDisplayValue ?? string.Empty).CompareTo(rightDisplayValue ?? string.Empty);
                 }
                 else
 				{
