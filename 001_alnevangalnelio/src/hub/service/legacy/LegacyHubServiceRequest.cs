@@ -73,14 +73,14 @@ namespace alnevan.galnelio.hub.service.legacy
 
                     // A failed post still produces a result, carrying the exception message as an
                     // error instead of throwing.
-                    if (t.Exception == null)
+                    if (t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
                     {
                         result2 = new LegacyServiceCall<T>(t.Result);
                     }
                     else
                     {
                         result2 = new LegacyServiceCall<T>();
-                        result2.AddError(new ErrorMessage(t.Exception.Message));
+                        result2.AddError(new ErrorMessage(t.Exception != null ? t.Exception.Message : "Request was cancelled"));
                     }
                     result2.ControllerState = _controllerState;
 
