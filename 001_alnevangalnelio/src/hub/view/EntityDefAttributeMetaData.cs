@@ -81,11 +81,11 @@ namespace alnevan.galnelio.hub.view
 		}
 
 		/// <summary>
-		/// BooleanType.False stores true, and any other value stores false.
+		/// Only BooleanType.True stores true, and every other value stores false.
 		/// </summary>
 		public EntityDefAttributeMetaData IsNonPersisted(BooleanType value)
 		{
-			if (value == BooleanType.False)
+			if (value == BooleanType.True)
 			{
 				Properties.Bool("IsNonPersisted", true, false);
 			}
