@@ -71,9 +71,6 @@ namespace alnevan.galnelio.image
 		/// </summary>
 		public static string CreateImageUrl(ImageFileRequest imageRequest)
 		{
-			// Throws if SessionToken is null, before any check on the resource URI.
-			string reformatedSessionToken = Uri.EscapeDataString(imageRequest.SessionToken);
-
 			//Get data from the resource uri, parse it, convert to url form, put it in the
 			// query string
 			int indexOfAppResourceToken = imageRequest.ImageResourceUri.IndexOf(_appResourceToken);
@@ -89,20 +86,17 @@ namespace alnevan.galnelio.image
                     var imageName = ObjectNameHelper.GetObjectNameFromRefValue(imageParameters["name"]);
                                         
 
-                    var domainKeyString = replaceSpecialURLCharacters(imageRequest.DomainKey);
-                                        
-
                     var imageRequestLocal = new ImageFileRequest
                     {
                       AppName = appName,
                       ImageName = imageName,
-                      DomainKey = domainKeyString,
-                      SessionToken = reformatedSessionToken,
+                      DomainKey = imageRequest.DomainKey,
+                      SessionToken = imageRequest.SessionToken,
                       DomainShareId = imageRequest.DomainShareId
                     };
 
                     //Serialize the data for the query string
-                    string imageRequestString = imageRequest.ToString();
+                    string imageRequestString = imageRequestLocal.ToString();
                                         
 					var DomainServiceUri = DomainResourceServiceFactory.ResolveDomainResourceUrl(_imageFileUriFormat
 						.Replace("{resourceUri}", imageRequest.DomainServiceUri)
@@ -115,21 +109,5 @@ namespace alnevan.galnelio.image
 
 			return null;
 		}
-
-        /// <summary>
-        /// Only '+' is encoded, to "%2B". Throws if the value is null.
-        /// </summary>
-        private static string replaceSpecialURLCharacters(string value)
-        {
-            
-
-            if (value.Contains("+"))
-            {
-                value = value.Replace("+", "%2B");
-            }
-          
-            return value;
-        }
-
     }
 }
