@@ -373,7 +373,7 @@ namespace alnevan.galnelio.utility
         public static double GetElementValueDouble(this XElement element)
         {
             double retVal;
-            double.TryParse(element.Value, out retVal);
+            double.TryParse(element.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out retVal);
             return retVal;
         }
         public static long? TryGetElementLong(this XElement element, XName elementName)
