@@ -21,8 +21,8 @@ namespace alnevan.galnelio.cost.feature.configuration
 
 
         /// <summary>
-        /// Both constructors write the fixed attribute name and default path, so any stored values
-        /// for those keys are overwritten on every load.
+        /// Both constructors write the fixed attribute name; the loading one sets the default path
+        /// only when no stored value exists.
         /// </summary>
         public CostUnitEntryTypeSetting() : base(Names.CostUnit)
         {
@@ -34,7 +34,7 @@ namespace alnevan.galnelio.cost.feature.configuration
                 : base(properties)
         {
             AttributeName(Names.AttributeName);
-            DefaultAllowItemCostUnitEntryPath(Names.DefaultAllowItemCostUnitEntryPath);
+            if (null == DefaultAllowItemCostUnitEntryPath()) DefaultAllowItemCostUnitEntryPath(Names.DefaultAllowItemCostUnitEntryPath);
         }
 
         [Bindable(true)]
