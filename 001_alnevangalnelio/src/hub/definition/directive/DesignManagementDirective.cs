@@ -12,12 +12,12 @@ namespace alnevan.galnelio.hub.definition.directive
     {
         private static class Names
         {
-            public const string DesignManagementDirective = "DesignManagementDirective";
+            public const string DesignManagement = "DesignManagement";
             public const string Command = "Command";
         }
 
         public DesignManagementDirective()
-            : base(Names.DesignManagementDirective)
+            : base(Names.DesignManagement)
         {
         }
 
