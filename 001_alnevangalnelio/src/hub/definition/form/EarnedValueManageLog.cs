@@ -8,12 +8,12 @@ namespace alnevan.galnelio.hub.definition.form
 {
     /// <summary>
     /// Form action with no settings of its own. The name passed to the base class is
-    /// "CashflowManageLog".
+    /// "EarnedValueManageLog".
     /// </summary>
     [Bindable(true)]
     public class EarnedValueManageLog : Form<EarnedValueManageLog>
     {
-        public EarnedValueManageLog() : base("CashflowManageLog")
+        public EarnedValueManageLog() : base("EarnedValueManageLog")
         {
         }
 
