@@ -32,11 +32,11 @@ namespace alnevan.galnelio.hub.definition.visual
     }
 
     /// <summary>
-    /// As in TextBlock, the value is written as an int but read back as a bool.
+    /// As in TextBlock, the int is stored as a bool (non-zero is true), matching the getter.
     /// </summary>
     public TextBlockItemsField IsMultipleCurrencyOnly(int isMultipleCurrencyOnly)
     {
-      Properties.Int(Names.IsMultipleCurrencyOnly, isMultipleCurrencyOnly);
+      Properties.Bool(Names.IsMultipleCurrencyOnly, isMultipleCurrencyOnly != 0);
       return this;
     }
 
