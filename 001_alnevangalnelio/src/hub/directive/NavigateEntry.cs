@@ -3,10 +3,9 @@ using alnevan.galnelio.property;
 namespace alnevan.galnelio.hub.directive
 {
     /// <summary>
-    /// The base type argument is MessageEventEntry, not NavigateEntry, so inherited chaining
-    /// members return that type.
+    /// The base type argument is NavigateEntry, so inherited chaining members return this class.
     /// </summary>
-    public class NavigateEntry : EntryOf<MessageEventEntry>
+    public class NavigateEntry : EntryOf<NavigateEntry>
     {
         public static class Names
         {
