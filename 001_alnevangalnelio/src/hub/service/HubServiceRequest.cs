@@ -65,7 +65,7 @@ namespace alnevan.galnelio.hub.service
                 {
                     ServiceCall<T> serviceCall;
                     var executionTime = (long)DateTime.UtcNow.Subtract(start).TotalMilliseconds;
-                    if (t.Exception == null)
+                    if (t.Status == TaskStatus.RanToCompletion)
                     {
                         HubServicePackReaderEventSink packReaderEventSink = new HubServicePackReaderEventSink(packWriterEventSink.GetEntityMap());
                         serviceCall = new ServiceCall<T>(t.Result, packReaderEventSink);
@@ -74,7 +74,7 @@ namespace alnevan.galnelio.hub.service
                     {
                         // Task failures arrive wrapped in an AggregateException; the inner message
                         // is reported when there is one.
-                        var ex = t.Exception.InnerException == null ? t.Exception : t.Exception.InnerException;
+                        var ex = t.Exception == null ? new TaskCanceledException(t) : t.Exception.InnerException ?? t.Exception;
                         serviceCall = new ServiceCall<T>();
                         serviceCall.AddError(new ErrorMessage(ex.Message));
                     }
