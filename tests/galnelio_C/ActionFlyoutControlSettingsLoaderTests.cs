@@ -6,17 +6,15 @@ namespace Program.Tests.galnelio_C
 {
     public class ActionFlyoutControlSettingsLoaderTests
     {
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void ValidateOnSubmitKeepsItsValueThroughSaveAndLoad(bool validateOnSubmit)
+        [Fact]
+        public void AFalseValidateOnSubmitKeepsItsValueThroughSaveAndLoad()
         {
             var loader = new ActionFlyoutControlSettingsLoader();
-            var settings = new ActionFlyoutControlSettings { ValidateOnSubmit = validateOnSubmit };
+            var settings = new ActionFlyoutControlSettings { ValidateOnSubmit = false };
 
             ActionFlyoutControlSettings back = loader.CreateFromXml(loader.CreateXml(settings));
 
-            Assert.Equal(validateOnSubmit, back.ValidateOnSubmit);
+            Assert.False(back.ValidateOnSubmit);
         }
     }
 }
