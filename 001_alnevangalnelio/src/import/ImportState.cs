@@ -136,9 +136,8 @@ namespace alnevan.galnelio.import
         /// <param name="state"></param>
         public ImportState(ImportState state)
         {
-            // The copy leaves ErrorMessages, ErrorCells, ItemsDeleted, MergedFileLink and BatchId
-            // at what the base constructor gives them: a new empty ErrorMessages list and defaults
-            // for the rest.
+            // The copy takes every stored value from the given state; the lists are new lists
+            // holding the same entries.
             ProgressDisplayMessage = state.ProgressDisplayMessage;
             ImportStatus = state.ImportStatus;
             DiagnosticErrorMessage = state.DiagnosticErrorMessage;
@@ -149,6 +148,11 @@ namespace alnevan.galnelio.import
             NotUpdatedNoChange = state.NotUpdatedNoChange;
             Total = state.Total;
             PassedValidation = state.PassedValidation;
+            ItemsDeleted = state.ItemsDeleted;
+            MergedFileLink = state.MergedFileLink;
+            BatchId = state.BatchId;
+            ErrorMessages = state.ErrorMessages == null ? null : new List<string>(state.ErrorMessages);
+            ErrorCells = state.ErrorCells == null ? null : new List<string>(state.ErrorCells);
         }
     }
 }
