@@ -110,7 +110,7 @@ namespace alnevan.galnelio.inflow
                     {
                         WorkingSetInfoByEntityData.Remove(removalEntry.Key);
                     }
-                    WorkingSetInfoByEntityData.Add(entityData, entry);
+                    WorkingSetInfoByEntityData[entityData] = entry;
                 }
             }
             
