@@ -47,7 +47,7 @@ namespace alnevan.galnelio.kpi.account.internals.start
 
         public IEnumerable<StartupApp> StartupApps()
         {
-            return _startupApps;
+            return _startupApps ?? Enumerable.Empty<StartupApp>();
         }
 
         public StartDomainInfo StartupApp(StartupApp startupApp)
