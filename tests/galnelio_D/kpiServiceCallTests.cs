@@ -130,6 +130,16 @@ namespace Program.Tests.galnelio_D
         }
 
         [Fact]
+        public async Task FavoritesListedWithoutWeatherAskForFalse()
+        {
+            _reply = "[]";
+
+            await new kpiAccountClient(_context).Projects().Favorites().List(false);
+
+            Assert.Equal("/v1/account/projects/favorites/list?includeWeather=false", Assert.Single(_requests).PathAndQuery);
+        }
+
+        [Fact]
         public async Task AFileIsPostedAsBytesToARouteWithItsValuesEncoded()
         {
             _reply = "";

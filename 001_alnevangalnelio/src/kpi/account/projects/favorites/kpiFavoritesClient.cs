@@ -19,14 +19,12 @@ namespace alnevan.galnelio.kpi.account.projects.favorites
         }
 
         /// <summary>
-        /// The includeWeather segment is only set when true; when false it is left unset and the
-        /// route default is used.
+        /// The includeWeather segment is always set, so false is sent as false.
         /// </summary>
         public async Task<PartitionInfoCollection> List(bool includeWeather)
         {
             var route = CreateDefaultRoute("v1/account/projects/favorites/list/{includeWeather=includeWeather}");
-            if (includeWeather) 
-                route.AddRouteValue("includeWeather", includeWeather);
+            route.AddRouteValue("includeWeather", includeWeather);
             return await CreateServiceCall(route).Get<PartitionInfoCollection>();
         }
 
