@@ -27,4 +27,9 @@ public class ClientInfo : IEquatable<ClientInfo>
 
         return false;
     }
+
+    public override int GetHashCode()
+    {
+        return Name?.GetHashCode() ?? 0;
+    }
 }
