@@ -112,17 +112,27 @@ namespace alnevan.galnelio.kpi.domain.apps.activities
         //from the other entity references and need to be resolved and put back later
         public void ResolvePendingExtendedAttributes()
         {
-            // Doubles as the visited set, so an entity reachable twice or through a cycle is
-            // pushed only once. Contains is a linear scan, so large trees cost quadratic time.
-            var entitiesAlreadyDone = new Stack<runEntity>();
+            // The visited set ensures an entity reachable twice or through a cycle is expanded
+            // only once. The post-order list records each entity after all its children.
+            var entitiesVisited = new HashSet<runEntity>();
+            var entitiesPostOrder = new List<runEntity>();
             var entitiesTodo = new Stack<runEntity>();
             entitiesTodo.Push(this);
             
             //go over entity in depth first order, and then collect the ones with pending extended attributes
             while (entitiesTodo.Count > 0)
             {
-                var thisEntity = entitiesTodo.Pop();
-                entitiesAlreadyDone.Push(thisEntity);
+                var thisEntity = entitiesTodo.Peek();
+                if (!entitiesVisited.Add(thisEntity))
+                {
+                    // all children of this entity have been handled
+                    entitiesTodo.Pop();
+                    if (!entitiesPostOrder.Contains(thisEntity))
+                    {
+                        entitiesPostOrder.Add(thisEntity);
+                    }
+                    continue;
+                }
 
                 // Every entity reached here must have been built in extended mode, because a null
                 // pendingExtendedAttributes throws.
@@ -132,7 +142,7 @@ namespace alnevan.galnelio.kpi.domain.apps.activities
                     {
                         foreach (var attributeEntity in attribute.entities)
                         {
-                            if (!entitiesAlreadyDone.Contains(attributeEntity))
+                            if (!entitiesVisited.Contains(attributeEntity))
                             {
                                 entitiesTodo.Push(attributeEntity);
                             }
@@ -141,10 +151,12 @@ namespace alnevan.galnelio.kpi.domain.apps.activities
                 }
             }
 
+            var entitiesAlreadyDone = new Stack<runEntity>(Enumerable.Reverse(entitiesPostOrder));
+
             // move pending extended attributes to the dictionary
             while (entitiesAlreadyDone.Count > 0)
             {
-                // Popping reverses discovery order, so children are serialized into JTokens before
+                // Popping follows post-order, so children are serialized into JTokens before
                 // their parents. That way a parent's snapshot already holds its children's
                 // resolved attributes.
                 var thisEntity = entitiesAlreadyDone.Pop();
