@@ -33,7 +33,7 @@ namespace alnevan.galnelio.kpi.domain.apps.requests
         {
             // The template carries hubDef and documentRequest placeholders that no value is added
             // for here; only name, companyId, contactId, instructions and allowupdates are set.
-            kpiRoute route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/requests/{name=name}/{hubDef=hubDef}/{documentRequest=documentRequest/{companyId=companyId}/{contactId=contactId}/{instructions=instructions}/{allowupdates=allowupdates}");
+            kpiRoute route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/requests/{name=name}/{hubDef=hubDef}/{documentRequest=documentRequest}/{companyId=companyId}/{contactId=contactId}/{instructions=instructions}/{allowupdates=allowupdates}");
             route.AddRouteValue("name", name);
             route.AddRouteValue("companyId", companyId);
             route.AddRouteValue("contactId", contactId);
