@@ -8,6 +8,7 @@ using alnevan.galnelio.kpi;
 using alnevan.galnelio.kpi.account;
 using alnevan.galnelio.kpi.account.projects;
 using alnevan.galnelio.kpi.domain;
+using alnevan.galnelio.kpi.domain.navigation;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -171,6 +172,17 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("12", request.Headers[kpiEndpoint.HeaderNames.DomainPartitionId]);
             Assert.Equal("3", request.Headers[kpiEndpoint.HeaderNames.PartitionId]);
             Assert.False(request.Headers.ContainsKey(kpiEndpoint.HeaderNames.AppName));
+        }
+
+        [Fact]
+        public async Task AnonymousLinksAskedNotToCombineAreNotCombined()
+        {
+            _reply = "[]";
+            _context.DomainKey = "acme";
+
+            await new kpiNavigationClient(new kpiDomainClient(_context)).CreateAnonymousLinks(new long[] { 1, 2 }, false);
+
+            Assert.Equal("/host/domains/acme/navigation/createAnonymousLinks?entityIds=1%2C2&combine=false", Assert.Single(_requests).PathAndQuery);
         }
     }
 }

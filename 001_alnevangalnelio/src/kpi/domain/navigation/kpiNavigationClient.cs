@@ -24,9 +24,8 @@ namespace alnevan.galnelio.kpi.domain.navigation
 
             string entityIdStr = string.Join(",", entityIds.Select(x => $"{x}"));
             routeHandler.AddRouteValue("entityIds", entityIdStr);
-            // The combine argument is ignored; one id gives false, two or more give true. Count()
-            // enumerates the sequence a second time.
-            if (entityIds.Count() == 1)
+            // The combine argument sets the route value: false gives "false", true gives "true".
+            if (!combine)
                 routeHandler.AddRouteValue("combine", "false");
             else
                 routeHandler.AddRouteValue("combine", "true");
