@@ -30,11 +30,11 @@ namespace alnevan.galnelio.kpi.domain.projects
 
 		public ProjectOpenInfo PartitionItems(PartitionItemCollection partitionItems)
 		{
-			// A null collection clears AppGroupInfo, and the code still goes on to build XML from
-			// null.
+			// A null collection clears the stored partition items.
 			if(partitionItems == null)
 			{
-				Properties.String("AppGroupInfo", "");
+				Properties.String("PartitionItems", "");
+				return this;
 			}
 
 			string partitionItemsXml = 
