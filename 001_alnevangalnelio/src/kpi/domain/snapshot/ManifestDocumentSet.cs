@@ -81,9 +81,9 @@ namespace alnevan.galnelio.kpi.domain.snapshot
             writer.WriteStartArray();
             foreach (var d in Documents)
             {
-                // Each element goes through Document.Serialize, which writes only properties and
-                // opens no object of its own.
-                d.Serialize(writer);
+                // Each element goes through Document.SerializeAsync, as in StartSerializeAsync, which
+                // writes its own object.
+                d.SerializeAsync(writer).GetAwaiter().GetResult();
             }
             writer.WriteEndArray();
         }
