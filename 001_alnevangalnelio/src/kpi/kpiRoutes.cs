@@ -745,7 +745,7 @@ namespace alnevan.galnelio.kpi
 
                     public static class Document
                     {
-                        public const string Create = "v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/requests/{name=name}/{hubDef=hubDef}/{documentRequest=documentRequest/{companyId=companyId}/{contactId=contactId}/{instructions=instructions}/{allowupdates=allowupdates}";
+                        public const string Create = "v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/requests/{name=name}/{hubDef=hubDef}/{documentRequest=documentRequest}/{companyId=companyId}/{contactId=contactId}/{instructions=instructions}/{allowupdates=allowupdates}";
                         public const string List = "v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/requests/lists";
                         public const string RequestTypes = "v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/request/types";
                         public const string Update = "v1/domains/{domainKey}/projects/{projectId}/apps/{appName}/requests/update/{id=id}";
