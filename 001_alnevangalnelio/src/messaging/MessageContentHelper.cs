@@ -62,9 +62,9 @@ namespace alnevan.galnelio.messaging
 		public static string GetMessageHead(string content)
 		{
 			string returnHead = string.Empty;
-			if (content.Contains(HeadOpenTagStart))
+			var match = Regex.Match(content, "<head\\b[^>]*>");
+			if (match.Success)
 			{
-				var match = HeadTagStartRegex.Match(content);
 				var contentStart = match.Index + match.Length;
 				var contentEnd = content.IndexOf(HeadTagEnd, contentStart);
 				returnHead = content.Substring(contentStart, contentEnd - contentStart);
