@@ -80,6 +80,10 @@ namespace alnevan.galnelio.messaging
 					processDataResult(dataResult, dataResultHandler);
 				}));
 			}
+			else
+			{
+				processDataResult(dataResult, dataResultHandler);
+			}
 		}
 
 		/// <summary>
