@@ -351,17 +351,14 @@ namespace alnevan.galnelio.net
         }
 
         /// <summary>
-        /// Disposes every cached client; requests still in flight on them can fail. The flags in
+        /// Drops every cached client without disposing it, as disposing would also dispose a
+        /// handler given to the constructor and shared by other clients. The flags in
         /// _resetNeeded are left as they are.
         /// </summary>
         public static void ResetHttpClient()
         {
             lock (_httpClientSync)
             {
-                foreach (var kv in _httpClients)
-                {
-                    kv.Value.Dispose();
-                }
                 _httpClients.Clear();
             }
         }
@@ -378,14 +375,14 @@ namespace alnevan.galnelio.net
             }
 
             HttpClient httpClient = null;
-            if (!_httpClients.TryGetValue(sessionToken, out httpClient))
+            if (!_httpClients.TryGetValue(sessionToken, out httpClient) || _resetNeeded.ContainsKey(sessionToken))
             {
                 lock (_httpClientSync)
                 {
                     // Besides a missing client, a session flagged after a failure also gets a new
                     // client.
                     if (!_httpClients.TryGetValue(sessionToken, out httpClient)
-                        || _resetNeeded[sessionToken])
+                        || (_resetNeeded.ContainsKey(sessionToken) && _resetNeeded[sessionToken]))
                     {
                         if(_resetNeeded.ContainsKey(sessionToken)) { 
                             _resetNeeded.Remove(sessionToken);
@@ -420,6 +417,7 @@ namespace alnevan.galnelio.net
 
                         // Add custom header to allow mobile browsing proxies to keep the connection alive
                         httpClient.DefaultRequestHeaders.Add("Connection", "Keep-Alive");
+                        _httpClients[sessionToken] = httpClient;
                     }
                 }
             }
