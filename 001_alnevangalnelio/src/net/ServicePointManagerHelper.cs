@@ -79,8 +79,10 @@ namespace alnevan.galnelio.net
         static bool validateCertificate(string host, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
             // A platform host passes when any certificate in the chain, or the server certificate
-            // itself, has a pinned public key. In that case system policy errors are not checked.
-            if (host?.IndexOf(".alnevan.example", StringComparison.OrdinalIgnoreCase) >= 0)
+            // itself, has a pinned public key. System policy errors and chain status must be clean as well.
+            if (host?.IndexOf(".alnevan.example", StringComparison.OrdinalIgnoreCase) >= 0
+                && sslPolicyErrors == SslPolicyErrors.None && chain != null
+                && chain.ChainStatus.All(statusFlags => statusFlags.Status == X509ChainStatusFlags.NoError))
             {
                 if (chain?.ChainElements != null)
                 {
