@@ -10,12 +10,11 @@ namespace alnevan.galnelio.partition
         public static char[] InvalidChars = new char[] { '\\', '/', ':', '?', '*', '<', '>', '|', '"' };
 
         /// <summary>
-        /// Returns true when no invalid character is found, which is the opposite of what the name
-        /// says. A null name throws.
+        /// Returns true when an invalid character is found. A null name throws.
         /// </summary>
         public static bool ContainsInvalidChars(string partitionName)
         {
-            return partitionName.IndexOfAny(InvalidChars) == -1;
+            return partitionName.IndexOfAny(InvalidChars) != -1;
         }
 
         /// <summary>
