@@ -186,7 +186,7 @@ namespace alnevan.galnelio.path
             
             // The return value is the unshortened target path. It is the key to pass to
             // ResolvePath.
-            return hasFileName ? Path.Combine(targetPath, fileName) : targetPath;
+            return hasFileName ? Path.Combine(targetPath, _sanitizer.Sanitize(parts[parts.Count - 1].Original) + fileExt) : targetPath;
         }
 
         private static string ensurePathBase(string localPath)
