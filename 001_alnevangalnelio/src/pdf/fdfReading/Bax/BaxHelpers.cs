@@ -2,6 +2,7 @@ using alnevan.galnelio.pdf.fdfReading.PdfCos;
 using alnevan.galnelio.pdf.xelement;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -222,9 +223,9 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                     return item.IntValue.ToString();
 
                 case PdfReal item:
-                    // "N3" uses the current culture and group separators, so 1234.5 becomes
-                    // "1,234.500" under en-US.
-                    return item.RealValue.ToString("N3");
+                    // "F3" with the invariant culture has no group separators, so 1234.5 becomes
+                    // "1234.500" under any culture.
+                    return item.RealValue.ToString("F3", CultureInfo.InvariantCulture);
 
                 case PdfName item:
                     var name = item.NameValue;
