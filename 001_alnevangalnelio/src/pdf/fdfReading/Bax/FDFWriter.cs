@@ -119,7 +119,7 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                     scanDictionary(dict, referencesFound);
                     if (referencesFound.Any())
                     {
-                        referencesFound.ForEach(reference =>
+                        referencesFound.OrderByDescending(r => r.Length).ToList().ForEach(reference =>
                             {
                                 // Swaps each pointer name for an indirect reference. If resource
                                 // "7" was given object 12, "/BBObjPtr_7" becomes " 12 0 R".
@@ -132,6 +132,7 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                 {
                     // Drops the final two characters, taken to be the closing ">>", so /Rotate and
                     // /Page can be added before closing again.
+                    rawData = new StringBuilder(rawData.ToString().TrimEnd());
                     rawData.Remove(rawData.Length - 2, 2);
                     // The page attribute is zero-based and used as is; the annotation's own Page
                     // is one-based. Page 3 therefore gives /Page 2 and _pageRotations[2].
@@ -144,6 +145,10 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                     {
                         rawData.Append(string.Format("/Rotate {0}", _pageRotations[booang.Page - 1]));
                         rawData.Append(string.Format("/Page {0}>>", booang.Page - 1));
+                    }
+                    else
+                    {
+                        rawData.Append(">>");
                     }
 
                 }
@@ -277,7 +282,7 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                             _pendingResourceToAdd.Enqueue(objectId);
 
                         }
-                        references.Add(objectId);
+                        if (_reader.Resources.ContainsKey(objectId)) references.Add(objectId);
                     }
                     break;
                 case PdfDictionary item:
