@@ -66,6 +66,18 @@ namespace Program.Tests.galnelio_D
             Assert.Contains("%%EOF", error.Message);
         }
 
+        [Fact]
+        public void AFileWhoseLinesEndInCarriageReturnsIsRead()
+        {
+            using var document = open(
+                "%FDF-1.2\r%\u00e2\u00e3\u00cf\u00d3\r" +
+                "1 0 obj\r<</FDF<</Annots[2 0 R]>>/Type/Catalog>>\rendobj\r" +
+                "2 0 obj\r<</Type/Annot/Subtype/Square/Page 0/Rect[10 20 110 80]>>\rendobj\r" +
+                "trailer\r<</Root 1 0 R>>\r%%EOF\r");
+
+            Assert.True(document.IsAnnotation(document.ObjectArray[2]));
+        }
+
         public void Dispose()
         {
             File.Delete(_path);

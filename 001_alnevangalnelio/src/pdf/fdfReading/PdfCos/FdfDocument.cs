@@ -101,7 +101,8 @@ namespace alnevan.galnelio.pdf.fdfReading.PdfCos
                 throw new ApplicationException("Invalid PDF file (bad signature: must be %FDF-1.x)");
             }
 
-            while (buffer[offset] != 0x0A) { offset++; };
+            while (buffer[offset] != 0x0A && buffer[offset] != 0x0D) { offset++; };
+            if (buffer[offset] == 0x0D && offset + 1 < buffer.Length && buffer[offset + 1] == 0x0A) offset++;
             offset++;
 
             //Still can be mandatory comment marker.
@@ -109,10 +110,11 @@ namespace alnevan.galnelio.pdf.fdfReading.PdfCos
             if (buffer[offset] == '%')
             {
                 //Skip this line
-                while (buffer[offset] != 0x0A)
+                while (buffer[offset] != 0x0A && buffer[offset] != 0x0D)
                 {
                     offset++;
                 }
+                if (buffer[offset] == 0x0D && offset + 1 < buffer.Length && buffer[offset + 1] == 0x0A) offset++;
                 returnValue = offset + 1;
             }
 
