@@ -27,31 +27,31 @@ namespace alnevan.galnelio.pdf.overlay.annotations
 
         /// <summary>
         /// Read strings check if the supplied comma delimited string contains the value for AnnotationFlags
-        /// NOTE: This method only performs a string.Contains check
+        /// NOTE: This method compares each comma delimited entry, ignoring surrounding whitespace
         /// </summary>
         /// <param name="flags">CSV string of annotation flags. (Example: "translation-locked,invisible")</param>
         /// <param name="flag"></param>
         /// <returns></returns>
         public static bool ContainsAnnotationFlag(this string flags, AnnotationFlags flag)
         {
-            // The match is on a substring, so a string that only contains "noview" also reports
-            // ToggleNoView as missing but NoView as present when it holds "togglenoview". A flag
-            // absent from the map throws KeyNotFoundException.
-            return flags.Contains(_annotationsMap[flag]);
+            // The match is on whole entries of the list. A flag absent from the map throws
+            // KeyNotFoundException.
+            var name = _annotationsMap[flag];
+            return flags.ToAnnotationFlagArray().Any(f => f.Trim() == name);
         }
 
         /// <summary>
         /// Read strings check if the supplied comma delimited string contains the value for AnnotationFlags
-        /// NOTE: This method only performs a string.Contains check
+        /// NOTE: This method compares each comma delimited entry, ignoring surrounding whitespace
         /// </summary>
         /// <param name="flags">CSV string of annotation flags. (Example: "translation-locked,invisible")</param>
         /// <param name="flag"></param>
         /// <returns></returns>
         public static bool ContainsAnnotationFlag(this string flags, string flag)
         {
-            // Same substring match as above, with the flag given as raw text and not checked
+            // Same whole-entry match as above, with the flag given as raw text and not checked
             // against the map.
-            return flags.Contains(flag);
+            return flags.ToAnnotationFlagArray().Any(f => f.Trim() == flag);
         }
 
         /// <summary>
