@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 using alnevan.galnelio.geometry;
 using alnevan.galnelio.pdf.arrows;
@@ -216,10 +217,10 @@ namespace alnevan.galnelio.pdf.overlay.annotations
                 el.Add( new XAttribute( "IT", IT ) );
                 if ( IT == LineDimension )
                 {
-                    // These use the current culture's ToString, unlike the point values, which go
+                    // These use the invariant culture's ToString, unlike the point values, which go
                     // through ToXfdfPointValueString.
-                    el.Add( new XAttribute( "leaderLength", LeaderLength.ToString() ) );
-                    el.Add( new XAttribute( "leaderExtend", LeaderExtend.ToString() ) );
+                    el.Add( new XAttribute( "leaderLength", LeaderLength.ToString( CultureInfo.InvariantCulture ) ) );
+                    el.Add( new XAttribute( "leaderExtend", LeaderExtend.ToString( CultureInfo.InvariantCulture ) ) );
                     el.Add( new XAttribute( "contents", Contents ) );
                 }
             }
