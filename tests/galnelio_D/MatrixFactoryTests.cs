@@ -26,5 +26,11 @@ namespace Program.Tests.galnelio_D
 
             Assert.Equal(new AlnevanPoint(500, 650), point);
         }
+
+        [Fact]
+        public void AnXfdfPointIsFlippedAgainstThePageHeightOntoTheCanvas()
+        {
+            Assert.Equal(new AlnevanPoint(100, 700), MatrixFactory.ConvertFromXfdfToCanvas(new AlnevanPoint(100, 100), Page));
+        }
     }
 }

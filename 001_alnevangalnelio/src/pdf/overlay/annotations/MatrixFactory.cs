@@ -94,10 +94,10 @@ namespace alnevan.galnelio.pdf.overlay.annotations
             //rotate the points around 180 degrees and translate them based on the page size.
             matrix.RotatePrepend(180 );
             matrix.TranslatePrepend( 0, pageSize.Height * -1 );
-            // The scale of -1,-1 and the 180 degree rotation cancel in x and flip y, together with
+            // The scale of -1,1 and the 180 degree rotation cancel in x and flip y, together with
             // the height offset, so y becomes height minus y; on a page 792 high, y 100 becomes
             // 692.
-            matrix.ScalePrepend(-1, -1);
+            matrix.ScalePrepend(-1, 1);
 
             return matrix;
         }
