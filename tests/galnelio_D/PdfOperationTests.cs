@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using alnevan.galnelio.pdf.color;
 using alnevan.galnelio.pdf.overlay.annotations.pdfOperations;
@@ -18,6 +19,21 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("/Helv", font.FontName);
             Assert.Equal(12, font.FontSize);
             Assert.Equal("0 0 1 rg /Helv 12 Tf", operations.ToString().Trim());
+        }
+
+        [Fact]
+        public void AColourWithDecimalPointsIsReadAndWrittenAsSuchUnderACommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("0.5 0 1 rg", PdfOperationFactory.Parse("0.5 0 1 rg").ToString().Trim());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using alnevan.galnelio.pdf.color;
 using alnevan.galnelio.pdf.overlay.annotations.pdfOperations;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace alnevan.galnelio.pdf.overlay.annotations.pdfOperations
@@ -54,9 +55,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations.pdfOperations
             // Pop the color values from the stack, it is RGB hence 3 values expected
             try
             {
-                B = Convert.ToDouble(tokens.Pop());
-                G = Convert.ToDouble(tokens.Pop());
-                R = Convert.ToDouble(tokens.Pop());
+                B = Convert.ToDouble(tokens.Pop(), CultureInfo.InvariantCulture);
+                G = Convert.ToDouble(tokens.Pop(), CultureInfo.InvariantCulture);
+                R = Convert.ToDouble(tokens.Pop(), CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -72,7 +73,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations.pdfOperations
         {
             // The leading space separates this from the previous operation when the list joins
             // them.
-            return string.Format(" {0} {1} {2} {3}", R, G, B, Operator);
+            return string.Format(CultureInfo.InvariantCulture, " {0} {1} {2} {3}", R, G, B, Operator);
         }
     }
 }
