@@ -1,6 +1,7 @@
 using alnevan.galnelio.geometry;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -50,6 +51,10 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
             if (_xfdfElement is null)
             {
                 processXfdf();
+            }
+            if (_annotsElement is null)
+            {
+                return _xfdfElement.ToString();
             }
             // The half-turn mirror reads the page size from here, so it must be set before
             // Rotate180 runs.
@@ -122,7 +127,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
                     break;
             }
             // Iterate over each annotation element
-            foreach (var annot in _annotsElement.Elements())
+            foreach (var annot in _annotsElement?.Elements() ?? Enumerable.Empty<XElement>())
             {
                 (bool inBounds, List<AlnevanPoint> points) = isInBounds(annot, "rect", targetRect);
                 if (!inBounds)
@@ -233,7 +238,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
             {
                 for (int i = 0; i < coords.Length; i += 2)
                 {
-                    if (double.TryParse(coords[i], out double x) && double.TryParse(coords[i + 1], out double y))
+                    if (double.TryParse(coords[i], NumberStyles.Float, CultureInfo.InvariantCulture, out double x) && double.TryParse(coords[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out double y))
                     {
                         AlnevanPoint point = new AlnevanPoint(x, y);
                         points.Add(point);
@@ -457,7 +462,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
             {
                 // An unparsable value leaves the angle at 0, so the attribute is rewritten as a
                 // plain quarter or half turn from 0.
-                double.TryParse(rotationStr, out currentRotation);
+                double.TryParse(rotationStr, NumberStyles.Float, CultureInfo.InvariantCulture, out currentRotation);
             }
             if (isClockWise != null)
             {
@@ -490,7 +495,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
         {
             // A pair where either value fails to parse yields null. Callers then drop that point,
             // so the rewritten list can be shorter than the input.
-            if (double.TryParse(coordinates[0], out double x) && double.TryParse(coordinates[1], out double y))
+            if (double.TryParse(coordinates[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double x) && double.TryParse(coordinates[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double y))
             {
                 if (isClockWise != null)
                 { 
@@ -498,18 +503,18 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
                     {
                         // Counter-clockwise quarter turn: (x, y) becomes (_length - y, x). With
                         // _length 792, the point (100, 50) becomes (742, 100).
-                        return string.Format("{0},{1}", _length - y, x);
+                        return string.Format(CultureInfo.InvariantCulture, "{0},{1}", _length - y, x);
                     }
                     else
                     {
                         // Clockwise quarter turn: (x, y) becomes (y, _length - x). With _length
                         // 792, the point (100, 50) becomes (50, 692).
-                        return string.Format("{0},{1}", y, _length - x);
+                        return string.Format(CultureInfo.InvariantCulture, "{0},{1}", y, _length - x);
                     }
                 } else
                 {
                     //180 degrees
-                    return string.Format("{0},{1}", _translationPageData.Width - x, _translationPageData.Height - y);
+                    return string.Format(CultureInfo.InvariantCulture, "{0},{1}", _translationPageData.Width - x, _translationPageData.Height - y);
                 }
             }
             return null;
@@ -594,11 +599,11 @@ namespace alnevan.galnelio.pdf.overlay.annotations.rotation
         private string? translatePoint(string[] coordinates, AlnevanVector offset)
         {
             double x, y;
-            if (double.TryParse(coordinates[0], out x) && double.TryParse(coordinates[1], out y))
+            if (double.TryParse(coordinates[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && double.TryParse(coordinates[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
             {
                 // The offset is added component-wise; for example, (-20, 10) shifted by (20, 0)
                 // becomes (0, 10).
-                return string.Format("{0},{1}", x + offset.X, y + offset.Y);
+                return string.Format(CultureInfo.InvariantCulture, "{0},{1}", x + offset.X, y + offset.Y);
             }
             return null;
         }
