@@ -66,7 +66,7 @@ namespace alnevan.galnelio.pdf.text
             if (ResultIndex > 0)
             {
                 _resultIndex--;
-                return Results[ResultIndex];
+                return CurrentResult;
             }
 
             return null;
