@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.pdf.xelement;
 using Xunit;
@@ -20,6 +21,26 @@ namespace Program.Tests.galnelio_D
             var back = Assert.IsType<XfdfFreetext>(factory.CreateFromXElement(written));
             Assert.Equal("#FF0000", back.TextColor);
             Assert.Equal("Check", back.Contents);
+        }
+
+        [Fact]
+        public void ALineKeepsItsRotationWhenWrittenBackToXfdf()
+        {
+            Assert.Equal("90", roundTrip("<line page=\"0\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" name=\"l1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
+        }
+
+        [Fact]
+        public void ADimensionLineKeepsItsLeaderWhenWrittenBackToXfdf()
+        {
+            var line = roundTrip("<line page=\"0\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" name=\"l2\" IT=\"LineDimension\" leaderLength=\"20\" leaderExtend=\"5\" contents=\"12 m\"/>");
+            Assert.Equal(new[] { "20", "5", "12 m" }, new[] { "leaderLength", "leaderExtend", "contents" }.Select(a => line.Attribute(a)?.Value));
+        }
+
+        private static XElement roundTrip(string annotation)
+        {
+            var factory = new XfdfAnnotationFactory();
+            var parsed = factory.ParseXfdf("<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" + annotation + "</annots></xfdf>")[0];
+            return factory.CreateFromXfdf(parsed);
         }
     }
 }

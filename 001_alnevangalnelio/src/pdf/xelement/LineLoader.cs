@@ -47,8 +47,7 @@ namespace alnevan.galnelio.pdf.xelement
         }
 
         /// <summary>
-        /// Not a full round trip: rotation, interior-color is kept, but leaderLength, leaderExtend
-        /// and contents are read in CreateFromXml and never written back, so they are lost on save.
+        /// Every attribute read in CreateFromXml is written back, so nothing is lost on save.
         /// </summary>
         public XElement CreateXml(XfdfLine line)
         {
@@ -70,6 +69,7 @@ namespace alnevan.galnelio.pdf.xelement
             lineXml.SetValue("opacity", line.Opacity);
             lineXml.SetValue("pitchrun", line.Pitchrun);
             lineXml.SetValue("rect", line.Rect);
+            lineXml.SetValue("rotation", line.Rotation);
             lineXml.SetValue("slopetype", line.Slopetype);
             lineXml.SetValue("start", line.Start);
             lineXml.SetValue("style", line.Style);
@@ -77,6 +77,9 @@ namespace alnevan.galnelio.pdf.xelement
             lineXml.SetValue("tail", line.Tail);
             lineXml.SetValue("title", line.Title);
             lineXml.SetValue("width", line.Width);
+            lineXml.SetValue("leaderLength", line.LeaderLength);
+            lineXml.SetValue("leaderExtend", line.LeaderExtend);
+            lineXml.SetValue("contents", line.Contents);
 
             return lineXml;
         }
