@@ -36,6 +36,13 @@ namespace Program.Tests.galnelio_D
             Assert.Equal(new[] { "20", "5", "12 m" }, new[] { "leaderLength", "leaderExtend", "contents" }.Select(a => line.Attribute(a)?.Value));
         }
 
+        [Fact]
+        public void APolygonKeepsItsFillAndRotationWhenWrittenBackToXfdf()
+        {
+            var polygon = roundTrip("<polygon page=\"0\" rect=\"0,0,100,100\" name=\"p1\" fillopacity=\"0.5\" interior-color=\"#00FF00\" rotation=\"90\"><vertices>0,0;100,0;50,100</vertices></polygon>");
+            Assert.Equal(new[] { "0.5", "#00FF00", "90" }, new[] { "fillopacity", "interior-color", "rotation" }.Select(a => polygon.Attribute(a)?.Value));
+        }
+
         private static XElement roundTrip(string annotation)
         {
             var factory = new XfdfAnnotationFactory();

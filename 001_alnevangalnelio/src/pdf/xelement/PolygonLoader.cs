@@ -35,8 +35,8 @@ namespace alnevan.galnelio.pdf.xelement
         }
 
         /// <summary>
-        /// Fillopacity, interior-color and rotation are read in CreateFromXml but not written here,
-        /// so they are dropped when the polygon is saved.
+        /// Fillopacity, interior-color and rotation are read in CreateFromXml and written here,
+        /// so they are kept when the polygon is saved.
         /// </summary>
         public XElement CreateXml(XfdfPolygon polygon)
         {
@@ -46,12 +46,15 @@ namespace alnevan.galnelio.pdf.xelement
             polygonXml.SetValue("creationdate", polygon.Creationdate);
             polygonXml.SetValue("date", polygon.Date);
             polygonXml.SetValue("flags", polygon.Flags);
+            polygonXml.SetValue("fillopacity", polygon.Fillopacity);
+            polygonXml.SetValue("interior-color", polygon.Interiorcolor);
             polygonXml.SetValue("intensity", polygon.Intensity);
             polygonXml.SetValue("IT", polygon.IT);
             polygonXml.SetValue("name", polygon.Name);
             polygonXml.SetValue("opacity", polygon.Opacity);
             polygonXml.EnsureSetValue("page", polygon.Page);
             polygonXml.SetValue("rect", polygon.Rect);
+            polygonXml.SetValue("rotation", polygon.Rotation);
             polygonXml.SetValue("style", polygon.Style);
             polygonXml.SetValue("subject", polygon.Subject);
             polygonXml.SetValue("title", polygon.Title);
