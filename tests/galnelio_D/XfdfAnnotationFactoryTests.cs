@@ -43,6 +43,12 @@ namespace Program.Tests.galnelio_D
             Assert.Equal(new[] { "0.5", "#00FF00", "90" }, new[] { "fillopacity", "interior-color", "rotation" }.Select(a => polygon.Attribute(a)?.Value));
         }
 
+        [Fact]
+        public void AStrikeoutKeepsItsRotationWhenWrittenBackToXfdf()
+        {
+            Assert.Equal("90", roundTrip("<strikeout page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"s1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
+        }
+
         private static XElement roundTrip(string annotation)
         {
             var factory = new XfdfAnnotationFactory();

@@ -44,6 +44,7 @@ namespace alnevan.galnelio.pdf.xelement
             StrikeoutXml.SetValue("opacity", Strikeout.Opacity);
             StrikeoutXml.EnsureSetValue("page", Strikeout.Page);
             StrikeoutXml.SetValue("rect", Strikeout.Rect);
+            StrikeoutXml.SetValue("rotation", Strikeout.Rotation);
             StrikeoutXml.SetValue("style", Strikeout.Style);
             StrikeoutXml.SetValue("subject", Strikeout.Subject);
             StrikeoutXml.SetValue("title", Strikeout.Title);
