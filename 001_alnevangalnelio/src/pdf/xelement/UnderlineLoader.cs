@@ -37,8 +37,8 @@ namespace alnevan.galnelio.pdf.xelement
         }
 
         /// <summary>
-        /// Rotation is read by CreateFromXml but is not written here, so a load then save round
-        /// trip drops that attribute.
+        /// Rotation is read by CreateFromXml and written here, so a load then save round
+        /// trip keeps that attribute.
         /// </summary>
         public XElement CreateXml(XfdfUnderline Underline)
         {
@@ -58,6 +58,7 @@ namespace alnevan.galnelio.pdf.xelement
             // Page goes through EnsureSetValue while every other attribute uses SetValue.
             outXml.EnsureSetValue("page", Underline.Page);
             outXml.SetValue("rect", Underline.Rect);
+            outXml.SetValue("rotation", Underline.Rotation);
             outXml.SetValue("style", Underline.Style);
             outXml.SetValue("subject", Underline.Subject);
             outXml.SetValue("title", Underline.Title);
