@@ -55,6 +55,12 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("90", roundTrip("<underline page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"u1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
         }
 
+        [Fact]
+        public void ACircleKeepsItsRotationWhenWrittenBackToXfdf()
+        {
+            Assert.Equal("90", roundTrip("<circle page=\"0\" rect=\"10,20,110,80\" name=\"c1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
+        }
+
         private static XElement roundTrip(string annotation)
         {
             var factory = new XfdfAnnotationFactory();

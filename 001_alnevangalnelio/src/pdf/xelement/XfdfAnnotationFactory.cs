@@ -416,6 +416,7 @@ namespace alnevan.galnelio.pdf.xelement {
       retval.SetValue("patterncolor", circle.Patterncolor);
       retval.SetValue("patternname", circle.Patternname);
       retval.SetValue("rect", circle.Rect);
+      retval.SetValue("rotation", circle.Rotation);
       retval.SetValue("style", circle.Style);
       retval.SetValue("subject", circle.Subject);
       retval.SetValue("title", circle.Title);
