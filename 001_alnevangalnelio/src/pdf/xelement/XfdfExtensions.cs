@@ -709,12 +709,12 @@ namespace alnevan.galnelio.pdf.xelement
         public static string GetDateTimeString()
         {
             // Produces the "D:"-prefixed date form in UTC.
-            return "D:" + DateTime.UtcNow.ToString("yyyyMMddHHmmssZ");
+            return "D:" + DateTime.UtcNow.ToString("yyyyMMddHHmmssZ", CultureInfo.InvariantCulture);
         }
 
         public static string GetXfDfDateTimeString(this DateTime dt)
         {
-            return "D:" + dt.ToUniversalTime().ToString("yyyyMMddHHmmssZ");
+            return "D:" + dt.ToUniversalTime().ToString("yyyyMMddHHmmssZ", CultureInfo.InvariantCulture);
         }
 
         public static DateTime? ParseXfDfDateTimeString(this string dt)
