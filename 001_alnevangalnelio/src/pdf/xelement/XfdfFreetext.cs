@@ -77,8 +77,9 @@ namespace alnevan.galnelio.pdf.xelement
                rotate = rotate%360;
                if (rotate == 90 || rotate == 270)
                {
+                  double swap = accumLeft;
                   accumLeft = accumTop;
-                  accumTop = accumLeft;
+                  accumTop = swap;
                }
                // This annotation keeps only the first line; the remaining lines are handled in the
                // loop below.
