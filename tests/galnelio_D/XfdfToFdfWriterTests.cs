@@ -65,6 +65,16 @@ namespace Program.Tests.galnelio_D
             Assert.Single(document.ObjectArray, o => o?.Dictionary?.FindValue("/Subtype").ToName == "/Popup");
         }
 
+        [Fact]
+        public void ALineWithALeaderLengthButNoExtendKeepsItsLeaderLength()
+        {
+            using var document = writeAndOpen(
+                "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
+                "<line page=\"0\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" name=\"ln2\" leaderLength=\"20\"/>" +
+                "</annots></xfdf>");
+            Assert.Equal(20, ((PdfInteger)document.ObjectArray[2].Dictionary.FindValue("/LL")).IntValue);
+        }
+
         private FdfDocument writeAndOpen(string xfdf)
         {
             using (var file = new FileStream(_path, FileMode.Create))

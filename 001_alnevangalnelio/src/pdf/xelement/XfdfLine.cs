@@ -85,8 +85,8 @@ namespace alnevan.galnelio.pdf.xelement
                 objectWrapper.Dictionary.AddData("/LLE", LeaderExtend);
             }
 
-            // /LL is added only when LeaderExtend is also present.
-            if (!string.IsNullOrEmpty(LeaderExtend) && !string.IsNullOrEmpty(LeaderLength))
+            // /LL is added whenever LeaderLength is present.
+            if (!string.IsNullOrEmpty(LeaderLength))
             {
                 objectWrapper.Dictionary.Add("/LL", LeaderLength);
             }
