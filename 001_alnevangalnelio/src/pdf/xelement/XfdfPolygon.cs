@@ -63,11 +63,12 @@ namespace alnevan.galnelio.pdf.xelement
 
                 // Then add the coordinate points to the polygon
                 objectWrapper.Dictionary.AddDoubleArray("/Vertices", Points.SelectMany(p => new[] { p.X, p.Y }),1);
+                return true;
                 
                 
             }
-            // Returns true even when the base export declined, unlike the other subtypes here.
-            return true;
+            // Returns false when the base export declined, like the other subtypes here.
+            return false;
 
 
         }
