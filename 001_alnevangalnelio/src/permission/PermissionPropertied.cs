@@ -54,7 +54,7 @@ namespace alnevan.galnelio.permission
         /// </summary>
         public static PermissionPropertied ApplyLoaderTransformationFromParent(XElement parentXml, XName actionPermission)
         {
-            var name = shim(parentXml).GetString(actionPermission);
+            var name = (shim(parentXml) ?? parentXml.Element("EntityDef.Permissions")).GetString(actionPermission);
             return new PermissionPropertied().Name(name).Operation(PermissionOperation.Unknown).Type(PermissionType.Operation).Mode(PermissionMode.Allow);
         }
 
