@@ -105,9 +105,9 @@ namespace alnevan.galnelio.permission.loader
             if (permission.OperatorPermission != null && permission.Operator == PermissionOperator.And)
             {
                 var andElement = new XElement("And");
-                // The chained permission is written under the same element name as its parent,
-                // which the reader expects inside And and Or.
-                var operatorPermissionElement = CreateXml(permission.OperatorPermission, permissionXml.Name);
+                // The chained permission is written as a Permission element, which the reader
+                // expects inside And and Or.
+                var operatorPermissionElement = CreateXml(permission.OperatorPermission, PermissionXml.Permission);
 
                 andElement.Add(operatorPermissionElement);
                 permissionXml.Add(andElement);
@@ -116,7 +116,7 @@ namespace alnevan.galnelio.permission.loader
             if (permission.OperatorPermission != null && permission.Operator == PermissionOperator.Or)
             {
                 var orElement = new XElement("Or");
-                var operatorPermissionElement = CreateXml(permission.OperatorPermission, permissionXml.Name);
+                var operatorPermissionElement = CreateXml(permission.OperatorPermission, PermissionXml.Permission);
 
                 orElement.Add(operatorPermissionElement);
                 permissionXml.Add(orElement);
