@@ -51,6 +51,7 @@ namespace alnevan.galnelio.portableview
             this.AppName = portableView.AppName;
             this.DefaultTemplate = portableView.DefaultTemplate;
             this.DefaultLogoOption = portableView.DefaultLogoOption;
+            this.Disabled = portableView.Disabled;
             if (portableView.LogoOption != null)
             {
                 this.LogoOption = new LogoOption(portableView.LogoOption, true);
