@@ -29,8 +29,7 @@ namespace alnevan.galnelio.portableview
         }
 
         /// <summary>
-        /// With copyKeys false Items stays null, so callers must check Items before using it; with
-        /// copyKeys true each item is copied with its key.
+        /// Each item is copied; with copyKeys true each item is copied with its key.
         /// </summary>
         public PortableViewTemplateConfiguration(PortableViewTemplateConfiguration configuration, bool copyKeys)
         {
@@ -39,7 +38,6 @@ namespace alnevan.galnelio.portableview
             this.AppName = configuration.AppName;
             this.PartitionId = configuration.PartitionId;
 
-            if (copyKeys)
             {
                 Items = new List<PortableViewTemplateConfigurationItem>();
                 if(configuration.Items != null && configuration.Items.Any())
@@ -48,7 +46,7 @@ namespace alnevan.galnelio.portableview
                     {
                         // Items are new objects but still share the same Template instance as the
                         // source items.
-                        Items.Add(new PortableViewTemplateConfigurationItem(item, true));
+                        Items.Add(new PortableViewTemplateConfigurationItem(item, copyKeys));
                     }
                 }
             }
