@@ -97,6 +97,7 @@ namespace alnevan.galnelio.property
             //build the synced backing collection..
             if (_constructed == true)
             {
+                _backing?.Clear();
                 foreach (var propertyCollection in Properties)
                 {
                     var instance = _create(propertyCollection);
@@ -272,12 +273,12 @@ namespace alnevan.galnelio.property
             return false;
         }
         /// <summary>
-        /// index may equal Count(), but after the removal the list is one shorter, so index Count()
-        /// makes Insert throw; the last valid target is Count() - 1.
+        /// index must be below Count(), as after the removal the list is one shorter, so index Count()
+        /// would make Insert throw; the last valid target is Count() - 1.
         /// </summary>
         public void MoveTo(T t, int index)
         {
-            if (index < 0 || index > Count())
+            if (index < 0 || index >= Count())
             {
                 throw new System.IndexOutOfRangeException(nameof(index));
             }
