@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
@@ -243,9 +244,9 @@ namespace alnevan.galnelio.property
                         case JsonToken.Float:
                             if (string.IsNullOrEmpty(currentPropertyName) == false)
                             {
-                                // Uses the current culture, so a float such as 1.5 may be stored
-                                // as "1,5" under some cultures.
-                                simple[currentPropertyName] = reader.Value.ToString();
+                                // Uses the invariant culture, so a float such as 1.5 is always
+                                // stored as "1.5".
+                                simple[currentPropertyName] = Convert.ToString(reader.Value, CultureInfo.InvariantCulture);
                                 currentPropertyName = null;
                             }
                             break;
@@ -256,15 +257,25 @@ namespace alnevan.galnelio.property
                                 currentPropertyName = null;
                             }
                             break;
-                        // Booleans, nulls and other tokens are dropped without being stored, and
-                        // the pending name is not cleared here.
                         case JsonToken.Boolean:
+                            if (string.IsNullOrEmpty(currentPropertyName) == false)
+                            {
+                                simple[currentPropertyName] = ((bool)reader.Value) ? "true" : "false";
+                                currentPropertyName = null;
+                            }
                             break;
+                        // Bytes, comments and undefined values are dropped without being stored,
+                        // and the pending name is not cleared here.
                         case JsonToken.Bytes:
                             break;
                         case JsonToken.Comment:
                             break;
                         case JsonToken.Null:
+                            if (string.IsNullOrEmpty(currentPropertyName) == false)
+                            {
+                                simple[currentPropertyName] = null;
+                                currentPropertyName = null;
+                            }
                             break;
                         case JsonToken.Undefined:
                             break;
@@ -332,6 +343,8 @@ namespace alnevan.galnelio.property
                 bool render = (inlinePropertyName
                     || simple.Any(p => string.IsNullOrEmpty(p.Value) == false)
                     || complex.Any(p => (p.Value != null))
+                    || (string.IsNullOrEmpty(properties.RawProperty()) == false
+                        && string.IsNullOrEmpty(properties.RawValue()) == false)
                     );
                 // An object with nothing but children is written as a bare array, and with nothing
                 // at all as {}, instead of an object wrapping them.
