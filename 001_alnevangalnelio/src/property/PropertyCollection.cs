@@ -429,11 +429,12 @@ namespace alnevan.galnelio.property
             {
                 var child = _complex[key];
                 // Mirrors the attribute reading in the XML constructor. A child with only simple
-                // values and no list items, documents or non-empty children is written as
+                // values and no list items, documents, raw value or non-empty children is written as
                 // "key.name" attributes, so it reads back into the same child.
                 if (child._simple.Count > 0 && child._collection.Count == 0 &&
-                    (child._xml == null || child._xml.Count == 0) &&
-                    child._complex.All(c => c.Value.elementCount() == 0))
+                    (child._xml == null || child._xml.Count == 0) && string.IsNullOrEmpty(child._rawValue) &&
+                    child._complex.All(c => c.Value.elementCount() == 0 && string.IsNullOrEmpty(c.Value._rawValue) &&
+                        (c.Value._xml == null || c.Value._xml.Count == 0)))
                 {
                     // A complex property holding only simple values is written as prefixed attributes.
                     var childSimple = child._simple;
@@ -1140,10 +1141,9 @@ namespace alnevan.galnelio.property
 
         public PropertyCollection Date(string name, DateTime? value)
         {
-            // The write uses the current culture while the read uses invariant culture. The
-            // escaped slashes keep both the same, but a non-Gregorian current calendar could
-            // change the year digits.
-            var val = value == null ? null : value.Value.ToString(DateFormat);
+            // The write and the read both use invariant culture, so the year is always in the
+            // Gregorian calendar whatever the machine culture.
+            var val = value == null ? null : value.Value.ToString(DateFormat, CultureInfo.InvariantCulture);
             _simple[name] = val;
             return this;
         }
