@@ -259,7 +259,7 @@ namespace alnevan.galnelio.reference
                     _isCurrent = value;
                     // IsCurrentDisplay follows IsCurrent until it is set explicitly once. After
                     // that the two are independent.
-                    if (!_isCurrentDisplaySet) IsCurrentDisplay = value;
+                    if (!_isCurrentDisplaySet) _isCurrentDisplay = value;
                 }
             }
         }
