@@ -12,8 +12,8 @@ namespace alnevan.galnelio.resolve
     public class Resolvement
     {
         /// <summary>
-        /// Counts only cache hits. It is static and bumped without a lock, so it is shared by all
-        /// callers.
+        /// Counts only cache hits. It is static and bumped under the cache lock, so it is shared by
+        /// all callers.
         /// </summary>
         private static int _cacheHit = 0; // Measure the performance of the cache versus the parser
 
@@ -37,10 +37,11 @@ namespace alnevan.galnelio.resolve
 
         /// <summary>
         /// Keyed by the raw path string. Entries are never removed, so every distinct path stays
-        /// for the life of the process. The dictionary has no lock, so concurrent first calls for
-        /// new paths can race.
+        /// for the life of the process. ResolveParts reads and writes it under a lock.
         /// </summary>
         public static Dictionary<string, List<Resolvement>> _resolvementCache = new Dictionary<string, List<Resolvement>>();
+
+        private static readonly object _cacheLock = new object();
 
         /// <summary>
         /// Callers get the cached list instance itself. Changing it changes what later calls return
@@ -49,15 +50,18 @@ namespace alnevan.galnelio.resolve
         public static List<Resolvement> ResolveParts(string path)
         {
             List<Resolvement> result;
-            if (_resolvementCache.TryGetValue(path, out result))
+            lock (_cacheLock)
             {
-                ++_cacheHit;
-                return result;
+                if (_resolvementCache.TryGetValue(path, out result))
+                {
+                    ++_cacheHit;
+                    return result;
+                }
+                // ToList forces the lazy parser to run fully once, so the cached value is a finished
+                // list and not a re-runnable iterator.
+                result = parseResolvements(path).ToList();
+                _resolvementCache[path] = result;
             }
-            // ToList forces the lazy parser to run fully once, so the cached value is a finished
-            // list and not a re-runnable iterator.
-            result = parseResolvements(path).ToList();
-            _resolvementCache[path] = result;
             return result;
         }
 
