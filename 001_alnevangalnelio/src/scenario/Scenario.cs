@@ -52,7 +52,7 @@ namespace alnevan.galnelio.scenario
 
         /// <summary>
         /// Copy constructor: the block script is deep-copied so edits to the copy do not reach the
-        /// source, but CompanyIdentifier is not copied and stays null.
+        /// source; the label and CompanyIdentifier are copied as well.
         /// </summary>
         public Scenario(Scenario scenario) : base(scenario)
         {
@@ -62,6 +62,7 @@ namespace alnevan.galnelio.scenario
                 this.BlockScript = new BlockScript(scenario.BlockScript);
             }
             this.Label = scenario.Label;
+            this.CompanyIdentifier = scenario.CompanyIdentifier;
         }
     }
 }
