@@ -59,6 +59,8 @@ namespace alnevan.galnelio.service
                 NullValueHandling = NullValueHandling.Ignore,
                 DefaultValueHandling = DefaultValueHandling.Ignore,
                 TypeNameHandling = TypeNameHandling.Auto,
+                // Type names read back may name only the types a reply can hold.
+                SerializationBinder = new ReplyTypeBinder(),
                 ContractResolver = new PropertyNameContractResolver(),
                 MaxDepth = null
             };
@@ -347,6 +349,7 @@ namespace alnevan.galnelio.service
             if (!_httpClients.TryGetValue(key, out client))
             {
                 HttpMessageHandler httpMessageHandler = ServiceBase.DefaultHttpClientHandler;
+                bool disposeHandler = httpMessageHandler == null;
                 if (httpMessageHandler == null)
                 {
                     HttpClientHandler httpClientHandler = new HttpClientHandler();
@@ -365,7 +368,7 @@ namespace alnevan.galnelio.service
                     httpMessageHandler = new LoggingHandler(httpMessageHandler);
                 }
 
-                client = new HttpClient(httpMessageHandler)
+                client = new HttpClient(httpMessageHandler, disposeHandler)
                 {
                     Timeout = TimeSpan.FromMinutes(this.ServiceCallTimeOutInMinutes)
                 };
@@ -380,6 +383,37 @@ namespace alnevan.galnelio.service
             }
 
             return client;
+        }
+
+        /// <summary>
+        /// Binds a type name only to this product's own types, primitives, enums, strings, System
+        /// value types and generic collections of those; any other name is refused.
+        /// </summary>
+        private sealed class ReplyTypeBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = base.BindToType(assemblyName, typeName);
+                if (!isAllowed(type))
+                {
+                    throw new JsonSerializationException("Type is not permitted: " + typeName);
+                }
+                return type;
+            }
+
+            private static bool isAllowed(Type type)
+            {
+                if (type.IsArray) return isAllowed(type.GetElementType());
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                {
+                    return isAllowed(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(isAllowed);
+                }
+                string ns = type.Namespace ?? string.Empty;
+                return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(object)
+                    || (type.IsValueType && ns == "System")
+                    || ns == "alnevan" || ns.StartsWith("alnevan.", StringComparison.Ordinal)
+                    || (type.IsGenericTypeDefinition && ns == "System.Collections.Generic");
+            }
         }
     }
 }// service
