@@ -209,6 +209,7 @@ namespace alnevan.galnelio.share.loader
             shareElement.SetValue("Type", share.Type);
             shareElement.SetValue("HostResourceType", share.HostResourceType);
             shareElement.SetValue("PermissionGroupId", share.PermissionGroupId);
+            shareElement.Add(new XElement("ShareGroupId", share.ShareGroupId));
             shareElement.SetValue("ParticipantAppListLabel", share.ParticipantAppListLabel);
             shareElement.SetValue("ParticipantCompanyLabel", share.ParticipantCompanyLabel);
             shareElement.SetValue("ParticipantContactLabel", share.ParticipantContactLabel);
