@@ -33,10 +33,9 @@ namespace alnevan.galnelio.snapshot
         private readonly bool _allowParallelism;
         private readonly List<Task> _tasks = new();
         /// <summary>
-        /// The semaphore is static, so each parallel executor replaces it for every executor. A new
-        /// scope resets the shared limit.
+        /// Each parallel executor owns its semaphore, so every scope keeps its own limit.
         /// </summary>
-        private static SemaphoreSlim? _parallelismSemaphore;
+        private readonly SemaphoreSlim? _parallelismSemaphore;
 
         public TaskExecutionScopeExecutor(int maxConcurrentTasks)
         {
