@@ -16,12 +16,14 @@ using alnevan.galnelio.partition;
 using alnevan.galnelio.service;
 using alnevan.galnelio.service.execute;
 using alnevan.galnelio.session;
+using alnevan.galnelio.task;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using SaveResult = alnevan.galnelio.service.save.SaveResult;
+using TaskDelegateEntry = alnevan.galnelio.hub.directive.TaskDelegateEntry;
 using Stand = PlatformService;
 
 namespace Program.Tests.galnelio_E
@@ -191,6 +193,17 @@ namespace Program.Tests.galnelio_E
             Assert.NotEmpty(failed.Errors);
             Assert.Contains(refused, handled);
             Assert.Contains(failed, handled);
+        }
+
+        [Fact]
+        public async Task AReassignTheStandInRefusesStillReachesTheHandler()
+        {
+            var settings = new ControllerSettings(new ServiceSettings(_session), r => true);
+            var controller = new TaskController(settings, new ControllerState());
+
+            var reassigned = await Reply<DataResult<TaskDelegateEntry>>(h => controller.ReassignTask(7, 9, false, "Please take over", r => h(r)));
+
+            Assert.False(reassigned.CompletedWithoutErrors);
         }
 
         [Fact]

@@ -39,9 +39,13 @@ namespace alnevan.galnelio.task
                     result.Result = new TaskDelegateEntry();
 
                     // Definition holds the whole TaskDelegateEntry element as XML text, tag
-                    // included. If the reply has no such element, Element returns null and
-                    // ToString throws inside this callback.
-                    result.Result.Definition = executeResult.ResultXml.Element("TaskDelegateEntry").ToString();
+                    // included. If the reply has no XML or no such element, the entry is left
+                    // empty.
+                    var entryXml = executeResult.ResultXml?.Element("TaskDelegateEntry");
+                    if (entryXml != null)
+                    {
+                        result.Result.Definition = entryXml.ToString();
+                    }
 
                     processDataResult(result, resultHandler);
                 });
