@@ -61,9 +61,9 @@ namespace alnevan.galnelio.timezone
             this.DateStart = copy.DateStart;
             this.DaylightDelta = copy.DaylightDelta;
             // Transitions are copied into new instances, so the cached copy shares no mutable
-            // objects with the source. A null transition in the source makes this throw.
-            this.DaylightTransitionStart = new AdjustmentTransition(copy.DaylightTransitionStart);
-            this.DaylightTransitionEnd = new AdjustmentTransition(copy.DaylightTransitionEnd);
+            // objects with the source. A null transition in the source stays null in the copy.
+            this.DaylightTransitionStart = copy.DaylightTransitionStart == null ? null : new AdjustmentTransition(copy.DaylightTransitionStart);
+            this.DaylightTransitionEnd = copy.DaylightTransitionEnd == null ? null : new AdjustmentTransition(copy.DaylightTransitionEnd);
         }
     }
 }
