@@ -43,6 +43,7 @@ namespace alnevan.galnelio.timezone
         public TimeZone(TimeZone copy)
         {
             this.Id = copy.Id;
+            this.LocalizedDisplayName = copy.LocalizedDisplayName;
             this.ResourceKey = copy.ResourceKey;
             this.BaseUtcOffset = copy.BaseUtcOffset;
             // Each adjustment is copied deeply into a new list. This throws if copy.Adjustments is
