@@ -471,6 +471,11 @@ namespace alnevan.galnelio.token
             ParameterizedReplaceTokenHandler precultureHandler = (token) =>
             {
                 // The default pre culture should be the identity
+                if (parameterizedReplaceTokenHandler == null)
+                {
+                    return null;
+                }
+
                 TokenValue tokenValue = parameterizedReplaceTokenHandler(token);
 
                 string propertyName = token.SourceToken;
@@ -522,6 +527,11 @@ namespace alnevan.galnelio.token
         {
             ParameterizedReplaceTokenHandler handler = (token) =>
             {
+                if (parameterizedReplaceTokenHandler == null)
+                {
+                    return null;
+                }
+
                 TokenValue tokenValue = parameterizedReplaceTokenHandler(token);
 
                 return tokenValue.ToString(in cultureCodes);
