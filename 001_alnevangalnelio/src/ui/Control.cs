@@ -229,6 +229,7 @@ namespace alnevan.galnelio.ui
             MinHeight = control.MinHeight;
             MinWidth = control.MinWidth;
             Order = control.Order;
+            ProjectDirectoryContactsAvailable = control.ProjectDirectoryContactsAvailable;
             RadioGroupName = control.RadioGroupName;
             Scroll = control.Scroll;
             SearchControlName = control.SearchControlName;
