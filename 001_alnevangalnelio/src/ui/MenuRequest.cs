@@ -90,10 +90,11 @@ namespace alnevan.galnelio.ui
 		}
 
         /// <summary>
-        /// Here partitionId is accepted but never stored, so PartitionId reads as 0.
+        /// Here partitionId is stored along with the menu name.
         /// </summary>
         public MenuRequest(long partitionId, string menuName) : base(Names.MenuRequest)
 		{
+			this.PartitionId = partitionId;
 			this.MenuName = menuName;
 			this.CorrelationId = Guid.Empty;
 		}
