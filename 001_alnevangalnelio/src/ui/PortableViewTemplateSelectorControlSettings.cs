@@ -5,7 +5,7 @@ namespace alnevan.galnelio.ui
 		public PortableViewTemplateSelectorControlSettings() : base()
 		{}
 		/// <summary>
-		/// HideForSingleTemplate is not copied and falls back to false.
+		/// HideForSingleTemplate is copied along with the other settings.
 		/// </summary>
 		public PortableViewTemplateSelectorControlSettings( PortableViewTemplateSelectorControlSettings settings )
 		{
@@ -14,6 +14,7 @@ namespace alnevan.galnelio.ui
 			PortableViewLabel = settings.PortableViewLabel;
 			ShowLabel = settings.ShowLabel;
 			ReadOnly = settings.ReadOnly;
+			HideForSingleTemplate = settings.HideForSingleTemplate;
 		}
 
 		private string _appName;
