@@ -298,9 +298,9 @@ namespace alnevan.galnelio.ui.loader
                     control.Events.Add(_eventLoader.CreateFromXml(eventXml));
                 }
 
-            // This is the first Header element at any depth below this control, in document order,
-            // not only a direct child. The header is parsed with the same rules as a full control.
-            var headerXml = controlXml.Descendants(ControlXml.Header).FirstOrDefault();
+            // This is the direct Header child of this control, if any. The header is parsed with
+            // the same rules as a full control.
+            var headerXml = controlXml.Element(ControlXml.Header);
 
             if (headerXml != null)
             {
@@ -782,7 +782,7 @@ namespace alnevan.galnelio.ui.loader
             }
 
             if (control.Behaviors != null && control.Behaviors.Any())
-                control.Behaviors.Properties.CreateXml();
+                controlXml.Add(control.Behaviors.Properties.CreateXml());
 
             return controlXml;
         }
