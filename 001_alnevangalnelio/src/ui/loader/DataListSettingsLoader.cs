@@ -59,8 +59,8 @@ namespace alnevan.galnelio.ui.loader
             // components.
             dataListSettings.CanAdd                  = dataListSettingsXml.GetEnum<BooleanType>(DataSheetSettingsXml.CanAdd, BooleanType.Default);
             dataListSettings.CanDelete               = dataListSettingsXml.GetBool( DataSheetSettingsXml.CanDelete, false );
-            // Defaults to true when missing, yet createXml writes it with a default of false. A
-            // false value is not written, so on reload it comes back as true.
+            // Defaults to true when missing, and createXml writes it with a default of true. A
+            // true value is not written, so on reload it comes back as true.
             dataListSettings.CanDeleteOnPanel        = dataListSettingsXml.GetBool( DataSheetSettingsXml.CanDeleteOnPanel, true );
             dataListSettings.RecordNumberField       = dataListSettingsXml.GetString( DataSheetSettingsXml.RecordNumberField );
             dataListSettings.SelectedItemIdField     = dataListSettingsXml.GetString( DataSheetSettingsXml.SelectedItemIdField );
@@ -133,9 +133,9 @@ namespace alnevan.galnelio.ui.loader
             dataListSettingsXml.SetValue( DataSheetSettingsXml.SelectedItemIdField, dataListSettings.SelectedItemIdField );
             dataListSettingsXml.SetValue( DataSheetSettingsXml.CanAdd, dataListSettings.CanAdd );
             dataListSettingsXml.SetValue( DataSheetSettingsXml.CanDelete, dataListSettings.CanDelete, false );
-            // Written with a default of false, which does not match the read default of true
+            // Written with a default of true, which matches the read default of true
             // above. See the note there.
-            dataListSettingsXml.SetValue( DataSheetSettingsXml.CanDeleteOnPanel, dataListSettings.CanDeleteOnPanel, false );
+            dataListSettingsXml.SetValue( DataSheetSettingsXml.CanDeleteOnPanel, dataListSettings.CanDeleteOnPanel, true );
             // Omitted when equal to BooleanType.Default, which is also the read default, so the
             // value round-trips.
             dataListSettingsXml.SetValue( DataListSettingsXml.DisplayEmptyText, dataListSettings.DisplayEmptyText, BooleanType.Default );
