@@ -64,9 +64,9 @@ namespace alnevan.galnelio.ui.loader
 
             if (validation.MaxValue != null && validation.MaxValue != decimal.MaxValue)
             {
-                // decimal.Zero is passed as the default here, so a MaxValue of 0 may be left out
-                // and then read back as decimal.MaxValue.
-                validationXml.SetValue(nameof(Validation.MaxValue), (decimal)validation.MaxValue, decimal.Zero);
+                // decimal.MaxValue is passed as the default here, matching the default used when
+                // reading.
+                validationXml.SetValue(nameof(Validation.MaxValue), (decimal)validation.MaxValue, decimal.MaxValue);
             }
 
             _scriptSettingsLoader.CreateInParentXml(validationXml, nameof(Validation.HostScript), validation.HostScript);
