@@ -131,8 +131,7 @@ namespace alnevan.galnelio.ui.loader
             view.Id.Name = view.Name;
             view.Id.Description = viewXml.GetString(XName.Get("Description"));
             view.Id.Label = viewXml.GetString(XName.Get("Label"));
-            // IsWindow defaults to true here but is written with a false default, so the two sides
-            // do not use the same default.
+            // IsWindow defaults to true here and is written with the same true default.
             view.IsWindow = viewXml.GetBool(XName.Get("IsWindow"), true);
             view.Title = viewXml.GetString(XName.Get("Title"));
             view.ConfigurationEnabled = viewXml.GetBool(XName.Get("ConfigurationEnabled"));
@@ -142,7 +141,7 @@ namespace alnevan.galnelio.ui.loader
             view.HeaderStyle = new StyleLoader().CreateFromXml(viewXml);
             view.IsActionable = viewXml.GetBool(XName.Get("IsActionable"), true);
             // The IsAnchorable, IsCollapsable, IsExpandable, IsMovable and IsResizable flags
-            // default to true on load but are written with a false default.
+            // default to true on load and are written with the same true default.
             view.IsAnchorable = viewXml.GetBool(XName.Get("IsAnchorable"), true);
             view.IsCollapsable = viewXml.GetBool(XName.Get("IsCollapsable"), true);
             view.IsExpandable = viewXml.GetBool(XName.Get("IsExpandable"), true);
@@ -314,7 +313,7 @@ namespace alnevan.galnelio.ui.loader
             viewXml.SetValue(XName.Get("Ref"), view.Ref);
             viewXml.SetValue(XName.Get("Description"), view.Id.Description);
             viewXml.SetValue(XName.Get("Label"), view.Id.Label);
-            viewXml.SetValue(XName.Get("IsWindow"), view.IsWindow, false);
+            viewXml.SetValue(XName.Get("IsWindow"), view.IsWindow, true);
             viewXml.SetValue(XName.Get("Title"), view.Title);
             viewXml.SetValue(XName.Get("Style"), view.Style);
             viewXml.SetValue(XName.Get("ConfigurationEnabled"), view.ConfigurationEnabled, false);
@@ -326,12 +325,12 @@ namespace alnevan.galnelio.ui.loader
             }
 
             viewXml.SetValue(XName.Get("IsActionable"), view.IsActionable, true);
-            viewXml.SetValue(XName.Get("IsAnchorable"), view.IsAnchorable, false);
-            viewXml.SetValue(XName.Get("IsCollapsable"), view.IsCollapsable, false);
-            viewXml.SetValue(XName.Get("IsExpandable"), view.IsExpandable, false);
-            viewXml.SetValue(XName.Get("IsMovable"), view.IsMovable, false);
+            viewXml.SetValue(XName.Get("IsAnchorable"), view.IsAnchorable, true);
+            viewXml.SetValue(XName.Get("IsCollapsable"), view.IsCollapsable, true);
+            viewXml.SetValue(XName.Get("IsExpandable"), view.IsExpandable, true);
+            viewXml.SetValue(XName.Get("IsMovable"), view.IsMovable, true);
             viewXml.SetValue(XName.Get("IsReadonly"), view.IsReadonly, false);
-            viewXml.SetValue(XName.Get("IsResizable"), view.IsResizable, false);
+            viewXml.SetValue(XName.Get("IsResizable"), view.IsResizable, true);
             viewXml.SetValue(XName.Get("ShowGridLines"), view.ShowGridLines, false);
 
             viewXml.SetValue(XName.Get("ModelClass"), view.ModelClass);
@@ -451,7 +450,7 @@ namespace alnevan.galnelio.ui.loader
                     // A null Ref would not produce an attribute, so such an import reloads with an
                     // empty or missing reference.
                     scriptImportsXml.Add(new XElement(XName.Get("Import"),
-                        new XAttribute(XName.Get("Ref"), scriptImport.Ref)));
+                        scriptImport.Ref == null ? null : new XAttribute(XName.Get("Ref"), scriptImport.Ref)));
                 }
 
                 viewXml.Add(scriptImportsXml);
@@ -464,7 +463,7 @@ namespace alnevan.galnelio.ui.loader
                 foreach (var scriptImport in view.BlockScriptImports)
                 {
                     scriptBlockImportsXml.Add(new XElement(XName.Get("Import"),
-                        new XAttribute(XName.Get("Ref"), scriptImport.Ref)));
+                        scriptImport.Ref == null ? null : new XAttribute(XName.Get("Ref"), scriptImport.Ref)));
                 }
 
                 viewXml.Add(scriptBlockImportsXml);
