@@ -17,8 +17,8 @@ namespace alnevan.galnelio.ui.loader
         }
         protected override void createFromXml(XElement wrapPanelControlSettingsXml, WrapPanelControlSettings wrapPanelControlSettings)
         {
-            wrapPanelControlSettings.ItemWidth = wrapPanelControlSettingsXml.GetInt(WrapPanelControlSettingsXml.ItemWidth);
-            wrapPanelControlSettings.ItemHeight = wrapPanelControlSettingsXml.GetInt(WrapPanelControlSettingsXml.ItemHeight);
+            wrapPanelControlSettings.ItemWidth = wrapPanelControlSettingsXml.GetDouble(WrapPanelControlSettingsXml.ItemWidth, Double.NaN);
+            wrapPanelControlSettings.ItemHeight = wrapPanelControlSettingsXml.GetDouble(WrapPanelControlSettingsXml.ItemHeight, Double.NaN);
         }       
         protected override void createXml(WrapPanelControlSettings wrapPanelControlSettings, XElement wrapPanelControlSettingsXml)
         {
@@ -26,11 +26,11 @@ namespace alnevan.galnelio.ui.loader
             // written.
             if (!Double.IsNaN(wrapPanelControlSettings.ItemWidth))
             {
-                wrapPanelControlSettingsXml.SetValue(WrapPanelControlSettingsXml.ItemWidth, wrapPanelControlSettings.ItemWidth);
+                wrapPanelControlSettingsXml.SetValue(WrapPanelControlSettingsXml.ItemWidth, wrapPanelControlSettings.ItemWidth, Double.NaN);
             }
             if (!Double.IsNaN(wrapPanelControlSettings.ItemHeight))
             {
-                wrapPanelControlSettingsXml.SetValue(WrapPanelControlSettingsXml.ItemHeight, wrapPanelControlSettings.ItemHeight);                
+                wrapPanelControlSettingsXml.SetValue(WrapPanelControlSettingsXml.ItemHeight, wrapPanelControlSettings.ItemHeight, Double.NaN);                
             }
                       
         }
