@@ -256,9 +256,10 @@ namespace alnevan.galnelio.ui
                 PlatformScript = new ScriptSettings(view.PlatformScript);
             }
 
-            // DomainShareEntityId and ItemDataSource are not copied and keep their default values
-            // of zero and null.
+            // DomainShareEntityId and ItemDataSource are copied along with the other domain values.
             DomainShareId = view.DomainShareId;
+            DomainShareEntityId = view.DomainShareEntityId;
+            ItemDataSource = view.ItemDataSource;
             DomainPartitionId = view.DomainPartitionId;
 
             BlockScriptImports = new List<BlockScriptImport>();
