@@ -69,7 +69,7 @@ namespace alnevan.galnelio.utility
                 var cultureInfo = getNativeCultureInfo();
 
                 string[] numericCharacters = null;
-                numericCharacters = cultureInfo.NumberFormat.NativeDigits;
+                numericCharacters = validNumericCharacters.Union(cultureInfo.NumberFormat.NativeDigits).ToArray();
 
                 var currencySymbol = currencyDefinition.Symbol();
                 var decimalSeparator = cultureInfo.NumberFormat.CurrencyDecimalSeparator;
@@ -348,7 +348,7 @@ namespace alnevan.galnelio.utility
                     // With 2 places allowed, "1.234" fails because 3 characters follow the
                     // separator. With 0 places allowed, any separator at all fails, even a
                     // trailing one.
-                    if (value.Length - decimalIndex - 1 > maxDecimalPlaces ||
+                    if (value.Substring(decimalIndex + 1).Count(c => char.IsDigit(c)) > maxDecimalPlaces ||
                         maxDecimalPlaces == 0)
                     {
                         return false;
@@ -447,7 +447,7 @@ namespace alnevan.galnelio.utility
         public static void UpdateCurrencyRate(Entity entity, IEnumerable<CurrencyRate> currencyRates = null, CurrencyRate projectRate = null, bool updateItems = true, CurrencyRate currencyRate = null, decimal currencyRateToDocument = 0)
         {
             string currencyCode;
-            long currencyRateTypeId = entity.GetValueInteger("CurrencyRateTypeId", 0);
+            long currencyRateTypeId = entity.GetValueInteger("CurrencyRateTypeId", projectRate?.CurrencyRateTypeId() ?? 0);
             if (currencyRate == null)
             {
                 currencyCode = entity.GetValueText("CurrencyCode");
