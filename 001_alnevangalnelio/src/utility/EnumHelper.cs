@@ -48,14 +48,14 @@ namespace alnevan.galnelio.utility
                 {
                     // A boxed enum unboxes only to its exact underlying type, so byte-backed enums
                     // are unboxed as byte and widened; other underlying types such as long or
-                    // short fail this cast.
+                    // short are converted through Int64.
                     if (Enum.GetUnderlyingType(typeof(T)) == typeof(Byte))
                     {
                         _valueCache[typeName] = (Byte)value;
                     }
                     else
                     {
-                        _valueCache[typeName] = (Int32)value;
+                        _valueCache[typeName] = unchecked((Int32)Convert.ToInt64(value));
                     }
                 }
             }
@@ -123,10 +123,10 @@ namespace alnevan.galnelio.utility
                 var builder = new StringBuilder();
                 // Each declared name whose bits are all set in the value is joined with '|'; a
                 // zero-valued name always matches, so it is listed for every value.
-                var value = (int)Enum.ToObject(typeof(T), enumValue);
+                var value = unchecked((int)Convert.ToInt64(enumValue));
                 foreach (var name in GetNames())
                 {
-                    var itemValue = (int)Enum.Parse(typeof(T), name, true);
+                    var itemValue = _valueCache[name];
                     if ((value & itemValue) == itemValue)
                     {
                         if (builder.Length > 0)
@@ -170,10 +170,11 @@ namespace alnevan.galnelio.utility
                 {
                     var currentItem = item.Trim();
                     // Flag names are matched case-sensitively after trimming, and an unknown one
-                    // throws rather than returning false, so TryParse can throw for [Flags] types.
+                    // makes the parse return false.
                     if (!_valueCache.ContainsKey(currentItem))
                     {
-                        throw new ArgumentException($"{currentItem} is not a valid value for type {typeof(T).Name}");
+                        value = default(T);
+                        return false;
                     }
 
                     parsedValue |= _valueCache[currentItem];
