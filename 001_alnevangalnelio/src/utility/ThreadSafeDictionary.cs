@@ -30,7 +30,7 @@ namespace alnevan.galnelio.utility
             {
                 lock (_dictionaryLock)
                 {
-                    return _dictionary.Keys;
+                    return _dictionary.Keys.ToList();
                 }
             }
         }
@@ -41,7 +41,7 @@ namespace alnevan.galnelio.utility
             {
                 lock (_dictionaryLock)
                 {
-                    return _dictionary.Values;
+                    return _dictionary.Values.ToList();
                 }
             }
         }
