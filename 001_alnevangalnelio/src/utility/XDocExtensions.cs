@@ -138,7 +138,7 @@ namespace alnevan.galnelio.utility
 
             XAttribute attribute = element.Attribute(attributeName);
             if (attribute != null)
-                double.TryParse(attribute.Value, out retVal);
+                double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out retVal);
 
             return retVal;
         }
