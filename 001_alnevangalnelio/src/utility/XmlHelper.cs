@@ -580,11 +580,14 @@ namespace alnevan.galnelio.utility
             var collection = xElement.DescendantsAndSelf();
             foreach (var currentXelement in collection)
             {
-                if (!string.IsNullOrEmpty(currentXelement.Value))
+                foreach (var currentXtext in currentXelement.Nodes().OfType<XText>().ToList())
                 {
-                    // Setting Value on an element replaces all its child nodes with text, so
-                    // cleaning a parent flattens its children before they are visited.
-                    currentXelement.Value = XmlHelper.CleanString(currentXelement.Value);
+                    // Only the element's own text nodes are cleaned, so its child elements stay
+                    // in place.
+                    if (!string.IsNullOrEmpty(currentXtext.Value))
+                    {
+                        currentXtext.Value = XmlHelper.CleanString(currentXtext.Value);
+                    }
                 }
 
                 foreach (var currentXattribute in currentXelement.Attributes())
