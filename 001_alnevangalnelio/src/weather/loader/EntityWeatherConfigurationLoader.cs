@@ -26,9 +26,9 @@ namespace alnevan.galnelio.weather.loader
             if (weatherConditionsElement != null)
             {
                 var loader = new WeatherConditionsLoader();
-                // Each WeatherConfiguration child is read as a weather conditions entry, so names
-                // must stay the same as the ones CreateXml writes.
-                foreach (var weatherConditionsXml in weatherConditionsElement.Elements("WeatherConfiguration"))
+                // Each child of the container is read as a weather conditions entry, whatever
+                // element name the WeatherConditionsLoader used when CreateXml wrote it.
+                foreach (var weatherConditionsXml in weatherConditionsElement.Elements())
                 {
                     entityWeatherConfiguration.WeatherConditions.Add(loader.CreateFromXml(weatherConditionsXml));
                 }
