@@ -50,8 +50,8 @@ namespace alnevan.galnelio.workflow.activity.loader
         }
 
 		/// <summary>
-		/// The defaults passed here differ from those used when reading: 0 for timeout, pause and
-		/// retries and false for back-off.
+		/// The defaults passed here match those used when reading: 30 for timeout, 2 for pause,
+		/// 3 for retries and true for back-off.
 		/// </summary>
 		protected override void createXml(WebNotificationActivitySettings webNotificationActivitySettings, XElement webNotificationActivitySettingsXml)
         {
@@ -59,10 +59,10 @@ namespace alnevan.galnelio.workflow.activity.loader
             webNotificationActivitySettingsXml.SetValue("Payload", webNotificationActivitySettings.Payload);
             // The same element names are read back in createFromXml, so renaming one here breaks
             // reading.
-            webNotificationActivitySettingsXml.SetValue("RequestTimeOutInSeconds", webNotificationActivitySettings.RequestTimeOutInSeconds, 0m);
-            webNotificationActivitySettingsXml.SetValue("UseExponentialBackOff", webNotificationActivitySettings.UseExponentialBackOff, false);
-            webNotificationActivitySettingsXml.SetValue("PauseBetweenFailureInSeconds", webNotificationActivitySettings.PauseBetweenFailureInSeconds, 0m);
-            webNotificationActivitySettingsXml.SetValue("MaxRetryAttempts", webNotificationActivitySettings.MaxRetryAttempts, 0L);
+            webNotificationActivitySettingsXml.SetValue("RequestTimeOutInSeconds", webNotificationActivitySettings.RequestTimeOutInSeconds, 30m);
+            webNotificationActivitySettingsXml.SetValue("UseExponentialBackOff", webNotificationActivitySettings.UseExponentialBackOff, true);
+            webNotificationActivitySettingsXml.SetValue("PauseBetweenFailureInSeconds", webNotificationActivitySettings.PauseBetweenFailureInSeconds, 2m);
+            webNotificationActivitySettingsXml.SetValue("MaxRetryAttempts", webNotificationActivitySettings.MaxRetryAttempts, 3L);
             webNotificationActivitySettingsXml.SetValue("UseEntityPayload", webNotificationActivitySettings.UseEntityPayload, false);
             webNotificationActivitySettingsXml.SetValue("UseEntityUrl", webNotificationActivitySettings.UseEntityUrl, false);
             webNotificationActivitySettingsXml.SetValue("CredentialConfiguration", webNotificationActivitySettings.CredentialConfiguration);
