@@ -38,6 +38,8 @@ public class SqlEditor : TextEditor
 
 	private bool _matchCase;
 
+	private bool _replaceAll;
+
 	private int _lastFindIndex;
 
 	private bool _f3Bound;
@@ -116,7 +118,7 @@ public class SqlEditor : TextEditor
 			{
 				if (_replaceMode)
 				{
-					if (!findViewModel.IsReplaceAll)
+					if (!_replaceAll)
 					{
 						// A selection that differs from the last replacement means the caret was
 						// moved, so the search restarts from the caret.
@@ -141,9 +143,9 @@ public class SqlEditor : TextEditor
 				// Shift+F3 does nothing in replace mode.
 				if (!_replaceMode)
 				{
-					if (base.TextArea.Selection.GetText() != _lastFindText)
+					if (!string.Equals(base.TextArea.Selection.GetText(), _lastFindText, _matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase))
 					{
-						_lastFindIndex = base.CaretOffset;
+						_lastFindIndex = base.CaretOffset + _lastFindText.Length;
 					}
 					this.Find(_lastFindText, reverse: true);
 				}
@@ -155,15 +157,15 @@ public class SqlEditor : TextEditor
 		_lastReplaceText = findViewModel.ReplaceText ?? string.Empty;
 		_replaceMode = findViewModel.ReplaceMode;
 		_matchCase = findViewModel.MatchCase;
+		_replaceAll = findViewModel.IsReplaceAll;
 		if (_replaceMode)
 		{
 			if (findViewModel.IsReplaceAll)
 			{
 				if (IoC.Get<ShellViewModel>().ShowQuestion("Replace", "All occurances will be replaced. Are you sure?"))
 				{
-					// Replace all ignores MatchCase and always matches ordinally without regard to
-					// case.
-					base.Text = base.Text.Replace(_lastFindText, _lastReplaceText, StringComparison.OrdinalIgnoreCase);
+					// Replace all matches ordinally and follows MatchCase.
+					base.Text = base.Text.Replace(_lastFindText, _lastReplaceText, _matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
 				}
 			}
 			else
@@ -217,7 +219,7 @@ public class SqlEditor : TextEditor
 				}
 				else
 				{
-					_lastFindIndex = text.Length - 1;
+					_lastFindIndex = text.Length + searchQuery.Length;
 				}
 			}
 			// This keeps the current match out of a reverse search. Example: "ab" found at 4
@@ -263,7 +265,7 @@ public class SqlEditor : TextEditor
 
 	/// <summary>
 	/// Replaces only the first match, found either inside the current selection or from
-	/// _lastFindIndex onward. On success, _lastFindIndex is not advanced.
+	/// _lastFindIndex onward. On success, _lastFindIndex moves past the replacement.
 	/// </summary>
 	public void Replace(string s, string replacement, bool selectedOnly)
 	{
@@ -284,6 +286,7 @@ public class SqlEditor : TextEditor
 		{
 			base.Document.Replace(num, s.Length, replacement);
 			Select(num, replacement.Length);
+			_lastFindIndex = num + replacement.Length;
 			DocumentLine lineByOffset = base.TextArea.Document.GetLineByOffset(num);
 			ScrollTo(lineByOffset.LineNumber, base.TextArea.Caret.Location.Column);
 			return;
