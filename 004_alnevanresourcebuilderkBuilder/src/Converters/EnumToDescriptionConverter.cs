@@ -30,9 +30,9 @@ namespace alnevan.resourcebuilder.kBuilder.Converters
 			if (attrs.Length == 0)
 				return en.ToString();
 
-			// Assumes the first attribute is a DescriptionAttribute; any other attribute makes the
-			// cast give null.
-			return (attrs[0] as DescriptionAttribute).Description;
+			// Any first attribute other than a DescriptionAttribute makes the
+			// cast give null, and the member name is used instead.
+			return (attrs[0] as DescriptionAttribute)?.Description ?? en.ToString();
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => Binding.DoNothing;
