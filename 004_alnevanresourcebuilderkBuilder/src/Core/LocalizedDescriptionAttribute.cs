@@ -99,9 +99,9 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     {
       if (propertyName != null)
       {
-        // GetProperty returns null for an unknown name, which then throws; more than one attribute
-        // also throws.
-        return type.GetProperty(propertyName).GetAttributes<LocalizedDescriptionAttribute>(false).SingleOrDefault()?.Description;
+        // GetProperty returns null for an unknown name, which yields no description; more than one
+        // attribute throws.
+        return type.GetProperty(propertyName)?.GetAttributes<LocalizedDescriptionAttribute>(false).SingleOrDefault()?.Description;
       }
       else
       {
