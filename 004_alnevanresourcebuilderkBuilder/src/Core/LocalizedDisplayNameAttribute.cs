@@ -96,8 +96,8 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     {
       if (propertyName != null)
       {
-        // Throws when the property is missing or carries the attribute more than once.
-        return type.GetProperty(propertyName).GetAttributes<LocalizedDisplayNameAttribute>(false).SingleOrDefault()?.DisplayName;
+        // Yields null when the property is missing; throws when it carries the attribute more than once.
+        return type.GetProperty(propertyName)?.GetAttributes<LocalizedDisplayNameAttribute>(false).SingleOrDefault()?.DisplayName;
       }
       else
       {
