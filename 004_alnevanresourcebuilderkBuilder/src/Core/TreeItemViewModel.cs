@@ -595,9 +595,12 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 		            }
 		        case NotifyCollectionChangedAction.Move:
 		            {
-		                // Moves by the source indexes, which assumes TreeChildren is still in the
-		                // same order as Children.
-		                TreeChildren.Move(e.OldStartingIndex, e.NewStartingIndex);
+		                // Moves by the source indexes only while TreeChildren is still in the
+		                // same order as Children; once sorted, tree order ignores source moves.
+		                if (useStartingIndex)
+		                {
+		                    TreeChildren.Move(e.OldStartingIndex, e.NewStartingIndex);
+		                }
 		                break;
 		            }
 		        case NotifyCollectionChangedAction.Reset:
