@@ -279,6 +279,11 @@ namespace alnevan.resourcebuilder.kBuilder.Core
             foreach (var child in Children.Where(c => c.IsViewModelInitialized).ToArray())
             {
                 child.UninitializeViewModel();
+                // The child stays in Children, so it keeps its link to this parent.
+                if (child is ViewModel childViewModel)
+                {
+                    childViewModel._parentViewModel = this;
+                }
             }
 
             // Clears the field directly rather than through the setter, so no property change is
