@@ -106,14 +106,14 @@ namespace alnevan.resourcebuilder.kBuilder.Diff
 
         private void CreateBrushes()
         {
-            // Brush colours are chosen only for themes named "Dark" or "Light".
+            // The theme named "Dark" gets dark colours; every other theme uses the light colours.
             if (_themeManager.CurrentTheme.Name == "Dark")
             {
                 AddedBackground = new SolidColorBrush(Color.FromRgb(21, 53, 44));
                 DeletedBackground = new SolidColorBrush(Color.FromRgb(45, 000, 000));
                 BlankBackground = new SolidColorBrush(Color.FromRgb(46, 46, 46));
             }
-            else if (_themeManager.CurrentTheme.Name == "Light")
+            else
             {
                 AddedBackground = new SolidColorBrush(Color.FromRgb(215, 227, 188));
                 DeletedBackground = new SolidColorBrush(Color.FromRgb(255, 153, 153));
