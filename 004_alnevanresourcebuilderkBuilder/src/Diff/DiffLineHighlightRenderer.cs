@@ -135,7 +135,7 @@ public class DiffLineHighlightRenderer : IBackgroundRenderer, IDisposable
     private void CreateBrushes()
     {
         // Only the "Dark" and "Light" theme names set a pen. Any other name keeps the previous
-        // pen, and on the first call that leaves it null before Freeze.
+        // pen, and on the first call that leaves it null, so nothing is frozen or drawn.
         if (_themeManager.CurrentTheme.Name == "Dark")
         {
             BorderlessPen = new System.Windows.Media.Pen(System.Windows.Media.Brushes.White, 1);
@@ -145,7 +145,7 @@ public class DiffLineHighlightRenderer : IBackgroundRenderer, IDisposable
             BorderlessPen = new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, 1);
         }
         // Freezing makes the pen immutable, so WPF can render it without tracking changes.
-        BorderlessPen.Freeze();
+        BorderlessPen?.Freeze();
     }
 
     public void Dispose()
