@@ -46,8 +46,8 @@ namespace alnevan.resourcebuilder.kBuilder.Helpers
 
         private static IEnumerable<(object obj, PropertyInfo pi)> ReplaceImpl(string sourceText, string replaceText, IEnumerable<object> objects)
         {
-            // Replacing text with itself changes nothing, so nothing is returned.
-            if (sourceText == replaceText)
+            // Replacing text with itself, or replacing empty text, changes nothing, so nothing is returned.
+            if (sourceText == replaceText || sourceText?.Length == 0)
                 yield break;
 
             // Search is materialised before any setter runs, so the writes cannot change which
