@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.app.loader;
+using alnevan.galnelio.ui;
 using HubMigration;
 using Xunit;
 
@@ -17,6 +19,21 @@ namespace Program.Tests.kBuilder
             var error = Assert.Throws<Exception>(() => new MigrateApp().Execute(app, "Sample.Order"));
 
             Assert.Contains("no useable local views", error.Message);
+        }
+
+        [Fact]
+        public void AViewWithoutATitleIsMigrated()
+        {
+            var app = new AppLoader().CreateFromXml(XElement.Parse("<App Name=\"Sample\" />"));
+            var panel = new Control { Type = "Panel" };
+            panel.Controls.Add(new Control { Type = "Comments" });
+            var view = new View { Name = "Edit" };
+            view.Controls.Add(panel);
+            app.Views.Add(view);
+
+            var hubDef = new MigrateApp().Execute(app, "Sample.Order").HubDefs.Single();
+
+            Assert.Equal("Edit", hubDef.ViewDefs().Single().Name());
         }
 
         [Fact]

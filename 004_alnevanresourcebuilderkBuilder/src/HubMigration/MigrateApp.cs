@@ -906,7 +906,7 @@ namespace HubMigration
                     viewDef.Title(translateTitle(title.Text));
             }
 
-            if (string.IsNullOrEmpty(viewDef.Title()))
+            if (string.IsNullOrEmpty(viewDef.Title()) && !string.IsNullOrEmpty(view.Title))
                 viewDef.Title(translateTitle(view.Title));
 
             if (string.IsNullOrEmpty(viewDef.Title()))
@@ -1729,7 +1729,7 @@ namespace HubMigration
 
         /// <summary>
         /// Fills a task from the first CreateTask activity in the target step's OnEnter event. The
-        /// view lookup uses the full form name here, not its short name.
+        /// view lookup uses the short form name.
         /// </summary>
         void populateTaskDefForStep(WorkflowDef workflowDef,
                                     Dictionary<string, View> views,
@@ -1752,7 +1752,7 @@ namespace HubMigration
                 taskDef.EntityDef(getEntityTransformTargetEntityDef(taskSettings.EntityTransformName));
 
                 View view;
-                if (views.TryGetValue(taskSettings.WorkflowForm, out view))
+                if (views.TryGetValue(ObjectNameHelper.GetObjectNameFromCompositeName(taskSettings.WorkflowForm), out view))
                 {
                     populateTaskDefPortableViews(workflowDef, view, taskDef);
                 }
@@ -2125,11 +2125,11 @@ namespace HubMigration
                     switch (attributeMapItem.Operation)
                     {
                         default:
-                            // A differing source and target produce a plain mapping. When they are
+                            // A non-empty source that differs from the target produces a plain mapping. When they are
                             // the same and a nested transform is named, the call recurses with
                             // both names as prefixes. For example, source "A" with target "A" and
                             // transform T maps T's attributes as "A.x" to "A.y".
-                            if (attributeMapItem.SourceAttribute?.Trim() != attributeMapItem.TargetAttribute?.Trim())
+                            if (!string.IsNullOrEmpty(attributeMapItem.SourceAttribute?.Trim()) && attributeMapItem.SourceAttribute?.Trim() != attributeMapItem.TargetAttribute?.Trim())
                             {
                                 var mapping = new Mapping();
                                 mapping.From(sourcePrefix + attributeMapItem.SourceAttribute);
