@@ -63,9 +63,9 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors {
 
         public override bool IsReadOnly {
             get {
-                // The editor counts as read-only only when a callback is missing and the base
-                // editor is also read-only.
-                return (OnAdd == null || OnRemove == null) && base.IsReadOnly;
+                // The callbacks make the edits, so the editor counts as read-only only when a
+                // callback is missing, even over a property without a setter.
+                return OnAdd == null || OnRemove == null;
             }
         }
 
