@@ -63,8 +63,8 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors {
         public ObservableCollection<TValue> Items {
             get {
                 // A callback is invoked again on every read, so a refresh picks up new items. If
-                // none of the three sources is set, the descriptor is null and this throws.
-                var items = _provider ?? _providerFunc?.Invoke() ?? (IEnumerable<TValue>)this.ItemsBoundPropertyDescriptor.Value;
+                // none of the three sources is set, the list is empty.
+                var items = _provider ?? _providerFunc?.Invoke() ?? (IEnumerable<TValue>)this.ItemsBoundPropertyDescriptor?.Value ?? Enumerable.Empty<TValue>();
 
                 if(ProvideEmpty) {
                     return new ObservableCollection<TValue>(DefaultEmpty.Concat(items));
@@ -79,12 +79,12 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors {
             : this(source, ExpressionHelper.GetPropertyName(sourcePropertyExpression), converter) {
         }
         public ComboBoxEditorViewModel(object source, string sourcePropertyName, IValueConverter converter = null) {
-            // With a null source no descriptor is created, so Items later needs a provider.
+            // With a null source no descriptor is created, so Items is empty.
+            this.Converter = converter;
             if(source == null)
                 return;
             this.ItemsBoundPropertyDescriptor = BoundPropertyDescriptor.FromProperty(source, sourcePropertyName);
             this.ItemsBoundPropertyDescriptor.ValueChanged += ItemsBoundPropertyDescriptor_ValueChanged;
-            this.Converter = converter;
         }
         protected ComboBoxEditorViewModel(IEnumerable<TValue> provider, IValueConverter converter = null) {
             _provider = provider;
