@@ -16,10 +16,9 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
 
             set
             {
-                // Changes the current margin, then assigns a new Margin built from it, so Value is
+                // Assigns a new Margin built from the current one with the new side, so Value is
                 // set to a new instance and its change is raised.
-                Value.Top = value;
-                Value = new Margin(Left, Top, Right, Bottom);
+                Value = new Margin(Left, value, Right, Bottom);
                 NotifyOfPropertyChange(nameof(Top));
             }
         }
@@ -30,8 +29,7 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
 
             set
             {
-                Value.Left = value;
-                Value = new Margin(Left, Top, Right, Bottom);
+                Value = new Margin(value, Top, Right, Bottom);
                 NotifyOfPropertyChange(nameof(Left));
             }
         }
@@ -42,8 +40,7 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
 
             set
             {
-                Value.Right = value;
-                Value = new Margin(Left, Top, Right, Bottom);
+                Value = new Margin(Left, Top, value, Bottom);
                 NotifyOfPropertyChange(nameof(Right));
             }
         }
@@ -54,8 +51,7 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
 
             set
             {
-                Value.Bottom = value;
-                Value = new Margin(Left, Top, Right, Bottom);
+                Value = new Margin(Left, Top, Right, value);
                 NotifyOfPropertyChange(nameof(Bottom));
             }
         }
