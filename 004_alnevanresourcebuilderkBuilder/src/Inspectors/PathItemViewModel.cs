@@ -55,7 +55,7 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
 
         public PathEditorViewModel PathEditor { get; private set; }
 
-        public bool IsLeaf => IsNavigateUp || Attribute != null || IsReferenced;
+        public bool IsLeaf => IsNavigateUp || Attribute != null || !IsReferenced;
 
         public bool IsReferenced
         {
