@@ -29,8 +29,15 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
                 return;
             }
 
-            // ConvertFromString throws if the current text is not a colour WPF recognises.
-            _originalColor = (Color)ColorConverter.ConvertFromString(value);
+            // Text that is not a colour WPF recognises is stored as Transparent too.
+            try
+            {
+                _originalColor = (Color)ColorConverter.ConvertFromString(value);
+            }
+            catch (FormatException)
+            {
+                _originalColor = Colors.Transparent;
+            }
         }
 
         private void OnScreenColorPickerPickingCancelled(object sender, EventArgs e)
