@@ -79,8 +79,16 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
             if (Value == null)
                 return;
 
-            // The converter accepts one, two or four numbers. Other input makes it throw.
-            Thickness thickness = (Thickness)_thicknessConverter.ConvertFromString(Value);
+            // The converter accepts one, two or four numbers. Other input leaves the sides as they were.
+            Thickness thickness;
+            try
+            {
+                thickness = (Thickness)_thicknessConverter.ConvertFromInvariantString(Value);
+            }
+            catch (Exception)
+            {
+                return;
+            }
             // The fields are written directly so UpdateValue is not re-entered while Value is
             // being parsed.
             _top = thickness.Top;
