@@ -54,16 +54,54 @@ namespace alnevan.resourcebuilder.kBuilder.MarkupExtensions
                 {
                     IProvideConverter p = rootElement.DataContext as IProvideConverter;
 
-                    // The DataContext is expected to implement IProvideConverter; the same Binding
-                    // instance is reused with the new converter.
-                    SelectedItemBinding.Converter = p.Converter;
+                    // The DataContext is expected to implement IProvideConverter; a copy of the Binding
+                    // is made with the new converter.
+                    Binding binding = CopyBinding(SelectedItemBinding, p.Converter);
 
-                    BindingOperations.SetBinding(assignTargetObject as DependencyObject, Selector.SelectedItemProperty, SelectedItemBinding);
+                    BindingOperations.SetBinding(assignTargetObject as DependencyObject, Selector.SelectedItemProperty, binding);
                 }
             };
 
             // Returns null because the binding is set through the event above.
             return null;
+        }
+
+        private static Binding CopyBinding(Binding source, IValueConverter converter)
+        {
+            Binding copy = new Binding
+            {
+                Path = source.Path,
+                XPath = source.XPath,
+                Mode = source.Mode,
+                UpdateSourceTrigger = source.UpdateSourceTrigger,
+                Converter = converter,
+                ConverterParameter = source.ConverterParameter,
+                ConverterCulture = source.ConverterCulture,
+                StringFormat = source.StringFormat,
+                FallbackValue = source.FallbackValue,
+                TargetNullValue = source.TargetNullValue,
+                ValidatesOnDataErrors = source.ValidatesOnDataErrors,
+                ValidatesOnExceptions = source.ValidatesOnExceptions,
+                ValidatesOnNotifyDataErrors = source.ValidatesOnNotifyDataErrors,
+                NotifyOnSourceUpdated = source.NotifyOnSourceUpdated,
+                NotifyOnTargetUpdated = source.NotifyOnTargetUpdated,
+                NotifyOnValidationError = source.NotifyOnValidationError,
+                IsAsync = source.IsAsync,
+                AsyncState = source.AsyncState,
+                BindsDirectlyToSource = source.BindsDirectlyToSource,
+                BindingGroupName = source.BindingGroupName,
+                Delay = source.Delay,
+                UpdateSourceExceptionFilter = source.UpdateSourceExceptionFilter
+            };
+            if (source.ElementName != null)
+                copy.ElementName = source.ElementName;
+            else if (source.RelativeSource != null)
+                copy.RelativeSource = source.RelativeSource;
+            else if (source.Source != null)
+                copy.Source = source.Source;
+            foreach (ValidationRule rule in source.ValidationRules)
+                copy.ValidationRules.Add(rule);
+            return copy;
         }
     }
 }
