@@ -159,6 +159,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             // app's root name to this app's, so copied steps point at resources in this app rather
             // than the one they came from.
             PropertiesSearch.Replace(currentApp.RootName, RootName, wfDef.GetThisAndDescendants<ResourceViewModel>().Select(r => r.Resource));
+            WorkflowDefs.Children.Add(wfDef);
         }
 
         protected override void OnInitializeViewModel()
