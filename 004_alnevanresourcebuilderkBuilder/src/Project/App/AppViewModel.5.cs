@@ -155,10 +155,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
         {
             base.TryClose(dialogResult);
 
-            // This assumes the view was loaded as an IXmlView. Otherwise _xmlView is null at this
-            // point.
-            _xmlView.XmlEditor.DisableFoldings();
-            _xmlView.XmlEditor.TextChanged -= XmlEditor_TextChanged;
+            // The view may not have been loaded as an IXmlView, in which case _xmlView is null at
+            // this point.
+            if (_xmlView != null)
+            {
+                _xmlView.XmlEditor.DisableFoldings();
+                _xmlView.XmlEditor.TextChanged -= XmlEditor_TextChanged;
+            }
             _xmlView = null;
             IsXmlModified = false;
             ErrorText = null;
