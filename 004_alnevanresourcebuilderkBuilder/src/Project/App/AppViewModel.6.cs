@@ -454,8 +454,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App {
                 var xml = await BuildXml();
                 // The view may have been closed while the build ran, so the editor field is
                 // checked again after the await.
-                if (xml == null || _xmlView == null)
+                if (xml == null || _xmlView == null) {
+                    _populate = false;
                     return;
+                }
                 // _isPopulating marks that the editor text is being set by code rather than typed
                 // by the user.
                 _isPopulating = true;
