@@ -343,7 +343,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.DataSource.Select {
 								var testAttribute = ApplicationService.GetAllAttributesForEntityDef(App.Resource, tuple.attribute.LinkedEntityDefName).FirstOrDefault(a => a.Name == addEntityAttribute.AttributeName);
 								// testAttribute is null when the entity definition has no
 								// attribute with that name.
-								addEntityAttribute.DataType = report.ConvertAttributeDataType(testAttribute.DataType);
+								addEntityAttribute.DataType = report.ConvertAttributeDataType(testAttribute?.DataType ?? alnevan.galnelio.entity.EntityAttributeDataType.Text);
 							}
 							else {
 								//this is a very simple path-based attribute, much like a standard attribute, so the attribute name doesn't need
