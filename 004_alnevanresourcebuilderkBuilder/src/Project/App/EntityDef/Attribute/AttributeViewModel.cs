@@ -188,6 +188,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityDef.Attribute
 							Execute.BeginOnUIThread(() => NotifyOfPropertyChange(nameof(DataType)));
 							return;
 						}
+
+						foreach (var defaultValue in DefaultValues.Children.ToList())
+						{
+							DefaultValues.Children.Remove(defaultValue);
+						}
 					}
 
 					Resource.DataType = value;
