@@ -229,8 +229,19 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Activity
                 .App(App.RootName).Activities().Activity(Name);
             var url = activityClient.CreateUrl();
             Shell.Output($"Executing GET on URL: {url}", true);
-            var response = await activityClient.Run();
-            Result = JsonConvert.SerializeObject(response, Formatting.Indented);
+            try
+            {
+                var response = await activityClient.Run();
+                Result = JsonConvert.SerializeObject(response, Formatting.Indented);
+            }
+            catch (kpiException k)
+            {
+                Shell.ShowError(k.Info.message);
+            }
+            catch (galnelio.service.ServiceException s)
+            {
+                Shell.ShowError(s.Response);
+            }
         }
 
         public async void Post()
