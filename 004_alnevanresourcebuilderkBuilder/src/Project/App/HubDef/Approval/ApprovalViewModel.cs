@@ -677,8 +677,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 		{
 			// Removing a completion, step-less slot or reminder node from the tree (e.g. via its
 			// own Remove menu) lands here; clearing the matching property keeps the field, the
-			// underlying resource and the "Add ..." menu state in step with the tree. Step is not
-			// cleared here, so removing that node directly leaves Step and the resource still set.
+			// underlying resource and the "Add ..." menu state in step with the tree. Step is
+			// cleared here the same way, so removing that node also clears Step and the resource.
 			if (e.Action == NotifyCollectionChangedAction.Remove)
 			{
 				foreach (var o in e.OldItems)
@@ -701,6 +701,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 					else if (o == Returned)
 					{
 						Returned = null;
+					}
+					else if (o == Step)
+					{
+						Step = null;
 					}
 					else if (o == ReminderMessage)
 					{
