@@ -1264,6 +1264,15 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 			{
 				// Links are cleared before items so that none is left pointing at a step that is
 				// no longer in _items.
+				// Taken out of Children inside an AppOpening scope, as BuildConnections does, so
+				// opening the editor does not mark the app dirty.
+				using( new AppOpening() )
+				{
+					foreach( ILink l in _links.ToArray() )
+					{
+						Children.Remove( ( ViewModel )l );
+					}
+				}
 				_links.Clear();
 				_items.Clear();
 				foreach( StepViewModel s in Steps )
@@ -1350,9 +1359,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 					{
 						// A StepToDirective is matched to its target step by name only. If no step
 						// has that name, no link is drawn. If two steps share the name, the first
-						// in Steps wins.
+						// in Steps wins. A directive reached again through an event directive is
+						// drawn only once.
 						StepViewModel target = Steps.FirstOrDefault( s => s.Name == s2d.Step() );
-						if( target != null )
+						if( target != null && _links.OfType< ConnectorNodeViewModel >().All( l => l.Source != d ) )
 						{
 							// The link keeps the command or on-event as its connected source and
 							// the directive view model as its source. RemoveLink relies on that
@@ -1362,6 +1372,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 							_links.Add( link );
 							Children.Add( link );
 						}
+						break;
+					}
+				case EventDirective ed when source is CommandViewModel:
+					{
+						BuildConnections( step, ed );
 						break;
 					}
 				}
