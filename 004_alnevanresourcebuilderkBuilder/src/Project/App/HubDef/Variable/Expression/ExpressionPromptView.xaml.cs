@@ -16,8 +16,8 @@ public partial class ExpressionPromptView : MahApps.Metro.Controls.MetroWindow
     // to be removed when deleted
     private void HiddenInput_KeyDown(object sender, KeyEventArgs e)
     {
-        // Clicked the spacebar
-        if (e.Key == Key.Space && string.IsNullOrEmpty(this.HiddenInput.SelectedText))
+        // Pressed the delete key
+        if (e.Key == Key.Delete && string.IsNullOrEmpty(this.HiddenInput.SelectedText))
         {
             // The displayed text puts a zero-width space after every real character, so one
             // visible step is two string positions.
