@@ -86,8 +86,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Reference
                                                       })
                                                       .ToArray();
 
-                // _allReferences is only set once this async callback finishes, so Filter and OK
-                // before then work on null.
+                // _allReferences is only set once this async callback finishes, so Filter before
+                // then works on null and OK before then changes nothing.
                 References = new OwnerObservableCollection<EditReferenceViewModel>(_allReferences); ;
             });
 
@@ -98,6 +98,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Reference
         {
             // The dialog closes first; the update below runs after it has closed.
             TryClose(true);
+            if (_allReferences == null)
+                return;
             var applicationService = IoC.Get<ApplicationService>();
 
             // Progress is shown only when a reference has to be added, since adding goes through
