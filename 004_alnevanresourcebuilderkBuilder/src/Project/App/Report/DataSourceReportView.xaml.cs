@@ -304,6 +304,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             }
 
             DataStoreParameterValueCollection? parameterValues = null;
+            _useJsonDataSource = false;
             if (dataSource is DataStoreDataSource)
             {
                 // Keep a list of normal json data sources in the report because we don't need any of the dynamic stuff
