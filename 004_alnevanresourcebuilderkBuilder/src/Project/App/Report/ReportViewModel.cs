@@ -90,7 +90,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             {
                 if (_responseStream != null)
                 {
-                    await _responseStream.WriteAsync(new ReportEventMessageResponse { Shutdown = new ShutdownEventMessage() });
+                    try
+                    {
+                        await _responseStream.WriteAsync(new ReportEventMessageResponse { Shutdown = new ShutdownEventMessage() });
+                    }
+                    catch (Exception e) when (e is InvalidOperationException || e is RpcException || e is OperationCanceledException || e is IOException)
+                    {
+                    }
                 }
                 _reportVM._server?.Dispose();
                 _reportVM._server = null;
@@ -878,7 +884,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             // The pipe server and child process are set up off the UI thread, so the UI does not
             // freeze while it waits for the ready signal. IsLoading is true the whole time, and
             // TryClose refuses to run until it is reset at the end of this method.
-            await Task.Factory.StartNew(() =>
+            var launched = await Task.Factory.StartNew(() =>
             {
                 IsLoading = true;
                 var exitedEventHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
@@ -926,10 +932,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 _checkRespondingTimer = new Timer(CheckResponding, null, 5000, 5000);
 
                 var result = WaitHandle.WaitAny(new WaitHandle[] { readyEventHandle, exitedEventHandle });
-                // WaitAny is given no timeout, so it returns only 0 or 1 and never
-                // WaitHandle.WaitTimeout (0x102). This branch is never taken, and the wait ends
-                // either on the ready event (index 0) or on the process exit (index 1).
-                if (result == 0x102)
+                // WaitAny is given no timeout, so the wait ends either on the ready event (index 0)
+                // or on the process exit (index 1). Anything but the ready event means the launch
+                // failed.
+                if (result != 0)
                 {
                     if (_process != null)
                     {
@@ -938,11 +944,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     Execute.BeginOnUIThread(() =>
                     {
                         Shell.ShowMessage("Stimulsoft Report", "The Stimulsoft report failed to launch.", PackIconMaterialDesignKind.Alert);
+                        IsLoading = false;
                         this.TryClose();
                     });
-                    return;
+                    return false;
                 }
+                return true;
             });
+            if (!launched)
+            {
+                return;
+            }
 
             // This subscribes only after startup so that ReportModified messages are handled once
             // the child exists.
@@ -980,7 +992,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         private void CheckResponding(object state)
         {
             _process.Refresh();
-            if (_process.Threads.Count > 0 && _process.Threads[0].ThreadState == System.Diagnostics.ThreadState.Wait && _process.Threads[0].WaitReason == ThreadWaitReason.Suspended)
+            bool suspended;
+            try
+            {
+                suspended = _process.Threads.Count > 0 && _process.Threads[0].ThreadState == System.Diagnostics.ThreadState.Wait && _process.Threads[0].WaitReason == ThreadWaitReason.Suspended;
+            }
+            catch (InvalidOperationException)
+            {
+                // The process has already exited.
+                return;
+            }
+            if (suspended)
             {
                 // The check against null inside the lock lets only one timer callback kill the
                 // process, even when callbacks overlap.
@@ -1052,10 +1074,18 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             {
                 string xmlText = null;
                 string path = openFileDialog.FileName;
-                using (XmlReader reportR = XmlReader.Create(path, new XmlReaderSettings { Async = true }))
+                try
                 {
-                    reportR.MoveToContent();
-                    xmlText = await reportR.ReadOuterXmlAsync();
+                    using (XmlReader reportR = XmlReader.Create(path, new XmlReaderSettings { Async = true }))
+                    {
+                        reportR.MoveToContent();
+                        xmlText = await reportR.ReadOuterXmlAsync();
+                    }
+                }
+                catch (Exception e) when (e is XmlException || e is IOException || e is UnauthorizedAccessException)
+                {
+                    Shell.ShowMessage("Report", e.Message, PackIconMaterialDesignKind.Alert);
+                    return;
                 }
 
                 EnsureXmlData();
