@@ -73,25 +73,28 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
 
         private void OnBreakPointsChanged()
         {
-            // Rebuilds the whole set on every change instead of diffing, so old transformers never
-            // linger.
-            _lineColorizers.ForEach(lc => { _textView.LineTransformers.Remove(lc); });
-            _lineColorizers.Clear();
-
-            Lines.Clear();
-
-            foreach (var bp in _debugger.GetAllBreakPoints())
+            _textView.Dispatcher.Invoke(() =>
             {
-                Lines.Add(bp.LineNumber);
-                // Skips the current line, matching OnCurrentLineChanged, so at most one colorizer
-                // per line is kept apart from the stop line.
-                if(_debugger.CurrentLine != bp.LineNumber)
-                {
-                    AddColorizer(bp.LineNumber);
-                }
-            }
+                // Rebuilds the whole set on every change instead of diffing, so old transformers
+                // never linger.
+                _lineColorizers.ForEach(lc => { _textView.LineTransformers.Remove(lc); });
+                _lineColorizers.Clear();
 
-            _textView.InvalidateVisual();
+                Lines.Clear();
+
+                foreach (var bp in _debugger.GetAllBreakPoints())
+                {
+                    Lines.Add(bp.LineNumber);
+                    // Skips the current line, matching OnCurrentLineChanged, so at most one
+                    // colorizer per line is kept apart from the stop line.
+                    if(_currentLine != bp.LineNumber)
+                    {
+                        AddColorizer(bp.LineNumber);
+                    }
+                }
+
+                _textView.InvalidateVisual();
+            });
         }
 
         private void AddColorizer(int lineNumber)
