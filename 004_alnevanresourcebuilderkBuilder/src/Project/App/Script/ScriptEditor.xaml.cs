@@ -260,7 +260,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                     {
                         // Replace-all rewrites the whole text in one assignment, without asking
                         // about each match.
-                        this.Text = this.Text.Replace(_lastFindText, _lastReplaceText, StringComparison.OrdinalIgnoreCase);
+                        this.Text = this.Text.Replace(_lastFindText, _lastReplaceText, _matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
                     }
                 }
                 else
@@ -414,8 +414,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
             if (i != -1)
             {
                 this.Document.Replace(i, s.Length, replacement);
-                // _lastFindIndex is left unchanged, so the next F3 finds the first match again
-                // from the same point.
+                // _lastFindIndex moves past the inserted text, so the next F3 finds the following
+                // match.
+                _lastFindIndex = i + replacement.Length;
                 this.Select(i, replacement.Length);
 
                 DocumentLine line = this.TextArea.Document.GetLineByOffset(i);
@@ -506,6 +507,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                     // Each step moves the offset to the start of the previous word. Skipping the
                     // typed character (offset - 1) keeps it out of the chain.
                     int caret = TextUtilities.GetNextCaretPosition(this.Document, offset - 1, LogicalDirection.Backward, CaretPositioningMode.WordStart);
+                    if (caret < 0)
+                    {
+                        break;
+                    }
                     string s = this.Text.Substring(caret, (offset - 1) - caret);
                     offset = caret + 1;
 
