@@ -223,14 +223,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional
         }
         
         /// <summary>
-        /// The new rule is added to the collection that holds this rule, which makes it a sibling,
-        /// not a child.
+        /// The new rule is added to this rule's own Conditionals collection, which makes it a child.
         /// </summary>
         private void AddConditional()
         {
-            // Resolved before the prompt. If the rule has no parent collection, parent is null and
-            // the Add call fails.
-            var parent = this.GetParentViewModel<CollectionViewModel<ConditionalViewModel>>();
+            // Resolved before the prompt; this rule's own nested collection receives the new rule.
+            var parent = Conditionals;
             var name = ViewModel.Shell.ShowInput("New Conditional", "Enter a name for the conditional:", "The name of the conditional is invalid.", n => ViewModel.Shell.ApplicationService.IsValidName(n));
             if (!String.IsNullOrEmpty(name))
             {
