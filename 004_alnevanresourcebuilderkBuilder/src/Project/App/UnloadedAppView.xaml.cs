@@ -134,7 +134,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
 			}
 			finally
 			{
-				_cancellationTokenSource = null;
+				if (_cancellationTokenSource == tokenSource)
+					_cancellationTokenSource = null;
 				_textChanging = false;
 			}
 		}
