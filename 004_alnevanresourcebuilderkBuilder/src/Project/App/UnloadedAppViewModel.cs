@@ -155,8 +155,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
     public override void TryClose(bool? dialogResult = null)
     {
       base.TryClose(dialogResult);
-      _xmlView.XmlEditor.DisableFoldings();
-      _xmlView.XmlEditor.TextChanged -= XmlEditor_TextChanged;
+      if (_xmlView != null)
+      {
+        _xmlView.XmlEditor.DisableFoldings();
+        _xmlView.XmlEditor.TextChanged -= XmlEditor_TextChanged;
+      }
       _xmlView = null;
     }
 
