@@ -94,10 +94,18 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
         /// <param name="e">The event args.</param>
         private void OnGridUnloaded(object sender, RoutedEventArgs e)
         {
-            // Detaching on Unloaded stops the grid and its controls from keeping this behavior
-            // alive through event handlers.
+            // Detaching on Unloaded stops the controls from keeping this behavior alive through
+            // event handlers; the grid keeps only a Loaded handler to reattach.
             this._grid.Unloaded -= this.OnGridUnloaded;
+            this._grid.Loaded += this.OnGridLoaded;
             this.UnsubscribeFromEvents();
+        }
+
+        private void OnGridLoaded(object sender, RoutedEventArgs e)
+        {
+            this._grid.Loaded -= this.OnGridLoaded;
+            this._grid.Unloaded += this.OnGridUnloaded;
+            this.SubscribeToEvents();
         }
 
         private void ContextControls_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
