@@ -172,11 +172,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
 
         ViewModel ICloneableViewModel.Clone(ViewModel parent)
         {
-            // The source root comes from the paste target and the destination root from this
-            // panel, so root-name references in the copy are rewritten through
+            // The source root comes from this panel and the destination root from the paste
+            // target, so root-name references in the copy are rewritten through
             // PropertiesSearch.Replace.
-            string sourceRootName = parent.GetAncestorViewModel<AppViewModel>().RootName;
-            string destinationRootName = this.GetAncestorViewModel<AppViewModel>().RootName;
+            string sourceRootName = this.GetAncestorViewModel<AppViewModel>().RootName;
+            string destinationRootName = parent.GetAncestorViewModel<AppViewModel>().RootName;
             PanelViewModel clone = new PanelViewModel(new Panel(this.Resource));
             PropertiesSearch.Replace(
                                 sourceRootName,
