@@ -52,7 +52,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings
                 {
                     Resource.Label = value;
                     // The tree name shows the culture-converted label, so it follows label edits.
-                    DisplayName = (string)_cultureLabelConverter.Convert(Label,null,null,null);
+                    _convertedLabel = (string)_cultureLabelConverter.Convert(Label,null,null,null);
+                    _convertedLabel = !string.IsNullOrEmpty(_convertedLabel) ? _convertedLabel : Name;
+                    DisplayName = $"{_convertedLabel} {GetParentViewModel<CollectionViewModel<GridColumnViewModel>>()?.Children.IndexOf(this) + 1}";
                     DirtyNotifyOfPropertyChange(nameof(Label));
                 }
             }
@@ -234,8 +236,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings
             coll.Children.Move(columnIndex, columnIndex - 1);
 
             //Swap DisplayNames
-            coll.Children[columnIndex - 1].DisplayName = $"{_convertedLabel} {columnIndex}";
-            coll.Children[columnIndex].DisplayName = $"{_convertedLabel} {columnIndex + 1}";
+            coll.Children[columnIndex - 1].DisplayName = $"{((GridColumnViewModel)coll.Children[columnIndex - 1])._convertedLabel} {columnIndex}";
+            coll.Children[columnIndex].DisplayName = $"{((GridColumnViewModel)coll.Children[columnIndex])._convertedLabel} {columnIndex + 1}";
         }
 
         private void MoveDown()
@@ -256,8 +258,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control.Settings
             coll.Children.Move(columnIndex, columnIndex + 1);
 
             //Swap DisplayNames
-            coll.Children[columnIndex].DisplayName = $"{_convertedLabel} {columnIndex + 1}";
-            coll.Children[columnIndex + 1].DisplayName = $"{_convertedLabel} {columnIndex + 2}";
+            coll.Children[columnIndex].DisplayName = $"{((GridColumnViewModel)coll.Children[columnIndex])._convertedLabel} {columnIndex + 1}";
+            coll.Children[columnIndex + 1].DisplayName = $"{((GridColumnViewModel)coll.Children[columnIndex + 1])._convertedLabel} {columnIndex + 2}";
         }
 
         /// <summary>
