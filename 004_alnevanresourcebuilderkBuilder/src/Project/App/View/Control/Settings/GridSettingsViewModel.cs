@@ -91,9 +91,9 @@ public sealed class GridRowViewModel : TreeItemViewModel
             CanExecuteAction = () => ParentViewModel.CanRemoveChild(this),
             ExecuteAction = () =>
             {
-                // This removes only the tree node and leaves Resource.Rows and the other rows'
-                // indexes as they were.
-                ParentViewModel.Children.Remove(this);
+                // This removes the tree node and its Resource.Rows entry and renumbers the
+                // following rows.
+                Remove();
             }
         });
         base.OnInitializeViewModel();
