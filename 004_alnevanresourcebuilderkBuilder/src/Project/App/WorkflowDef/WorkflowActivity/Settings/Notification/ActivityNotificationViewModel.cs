@@ -228,25 +228,27 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
 		/// </summary>
 		private void AddInitialSchedule()
 		{
-			// Only this view model gets the new schedule. Nothing shown here assigns it to the
-			// resource.
-			this.InitialSchedule = new ScheduleViewModel(new Galnelio.scheduling.Schedule());
+			// The new schedule is stored in the resource and wrapped by this view model.
+			this.Resource.InitialSchedule = new Galnelio.scheduling.Schedule();
+			this.InitialSchedule = new ScheduleViewModel(this.Resource.InitialSchedule);
 			this.Children.Add(this.InitialSchedule);
 			this.TreeMenuItems.Remove(this.TreeMenuItems.First(m => m?.Name == nameof(InitialSchedule)));
 		}
 
 		private void AddRecurringSchedule()
 		{
-			this.RecurringSchedule = new ScheduleViewModel(new Galnelio.scheduling.Schedule());
+			this.Resource.RecurringSchedule = new Galnelio.scheduling.Schedule();
+			this.RecurringSchedule = new ScheduleViewModel(this.Resource.RecurringSchedule);
 			this.Children.Add(this.RecurringSchedule);
 			this.TreeMenuItems.Remove(this.TreeMenuItems.First(m => m?.Name == nameof(RecurringSchedule)));
 		}
 
 		private void AddFrom()
 		{
-			// As with the schedules, the new sender is held by this view model and is not written
-			// to the resource here.
-			this.From= new MessageParticipantViewModel(new Galnelio.messaging.MessageParticipant());
+			// As with the schedules, the new sender is stored in the resource and wrapped by this
+			// view model.
+			this.Resource.From = new Galnelio.messaging.MessageParticipant();
+			this.From= new MessageParticipantViewModel(this.Resource.From);
 			this.Children.Add(this.From);
 			this.TreeMenuItems.Remove(this.TreeMenuItems.First(m => m?.Name == nameof(From)));
 		}
