@@ -160,9 +160,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef.WorkflowActiv
 
         protected override void OnUninitializeViewModel()
         {
-            // Single() throws unless exactly one settings child exists, so teardown assumes
-            // SetupActivityType added one.
-            Children.Remove(this.GetChildren<Settings.ISettingsViewModel>().Single());
+            // SingleOrDefault allows teardown when SetupActivityType added no settings child.
+            var settings = this.GetChildren<Settings.ISettingsViewModel>().SingleOrDefault();
+            if (settings != null)
+                Children.Remove(settings);
 
             base.OnUninitializeViewModel();
         }
