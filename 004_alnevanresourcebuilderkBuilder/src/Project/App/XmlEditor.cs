@@ -73,7 +73,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
         readonly System.Text.RegularExpressions.Regex _validKeyword;
 
         string _lastFindText, _lastReplaceText;
-        bool _replaceMode, _matchCase;
+        bool _replaceMode, _matchCase, _replaceAll;
         int _lastFindIndex;
         bool _f3Bound;
 
@@ -284,7 +284,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
                 {
                     if (_replaceMode)
                     {
-                        if (vm.IsReplaceAll)
+                        if (_replaceAll)
                             return;
 
                         // If the selection no longer holds the last replacement, the user has
@@ -334,6 +334,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
 
             _replaceMode = vm.ReplaceMode;
             _matchCase = vm.MatchCase;
+            _replaceAll = vm.IsReplaceAll;
             if (!_replaceMode)
             {
                 Find(findText);
@@ -351,7 +352,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
                     // This action replaces every occurrence of string 
                     // with str in the current instance, using the culture and case 
                     // defined by stringComparison.
-                    Text = Text.Replace(_lastFindText, _lastReplaceText, StringComparison.OrdinalIgnoreCase);
+                    Text = Text.Replace(_lastFindText, _lastReplaceText, _matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
                 }
                 return;
             }
@@ -476,6 +477,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
                 // The inserted replacement is selected, so F3 can compare the selection with
                 // _lastReplaceText.
                 this.Select(index, replacement.Length);
+                _lastFindIndex = index + replacement.Length;
                 DocumentLine line = TextArea.Document.GetLineByOffset(index);
                 ScrollTo(line.LineNumber, TextArea.Caret.Location.Column);
             }
@@ -560,8 +562,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
                                 // closing tag. The length is clamped at zero so Substring never
                                 // throws near the end of the document. For example, with offset
                                 // 10, a document of 100 characters and "</ab>" (5 characters),
-                                // min(55, 100) - 10 - 1 gives 44 characters to scan.
-                                if (!text.Substring(offset, Math.Max(0, Math.Min(closingTag.Length + 50, text.Length) - offset - 1)).TrimStart()
+                                // min(55, 100 - 10) gives 55 characters to scan.
+                                if (!text.Substring(offset, Math.Max(0, Math.Min(closingTag.Length + 50, text.Length - offset))).TrimStart()
                                         .StartsWith(closingTag))
                                 {
                                     editor.TextArea.Document.Insert(offset, closingTag);
