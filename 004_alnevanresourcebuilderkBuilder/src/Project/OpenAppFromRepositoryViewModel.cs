@@ -135,27 +135,34 @@ namespace alnevan.resourcebuilder.kBuilder.Project
             var appService = IoC.Get<ApplicationService>();
             shell.Output("Loading application '" + SelectedDevGroup.SelectedDefinition + "'...", true);
 
-            // The definition must exist in the local workspace before the app can be opened, so it
-            // is fetched and stored first when missing.
-            if (await appService.WorkspaceService.GetWorkspaceDefinitionAsync(SelectedDevGroup.Name, SelectedDevGroup.SelectedDefinition) == null)
+            try
             {
-                // We don't have it in our local definition list, so we need to put it there.
-                var def = await appService.GetAppDefinitionAsync(SelectedDevGroup.SelectedDefinition, SelectedDevGroup.Name);
-                await appService.WorkspaceService.AddUpdateDefinitionAsync(def.DevGroup, def.Name, def.AppRevisionId, null, def.Content, true, true);
-            }
+                // The definition must exist in the local workspace before the app can be opened, so
+                // it is fetched and stored first when missing.
+                if (await appService.WorkspaceService.GetWorkspaceDefinitionAsync(SelectedDevGroup.Name, SelectedDevGroup.SelectedDefinition) == null)
+                {
+                    // We don't have it in our local definition list, so we need to put it there.
+                    var def = await appService.GetAppDefinitionAsync(SelectedDevGroup.SelectedDefinition, SelectedDevGroup.Name);
+                    await appService.WorkspaceService.AddUpdateDefinitionAsync(def.DevGroup, def.Name, def.AppRevisionId, null, def.Content, true, true);
+                }
 
-            var app = await appService.OpenAppFromRepositoryAsync(SelectedDevGroup.SelectedDefinition, SelectedDevGroup.Name, clearCache: true);
-            // The additions below happen inside an AppOpening scope, and the project and its Apps
-            // node are both marked dirty so the change is saved.
-            using (new ApplicationService.AppOpening())
-            {
-                var project = IoC.Get<IProjectExplorer>().Project;
-                project.Apps.Children.Add(app);
-                app.TreeIsSelected = true;
-                project.IsDirty = true;
-                project.Apps.IsDirty = true;
+                var app = await appService.OpenAppFromRepositoryAsync(SelectedDevGroup.SelectedDefinition, SelectedDevGroup.Name, clearCache: true);
+                // The additions below happen inside an AppOpening scope, and the project and its
+                // Apps node are both marked dirty so the change is saved.
+                using (new ApplicationService.AppOpening())
+                {
+                    var project = IoC.Get<IProjectExplorer>().Project;
+                    project.Apps.Children.Add(app);
+                    app.TreeIsSelected = true;
+                    project.IsDirty = true;
+                    project.Apps.IsDirty = true;
+                }
+                shell.Output("Application '" + SelectedDevGroup.SelectedDefinition + "' loaded.", true);
             }
-            shell.Output("Application '" + SelectedDevGroup.SelectedDefinition + "' loaded.", true);
+            catch (System.Exception ex)
+            {
+                shell.Output("Failed to load application '" + SelectedDevGroup.SelectedDefinition + "': " + ex.Message, true);
+            }
         }
 
         public void Cancel()
