@@ -702,6 +702,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project
                         }
                     }
                 }
+                catch (IOException ex)
+                {
+                    Shell.ShowError(ex.Message);
+                }
                 finally
                 {
                     // The definition cache is cleared and the busy state released even when a copy
@@ -981,9 +985,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project
         {
             bool projectDirty = IsDirty;
 
-            // The index is looked up in Reports, not LegacyReports, and is reused after the await
+            // The index is looked up in LegacyReports, and is reused after the await
             // to put the reloaded report back in the same slot.
-            int index = Reports.Children.IndexOf(report);
+            int index = LegacyReports.Children.IndexOf(report);
             try
             {
                 IsBusy = true;
@@ -991,14 +995,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project
                 // The report is reloaded from its existing resource and path before the old entry
                 // is removed, so a load that throws leaves the list unchanged.
                 report = await ReportViewModel.LoadReport(report.Resource, report.Path);
-                Reports.Children.RemoveAt(index);
+                LegacyReports.Children.RemoveAt(index);
                 await Task.Factory.StartNew(() =>
                                             {
                                                 report.ResetDirty(true);
-                                                Reports.Children.Insert(index, report);
+                                                LegacyReports.Children.Insert(index, report);
                                             });
 
-                Reports.TreeIsExpanded = true;
+                LegacyReports.TreeIsExpanded = true;
 
                 if (!projectDirty)
                 {
