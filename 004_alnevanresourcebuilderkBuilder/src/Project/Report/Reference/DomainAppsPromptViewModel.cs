@@ -220,7 +220,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
         {
             get { return _selectedDomain; }
             // Changing domain discards the loaded apps and their ticks, then reloads them; null
-            // only clears. The load task is not awaited.
+            // only clears. The load runs without blocking the setter; its errors still surface.
             set
             {
                 _selectedDomain = value;                
@@ -234,7 +234,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
 
                 if (value is not null)
                 {                    
-                    this.PopulateApps();
+                    this.PopulateAppsObserved();
                 }
             }
         }
@@ -266,7 +266,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
 
                     // Case-insensitive substring match over all loaded apps; only the visible list
                     // is rebuilt, so ticks on hidden items still count at OK.
-                    this.References = new OwnerObservableCollection<EditReferenceViewModel>(_allReferences.Where(r => r.Name.IndexOf(this.Filter, StringComparison.OrdinalIgnoreCase) >= 0));
+                    if (_allReferences is not null)
+                    {
+                        this.References = new OwnerObservableCollection<EditReferenceViewModel>(_allReferences.Where(r => r.Name.IndexOf(this.Filter, StringComparison.OrdinalIgnoreCase) >= 0));
+                    }
                 }
             }
         }
@@ -439,6 +442,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
         #endregion
                                 
         #region Private
+
+        private async void PopulateAppsObserved()
+        {
+            await this.PopulateApps();
+        }
 
         private async Task PopulateApps()
         {
