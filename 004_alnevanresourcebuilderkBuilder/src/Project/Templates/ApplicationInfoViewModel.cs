@@ -47,12 +47,20 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates
         {
             // DevGroups stays null until this await completes, so bindings must tolerate a null
             // list briefly.
-            var devGroups = await Shell.ApplicationService.GetDevGroups();
+            try
+            {
+                var devGroups = await Shell.ApplicationService.GetDevGroups();
 
-            // Only groups the user can publish to are offered, sorted by name.
-            DevGroups = devGroups.Where(d => d.CanPublish).OrderBy(dg => dg.Name);
-            // With no publishable groups the workspace option is hidden entirely.
-            IsAddToWorkspaceVisible = DevGroups.Any();
+                // Only groups the user can publish to are offered, sorted by name.
+                DevGroups = devGroups.Where(d => d.CanPublish).OrderBy(dg => dg.Name);
+                // With no publishable groups the workspace option is hidden entirely.
+                IsAddToWorkspaceVisible = DevGroups.Any();
+            }
+            catch (Exception)
+            {
+                // Without the group list the workspace option stays hidden.
+                DevGroups = Enumerable.Empty<GetDevGroup>();
+            }
 
             base.OnInitializedViewModel();
         }
