@@ -97,8 +97,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
 
 
         /// <summary>
-        /// Requires at least one row and a label and entity on every row. A missing cost unit does
-        /// not block moving on.
+        /// Requires at least one row and a label, entity and cost unit on every row.
         /// </summary>
         public bool CanNavigationMoveNext
         {
@@ -111,6 +110,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     return false;
 
                 if (CostUnitConfigurations.Any(cuc => cuc.EntityDef == null))
+                    return false;
+
+                if (CostUnitConfigurations.Any(cuc => string.IsNullOrEmpty(cuc.CostUnit)))
                     return false;
 
                 return true;
@@ -171,6 +173,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     // CostUnits text settings.
                     CostUnits = Shell.ApplicationService.GetAppByName("alnevan_Cost").Capabilities.First(c => c.Name == "CostItemEntityDef").Settings.OfType<TextValuesSetting>()
                                                   .Single(s => s.Name == "CostUnits").Values;
+                    NotifyOfPropertyChange("CostUnits");
 
                     Shell.ApplicationService.RemoveReference("alnevan_Cost");
                 }, 2000, false);
