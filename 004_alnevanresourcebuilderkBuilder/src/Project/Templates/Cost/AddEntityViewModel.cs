@@ -90,16 +90,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 // Spaces become underscores and apostrophes and parentheses are dropped before
                 // validation, so "Cost (Main)" is stored as "Cost_Main". A null or empty value
                 // throws before anything is stored.
-                _entityName = value.Replace(' ', '_').Replace("'", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty);
-                // The sanitised name is kept in _entityName even when it fails validation. The
-                // change notifications still fire so the display text and the Next button reflect
-                // the rejected name before the exception reaches the binding.
-                if (!Shell.ApplicationService.IsValidName(_entityName))
+                var sanitisedName = value.Replace(' ', '_').Replace("'", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty);
+                // A sanitised name that fails validation is not stored in _entityName. The
+                // change notifications still fire so the display text and the Next button are
+                // refreshed before the exception reaches the binding.
+                if (!Shell.ApplicationService.IsValidName(sanitisedName))
                 {
                     this.NotifyOfPropertyChange("DisplayEntityName");
                     this.NotifyOfPropertyChange("CanNavigationMoveNext");
                     throw new Exception("Invalid Entity Name");
                 }
+                _entityName = sanitisedName;
                 // The data type info lets other entities in the wizard reference this one, so its
                 // name and template follow the entity name.
                 _dataTypeInfo.Name = _entityName;
@@ -707,9 +708,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                             PluralName = "References"
                         };
                     }
-                    // Loaded attributes are not subscribed to OnAttributePropertyChanged, unlike
+                    // Loaded attributes are subscribed to OnAttributePropertyChanged, like
                     // those added through AddAttribute or UpdateReferences.
                     Children.Add(attribute);
+                    attribute.PropertyChanged += OnAttributePropertyChanged;
                 }
             }
         }
