@@ -270,6 +270,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                             // remove Items field
                             var itemsField = originalFundingItem.GetChildren<EntityAttributeViewModel>().First(a => a.Name == "Items");
                             originalFundingItem.Children.Remove(itemsField);
+                            addEntitiesViewModel.Children.Remove(originalExpenseItem);
+                            originalExpenseItem = null;
                         }
                     }
                 }
