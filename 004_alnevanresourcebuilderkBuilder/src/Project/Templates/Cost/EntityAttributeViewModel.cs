@@ -37,16 +37,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     // Spaces, apostrophes and parentheses are stripped before validation, so "Unit
                     // Cost (USD)" is stored as "UnitCost" and the equality check above compares
                     // against the raw input, not the stripped form.
-                    _name = value.Replace(" ", string.Empty).Replace("'", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty);
+                    var name = value.Replace(" ", string.Empty).Replace("'", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty);
                     // Validation only runs when AddAttribute is true; loaded attributes with
                     // AddAttribute false keep any stripped name without a check.
-                    if (AddAttribute && !Shell.ApplicationService.IsValidName(_name))
+                    if (AddAttribute && !Shell.ApplicationService.IsValidName(name))
                     {
-                        // The field has already been overwritten at this point, so the navigation
-                        // state is refreshed before the throw lets the binding report the error.
+                        // The navigation state is refreshed before the throw lets the binding
+                        // report the error.
                         NotifyOfPropertyChange("CanNavigationMoveNext");
                         throw new Exception("Invalid Attribute Name");
                     }
+                    _name = name;
 
                     NotifyOfPropertyChange("Name");
                 }
@@ -459,6 +460,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             }
             // Name is set before Label so the Label setter does not copy the label over the saved
             // name.
+            AddAttribute = element.GetBool("AddAttribute", true);
             Name = element.GetString("Name", string.Empty);
             Label = element.GetString("Label", string.Empty);
             Description = element.GetString("Description", string.Empty);
@@ -474,7 +476,6 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
             InListView = element.GetBool("InListView", false);
             IsReadOnly = element.GetBool("IsReadOnly", false);
             CanRemove = element.GetBool("CanRemove", true);
-            AddAttribute = element.GetBool("AddAttribute", true);
             IsOnItemsPanel = element.GetBool("IsOnItemsPanel", false);
             IsOnItemsPanelEnabled = element.GetBool("IsOnItemsPanelEnabled", true);
             IsOnItemsFields = element.GetBool("IsOnItemsFields", false);
