@@ -134,6 +134,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
             }
 
             ActiveEntity = (AddEntityViewModel)Children[index];
+            NotifyOfPropertyChange("CanNavigationMoveNext");
         }
 
         void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)
