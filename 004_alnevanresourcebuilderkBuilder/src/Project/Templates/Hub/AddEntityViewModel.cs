@@ -567,9 +567,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                             PluralName = "References"
                         };
                     }
-                    // Loaded attributes are added without the change handler that AddAttribute
+                    // Loaded attributes get the same change handler that AddAttribute
                     // attaches.
                     Children.Add(attribute);
+                    attribute.PropertyChanged += OnAttributePropertyChanged;
                 } 
             }
         }
