@@ -102,7 +102,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
     /// disabled for a stale selection.
     /// </summary>
     public bool CanMoveUp => SelectedAttribute != null && ListViewAttributes.IndexOf(SelectedAttribute) > 0;
-    public bool CanMoveDown => SelectedAttribute != null && ListViewAttributes.IndexOf(SelectedAttribute) < ListViewAttributes.Count - 1;
+    public bool CanMoveDown => SelectedAttribute != null && ListViewAttributes.Contains(SelectedAttribute) && ListViewAttributes.IndexOf(SelectedAttribute) < ListViewAttributes.Count - 1;
 
     public bool CanNavigationMoveNext
     {
@@ -166,6 +166,9 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
         {
             SelectedOrderAttribute = previousSelection;
         }
+
+        NotifyOfPropertyChange(() => CanMoveUp);
+        NotifyOfPropertyChange(() => CanMoveDown);
 
         base.OnActivate();
     }
