@@ -373,9 +373,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 if (attribute.Name == "OutwardReferences")
                 {
-                    // OutwardReferences is added last by UpdateReferences, so returning here ends
-                    // the loop, and the rest of Finish never runs when that row is present.
-                    return;
+                    // OutwardReferences gets no labels, definition or data tag of its own; the
+                    // loop moves on to the next row.
+                    continue;
                 }
 
                 // Keys follow "<Entity>_<Attribute>Label", e.g. "Order_TotalLabel"; the "[key]"
@@ -509,8 +509,16 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
         public void Hydrate(XElement element)
         {
             // EntityName is set before EntityLabel so the label setter can fall back to the name.
-            // An empty stored name makes the setter throw.
-            EntityName = element.GetString("EntityName", string.Empty);
+            // An empty stored name is kept in the backing field, since the setter throws on it.
+            var entityName = element.GetString("EntityName", string.Empty);
+            if (string.IsNullOrEmpty(entityName))
+            {
+                _entityName = string.Empty;
+            }
+            else
+            {
+                EntityName = entityName;
+            }
             EntityLabel = element.GetString("EntityLabel", string.Empty);
             EntityDescription = element.GetString("EntityDescription", string.Empty);
             IsConfigurable = element.GetBool("IsConfigurable", false);
@@ -543,6 +551,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                         };
                     }
                     Children.Add(attribute);
+                    attribute.PropertyChanged += OnAttributePropertyChanged;
                 }
             }
         }
