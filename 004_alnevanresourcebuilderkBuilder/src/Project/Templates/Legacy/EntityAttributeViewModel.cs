@@ -160,7 +160,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 if (_dataType != value)
                 {
                     _dataType = value;
-                    if (string.IsNullOrEmpty(_dataTypeName))
+                    if (string.IsNullOrEmpty(_dataTypeName) && _dataType != null)
                     {
                         // Only when no saved data type name is pending does picking a type copy
                         // its default cardinality; while hydration is resolving a stored type, the
