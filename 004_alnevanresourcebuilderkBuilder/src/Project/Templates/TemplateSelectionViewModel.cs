@@ -47,7 +47,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates
                     }
 
                     //Load new template navigation view models
-                    navPrompt.Children.AddRange(value.ViewModels);
+                    if (value != null)
+                    {
+                        navPrompt.Children.AddRange(value.ViewModels);
+                    }
 
                     DirtyNotifyOfPropertyChange("SelectedTemplate");
 
