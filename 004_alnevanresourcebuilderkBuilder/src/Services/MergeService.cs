@@ -397,9 +397,9 @@ namespace alnevan.resourcebuilder.kBuilder.Services
                 // With -e, diff3 produces an ed script instead of merged text.
                 formatted = $"-e " + formatted;
             }
-            // OpenWrite does not truncate, so a longer existing file keeps leftover bytes after
+            // The output file is created or truncated, so no bytes of an older file remain after
             // the new output.
-            using (FileStream output = File.OpenWrite(outputFile))
+            using (FileStream output = File.Create(outputFile))
             {
                 // Success means diff3 exited with code 0.
                 return (await StartProcessAndWaitForExit(diffExe, formatted, true, output) == 0);
@@ -426,15 +426,25 @@ namespace alnevan.resourcebuilder.kBuilder.Services
             // the output is copied fully before the wait so a full pipe cannot stall the child.
             var task = Task.Factory.StartNew(() =>
             {
-                process.Start();
-                if (outputStream != null)
+                try
                 {
-                    process.StandardOutput.BaseStream.CopyTo(outputStream);
+                    process.Start();
+                    if (outputStream != null)
+                    {
+                        process.StandardOutput.BaseStream.CopyTo(outputStream);
+                    }
+                    process.WaitForExit();
+                    int exitCode = process.ExitCode;
+                    tcs.SetResult(exitCode);
                 }
-                process.WaitForExit();
-                int exitCode = process.ExitCode;
-                process.Dispose();
-                tcs.SetResult(exitCode);
+                catch (Exception ex)
+                {
+                    tcs.TrySetException(ex);
+                }
+                finally
+                {
+                    process.Dispose();
+                }
             });
             return tcs.Task;
         }
