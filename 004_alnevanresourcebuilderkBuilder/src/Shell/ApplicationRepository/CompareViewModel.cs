@@ -208,7 +208,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
 
                 // Lines after the last difference are copied until both files run out, and each
                 // side stops once its own lines are used up.
-                while (currentPosition < Math.Max(sourceLines.Count, targetLines.Count))
+                while (currentPosition < Math.Max(sourceLines.Count + leftPadding, targetLines.Count + rightPadding))
                 {
                     if (sourceLines.Count > currentPosition - leftPadding)
                     {
