@@ -95,16 +95,36 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
                 }
             }
             /// <summary>
-            /// The take-side actions are not awaited, so the row is not removed, the prompt is not
-            /// disabled, and failures are not observed here.
+            /// The take-side actions are awaited like Merge, so the row is removed on success and
+            /// the prompt is disabled while they run.
             /// </summary>
-            public void TakeSource()
+            public async void TakeSource()
             {
-                _handleMerge?.Invoke(MergeType.TakeSource);
+                await RunMerge(MergeType.TakeSource);
             }
-            public void TakeTarget()
+            public async void TakeTarget()
             {
-                _handleMerge?.Invoke(MergeType.TakeTarget);
+                await RunMerge(MergeType.TakeTarget);
+            }
+            private async Task RunMerge(MergeType type)
+            {
+                _parent.IsEnabled = false;
+                try
+                {
+                    bool success = await _handleMerge?.Invoke(type);
+                    if (success)
+                    {
+                        _parent.Conflicts.Remove(this);
+                    }
+                }
+                finally
+                {
+                    _parent.IsEnabled = true;
+                    if (_parent.Conflicts.Count == 0)
+                    {
+                        _parent.TryClose();
+                    }
+                }
             }
         }
 
