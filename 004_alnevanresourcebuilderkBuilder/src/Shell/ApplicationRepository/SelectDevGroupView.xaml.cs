@@ -137,8 +137,16 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
         protected override async void OnInitialize()
         {
             ShellViewModel shell = IoC.Get<ShellViewModel>();
-            var devGroups = await shell.ApplicationService.GetDevGroups();
-            _allDevGroups = devGroups.Where(d => d.CanPublish);
+            try
+            {
+                var devGroups = await shell.ApplicationService.GetDevGroups();
+                _allDevGroups = devGroups.Where(d => d.CanPublish);
+            }
+            catch (Exception ex)
+            {
+                shell.ShowError(ex.Message);
+                return;
+            }
             NotifyOfPropertyChange(() => IsReleaseEnabled);
 
             if (!_allDevGroups.Any())
