@@ -105,10 +105,15 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
                     if (error.Code == 2013 || error.Code == 2017)
                     {
                         var serviceUrl = EnvironmentEndPoints.ServiceUrl(environment);
-                        // Returns null on any failure, and the null-conditional then leaves the
-                        // choice list null.
+                        // Returns null on any failure; with no choice list there is no method to
+                        // ask for, so the error is only shown.
                         var resolveResult = await LaunchResolveAsync(username, serviceUrl, cultureCode, autoCreateCode: false, appHostKey: myAppHostKey);
-                        var mfas = resolveResult.AuthInformation?.MfaProviders.Select(mfa => new MfaChoice() { Id = mfa.Id(), Name = mfa.Name(), Label = mfa.Label() }).ToList();
+                        var mfas = resolveResult?.AuthInformation?.MfaProviders.Select(mfa => new MfaChoice() { Id = mfa.Id(), Name = mfa.Name(), Label = mfa.Label() }).ToList();
+                        if (mfas == null)
+                        {
+                            shell.ShowError(error.Detail);
+                            continue;
+                        }
                         var choice = new MfaPromptViewModel(mfas);
                         if (mfas != null && mfas.Any())
                         {
