@@ -442,6 +442,9 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
             Environment.SignOut();
             // Clearing the domain also empties the project tree through PopulateProjects.
             SelectedDomain = null;
+            SelectedProject = null;
+            SelectedApp = null;
+            SelectedAppList = null;
             NotifyOfPropertyChange(nameof(IsConnectVisible));
             NotifyOfPropertyChange(nameof(IsDisconnectVisible));
             NotifyOfPropertyChange(nameof(IsDomainsEnabled));
@@ -467,6 +470,11 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
                     {
                         Type = PartitionItemType.Domain | PartitionItemType.Project,
                     });
+                    if (items == null)
+                    {
+                        Projects?.Clear();
+                        return;
+                    }
                     // A synthetic root node labelled with the domain name. Its child count is the
                     // number of top-level items, so HasVisibleItems is false for an empty domain.
                     var baseItem = new PartitionItem
@@ -636,6 +644,11 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
                 }
                 _load = true;
                 var items = await _parent.LoadPartitions(PartitionItem);
+                if (items == null)
+                {
+                    _load = false;
+                    return;
+                }
                 Children.AddRange(items.Items.Select(p => new PartitionTreeItem(_parent, p)));
 
                 // The base is called only after children are added.
