@@ -5,6 +5,15 @@ namespace EO.WebBrowser
 {
     public class NeedCredentialsEventArgs : EventArgs
     {
+        public NeedCredentialsEventArgs(string url)
+        {
+            Url = url;
+        }
+
+        public string Url { get; private set; }
+
+        public bool Cancelled { get; private set; }
+
         public string UserName { get; private set; }
 
         public string Password { get; private set; }
@@ -16,6 +25,11 @@ namespace EO.WebBrowser
             UserName = userName;
             Password = password;
             Answered = true;
+        }
+
+        public void Cancel()
+        {
+            Cancelled = true;
         }
     }
 }

@@ -42,12 +42,25 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.TechnicalReference
         }
 
         /// <summary>
-        /// Answers authentication challenges with the stored username and the unprotected stored
-        /// password.
+        /// Answers authentication challenges from the reference host with the stored username and
+        /// the unprotected stored password. Challenges from other hosts are cancelled.
         /// </summary>
         private void WebView_NeedCredentials(object sender, NeedCredentialsEventArgs e)
         {
-            e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
+            TechnicalReferenceViewModel viewModel = this.DataContext as TechnicalReferenceViewModel;
+            System.Uri requested;
+            System.Uri reference;
+            if (viewModel != null
+                && System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out requested)
+                && System.Uri.TryCreate(viewModel.Url, System.UriKind.Absolute, out reference)
+                && System.String.Equals(requested.Host, reference.Host, System.StringComparison.OrdinalIgnoreCase))
+            {
+                e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
+            }
+            else
+            {
+                e.Cancel();
+            }
         }
 
         /// <summary>
