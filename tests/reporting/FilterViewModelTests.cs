@@ -100,6 +100,21 @@ namespace Program.Tests.reporting
         }
 
         [Fact]
+        public void ClearingTheDateFlagTellsTheViewToHideTheOffsetAndTheValueType()
+        {
+            var date = new DateTimeFilterValueViewModel(new DataFilterItemViewModel(Root(new Filter()))) { IsDate = true };
+            date.Comparison = DateTimeFilterValue.DateTimeFilterComparison.GreaterThan;
+            date.ValueType = DateTimeValueType.DateTimeOffset;
+            var raised = new System.Collections.Generic.List<string>();
+            date.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+            date.IsDate = false;
+
+            Assert.Contains(nameof(date.ShouldShowOffset), raised);
+            Assert.Contains(nameof(date.ShouldShowValueType), raised);
+        }
+
+        [Fact]
         public void PickedRecordsAreStoredAsTheirIdsAndAOneToOneLinkKeepsTheLastPick()
         {
             var condition = new DataFilterItemViewModel(Root(new Filter()));

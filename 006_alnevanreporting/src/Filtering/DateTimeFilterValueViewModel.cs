@@ -42,9 +42,11 @@ namespace alnevan.reporting.Filtering
                 {
                     DateTimeFilterValue.IsDate(value);
                     OnPropertyChanged(nameof(IsDate));
-                    // ShouldShowOffset and ShouldShowValueType also read IsDate but are not raised
-                    // here.
+                    // ShouldShowOffset and ShouldShowValueType also read IsDate, so they are raised
+                    // here too.
                     OnPropertyChanged(nameof(ShouldShowDate));
+                    OnPropertyChanged(nameof(ShouldShowValueType));
+                    OnPropertyChanged(nameof(ShouldShowOffset));
                 }
             }
         }
