@@ -39,6 +39,21 @@ namespace Program.Tests.reporting
             }
         }
 
+        /// <summary>
+        /// A load that is cancelled before it ends.
+        /// </summary>
+        private sealed class CancelledProvider : IParameterValuesProvider
+        {
+            public Task RefreshParameterValues(DataStoreParameterValueViewModel dataStoreParameterValueViewModel, CancellationToken cancellationToken, long[] entityIds = null, Action onCompletion = null)
+            {
+                return Task.FromCanceled(new CancellationToken(true));
+            }
+
+            public void OnParameterValueChanged()
+            {
+            }
+        }
+
         [Fact]
         public void CreateBuildsTheViewModelForEachParameterTypeAndHandsItsValueOn()
         {
@@ -107,6 +122,16 @@ namespace Program.Tests.reporting
 
             Assert.Equal(new[] { "North", "West" }, lookup.SelectedValues.Select(v => v.KeyValue));
             Assert.Equal("North,West", lookup.Value);
+        }
+
+        [Fact]
+        public void AnEntityParameterIsNoLongerBusyAfterACancelledLoad()
+        {
+            var entity = new EntityDataStoreParameterValueViewModel(new CancelledProvider());
+
+            entity.EntityDef = "Candidate";
+
+            Assert.False(entity.IsBusy);
         }
     }
 }

@@ -342,6 +342,7 @@ public sealed class EntityDataStoreParameterValueViewModel :
     /// </summary>
     async Task LoadValues()
     {
+        CancellationTokenSource tokenSource = null;
         try
         {
             if (IsBusy)
@@ -351,7 +352,7 @@ public sealed class EntityDataStoreParameterValueViewModel :
             if (string.IsNullOrEmpty(EntityDef)) return;                
             IsBusy = true;                
                 
-            var tokenSource = (_tokenSource = new CancellationTokenSource());
+            tokenSource = (_tokenSource = new CancellationTokenSource());
 
             await ParameterValueProvider.RefreshParameterValues(
                 this, 
@@ -367,6 +368,8 @@ public sealed class EntityDataStoreParameterValueViewModel :
         catch { }
         finally
         {
+            if (tokenSource != null && _tokenSource == tokenSource)
+                _tokenSource = null;
             if (_tokenSource == null)
                 IsBusy = false;
         }
@@ -379,6 +382,7 @@ public sealed class EntityDataStoreParameterValueViewModel :
     async Task LoadSelectedValues(
         Action onCompletion = null)
     {
+        CancellationTokenSource tokenSource = null;
         if (_isSelecting || string.IsNullOrEmpty(Values) || string.IsNullOrEmpty(EntityDef))
         {
             onCompletion?.Invoke();
@@ -393,7 +397,7 @@ public sealed class EntityDataStoreParameterValueViewModel :
             EntityValues.Clear();
             IsBusy = true;                
                 
-            var tokenSource = (_tokenSource = new CancellationTokenSource());
+            tokenSource = (_tokenSource = new CancellationTokenSource());
 
             // Every part of Values must be a valid long or parsing throws, which ends up in the
             // empty catch.
@@ -434,6 +438,8 @@ public sealed class EntityDataStoreParameterValueViewModel :
         catch { }
         finally
         {
+            if (tokenSource != null && _tokenSource == tokenSource)
+                _tokenSource = null;
             if (_tokenSource == null)
                 IsBusy = false;
 
