@@ -133,5 +133,19 @@ namespace Program.Tests.reporting
 
             Assert.False(entity.IsBusy);
         }
+
+        [Fact]
+        public void AMultiKeyLookupKeepsItsKeysOnceWhenItsListIsChanged()
+        {
+            var parameterValue = new LookupDataStoreParameterValue();
+            parameterValue.IsMultiValue(true);
+            parameterValue.LookupList("Regions");
+            parameterValue.Value("North,West");
+            var lookup = new LookupDataStoreParameterValueViewModel(new CountingProvider { LookupKeys = new[] { "North", "South", "West" } }, parameterValue) { IsOneToOne = false };
+
+            lookup.LookupList = "Areas";
+
+            Assert.Equal("North,West", lookup.Value);
+        }
     }
 }

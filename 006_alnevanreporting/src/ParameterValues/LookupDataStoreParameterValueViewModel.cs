@@ -183,7 +183,12 @@ namespace alnevan.reporting.ParameterValues
                             var lookupValue = LookupValues.FirstOrDefault(lv => lv.KeyValue == keyValue);
 
                             if (lookupValue != null)
-                                addSelectedItem(lookupValue);
+                            {
+                                if (SelectedValues.Any(sv => sv.KeyValue == keyValue))
+                                    lookupValue.IsSearchVisible = false;
+                                else
+                                    addSelectedItem(lookupValue);
+                            }
                         }
                     }
                 });
