@@ -30,7 +30,8 @@ namespace DevExpress.XtraReports.UI
     public enum SummaryRunning
     {
         None,
-        Page
+        Page,
+        Report
     }
 
     public enum SummaryFunc

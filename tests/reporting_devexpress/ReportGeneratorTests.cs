@@ -81,7 +81,7 @@ namespace Program.Tests.reporting_devexpress
 
                 var total = (XRLabel)xtraReport.Bands.OfType<ReportFooterBand>().Single().Controls.Single();
                 Assert.Equal("'Total Items  ' + sumCount([Title])", total.ExpressionBindings.Single().Expression);
-                Assert.Equal(SummaryRunning.Page, total.Summary.Running);
+                Assert.Equal(SummaryRunning.Report, total.Summary.Running);
 
                 var header = xtraReport.Bands.OfType<PageHeaderBand>().Single().Controls;
                 Assert.Equal("View Issues", header.OfType<XRLabel>().Single(l => l.Name == "DataViewValue").Text);
@@ -91,6 +91,27 @@ namespace Program.Tests.reporting_devexpress
                 var pageInfo = footer.OfType<XRPageInfo>().Single();
                 Assert.Equal(PageInfo.NumberOfTotal, pageInfo.PageInfo);
                 Assert.Equal("Page 1 of 3", string.Format(pageInfo.TextFormatString, 1, 3));
+            }
+        }
+
+        [Fact]
+        public void ALogReportTableFillsTheWidthBetweenTheMarginsAndItsViewLabelKeepsItsWidthAfterAnAppReport()
+        {
+            var logInfo = new LogInfo().Name("Issues").Label("Issues")
+                .FieldDef(new FieldDef().Name("Title").Label("Title").Path("Title").DataType(EntityAttributeDataType.Text))
+                .FieldDef(new FieldDef().Name("Done").Label("Done").Path("Done").DataType(EntityAttributeDataType.Boolean));
+            var holder = new MemoryDataSourceData(ReportDataSourceType.JSON) { Name = "Issues" };
+            holder.Finish();
+            var reportGenerator = generator();
+
+            using (reportGenerator.CreateAppReport(layoutXml(new XtraReport()), holder, new Variables()))
+            using (var report = (Report)reportGenerator.CreateLogReport(logInfo, holder, new Variables()))
+            {
+                var xtraReport = report.XtraReport;
+                var table = xtraReport.Bands.OfType<DetailBand>().Single().Controls.OfType<XRTable>().Single();
+                Assert.Equal(xtraReport.PageWidth - 40f, table.WidthF, 2);
+                var header = xtraReport.Bands.OfType<PageHeaderBand>().Single().Controls;
+                Assert.Equal(400f, header.OfType<XRLabel>().Single(l => l.Name == "DataViewValue").WidthF);
             }
         }
 

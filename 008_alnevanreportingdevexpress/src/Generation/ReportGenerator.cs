@@ -199,12 +199,15 @@ namespace alnevan.reporting.devexpress.Generation
         public void AddStandardHeaderFooter(XtraReport report)
         {
             // hide the data view information (we do not need in sample and design reports)
+            var dataViewWidth = _dataViewWidth;
             _dataViewWidth = 0;
 
             // The header band from this overload is not used here; the chained footer is still
             // added even when the report already has a page header.
             addHeader(report, false, out Band headerBand)
                 .addFooter(report);
+
+            _dataViewWidth = dataViewWidth;
         }
         #endregion
 
@@ -697,7 +700,7 @@ namespace alnevan.reporting.devexpress.Generation
                 // 752/3 gives 250.67, 250.67 and then 250.66.
                 if (fieldCount == fields || (pagePosition + cellAdjustedWidth) > report.PageWidth)
                 {
-                    cellAdjustedWidth = report.PageWidth - pagePosition;
+                    cellAdjustedWidth = report.PageWidth - 2 * _marginSize - pagePosition;
                 }
 
                 var reportCell = new XRTableCell()
@@ -741,7 +744,7 @@ namespace alnevan.reporting.devexpress.Generation
                 Name = "totalItems",
                 Summary = new XRSummary()
                 {
-                    Running = SummaryRunning.Page,
+                    Running = SummaryRunning.Report,
                     Func = SummaryFunc.Sum
                 },
                 LocationF = new PointF(report.PageWidth - (_marginSize + _summaryWidth), 0),
