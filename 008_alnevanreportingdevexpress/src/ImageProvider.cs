@@ -8,14 +8,12 @@ namespace alnevan.reporting.devexpress
     public static class ImageProvider
     {
         /// <summary>
-        /// Decodes the bytes into a Bitmap; the stream is disposed once construction returns.
+        /// Decodes the bytes into a Bitmap; the stream stays open for the Bitmap's lifetime, as GDI+ requires.
         /// </summary>
         public static Image ProvideImage(byte[] imageData)
         {
-            using (var ms = new MemoryStream(imageData))
-            {
-                return new Bitmap(ms);
-            }
+            var ms = new MemoryStream(imageData);
+            return new Bitmap(ms);
         }
     }
 }
