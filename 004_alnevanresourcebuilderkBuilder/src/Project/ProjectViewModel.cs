@@ -748,10 +748,18 @@ namespace alnevan.resourcebuilder.kBuilder.Project
 
                 var xmlReaderSettings = new XmlReaderSettings();
                 xmlReaderSettings.Async = true;
-                using (XmlReader reportR = XmlReader.Create(reportRPTPath, xmlReaderSettings))
+                try
                 {
-                    reportR.MoveToContent();
-                    reportDefinition = await reportR.ReadOuterXmlAsync();
+                    using (XmlReader reportR = XmlReader.Create(reportRPTPath, xmlReaderSettings))
+                    {
+                        reportR.MoveToContent();
+                        reportDefinition = await reportR.ReadOuterXmlAsync();
+                    }
+                }
+                catch (Exception e) when (e is XmlException || e is IOException || e is UnauthorizedAccessException)
+                {
+                    Shell.ShowError(e.Message);
+                    return;
                 }
 
                 ExternalReportViewModel report = new(new ExternalReport(PropertyCollection.Parse(reportDefinition)));
