@@ -48,6 +48,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
         private string _lastReplaceText;
         private bool _replaceMode;
         private bool _matchCase;
+        private bool _replaceAll;
         private int _lastFindIndex;
         private bool _f3Bound;
 
@@ -199,7 +200,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                     {
                         if (_replaceMode)
                         {
-                            if (viewModel.IsReplaceAll)
+                            if (_replaceAll)
                             {
                                 return;
                             }
@@ -251,6 +252,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
             _lastReplaceText = viewModel.ReplaceText;
             _replaceMode = viewModel.ReplaceMode;
             _matchCase = viewModel.MatchCase;
+            _replaceAll = viewModel.IsReplaceAll;
 
             if (_replaceMode)
             {
