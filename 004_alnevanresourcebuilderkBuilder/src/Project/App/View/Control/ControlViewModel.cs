@@ -1726,9 +1726,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.View.Control
             // tree.
             ControlViewModel clone = new ControlViewModel(new galnelio.ui.Control(Resource));
 
-            // PropertiesSearch.Replace is called with the target parent's root name first and this
-            // control's root name second, over the clone and all its descendants.
-            PropertiesSearch.Replace(parentRootName, rootName, clone.GetThisAndDescendants<ViewModel>());
+            // PropertiesSearch.Replace rewrites this control's root name to the target parent's,
+            // over the clone and all its descendants.
+            PropertiesSearch.Replace(rootName, parentRootName, clone.GetThisAndDescendants<ViewModel>());
 
             return clone;
         }
