@@ -65,12 +65,21 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.WebBrowser
         }
 
         /// <summary>
-        /// Answers authentication challenges with the stored username and the unprotected stored
-        /// password.
+        /// Answers authentication challenges from the host of the view model's URL with the stored
+        /// username and the unprotected stored password. Challenges from other hosts are cancelled.
         /// </summary>
         private void WebView_NeedCredentials(object sender, NeedCredentialsEventArgs e)
         {
-            e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
+            if (System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out System.Uri requested)
+                && System.Uri.TryCreate((this.DataContext as WebBrowserViewModel)?.Url, System.UriKind.Absolute, out System.Uri page)
+                && System.String.Equals(requested.Host, page.Host, System.StringComparison.OrdinalIgnoreCase))
+            {
+                e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
+            }
+            else
+            {
+                e.Cancel();
+            }
         }
 
         private async void OnLoaded(object sender, RoutedEventArgs e)
