@@ -744,12 +744,15 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             // extension is the key into imagesById.
                             var fileId = TypeHelper.ToInteger(Path.GetFileNameWithoutExtension(zipEntry.Name));
                             System.Drawing.Image image = null;
-                            using (var imageStream = zipEntry.Open())
+                            // The image is read from a copy of the entry that stays open, as GDI+
+                            // needs its stream for the image's lifetime.
+                            var imageStream = new MemoryStream();
+                            using (var entryStream = zipEntry.Open())
                             {
-                                // The image is read inside the using block, while the entry stream
-                                // is still open.
-                                image = System.Drawing.Image.FromStream(imageStream);
+                                entryStream.CopyTo(imageStream);
                             }
+                            imageStream.Position = 0;
+                            image = System.Drawing.Image.FromStream(imageStream);
                             imagesById[fileId].ImageData = image;
                         }
                     }
@@ -776,10 +779,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             if (dataSourceHolder.ImageObjectsByFileId.TryGetValue(fileId, out var objectList))
                             {
                                 System.Drawing.Image image = null;
-                                using (var imageStream = zipEntry.Open())
+                                var imageStream = new MemoryStream();
+                                using (var entryStream = zipEntry.Open())
                                 {
-                                    image = System.Drawing.Image.FromStream(imageStream);
+                                    entryStream.CopyTo(imageStream);
                                 }
+                                imageStream.Position = 0;
+                                image = System.Drawing.Image.FromStream(imageStream);
 
                                 foreach (dynamic obj in objectList)
                                 {
