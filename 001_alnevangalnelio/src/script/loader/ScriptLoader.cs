@@ -72,7 +72,7 @@ namespace alnevan.galnelio.script.loader
 				var importsXml = new XElement("Imports");
 				foreach (var scriptImport in script.Imports)
 				{
-					importsXml.Add(new XElement("Import", new XAttribute("Ref", scriptImport.Ref)));
+					importsXml.Add(new XElement("Import", scriptImport.Ref == null ? null : new XAttribute("Ref", scriptImport.Ref)));
 				}
 				scriptXml.Add(importsXml);
 			}
