@@ -2,6 +2,8 @@ using Microsoft.AspNet.SignalR.Client;
 
 using Newtonsoft.Json;
 
+using alnevan.galnelio.service;
+
 namespace alnevan.galnelio.eventing
 {
 	public abstract class EventingProxy
@@ -25,6 +27,7 @@ namespace alnevan.galnelio.eventing
 		internal void SetProxy(IHubProxy proxy)
 		{
 			proxy.JsonSerializer.TypeNameHandling = TypeNameHandling.Auto;
+			proxy.JsonSerializer.SerializationBinder = AsyncServiceCall.JsonSettings.SerializationBinder;
 			proxy.JsonSerializer.MaxDepth = null;
 
 			Proxy = proxy;
