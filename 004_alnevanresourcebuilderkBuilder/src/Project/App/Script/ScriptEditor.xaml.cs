@@ -234,9 +234,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                     {
                         if (!_replaceMode)
                         {
-                            if (this.TextArea.Selection.GetText() != _lastFindText)
+                            if (!string.Equals(this.TextArea.Selection.GetText(), _lastFindText, _matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase))
                             {
-                                _lastFindIndex = this.CaretOffset;
+                                _lastFindIndex = this.CaretOffset + _lastFindText.Length;
                             }
 
                             Find(_lastFindText, true);
@@ -320,7 +320,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                 }
                 else
                 {
-                    _lastFindIndex = t.Length - 1;
+                    _lastFindIndex = t.Length + searchQuery.Length;
                 }
             }
             int i;
