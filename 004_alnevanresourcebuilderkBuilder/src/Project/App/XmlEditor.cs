@@ -315,9 +315,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
                     // forward.
                     if (!_replaceMode)
                     {
-                        if (TextArea.Selection.GetText() != _lastFindText)
+                        if (!string.Equals(TextArea.Selection.GetText(), _lastFindText, _matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase))
                         {
-                            _lastFindIndex = CaretOffset;
+                            _lastFindIndex = CaretOffset + _lastFindText.Length;
                         }
 
                         Find(_lastFindText, true);
@@ -395,7 +395,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             {
                 if (reverse)
                 {
-                    _lastFindIndex = text.Length - 1;
+                    _lastFindIndex = text.Length + searchQuery.Length;
                 }
                 else
                 {
