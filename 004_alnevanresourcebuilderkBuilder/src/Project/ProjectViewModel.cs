@@ -845,7 +845,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project
 
         public void RemoveReport(IReportViewModel report)
         {
-            Reports.Children.Remove(report);
+            LegacyReports.Children.Remove(report);
             // The report's file is deleted from disk as well as removed from the list; a failed
             // delete is ignored so removal always completes.
             if (!string.IsNullOrEmpty(report.Path))
