@@ -357,8 +357,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
 
         /// <summary>
         /// Entity references are kept as names here because the entity steps may not be hydrated
-        /// yet. Missing attributes become empty strings. Rows added here are not subscribed to
-        /// PropertyChanged.
+        /// yet. Missing attributes become empty strings. Rows added here are subscribed to
+        /// PropertyChanged, like those added through AddCostUnitConfiguration.
         /// </summary>
         void IHandleXml.Hydrate(XElement element)
         {
@@ -372,6 +372,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 costUnitCOfiguration.CostUnit = xcuc.GetString("CostUnit", string.Empty);
 
                 CostUnitConfigurations.Add(costUnitCOfiguration);
+                costUnitCOfiguration.PropertyChanged += OnCostUnitConfigurationPropertyChanged;
             }
         }
 
