@@ -294,10 +294,11 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
             var statusConfigs = costStatusConfig.Elements("StatusConfiguration");
             foreach (var xStatus in statusConfigs)
             {
-                // Statuses read back from XML get no PropertyChanged handler here, so edits to
-                // them do not refresh CanNavigationMoveNext the way statuses made by AddStatus do.
+                // Statuses read back from XML get the same PropertyChanged handler as statuses
+                // made by AddStatus, so edits to them refresh CanNavigationMoveNext.
                 var status = new StatusConfiguration()
                     { Name = xStatus.GetString("Name"), IsDefault = xStatus.GetBool("IsDefault"), Rank = xStatus.GetInt("Rank") };
+                status.PropertyChanged += OnStatusPropertyChanged;
 
                 var costUnitSettings = xStatus.Elements("CostUnitSetting");
                 foreach (var xCostUnitSetting in costUnitSettings)
