@@ -53,14 +53,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                 {
                     // Spaces, apostrophes and parentheses are stripped before storing, so a label
                     // such as "Due Date (UTC)" yields the name "DueDateUTC".
-                    this._name = value.Replace( " ", string.Empty ).Replace( "'", string.Empty ).Replace( "(", string.Empty ).Replace( ")", string.Empty );
+                    var name = value.Replace( " ", string.Empty ).Replace( "'", string.Empty ).Replace( "(", string.Empty ).Replace( ")", string.Empty );
 
-                    // Validation only runs while AddAttribute is true; the stripped value is
-                    // already stored when the exception is thrown, so the invalid name stays in
-                    // place.
+                    // Validation only runs while AddAttribute is true; an invalid name is not
+                    // stored, so the previous name stays in place.
                     if ( AddAttribute )
                     {
-                        if ( !Shell.ApplicationService.IsValidName( this._name ) )
+                        if ( !Shell.ApplicationService.IsValidName( name ) )
                         {
                             // The navigation state is refreshed before throwing, because the
                             // change notification below is skipped on that path.
@@ -68,6 +67,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                             throw new Exception( "Invalid Attribute Name" );
                         }
                     }
+                    this._name = name;
 
                     NotifyOfPropertyChange();
                 }
@@ -229,7 +229,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
             get
             {
                 // Moving on requires both a name and a data type; a name rejected by the setter
-                // still counts as non-empty here.
+                // is never stored.
                 if ( string.IsNullOrEmpty( Name ) || DataType == null )
                 {
                     return false;
