@@ -106,6 +106,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 --index;
             }
             ActiveEntity = (AddEntityViewModel)Children[index];
+            NotifyOfPropertyChange("CanNavigationMoveNext");
         }
 
         private void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)
