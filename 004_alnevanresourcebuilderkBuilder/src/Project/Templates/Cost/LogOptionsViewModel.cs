@@ -139,7 +139,7 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 	{
 		get
 		{
-			if (SelectedAttribute != null)
+			if (SelectedAttribute != null && ListViewAttributes.Contains(SelectedAttribute))
 			{
 				return ListViewAttributes.IndexOf(SelectedAttribute) < ListViewAttributes.Count - 1;
 			}
@@ -206,6 +206,8 @@ public class LogOptionsViewModel : ViewModel, ICanNavigationMoveNext, IFinishNav
 		{
 			SelectedOrderAttribute = selectedOrderAttribute;
 		}
+		NotifyOfPropertyChange(() => CanMoveUp);
+		NotifyOfPropertyChange(() => CanMoveDown);
 		base.OnActivate();
 	}
 
