@@ -206,10 +206,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                     _dataType = value;
                     // Cardinality can only be chosen for entity references; every built-in type
                     // turns it off.
-                    IsCardinalityEnabled = value.Type == EntityAttributeDataType.Entity;
+                    IsCardinalityEnabled = value?.Type == EntityAttributeDataType.Entity;
                     // While a saved data type name is pending from Hydrate, the cardinality read
                     // from XML wins over the data type's default.
-                    if (string.IsNullOrEmpty(_dataTypeName))
+                    if (string.IsNullOrEmpty(_dataTypeName) && _dataType != null)
                     {
                         Cardinality = _dataType.Cardinality;
                     }
