@@ -10,7 +10,6 @@ using alnevan.galnelio.kpi.domain.internals.start;
 using alnevan.galnelio.property;
 using alnevan.galnelio.task;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Serialization;
 
 namespace alnevan.galnelio.kpi.account.internals.start
 {
@@ -212,7 +211,7 @@ namespace alnevan.galnelio.kpi.account.internals.start
 
 			if (string.IsNullOrEmpty(json)) return null;
 
-			return JsonConvert.DeserializeObject<ActivityInfoBatch>(json, new JsonSerializerSettings {TypeNameHandling = TypeNameHandling.Objects, SerializationBinder = new ActivityInfoBatchBinder()});
+			return JsonConvert.DeserializeObject<ActivityInfoBatch>(json, new JsonSerializerSettings {TypeNameHandling = TypeNameHandling.Objects, SerializationBinder = alnevan.galnelio.service.AsyncServiceCall.JsonSettings.SerializationBinder});
         }
 
         public StartHostInfo ActivityInfoBatch(ActivityInfoBatch batch)
@@ -309,32 +308,6 @@ namespace alnevan.galnelio.kpi.account.internals.start
 		Navigation _navigation;
 
         #endregion
-
-        private sealed class ActivityInfoBatchBinder : DefaultSerializationBinder
-        {
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                Type type = base.BindToType(assemblyName, typeName);
-                if (!IsAllowed(type))
-                {
-                    throw new JsonSerializationException("Type is not permitted: " + typeName);
-                }
-                return type;
-            }
-
-            private static bool IsAllowed(Type type)
-            {
-                if (type.IsArray) return IsAllowed(type.GetElementType());
-                if (type.IsGenericType && !type.IsGenericTypeDefinition)
-                {
-                    return IsAllowed(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsAllowed);
-                }
-                string ns = type.Namespace ?? string.Empty;
-                return type.IsPrimitive || type.IsEnum || type == typeof(string)
-                    || ns == "alnevan.galnelio" || ns.StartsWith("alnevan.galnelio.", StringComparison.Ordinal)
-                    || (type.IsGenericTypeDefinition && ns == "System.Collections.Generic");
-            }
-        }
 
         static class Names
         {
