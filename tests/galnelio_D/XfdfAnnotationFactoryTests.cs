@@ -61,6 +61,12 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("90", roundTrip("<circle page=\"0\" rect=\"10,20,110,80\" name=\"c1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
         }
 
+        [Fact]
+        public void AFreetextKeepsItsInteriorColorWhenWrittenBackToXfdf()
+        {
+            Assert.Equal("#00FF00", roundTrip("<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft2\" interior-color=\"#00FF00\"><contents>Fill</contents></freetext>").Attribute("interior-color")?.Value);
+        }
+
         private static XElement roundTrip(string annotation)
         {
             var factory = new XfdfAnnotationFactory();

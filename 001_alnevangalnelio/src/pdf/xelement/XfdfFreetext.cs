@@ -266,6 +266,7 @@ namespace alnevan.galnelio.pdf.xelement
 	      ele.SetValue("dashes", freetext.Dashes);
          ele.SetValue("date", freetext.Date);
          ele.SetValue("fillopacity", freetext.Fillopacity);
+         ele.SetValue("interior-color", freetext.Interiorcolor);
          ele.SetValue("flags", freetext.Flags);
          ele.SetValue("fringe", freetext.Fringe);
          ele.SetValue("head", freetext.Head);
