@@ -67,6 +67,12 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("#00FF00", roundTrip("<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft2\" interior-color=\"#00FF00\"><contents>Fill</contents></freetext>").Attribute("interior-color")?.Value);
         }
 
+        [Fact]
+        public void ASquareKeepsItsRotationWhenWrittenBackToXfdf()
+        {
+            Assert.Equal("90", roundTrip("<square page=\"0\" rect=\"10,20,110,80\" name=\"q1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
+        }
+
         private static XElement roundTrip(string annotation)
         {
             var factory = new XfdfAnnotationFactory();

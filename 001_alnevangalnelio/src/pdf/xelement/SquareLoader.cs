@@ -35,8 +35,7 @@ namespace alnevan.galnelio.pdf.xelement
         }
 
         /// <summary>
-        /// Rotation is read in CreateFromXml but not written here, so it is dropped on save; the
-        /// other read attributes are written back.
+        /// Every attribute read in CreateFromXml, rotation included, is written back.
         /// </summary>
         public XElement CreateXml(XfdfSquare square)
         {
@@ -58,6 +57,7 @@ namespace alnevan.galnelio.pdf.xelement
             squareXml.SetValue("patterncolor", square.Patterncolor);
             squareXml.SetValue("patternname", square.Patternname);
             squareXml.SetValue("rect", square.Rect);
+            squareXml.SetValue("rotation", square.Rotation);
             squareXml.SetValue("style", square.Style);
             squareXml.SetValue("subject", square.Subject);
             squareXml.SetValue("title", square.Title);
