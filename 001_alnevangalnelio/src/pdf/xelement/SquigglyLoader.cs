@@ -33,7 +33,7 @@ namespace alnevan.galnelio.pdf.xelement
         }
 
         /// <summary>
-        /// Rotation is read in CreateFromXml but not written here, so it is dropped on save.
+        /// Rotation is read in CreateFromXml and written here, so it is kept on save.
         /// </summary>
         public XElement CreateXml(XfdfSquiggly Squiggly)
         {
@@ -52,6 +52,7 @@ namespace alnevan.galnelio.pdf.xelement
             SquigglyXml.SetValue("opacity", Squiggly.Opacity);
             SquigglyXml.EnsureSetValue("page", Squiggly.Page);
             SquigglyXml.SetValue("rect", Squiggly.Rect);
+            SquigglyXml.SetValue("rotation", Squiggly.Rotation);
             SquigglyXml.SetValue("style", Squiggly.Style);
             SquigglyXml.SetValue("subject", Squiggly.Subject);
             SquigglyXml.SetValue("title", Squiggly.Title);
