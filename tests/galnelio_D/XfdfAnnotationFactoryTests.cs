@@ -79,6 +79,12 @@ namespace Program.Tests.galnelio_D
             Assert.Equal("90", roundTrip("<squiggly page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"w1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
         }
 
+        [Fact]
+        public void AHighlightKeepsItsRotationWhenWrittenBackToXfdf()
+        {
+            Assert.Equal("90", roundTrip("<highlight page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"h1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
+        }
+
         private static XElement roundTrip(string annotation)
         {
             var factory = new XfdfAnnotationFactory();

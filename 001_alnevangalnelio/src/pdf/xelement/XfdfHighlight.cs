@@ -105,7 +105,7 @@ namespace alnevan.galnelio.pdf.xelement
       }
 
       /// <summary>
-      /// Rotation is read in CreateFromXml but is not written here.
+      /// Rotation is read in CreateFromXml and written here.
       /// </summary>
       public XElement CreateXml(XfdfHighlight Highlight)
       {
@@ -121,6 +121,7 @@ namespace alnevan.galnelio.pdf.xelement
          ele.SetValue("opacity", Highlight.Opacity);
          ele.EnsureSetValue("page", Highlight.Page);
          ele.SetValue("rect", Highlight.Rect);
+         ele.SetValue("rotation", Highlight.Rotation);
          ele.SetValue("style", Highlight.Style);
          ele.SetValue("subject", Highlight.Subject);
          ele.SetValue("title", Highlight.Title);
