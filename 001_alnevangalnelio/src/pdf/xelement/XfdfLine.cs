@@ -59,16 +59,16 @@ namespace alnevan.galnelio.pdf.xelement
       {
          get
          {
-            // An empty value gives 0. A non-numeric value throws, and parsing follows the current
+            // An empty value gives 0. A non-numeric value throws, and parsing uses the invariant
             // culture.
-            return !string.IsNullOrEmpty(LeaderLength) ? System.Convert.ToDouble(LeaderLength) : 0;
+            return !string.IsNullOrEmpty(LeaderLength) ? System.Convert.ToDouble(LeaderLength, System.Globalization.CultureInfo.InvariantCulture) : 0;
          }
       }
       public double LeaderExtendAsDouble
       {
          get
          {
-            return !string.IsNullOrEmpty(LeaderExtend) ? System.Convert.ToDouble(LeaderExtend) : 0;
+            return !string.IsNullOrEmpty(LeaderExtend) ? System.Convert.ToDouble(LeaderExtend, System.Globalization.CultureInfo.InvariantCulture) : 0;
          }
       }
 
