@@ -95,10 +95,11 @@ namespace alnevan.galnelio.pdf.xelement
             {
                 objectWrapper.Dictionary.Add("/IT", IT);
             }
+            return true;
         }
 
-        // Returns true whether or not the base export succeeded.
-        return true;
+        // Returns false when the base export declined, like the other subtypes here.
+        return false;
       }
    }
 }
