@@ -31,10 +31,11 @@ namespace alnevan.galnelio.pdf.xelement
          {
             // Gesture points are written as pairs into /InkList.
             objectWrapper.Dictionary.AddDoubleArray("/InkList", Gesture.FromCoordPairsToDoubleArray(), 2);
+            return true;
          }
 
-         // Returns true whether or not the base export succeeded.
-         return true;
+         // Returns false when the base export declined, like the other subtypes here.
+         return false;
       }
    }
 
