@@ -24,9 +24,19 @@ namespace Program.Tests.galnelio_D
         }
 
         [Fact]
-        public void ALineKeepsItsRotationWhenWrittenBackToXfdf()
+        public void EachMarkupKeepsItsRotationWhenWrittenBackToXfdf()
         {
-            Assert.Equal("90", roundTrip("<line page=\"0\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" name=\"l1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
+            var annotations = new[]
+            {
+                "<line page=\"0\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" name=\"l1\" rotation=\"90\"/>",
+                "<strikeout page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"s1\" rotation=\"90\"/>",
+                "<underline page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"u1\" rotation=\"90\"/>",
+                "<circle page=\"0\" rect=\"10,20,110,80\" name=\"c1\" rotation=\"90\"/>",
+                "<square page=\"0\" rect=\"10,20,110,80\" name=\"q1\" rotation=\"90\"/>",
+                "<squiggly page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"w1\" rotation=\"90\"/>",
+                "<highlight page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"h1\" rotation=\"90\"/>"
+            };
+            Assert.All(annotations, a => Assert.Equal("90", roundTrip(a).Attribute("rotation")?.Value));
         }
 
         [Fact]
@@ -44,45 +54,9 @@ namespace Program.Tests.galnelio_D
         }
 
         [Fact]
-        public void AStrikeoutKeepsItsRotationWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("90", roundTrip("<strikeout page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"s1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
-        }
-
-        [Fact]
-        public void AnUnderlineKeepsItsRotationWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("90", roundTrip("<underline page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"u1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
-        }
-
-        [Fact]
-        public void ACircleKeepsItsRotationWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("90", roundTrip("<circle page=\"0\" rect=\"10,20,110,80\" name=\"c1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
-        }
-
-        [Fact]
         public void AFreetextKeepsItsInteriorColorWhenWrittenBackToXfdf()
         {
             Assert.Equal("#00FF00", roundTrip("<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft2\" interior-color=\"#00FF00\"><contents>Fill</contents></freetext>").Attribute("interior-color")?.Value);
-        }
-
-        [Fact]
-        public void ASquareKeepsItsRotationWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("90", roundTrip("<square page=\"0\" rect=\"10,20,110,80\" name=\"q1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
-        }
-
-        [Fact]
-        public void ASquigglyKeepsItsRotationWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("90", roundTrip("<squiggly page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"w1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
-        }
-
-        [Fact]
-        public void AHighlightKeepsItsRotationWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("90", roundTrip("<highlight page=\"0\" rect=\"10,20,110,80\" coords=\"10,80,110,80,10,20,110,20\" name=\"h1\" rotation=\"90\"/>").Attribute("rotation")?.Value);
         }
 
         private static XElement roundTrip(string annotation)
