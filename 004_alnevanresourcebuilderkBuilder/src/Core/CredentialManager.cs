@@ -31,6 +31,26 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
 
     /// <summary>
+    /// Answers an authentication challenge with the stored username and the unprotected stored
+    /// password only when it comes from the host of pageUrl; a challenge from any other host is
+    /// cancelled.
+    /// </summary>
+    public static void AnswerChallenge(EO.WebBrowser.NeedCredentialsEventArgs e, string pageUrl)
+    {
+      if (Uri.TryCreate(e.Url, UriKind.Absolute, out Uri requested)
+        && Uri.TryCreate(pageUrl, UriKind.Absolute, out Uri page)
+        && string.Equals(requested.Host, page.Host, StringComparison.OrdinalIgnoreCase))
+      {
+        e.Continue(Settings.Settings.Username, Unprotect(Settings.Settings.Password));
+      }
+      else
+      {
+        e.Cancel();
+      }
+    }
+
+
+    /// <summary>
     /// Copies raw UTF-16 code units, two bytes per char, e.g. "ab" becomes 4 bytes.
     /// </summary>
     private static byte[] GetBytes(string str)

@@ -69,7 +69,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
             public string SourceInfo { get; private set; }
             public string TargetInfo { get; private set; }
 
-            public async void Merge()
+            private async Task RunMerge(MergeType type)
             {
                 // The prompt is disabled while the merge runs, which blocks closing through
                 // CanClose and Alt+F4.
@@ -78,7 +78,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
                 {
                     // If the handler is null, awaiting the null task throws a
                     // NullReferenceException, and the finally block still re-enables the prompt.
-                    bool success = await _handleMerge?.Invoke(MergeType.Merge);
+                    bool success = await _handleMerge?.Invoke(type);
                     if (success)
                     {
                         _parent.Conflicts.Remove(this);
@@ -94,6 +94,10 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
                     }
                 }
             }
+            public async void Merge()
+            {
+                await RunMerge(MergeType.Merge);
+            }
             /// <summary>
             /// The take-side actions are awaited like Merge, so the row is removed on success and
             /// the prompt is disabled while they run.
@@ -105,26 +109,6 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.ApplicationRepository
             public async void TakeTarget()
             {
                 await RunMerge(MergeType.TakeTarget);
-            }
-            private async Task RunMerge(MergeType type)
-            {
-                _parent.IsEnabled = false;
-                try
-                {
-                    bool success = await _handleMerge?.Invoke(type);
-                    if (success)
-                    {
-                        _parent.Conflicts.Remove(this);
-                    }
-                }
-                finally
-                {
-                    _parent.IsEnabled = true;
-                    if (_parent.Conflicts.Count == 0)
-                    {
-                        _parent.TryClose();
-                    }
-                }
             }
         }
 

@@ -47,20 +47,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.TechnicalReference
         /// </summary>
         private void WebView_NeedCredentials(object sender, NeedCredentialsEventArgs e)
         {
-            TechnicalReferenceViewModel viewModel = this.DataContext as TechnicalReferenceViewModel;
-            System.Uri requested;
-            System.Uri reference;
-            if (viewModel != null
-                && System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out requested)
-                && System.Uri.TryCreate(viewModel.Url, System.UriKind.Absolute, out reference)
-                && System.String.Equals(requested.Host, reference.Host, System.StringComparison.OrdinalIgnoreCase))
-            {
-                e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
-            }
-            else
-            {
-                e.Cancel();
-            }
+            CredentialManager.AnswerChallenge(e, (this.DataContext as TechnicalReferenceViewModel)?.Url);
         }
 
         /// <summary>

@@ -73,18 +73,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.TicketManagement
 
         private void WebView_NeedCredentials(object sender, NeedCredentialsEventArgs e)
         {
-            // Only the host of the view model's URL gets the stored credentials; other hosts are
-            // cancelled.
-            if (System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out System.Uri requested)
-                && System.Uri.TryCreate((this.DataContext as TicketManagementViewModel)?.Url, System.UriKind.Absolute, out System.Uri ticketing)
-                && System.String.Equals(requested.Host, ticketing.Host, System.StringComparison.OrdinalIgnoreCase))
-            {
-                e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
-            }
-            else
-            {
-                e.Cancel();
-            }
+            CredentialManager.AnswerChallenge(e, (this.DataContext as TicketManagementViewModel)?.Url);
         }
 
         /// <summary>

@@ -70,16 +70,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.WebBrowser
         /// </summary>
         private void WebView_NeedCredentials(object sender, NeedCredentialsEventArgs e)
         {
-            if (System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out System.Uri requested)
-                && System.Uri.TryCreate((this.DataContext as WebBrowserViewModel)?.Url, System.UriKind.Absolute, out System.Uri page)
-                && System.String.Equals(requested.Host, page.Host, System.StringComparison.OrdinalIgnoreCase))
-            {
-                e.Continue(Settings.Settings.Username, CredentialManager.Unprotect(Settings.Settings.Password));
-            }
-            else
-            {
-                e.Cancel();
-            }
+            CredentialManager.AnswerChallenge(e, (this.DataContext as WebBrowserViewModel)?.Url);
         }
 
         private async void OnLoaded(object sender, RoutedEventArgs e)
