@@ -259,7 +259,7 @@ namespace AppRepository.Client
         public async Task<List<PublishRequest>> GetActivePublishRequests(string sourceDevGroupName, string targetDevGroupName)
         {
             var client = createClient(RepoActions.Controller);
-            var action = createAction(RepoActions.GetActivePublishRequests, new { sourceDevGroupName = "", targetDevGroupName = "" });
+            var action = createAction(RepoActions.GetActivePublishRequests, new { sourceDevGroupName, targetDevGroupName });
             // Posts an empty string body; the values go in the query string.
             var response = await client.PostAsync(action, new StringContent(""));
             check(response);

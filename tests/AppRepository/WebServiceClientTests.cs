@@ -85,6 +85,7 @@ namespace Program.Tests.AppRepository
         public async Task APublishRequestIsCreatedWithItsReviewersUpdatedWithNewContentsAndAbandoned()
         {
             var client = new WebServiceClient(_url, "dev", "secret");
+            await client.CreatePublishRequest(null, "alnevan_Release", "other", null, 0, new List<PublishApp> { new PublishApp("alnevan_Release", "Tasks", "<App />", 0, null) }, new List<string>(), new List<string>());
             var created = await client.CreatePublishRequest(null, "alnevan_Main", "Orders change", "why", 0,
                 new List<PublishApp> { new PublishApp("alnevan_Main", "Orders", "<App />", 0, null) }, new List<string> { "ann" }, new List<string> { "bob" });
 
