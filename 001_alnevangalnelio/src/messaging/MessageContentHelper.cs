@@ -16,7 +16,7 @@ namespace alnevan.galnelio.messaging
 		public static string BodyOpenTagStart = "<body";
 		public static string HeadOpenTagStart = "<head";
 		public static Regex BodyTagStartRegex = new Regex("<body[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-		public static Regex HeadTagStartRegex = new Regex("<head[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+		public static Regex HeadTagStartRegex = new Regex("<head\\b[^>]*>", RegexOptions.Compiled);
 
 		/// <summary>
 		/// Case-sensitive check for a leading "&lt;BodyText&gt;"; throws on null.
@@ -62,7 +62,7 @@ namespace alnevan.galnelio.messaging
 		public static string GetMessageHead(string content)
 		{
 			string returnHead = string.Empty;
-			var match = Regex.Match(content, "<head\\b[^>]*>");
+			var match = HeadTagStartRegex.Match(content);
 			if (match.Success)
 			{
 				var contentStart = match.Index + match.Length;
