@@ -21,15 +21,10 @@ namespace alnevan.galnelio.appresource
     protected override void createFromXml(XElement dataSourceXml, XElementAppResource xmlString)
     {
       base.createFromXml(dataSourceXml, xmlString);
-			// Captures everything inside the element except the standard resource fields
-			// written by the base loader.
-			var baseXml = new XElement(dataSourceXml.Name);
-			base.createXml(xmlString, baseXml);
+			// Captures everything inside the element except the Capabilities list
+			// written by the base loader, whose other fields are attributes.
 			var contentXml = new XElement(dataSourceXml);
-			foreach (var baseField in baseXml.Elements())
-			{
-				contentXml.Elements(baseField.Name).Remove();
-			}
+			contentXml.Elements(AppResourceXml.Capabilities).Remove();
 			xmlString.InnerContent = contentXml.GetInnerContent();
     }
 
