@@ -36,8 +36,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations
         {
             // The match is on whole entries of the list. A flag absent from the map throws
             // KeyNotFoundException.
-            var name = _annotationsMap[flag];
-            return flags.ToAnnotationFlagArray().Any(f => f.Trim() == name);
+            return flags.ContainsAnnotationFlag(_annotationsMap[flag]);
         }
 
         /// <summary>
