@@ -144,9 +144,8 @@ namespace alnevan.galnelio.dictionary
 
 		public void Remove(object key)
 		{
-			((IDictionary) _orderedItems).Remove(key);
 			if (key is TKey)
-				_keyToOrderMapping.Remove((TKey) key);
+				Remove((TKey) key);
 		}
 
 		object IDictionary.this[object key]
