@@ -202,7 +202,7 @@ namespace alnevan.galnelio.hub.entity.aspect
                 {
                     // Each status attribute names its cost unit through ActiveCostUnitSetting; an
                     // empty or unresolved name makes ensureValidCostUnitValues do nothing.
-                    string costUnitName = string.IsNullOrEmpty(attributeName) ? null : entityData.ResolveString(attributeName + ".ActiveCostUnitSetting.Definition.CostUnitName", null);
+                    string costUnitName = string.IsNullOrEmpty(attributeName) ? null : CostHelper.GetCostUnitName(entityData, attributeName);
                     ensureValidCostUnitValues(costUnitName, entityData);
                 }
             }
