@@ -783,20 +783,16 @@ namespace alnevan.galnelio.hub.condition
                 context: context.ParsedExpressionContextResolver == null ? DefaultParsedExpressionContextAdapter.Instance() : context.ParsedExpressionContextResolver(),
                 entityData: context.RightSideEntityData);
 
+            // Both the list form and a single value are lower-cased when casing is ignored.
+            if (context.IgnoreCasing || (typeCondition as DataCondition)?.IgnoreCasing() == true)
+            {
+                rightSide = rightSide.ToLower();
+            }
+
             string[] rightSideList = null;
             if (rightSide.Contains(_comma))
             {
                 rightSideList = rightSide.Split(new string[] { _comma }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToArray();
-
-                // Both the list form and a single value are lower-cased when casing is ignored.
-                if (context.IgnoreCasing || (typeCondition as DataCondition)?.IgnoreCasing() == true)
-                {
-                    rightSideList = rightSideList.Select(x => x.ToLower()).ToArray();
-                }
-            }
-            else if (context.IgnoreCasing || (typeCondition as DataCondition)?.IgnoreCasing() == true)
-            {
-                rightSide = rightSide.ToLower();
             }
 
             switch (conditionType)
