@@ -210,26 +210,17 @@ namespace alnevan.galnelio.hub.condition
 							break;
 						// Values split on commas with no trimming; "a, b" gives "a" and " b". A
 						// null value is logged and dropped.
-						case OperatorType.In:
-							if (value == null)
+						case OperatorType.In when value == null:
+						case OperatorType.NotIn when value == null:
+							if (errorLogger != null)
 							{
-								if (errorLogger != null)
-								{
-									errorLogger(string.Format("Dropping {0} where clause from {1} since it has no value", whereCondition.Operator, sourceLabel));
-								}
-								break;
+								errorLogger(string.Format("Dropping {0} where clause from {1} since it has no value", whereCondition.Operator, sourceLabel));
 							}
+							break;
+						case OperatorType.In:
 							builder.Data(name).In(value.Split(new char[] { ',' }));
 							break;
 						case OperatorType.NotIn:
-							if (value == null)
-							{
-								if (errorLogger != null)
-								{
-									errorLogger(string.Format("Dropping {0} where clause from {1} since it has no value", whereCondition.Operator, sourceLabel));
-								}
-								break;
-							}
 							builder.Data(name).NotIn(value.Split(new char[] { ',' }));
 							break;
 						default:
