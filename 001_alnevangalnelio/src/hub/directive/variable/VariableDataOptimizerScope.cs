@@ -97,7 +97,7 @@ namespace alnevan.galnelio.hub.directive.variable
 		{
 			// Yields null when no cached work breakdown item has this id.
 			return
-				(this._entityDatasData["WorkBreakdownItemTotal", totalVariableItem.CostUnits()] ?? new EntityData[0]).FirstOrDefault(
+				this._entityDatasData["WorkBreakdownItemTotal", totalVariableItem.CostUnits()]?.FirstOrDefault(
 					ed => ed.Id() == entityId);
 		}
 
@@ -105,7 +105,7 @@ namespace alnevan.galnelio.hub.directive.variable
 		{
 			// Reads the cache filled by optimizeCostItemTotal. That cache holds the same work
 			// breakdown item totals, stored under the "CostItemTotal" category.
-			return (this._entityDatasData["CostItemTotal", totalVariableItem.CostUnits()] ?? new EntityData[0]).FirstOrDefault(ed => ed.Id() == entityId);
+			return this._entityDatasData["CostItemTotal", totalVariableItem.CostUnits()]?.FirstOrDefault(ed => ed.Id() == entityId);
 		}
 		/// <summary>
 		/// Only filled when some record's active cost unit lies outside the variable's CostUnits()
