@@ -1,4 +1,3 @@
-using System.Linq;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.hub.query;
 using alnevan.galnelio.property;
@@ -19,21 +18,12 @@ namespace alnevan.galnelio.app.supplement
         #region Properties Deserialization
 
         /// <summary>
-        /// The list is built over Properties, then every child property collection is wrapped as a
-        /// Query and appended.
+        /// The list is built over Properties, which wraps every child property collection as a
+        /// Query, so each child entry produces exactly one Query.
         /// </summary>
         protected override void onPropertiesSet()
         {
             _queries = new PropertiedCollection<Query>(Properties);
-
-            // Iterates a copy of the stored children, so each child entry produces exactly one Query.
-            var items = Properties.Cast<PropertyCollection>().ToList();
-            _queries.Clear();
-            foreach (PropertyCollection item in items)
-            {
-                Query query = new Query(item);
-                _queries.Add(query);
-            }
         }
 
         #endregion
