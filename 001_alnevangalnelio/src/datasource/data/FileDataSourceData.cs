@@ -35,7 +35,6 @@ namespace alnevan.galnelio.datasource.data
             // carries no records.
             resolveRecordReferences(records);
 
-            bool isFirstWrite = false;
             if (_fileWriter == null)
             {
 
@@ -44,7 +43,6 @@ namespace alnevan.galnelio.datasource.data
                 _fileWriter = new StreamWriter(FileFullPath, false);
                 //Opening bracket
                 _fileWriter.WriteLine(JsonStart);
-                isFirstWrite = true;
                 _hasWrittenRecord = false;
             }
 
