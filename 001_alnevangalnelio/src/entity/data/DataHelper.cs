@@ -483,22 +483,13 @@ namespace alnevan.galnelio.entity.data
 		/// </summary>
 		/// <param name="content">Value of a text attribute, often with control characters attached</param>
 		private static string SanitizedXML(string content) {
-			var sanitizedString = new string(content.Where((ch, i) => XmlConvert.IsXmlChar(ch) || isPartOfSurrogatePair(content, i)).ToArray());
+			var sanitizedString = new string(content.Where((ch, i) => XmlConvert.IsXmlChar(ch) || char.IsSurrogatePair(content, i) || (i > 0 && char.IsSurrogatePair(content, i - 1))).ToArray());
 			if (!string.IsNullOrEmpty(sanitizedString))
 			{
 				// This character is removed even though IsXmlChar accepts it.
 				return sanitizedString.Replace("\u0019", string.Empty);
 			}
 			return sanitizedString;
-		}
-		private static bool isPartOfSurrogatePair(string s, int i) {
-			if (char.IsHighSurrogate(s[i])) {
-				return i + 1 < s.Length && char.IsLowSurrogate(s[i + 1]);
-			}
-			if (char.IsLowSurrogate(s[i])) {
-				return i > 0 && char.IsHighSurrogate(s[i - 1]);
-			}
-			return false;
 		}
 		private string getEntityFieldValue(XmlReader xmlReader, string dataSourceFieldName)
 		{
