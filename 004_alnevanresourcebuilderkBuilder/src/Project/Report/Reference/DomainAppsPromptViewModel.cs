@@ -234,7 +234,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
 
                 if (value is not null)
                 {                    
-                    this.PopulateAppsObserved();
+                    this.PopulateApps();
                 }
             }
         }
@@ -443,12 +443,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
                                 
         #region Private
 
-        private async void PopulateAppsObserved()
-        {
-            await this.PopulateApps();
-        }
-
-        private async Task PopulateApps()
+        private async void PopulateApps()
         {
             if (this.SelectedDomain is null)
             {
