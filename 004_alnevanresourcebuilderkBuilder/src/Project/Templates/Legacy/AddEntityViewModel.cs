@@ -509,13 +509,9 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
         public void Hydrate(XElement element)
         {
             // EntityName is set before EntityLabel so the label setter can fall back to the name.
-            // An empty stored name is kept in the backing field, since the setter throws on it.
+            // An empty stored name is skipped (the field starts empty), since the setter throws on it.
             var entityName = element.GetString("EntityName", string.Empty);
-            if (string.IsNullOrEmpty(entityName))
-            {
-                _entityName = string.Empty;
-            }
-            else
+            if (!string.IsNullOrEmpty(entityName))
             {
                 EntityName = entityName;
             }
