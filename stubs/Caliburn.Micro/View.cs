@@ -1,8 +1,7 @@
 // Stand-in for Caliburn.Micro's View and Message attached properties (WPF part): only what
 // kBuilder's markup sets. View.Model shows the model's located view inside the host element,
 // binding it only when new: a view the model holds is shown as it is, taken out of its former host;
-// Message.Attach calls the named view model method when the element's default event is raised, and
-// enables the element only while the view model's bool Can<method> property is true.
+// Message.Attach calls the named view model method when the element's default event is raised.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -80,7 +79,6 @@ namespace Caliburn.Micro
                 target?.GetType().GetMethod(methodName, System.Type.EmptyTypes)?.Invoke(target, null);
             };
             eventInfo.AddEventHandler(element, System.Delegate.CreateDelegate(eventInfo.EventHandlerType, invoke.Target, invoke.Method));
-            element.DataContextChanged += (sender, args) => ViewModelBinder.BindGuard(element, args.NewValue?.GetType(), methodName);
         }
     }
 }

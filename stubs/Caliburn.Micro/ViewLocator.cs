@@ -129,9 +129,9 @@ namespace Caliburn.Micro
         /// Enables the element only while its view model's bool Can&lt;action&gt; property is true, bound so
         /// that it follows the property's change notices; an element whose IsEnabled is bound is left alone.
         /// </summary>
-        internal static void BindGuard(FrameworkElement element, Type viewModelType, string actionName)
+        private static void BindGuard(FrameworkElement element, Type viewModelType, string actionName)
         {
-            var guard = viewModelType == null ? null : ConventionManager.GetPropertyCaseInsensitive(viewModelType, "Can" + actionName);
+            var guard = ConventionManager.GetPropertyCaseInsensitive(viewModelType, "Can" + actionName);
             if (guard?.PropertyType == typeof(bool) && !ConventionManager.HasBinding(element, UIElement.IsEnabledProperty))
             {
                 BindingOperations.SetBinding(element, UIElement.IsEnabledProperty, new Binding(guard.Name) { Mode = BindingMode.OneWay });
