@@ -358,17 +358,14 @@ public sealed class EntityDataStoreParameterValueViewModel :
                 this, 
                 tokenSource.Token,
                 onCompletion: removeSelectedValuesFromSearchList);
-
-            // Clears the token only if no newer load replaced it, so IsBusy stays true while a
-            // newer load runs.
-            if (_tokenSource == tokenSource)
-                _tokenSource = null;
                 
         }
         catch { }
         finally
         {
-            if (tokenSource != null && _tokenSource == tokenSource)
+            // Clears the token only if no newer load replaced it, so IsBusy stays true while a
+            // newer load runs.
+            if (_tokenSource == tokenSource)
                 _tokenSource = null;
             if (_tokenSource == null)
                 IsBusy = false;
@@ -431,14 +428,11 @@ public sealed class EntityDataStoreParameterValueViewModel :
                                 {
                                     removeSelectedValuesFromSearchList();
                                 });
-            
-            if (_tokenSource == tokenSource)
-                _tokenSource = null;
         }                
         catch { }
         finally
         {
-            if (tokenSource != null && _tokenSource == tokenSource)
+            if (_tokenSource == tokenSource)
                 _tokenSource = null;
             if (_tokenSource == null)
                 IsBusy = false;
