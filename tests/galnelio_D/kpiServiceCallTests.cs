@@ -117,27 +117,19 @@ namespace Program.Tests.galnelio_D
             Assert.Equal(7, (long)sent["Id"]);
         }
 
-        [Fact]
-        public async Task ARouteValueNamedAfterAnEqualsSignGoesIntoTheQuery()
+        [Theory]
+        [InlineData(true, "/v1/account/projects/favorites/list?includeWeather=true")]
+        [InlineData(false, "/v1/account/projects/favorites/list?includeWeather=false")]
+        public async Task ARouteValueNamedAfterAnEqualsSignGoesIntoTheQuery(bool includeWeather, string pathAndQuery)
         {
             _reply = "[{\"Id\":7,\"Label\":\"Site A\"},{\"Id\":8,\"Label\":\"Site B\"}]";
 
-            var partitions = await new kpiAccountClient(_context).Projects().Favorites().List(true);
+            var partitions = await new kpiAccountClient(_context).Projects().Favorites().List(includeWeather);
 
             Assert.Equal(new[] { "Site A", "Site B" }, partitions.Select(p => p.Label()));
             var request = Assert.Single(_requests);
             Assert.Equal("GET", request.Method);
-            Assert.Equal("/v1/account/projects/favorites/list?includeWeather=true", request.PathAndQuery);
-        }
-
-        [Fact]
-        public async Task FavoritesListedWithoutWeatherAskForFalse()
-        {
-            _reply = "[]";
-
-            await new kpiAccountClient(_context).Projects().Favorites().List(false);
-
-            Assert.Equal("/v1/account/projects/favorites/list?includeWeather=false", Assert.Single(_requests).PathAndQuery);
+            Assert.Equal(pathAndQuery, request.PathAndQuery);
         }
 
         [Fact]
