@@ -8,16 +8,17 @@ namespace Program.Tests.galnelio_D
     public class XfdfAnnotationFactoryTests
     {
         [Fact]
-        public void AFreetextKeepsItsTextColorWhenWrittenBackToXfdf()
+        public void AFreetextKeepsItsTextAndInteriorColorWhenWrittenBackToXfdf()
         {
             var factory = new XfdfAnnotationFactory();
             var note = factory.ParseXfdf(
                 "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
-                "<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft1\" color=\"#000000\" TextColor=\"#FF0000\"><contents>Check</contents></freetext>" +
+                "<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft1\" color=\"#000000\" TextColor=\"#FF0000\" interior-color=\"#00FF00\"><contents>Check</contents></freetext>" +
                 "</annots></xfdf>")[0];
 
             XElement written = factory.CreateFromXfdf(note);
 
+            Assert.Equal("#00FF00", written.Attribute("interior-color")?.Value);
             var back = Assert.IsType<XfdfFreetext>(factory.CreateFromXElement(written));
             Assert.Equal("#FF0000", back.TextColor);
             Assert.Equal("Check", back.Contents);
@@ -51,12 +52,6 @@ namespace Program.Tests.galnelio_D
         {
             var polygon = roundTrip("<polygon page=\"0\" rect=\"0,0,100,100\" name=\"p1\" fillopacity=\"0.5\" interior-color=\"#00FF00\" rotation=\"90\"><vertices>0,0;100,0;50,100</vertices></polygon>");
             Assert.Equal(new[] { "0.5", "#00FF00", "90" }, new[] { "fillopacity", "interior-color", "rotation" }.Select(a => polygon.Attribute(a)?.Value));
-        }
-
-        [Fact]
-        public void AFreetextKeepsItsInteriorColorWhenWrittenBackToXfdf()
-        {
-            Assert.Equal("#00FF00", roundTrip("<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft2\" interior-color=\"#00FF00\"><contents>Fill</contents></freetext>").Attribute("interior-color")?.Value);
         }
 
         private static XElement roundTrip(string annotation)
