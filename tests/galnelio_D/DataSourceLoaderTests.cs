@@ -8,24 +8,14 @@ namespace Program.Tests.galnelio_D
     public class DataSourceLoaderTests
     {
         [Fact]
-        public void AnAppScopedDataSourceKeepsItsScopeThroughSaveAndLoad()
+        public void AnAppScopeAndAPermissionComeBackThroughSaveAndLoad()
         {
-            var dataSource = new DataSource { Name = "Orders", PartitionScope = PartitionScope.App };
+            var dataSource = new DataSource { Name = "Orders", PartitionScope = PartitionScope.App, Permission = new Permission { Name = "ViewOrders", Operation = PermissionOperation.Unknown, Type = PermissionType.Operation, Mode = PermissionMode.Allow } };
             var loader = new DataSourceLoader();
 
             DataSource back = loader.CreateFromXml(loader.CreateXml(dataSource));
 
             Assert.Equal(PartitionScope.App, back.PartitionScope);
-        }
-
-        [Fact]
-        public void APermissionKeepsItsNameThroughSaveAndLoad()
-        {
-            var dataSource = new DataSource { Name = "Orders", Permission = new Permission { Name = "ViewOrders", Operation = PermissionOperation.Unknown, Type = PermissionType.Operation, Mode = PermissionMode.Allow } };
-            var loader = new DataSourceLoader();
-
-            DataSource back = loader.CreateFromXml(loader.CreateXml(dataSource));
-
             Assert.Equal("ViewOrders", back.Permission?.Name);
         }
     }
