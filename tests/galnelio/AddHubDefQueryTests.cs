@@ -1,0 +1,22 @@
+using System.Linq;
+using System.Xml.Linq;
+using alnevan.galnelio.app.supplement;
+using alnevan.galnelio.property;
+using Xunit;
+
+namespace Program.Tests.galnelio
+{
+    public class AddHubDefQueryTests
+    {
+        [Fact]
+        public void AStoredAddSupplementLoadsEachOfItsQueriesOnce()
+        {
+            var stored = new PropertyCollection(XElement.Parse("<Add><Query Name=\"Open\" /><Query Name=\"Closed\" /></Add>"));
+
+            var add = new AddHubDefQuery(stored);
+
+            Assert.Equal(new[] { "Open", "Closed" }, add.Select(q => q.Name()));
+            Assert.Equal(2, stored.Count());
+        }
+    }
+}

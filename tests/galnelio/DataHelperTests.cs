@@ -1,0 +1,23 @@
+using System;
+using alnevan.galnelio.entity;
+using alnevan.galnelio.entity.loader;
+using alnevan.galnelio.session;
+using Xunit;
+
+namespace Program.Tests.galnelio
+{
+    public class DataHelperTests
+    {
+        [Fact]
+        public void TextOutsideTheBasicPlaneIsKeptOnARoundTrip()
+        {
+            var entity = new Entity("Sales.Order");
+            entity.SetValueText("Note", "Ship \U0001F69A today");
+            var loader = new EntityLoader((SessionInstance)null);
+
+            var back = loader.CreateFromXml(loader.CreateXml(entity));
+
+            Assert.Equal("Ship \U0001F69A today", back.GetValueText("Note"));
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using alnevan.galnelio.entity.data;
+using alnevan.galnelio.timezone;
+using Xunit;
+using TimeZone = alnevan.galnelio.timezone.TimeZone;
+
+namespace Program.Tests.galnelio
+{
+    public class DateHelperTests
+    {
+        [Fact]
+        public void AddingDaylightSavingsMovesTheTimeForwardAndBackingItOutUndoesIt()
+        {
+            var zone = new TimeZone();
+            zone.Adjustments.Add(new Adjustment { DateStart = new DateTime(2024, 1, 1), DateEnd = new DateTime(2024, 12, 31), DaylightDelta = TimeSpan.FromHours(1) });
+            var ten = new DateTime(2024, 6, 1, 10, 0, 0);
+
+            var added = DateHelper.AddDaylightSavings(zone, ten);
+
+            Assert.Equal(new DateTime(2024, 6, 1, 11, 0, 0), added);
+            Assert.Equal(ten, DateHelper.BackoutDaylightSavings(zone, added));
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Xml.Linq;
+using alnevan.galnelio.file;
+using alnevan.galnelio.file.loader;
+using Xunit;
+
+namespace Program.Tests.galnelio
+{
+    public class FileItemLoaderTests
+    {
+        [Fact]
+        public void AFileItemKeepsItsMarkupFileAndSecondaryStoragePathThroughSaveAndLoad()
+        {
+            var file = new FileItem { FileName = "plan.pdf", SecondaryStoragePath = "archive/plans" };
+            file.MarkupFile = new FileItem { FileName = "plan.xfdf" };
+            var loader = new FileItemLoader();
+
+            FileItem back = loader.CreateFromXml(XElement.Parse(loader.CreateXml(file).ToString()));
+
+            Assert.Equal("archive/plans", back.SecondaryStoragePath);
+            Assert.NotNull(back.MarkupFile);
+            Assert.Equal("plan.xfdf", back.MarkupFile.FileName);
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Xml.Linq;
+using alnevan.galnelio.hub.definition;
+using alnevan.galnelio.hub.definition.assignment;
+using alnevan.galnelio.hub.definition.directive.recurrence;
+using alnevan.galnelio.property;
+using Xunit;
+using App = alnevan.galnelio.hub.definition.form.App;
+
+namespace Program.Tests.galnelio
+{
+    /// <summary>
+    /// Hub definitions as kBuilder edits them: loaded from their XML through Propertied, changed,
+    /// and saved back.
+    /// </summary>
+    public class HubDefinitionXmlTests
+    {
+        [Fact]
+        public void AHubDefinitionLoadsItsFormsAndWorksheetsAndSavesThemBack()
+        {
+            var hubDef = new HubDef();
+            hubDef.Definition =
+                "<HubDef Name=\"Orders\">" +
+                "<HubDef.Forms><App Name=\"Open\" /></HubDef.Forms>" +
+                "<HubDef.EmbeddedWorksheets><EmbeddedWorksheet Template=\"Costs.xlsx\" /></HubDef.EmbeddedWorksheets>" +
+                "</HubDef>";
+
+            Assert.Equal("Orders", hubDef.Name());
+            Assert.Equal("Open", Assert.IsType<App>(Assert.Single(hubDef.Forms())).Name());
+            Assert.Equal("Costs.xlsx", Assert.Single(hubDef.EmbeddedWorksheets()).Template());
+
+            hubDef.Name("Purchase orders");
+            var saved = XElement.Parse(hubDef.Definition);
+            Assert.Equal("Open", (string)saved.Element("HubDef.Forms").Element("App").Attribute("Name"));
+
+            var reloaded = new HubDef { Definition = saved.ToString() };
+            Assert.Equal("Purchase orders", reloaded.Name());
+            Assert.Equal("Open", Assert.Single(reloaded.Forms()).Name());
+            Assert.Equal("Costs.xlsx", Assert.Single(reloaded.EmbeddedWorksheets()).Template());
+        }
+
+        [Fact]
+        public void ATextAssignmentKeepsItsIdAndValueAndTokenizesTheValue()
+        {
+            var id = Guid.NewGuid();
+            var assignments = new AssignmentCollection(PropertyCollection.Parse(
+                $"<Assignments><Text Variable=\"Title\" Value=\"Draft\" Id=\"{id}\" SuppressTokenization=\"true\" /></Assignments>"));
+
+            var text = Assert.IsType<Text>(Assert.Single(assignments));
+            Assert.Equal("Title", text.Variable());
+            Assert.Equal(id, text.Id());
+            Assert.True(text.SuppressTokenization());
+
+            text.Culturize(value => "[" + value + "]");
+            var copy = (Text)text.Clone();
+            Assert.Equal("[Draft]", copy.Value());
+            Assert.Equal(id, copy.Id());
+        }
+
+        [Fact]
+        public void ARecurrenceOperationIsPickedByItsStoredNameAndAnUnknownOneIsRefused()
+        {
+            var operations = new RecurrenceOperationCollection(PropertyCollection.Parse("<Operations><Reconcile /></Operations>"));
+            Assert.IsType<ReconcileOperation>(operations.Single());
+
+            Assert.Throws<DefinitionException>(() =>
+                new RecurrenceOperationCollection(PropertyCollection.Parse("<Operations><Rebuild /></Operations>")).ToList());
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using alnevan.galnelio.blockscript;
+using alnevan.galnelio.script;
+using alnevan.galnelio.ui;
+using alnevan.galnelio.ui.loader;
+using Xunit;
+
+namespace Program.Tests.galnelio
+{
+    public class ViewLoaderTests
+    {
+        [Fact]
+        public void FlagsTurnedOffStayOffAfterSaving()
+        {
+            var loader = new ViewLoader();
+
+            var view = loader.CreateFromXml(loader.CreateXml(new View { IsWindow = false, IsResizable = false }));
+
+            Assert.False(view.IsWindow);
+            Assert.False(view.IsResizable);
+        }
+
+        [Fact]
+        public void ImportsWithoutARefAreSaved()
+        {
+            var view = new View();
+            view.ScriptImports.Add(new ScriptImport());
+            view.BlockScriptImports.Add(new BlockScriptImport());
+
+            var xml = new ViewLoader().CreateXml(view);
+
+            Assert.NotNull(xml.Element("ScriptImports").Element("Import"));
+            Assert.NotNull(xml.Element("BlockScriptImports").Element("Import"));
+        }
+    }
+}

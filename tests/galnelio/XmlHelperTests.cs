@@ -1,0 +1,19 @@
+using System.Xml.Linq;
+using alnevan.galnelio.utility;
+using Xunit;
+
+namespace Program.Tests.galnelio
+{
+    public class XmlHelperTests
+    {
+        [Fact]
+        public void ASafeStringKeepsTheChildElements()
+        {
+            var xml = new XElement("Root", new XElement("Child", "a\u0001b"));
+
+            var safe = XElement.Parse(xml.ToSafeString());
+
+            Assert.Equal("a b", (string)safe.Element("Child"));
+        }
+    }
+}
