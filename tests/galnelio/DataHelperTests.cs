@@ -1,7 +1,6 @@
 using System;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.loader;
-using alnevan.galnelio.session;
 using Xunit;
 
 namespace Program.Tests.galnelio
@@ -13,7 +12,7 @@ namespace Program.Tests.galnelio
         {
             var entity = new Entity("Sales.Order");
             entity.SetValueText("Note", "Ship \U0001F69A today");
-            var loader = new EntityLoader((SessionInstance)null);
+            var loader = new EntityLoader(null);
 
             var back = loader.CreateFromXml(loader.CreateXml(entity));
 
