@@ -14,7 +14,7 @@ namespace alnevan.galnelio.app.supplement
         /// Stays null until a visual is added or the stored properties hold a Visuals entry, so a
         /// region without visuals writes no empty Visuals node.
         /// </summary>
-        protected HubDefContentRegionVisualCollection caz;
+        protected HubDefContentRegionVisualCollection _regionVisuals;
 
         public String Name()
         {
@@ -53,7 +53,7 @@ namespace alnevan.galnelio.app.supplement
         /// </summary>
         public IOrdered<HubDefContentRegionVisual> Visuals()
         {
-            return caz ?? OrderedHelper<HubDefContentRegionVisual>.Empty;
+            return _regionVisuals ?? OrderedHelper<HubDefContentRegionVisual>.Empty;
         }
         /// <summary>
         /// The first call creates the Visuals node under this region's properties; later calls
@@ -61,11 +61,11 @@ namespace alnevan.galnelio.app.supplement
         /// </summary>
         public HubDefContentRegion Visual(HubDefContentRegionVisual visual) 
         {
-            if(caz == null)
+            if(_regionVisuals == null)
             {
-                caz = new HubDefContentRegionVisualCollection(Properties.New(Names.Visuals));
+                _regionVisuals = new HubDefContentRegionVisualCollection(Properties.New(Names.Visuals));
             }
-            caz.Add(visual);
+            _regionVisuals.Add(visual);
             return this;
         }
   
@@ -83,7 +83,7 @@ namespace alnevan.galnelio.app.supplement
             
             if(prop != null)
             {
-                caz = new HubDefContentRegionVisualCollection(prop);
+                _regionVisuals = new HubDefContentRegionVisualCollection(prop);
             }
         }
  
