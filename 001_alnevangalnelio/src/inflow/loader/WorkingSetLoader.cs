@@ -85,10 +85,10 @@ namespace alnevan.galnelio.inflow.loader
 
                 EntityIdentificationLoader entityIdentificationLoader = new EntityIdentificationLoader(Session);
 
-                foreach (var kdkv in workingSet.WorkingSetInfoByEntity)
+                foreach (var pair in workingSet.WorkingSetInfoByEntity)
                 {
-                    var entity = kdkv.Key;
-                    var workingSetEntry = kdkv.Value;
+                    var entity = pair.Key;
+                    var workingSetEntry = pair.Value;
 
                     // Null entries are left out; an entry whose entity key is null is written with
                     // no Entity element, and reading then drops it.
@@ -124,10 +124,10 @@ namespace alnevan.galnelio.inflow.loader
 
                 HubEntityIdentificationLoader entityIdentificationLoader = new HubEntityIdentificationLoader(Session);
 
-                foreach (var kdkv2 in workingSet.WorkingSetInfoByEntityData)
+                foreach (var pair in workingSet.WorkingSetInfoByEntityData)
                 {
-                    var entity = kdkv2.Key;
-                    var workingSetEntry = kdkv2.Value;
+                    var entity = pair.Key;
+                    var workingSetEntry = pair.Value;
 
                     if (workingSetEntry != null)
                     {
