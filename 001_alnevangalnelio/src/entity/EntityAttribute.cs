@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 
 
-using kdklib = alnevan.galnelio.entity;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.data;
 using System.Xml.Schema;
