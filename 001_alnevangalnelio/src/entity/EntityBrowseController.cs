@@ -2,7 +2,6 @@ using System.Xml.Linq;
 
 using alnevan.galnelio.command;
 using alnevan.galnelio.controller;
-using kc = alnevan.galnelio.controller;
 using alnevan.galnelio.common;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.service;
