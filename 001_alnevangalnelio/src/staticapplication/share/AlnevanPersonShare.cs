@@ -188,8 +188,8 @@ namespace alnevan.galnelio.staticapplication.share
       string recipientContactKeyXml = Properties.String("RecipientContactKey");
       if (string.IsNullOrEmpty(recipientContactKeyXml) == false)
       {
-        XElement xequivalence = XElement.Parse(recipientContactKeyXml);
-        _recipientContactKey = _entityKeyLoader.CreateFromXml(xequivalence);
+        XElement recipientContactKey = XElement.Parse(recipientContactKeyXml);
+        _recipientContactKey = _entityKeyLoader.CreateFromXml(recipientContactKey);
       }
 
       string hostFilterXml = Properties.String("HostFilter");
