@@ -347,7 +347,7 @@ namespace alnevan.galnelio.domain
         public IEnumerable<DocumentTask> DocumentTasks()
         {
             // With no tasks added or loaded, returns a shared empty list instead of null.
-            return _documentTasks ?? ((IOrdered<DocumentTask>)OrderedHelper<DocumentTask>.Empty);
+            return _documentTasks ?? OrderedHelper<DocumentTask>.Empty;
         }
 
         public DomainAccess DocumentTask(DocumentTask documentTask)

@@ -174,12 +174,12 @@ namespace alnevan.galnelio.entity
 
         public IEnumerable<EntityDefAttribute> GetUniqueInHierarchy()
         {
-            return _uniqueInHierarchyAttributes ?? (IEnumerable<EntityDefAttribute>)Enumerable.Empty<EntityDefAttribute>();
+            return _uniqueInHierarchyAttributes ?? Enumerable.Empty<EntityDefAttribute>();
         }
 
         public IEnumerable<EntityDefAttribute> GetNonPersisted()
         {
-            return _nonPersistedAttributes ?? (IEnumerable<EntityDefAttribute>)Enumerable.Empty<EntityDefAttribute>();
+            return _nonPersistedAttributes ?? Enumerable.Empty<EntityDefAttribute>();
         }
 
         #region IEnumerable<EntityDefAttribute> Members

@@ -16,7 +16,7 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// Clones the default's properties, so later edits do not change the shared default.
         /// </summary>
-        public EntityDeletePath(AttributeDefault @default) : this(@default.Properties.Clone() as PropertyCollection) { }
+        public EntityDeletePath(AttributeDefault @default) : this(@default.Properties.Clone()) { }
 
         [Bindable(true)]
         [PathEditor]

@@ -165,7 +165,7 @@ namespace alnevan.galnelio.entity
         /// Deep-copies through Clone, and the details list is then rebuilt from the copy by
         /// onPropertiesSet.
         /// </summary>
-        public EntityHistoryEntry(EntityHistoryEntry entry) : this(entry.Properties.Clone() as PropertyCollection) { }
+        public EntityHistoryEntry(EntityHistoryEntry entry) : this(entry.Properties.Clone()) { }
 
         /// <summary>
         /// Rebinds the details list to loaded data; a missing node leaves the field unchanged.
@@ -478,7 +478,7 @@ namespace alnevan.galnelio.entity
         /// Deep-copies through a clone of the properties, so the copy shares no state with the
         /// source.
         /// </summary>
-        public EntityHistoryEntryDetail(EntityHistoryEntryDetail entryDetail) : this(entryDetail.Properties.Clone() as PropertyCollection) { }
+        public EntityHistoryEntryDetail(EntityHistoryEntryDetail entryDetail) : this(entryDetail.Properties.Clone()) { }
 
         #endregion
     }
@@ -615,7 +615,7 @@ namespace alnevan.galnelio.entity
         /// <summary>
         /// Deep-copies through a clone of the properties.
         /// </summary>
-        public EntityHistoryLink(EntityHistoryLink link) : this(link.Properties.Clone() as PropertyCollection) { }
+        public EntityHistoryLink(EntityHistoryLink link) : this(link.Properties.Clone()) { }
 
         #endregion
     }
