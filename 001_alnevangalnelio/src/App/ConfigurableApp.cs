@@ -82,8 +82,7 @@ namespace alnevan.galnelio.app
         /// </summary>
         public AppConfiguration GetRootConfiguration()
         {
-            AppConfiguration configuration = Configurations.FirstOrDefault(c => string.IsNullOrEmpty(c.ListName));
-            return configuration;
+            return Configurations.FirstOrDefault(c => string.IsNullOrEmpty(c.ListName));
         }
     }
 }

@@ -226,8 +226,7 @@ namespace alnevan.galnelio.entity
 			// the plain layout before EntityDefLoader reads it. XElement.Parse throws on malformed
 			// XML.
 			var transformedDef = RevertLoaderTransformation(XElement.Parse(Definition));
-			var def = new EntityDefLoader().CreateFromXml(transformedDef);
-			return def;
+			return new EntityDefLoader().CreateFromXml(transformedDef);
 		}
 
 		// Gives the new instance its own property tree named "EntityDefPropertied". All

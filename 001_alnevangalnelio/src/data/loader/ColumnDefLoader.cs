@@ -31,12 +31,11 @@ namespace alnevan.galnelio.data.loader
         /// </summary>
         public XElement CreateXml(ColumnDef columnDef)
         {
-            XElement columnDefXml = new XElement("ColumnDef",
+            return new XElement("ColumnDef",
                 new XAttribute("Name", columnDef.Name),
                 new XAttribute("EntityDef", columnDef.EntityDef),
                 new XAttribute("Attribute", columnDef.Attribute),
                 new XAttribute("Label", columnDef.Label));
-            return columnDefXml;
         }
 
         /// <summary>

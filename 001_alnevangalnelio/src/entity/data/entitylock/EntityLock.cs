@@ -41,9 +41,7 @@ namespace alnevan.galnelio.entity.data.entitylock
 
         public EntityLockStateEnum CreateFromXml(string value)
         {
-            EntityLockStateEnum _instance = EnumHelper<EntityLockStateEnum>.Parse(value);
-
-            return _instance;
+            return EnumHelper<EntityLockStateEnum>.Parse(value);
         }
     }
 }
