@@ -593,7 +593,7 @@ namespace alnevan.galnelio.domain
                         }
                         else
                         {
-                            domainSettingsData.InactivityLockMinutes = 15;
+                            domainSettingsData.InactivityLockMinutes = DomainSettingsData.DefaultInactivityLockMinutes;
                         }
                         break;
                     // An unparseable flag is ignored and absoluteExpireFound stays false. The
@@ -802,7 +802,7 @@ namespace alnevan.galnelio.domain
                         }
                         else
                         {
-                            domainSettingsData.GmailPluginLoginLifespanMinutes = 1440;
+                            domainSettingsData.GmailPluginLoginLifespanMinutes = DomainSettingsData.GmailPluginLoginLifespanMinutesDefault;
                         }
                         break;
                     case "GmailPluginAllowOtherAddresses":
