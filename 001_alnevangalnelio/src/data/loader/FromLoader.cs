@@ -60,9 +60,9 @@ namespace alnevan.galnelio.data.loader
             return fromXml;
         }
 
-        public XElement CreateListXml(IEnumerable<From> selecItem)
+        public XElement CreateListXml(IEnumerable<From> froms)
         {
-            return new XElement("From", selecItem.Select(CreateXml));
+            return new XElement("From", froms.Select(CreateXml));
         }
 
         public List<From> CreateListFromXml(XElement parentXml)
