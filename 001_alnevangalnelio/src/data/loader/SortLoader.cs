@@ -60,12 +60,12 @@ namespace alnevan.galnelio.data.loader
     /// Create <see cref="XElement" /> instances from the
     /// specified <see cref="List{Sort}" />.
     /// </summary>
-    /// <param name="selecItem">The sorts to convert.</param>
+    /// <param name="sorts">The sorts to convert.</param>
     /// <returns>A new "Order" element holding the created elements.</returns>
-    public XElement CreateListXml(IEnumerable<Sort> selecItem)
+    public XElement CreateListXml(IEnumerable<Sort> sorts)
     {
       // The container is fixed to "Order", which is the name SelectLoader looks for.
-      return new XElement("Order", from item in selecItem
+      return new XElement("Order", from item in sorts
                                    select CreateXml(item));
     }
 
