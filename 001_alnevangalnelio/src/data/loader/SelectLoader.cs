@@ -154,12 +154,12 @@ namespace alnevan.galnelio.data.loader
     /// Create <see cref="XElement" /> instances from the
     /// specified <see cref="ICollection{Select}" />.
     /// </summary>
-    /// <param name="selecItem">The selects to convert.</param>
+    /// <param name="selects">The selects to convert.</param>
     /// <returns>A new "Select" element holding the created elements.</returns>
-    public XElement CreateListXml(IEnumerable<Select> selecItem)
+    public XElement CreateListXml(IEnumerable<Select> selects)
     {
       // The container element is always named "Select", whatever the item tags are.
-      return new XElement("Select", from item in selecItem
+      return new XElement("Select", from item in selects
                                     select CreateXml(item));
     }
 
