@@ -114,9 +114,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
 
 
             var return2 = RotationEngine.UnRotateRect(CanvasRect);
-            var rexctanglio = return2.ToXfdfDoubleArrayString(PageSize);
+            var xfdfRectString = return2.ToXfdfDoubleArrayString(PageSize);
 
-            var doublesRealXfdfRect = rexctanglio.ToDoubleArray();
+            var doublesRealXfdfRect = xfdfRectString.ToDoubleArray();
 
             var cqpoints = new List<Point>();
 
@@ -140,7 +140,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations
                     new XAttribute("flags", Flags ?? "print"),
                     new XAttribute("name", Name),
                     new XAttribute("page", pageNumber - 1),
-                    new XAttribute("rect", rexctanglio),
+                    new XAttribute("rect", xfdfRectString),
                     new XAttribute("coords", realXfdfPoints.ToCommaSeparatedString()),
                     new XElement(ns + "apref",
                                 new XAttribute("blend-mode", "multiply"),
