@@ -113,8 +113,8 @@ namespace alnevan.galnelio.pdf.overlay.annotations
             XNamespace ns = "http://ns.adobe.com/xfdf/";
 
 
-            var return2 = RotationEngine.UnRotateRect(CanvasRect);
-            var xfdfRectString = return2.ToXfdfDoubleArrayString(PageSize);
+            var unrotatedCanvasRect = RotationEngine.UnRotateRect(CanvasRect);
+            var xfdfRectString = unrotatedCanvasRect.ToXfdfDoubleArrayString(PageSize);
 
             var doublesRealXfdfRect = xfdfRectString.ToDoubleArray();
 
