@@ -128,7 +128,7 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                     }
                 }
 
-                if (annotation is BaxAnnotation booang)
+                if (annotation is BaxAnnotation baxAnnotation)
                 {
                     // Drops the final two characters, taken to be the closing ">>", so /Rotate and
                     // /Page can be added before closing again.
@@ -141,10 +141,10 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
                         rawData.Append(string.Format("/Rotate {0}", _pageRotations[annPage]));
                         rawData.Append(string.Format("/Page {0}>>", annPage));
                     }
-                    else if (booang.Page > 0)
+                    else if (baxAnnotation.Page > 0)
                     {
-                        rawData.Append(string.Format("/Rotate {0}", _pageRotations[booang.Page - 1]));
-                        rawData.Append(string.Format("/Page {0}>>", booang.Page - 1));
+                        rawData.Append(string.Format("/Rotate {0}", _pageRotations[baxAnnotation.Page - 1]));
+                        rawData.Append(string.Format("/Page {0}>>", baxAnnotation.Page - 1));
                     }
                     else
                     {
