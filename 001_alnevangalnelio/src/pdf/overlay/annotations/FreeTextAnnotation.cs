@@ -115,9 +115,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
 
             _operations = PdfOperationFactory.Parse(DefaultAppearance);
 
-            if (_operations.FirstOrDefault(o => o.Operator == "RG") is PdfRgOperation colorwesomeO)
+            if (_operations.FirstOrDefault(o => o.Operator == "RG") is PdfRgOperation strokeColorOperation)
             {
-                Color = colorwesomeO.Color;
+                Color = strokeColorOperation.Color;
             }
 
             // The "rg" operator is checked second, so when both are present its color wins over
@@ -224,9 +224,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
                 coS = new PdfRgOperation("RG", Color);
                 _operations.Add(coS);
             }
-            else if (coS is PdfRgOperation colorwesomeO)
+            else if (coS is PdfRgOperation strokeColorOperation)
             {
-                colorwesomeO.Color = Color;
+                strokeColorOperation.Color = Color;
             }
 
             // The fill-color operator also takes Color, not TextColor, so on write both operators
