@@ -137,9 +137,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
                     {
                         // A value such as "Helvetica 12pt" gives Font "Helvetica" and TextSize 12;
                         // a single word throws and falls back to Helvetica 11.
-                        var fperties = StyleProperties["font-family"].ToString().Split(new[] { ' ' });
-                        Font = fperties[0];
-                        TextSize = double.Parse(fperties[1].Replace("pt", ""));
+                        var fontFamilyParts = StyleProperties["font-family"].ToString().Split(new[] { ' ' });
+                        Font = fontFamilyParts[0];
+                        TextSize = double.Parse(fontFamilyParts[1].Replace("pt", ""));
                     }
                 }
                 catch 
