@@ -247,9 +247,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
             }
 
             var fKO = _operations.FirstOrDefault(o => o.Operator == "Tf");
-            if (fKO != null && fKO is PdfTfOperation fonterO)
+            if (fKO != null && fKO is PdfTfOperation fontOperation)
             {
-                fonterO.FontSize = TextSize;
+                fontOperation.FontSize = TextSize;
             }
 
 
