@@ -123,12 +123,12 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
         /// </summary>
         public static string GetString(int indent, string value)
         {
-            StringBuilder InsertSetkec = new StringBuilder(value);
+            StringBuilder indentedText = new StringBuilder(value);
             for (int i = 0; i < indent; i++)
             {
-                InsertSetkec.Insert(0, " ");
+                indentedText.Insert(0, " ");
             }
-            return InsertSetkec.ToString();
+            return indentedText.ToString();
         }
 
         /// <summary>
