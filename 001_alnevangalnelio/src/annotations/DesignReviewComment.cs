@@ -16,11 +16,7 @@ public static class DesignReviewComment
         public const string DocumentType = "DocumentType";
         public const string ReferenceNumber = "ReferenceNumber";
         public const string IsCritical = "IsCritical";
-        /// <summary>
-        /// The member name differs from its value, which is LastEvaluationDateTime. Lookups go by
-        /// the value.
-        /// </summary>
-        public const string DuLastEvaluationDateTimeeDate = "LastEvaluationDateTime";
+        public const string LastEvaluationDateTime = "LastEvaluationDateTime";
         public const string EvaluationStatus = "EvaluationStatus";
         public const string EvaluationResponse = "EvaluationResponse";
         public const string PotentialScopeImpact = "PotentialScopeImpact";
