@@ -214,7 +214,7 @@ namespace alnevan.galnelio.crypto
         {
             var encodedCertificateData = certificate.GetEncoded();
 
-            System.Text.StringBuilder buffa = new System.Text.StringBuilder();
+            System.Text.StringBuilder hexBuilder = new System.Text.StringBuilder();
             Sha1Digest digest = new Sha1Digest();
             byte[] resBuf = new byte[digest.GetDigestSize()];
             digest.BlockUpdate(encodedCertificateData, 0, encodedCertificateData.Length);
@@ -223,9 +223,9 @@ namespace alnevan.galnelio.crypto
 			{
 				// "X2" writes two uppercase hex digits per byte, so 20 digest bytes give a
 				// 40-character string.
-				buffa.Append(resBuf[ix].ToString("X2"));
+				hexBuilder.Append(resBuf[ix].ToString("X2"));
             }
-            return buffa.ToString();
+            return hexBuilder.ToString();
         }
 
         #endregion
