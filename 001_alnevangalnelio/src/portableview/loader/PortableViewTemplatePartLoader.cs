@@ -34,11 +34,11 @@ namespace alnevan.galnelio.portableview.loader
       part.PartType = partXml.GetEnum<TemplatePartType>(XmlAttributes.PartType, TemplatePartType.Table);
 
       // The file is nested inside a PartData wrapper; either level missing leaves PartData unset.
-      var partaXml = partXml.Element(XmlAttributes.PartData);
-      if (partaXml != null)
+      var partDataXml = partXml.Element(XmlAttributes.PartData);
+      if (partDataXml != null)
       {
         var fileLoader = new FileItemLoader();
-        var fileXml = partaXml.Element(alnevan.galnelio.file.XmlAttributes.FileItem);
+        var fileXml = partDataXml.Element(alnevan.galnelio.file.XmlAttributes.FileItem);
         if (fileXml != null)
         {
           part.PartData = fileLoader.CreateFromXml(fileXml);
