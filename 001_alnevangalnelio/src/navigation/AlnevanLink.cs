@@ -136,7 +136,7 @@ namespace alnevan.galnelio.navigation
         /// </summary>
         public XfdfLink ToXdfdLink()
         {
-            XfdfLink xementLink = new XfdfLink()
+            XfdfLink xfdfLink = new XfdfLink()
             {
                 Name = Id(),
                 Rect = new AlnevanRect(RectLLX(), RectLLY(), RectURX() - RectLLX(), RectURY() - RectLLY()).ToXfdfRectString(),
@@ -145,7 +145,7 @@ namespace alnevan.galnelio.navigation
                 Creationdate = CreationDate().GetXfDfDateTimeString()
             };
 
-            return xementLink;
+            return xfdfLink;
         }
 
         public AlnevanLink(string name) : base(name)
