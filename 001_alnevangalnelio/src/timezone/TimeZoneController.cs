@@ -39,7 +39,7 @@ namespace alnevan.galnelio.timezone
                         //process the time zone
                         var loader = new TimeZoneLoader();
                         // The response wraps the single time zone in a TimeZone element.
-                        var timeZoneXml = executeResult.ResultXml.Element("TimeZone") as XElement;
+                        var timeZoneXml = executeResult.ResultXml.Element("TimeZone");
                         dataResult.Result = loader.CreateFromXml(timeZoneXml);
                     }
 
@@ -65,7 +65,7 @@ namespace alnevan.galnelio.timezone
             var dataResult = new DataResult<List<TimeZone>>(executeResult);
             if (dataResult.CompletedWithoutErrors)
             {
-                XElement timeZonesResultXml = executeResult.ResultXml.Element("TimeZones") as XElement;
+                XElement timeZonesResultXml = executeResult.ResultXml.Element("TimeZones");
                 var loader = new TimeZoneLoader();
                 dataResult.Result = loader.CreateListFromXml(timeZonesResultXml).ToList();
             }

@@ -24,13 +24,13 @@ namespace alnevan.galnelio.timezone.loader
             adjustment.DaylightDelta = adjustmentXml.GetTimeSpan("DaylightDelta");
 
             // Transitions are optional on read. A missing element leaves that property null.
-            var transitionXml1 = adjustmentXml.Element("DaylightTransitionStart") as XElement;
+            var transitionXml1 = adjustmentXml.Element("DaylightTransitionStart");
             if(transitionXml1 != null)
             {
                 adjustment.DaylightTransitionStart = new AdjustmentTransitionLoader().CreateFromXml(transitionXml1);
             }
 
-            var transitionXml2 = adjustmentXml.Element("DaylightTransitionEnd") as XElement;
+            var transitionXml2 = adjustmentXml.Element("DaylightTransitionEnd");
             if(transitionXml2 != null)
             {
                 adjustment.DaylightTransitionEnd = new AdjustmentTransitionLoader().CreateFromXml(transitionXml2);

@@ -22,7 +22,7 @@ namespace alnevan.galnelio.timezone.loader
             timeZone.BaseUtcOffset = timeZoneXml.GetTimeSpan("BaseUtcOffset");
             // Without an Adjustments element, the empty list created by the TimeZone constructor
             // stays in place, so Adjustments is never null here.
-            var adjustmentsRoot = timeZoneXml.Element("Adjustments") as XElement;
+            var adjustmentsRoot = timeZoneXml.Element("Adjustments");
 
             if (adjustmentsRoot != null)
             {
