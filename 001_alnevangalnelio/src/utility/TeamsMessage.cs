@@ -20,7 +20,7 @@ namespace alnevan.galnelio.utility
                 var content = JsonConvert.SerializeObject(this);
 
                 // Entries are not trimmed: "a, b" posts to "a" and " b".
-                var webHooksUrlArray = _webHooksUrls.Split((char)',');
+                var webHooksUrlArray = _webHooksUrls.Split(',');
                 foreach (var webHooksUrl in webHooksUrlArray)
                 {
                     try
