@@ -154,7 +154,7 @@ namespace alnevan.galnelio.reference
         /// </summary>
         public int CompareTo(CompositeReferenceItem item)
         {
-            if (item != null) return DisplayOrder.CompareTo((item as CompositeReferenceItem).DisplayOrder);
+            if (item != null) return DisplayOrder.CompareTo(item.DisplayOrder);
             return 0;
         }
 
