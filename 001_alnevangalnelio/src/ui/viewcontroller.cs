@@ -117,7 +117,7 @@ namespace alnevan.galnelio.ui
                 //HACK:  passing up the results for mobile platform so that we identify the Domain
                 XElement xmlViewResult = executeResult.ResultXml.Element(XName.Get("ViewResult"));
                 ViewResultLoader viewResultLoader = new ViewResultLoader();
-                ViewResult viewResult = viewResultLoader.CreateFromXml(xmlViewResult) as ViewResult;
+                ViewResult viewResult = viewResultLoader.CreateFromXml(xmlViewResult);
                 commandResult.Result = viewResult;
 
                 // Only the two message-creation screens get the shared-domain id pushed down.
