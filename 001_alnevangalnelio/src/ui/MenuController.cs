@@ -55,9 +55,7 @@ namespace alnevan.galnelio.ui
 
 						foreach( var xml in menuResultsXml.Elements( "MenuResult" ) )
 						{
-							// The cast assumes that MenuResultLoader returns MenuResult instances
-							// for these elements.
-							MenuResult menuResult = (MenuResult) loader.CreateFromXml( xml );
+							MenuResult menuResult = loader.CreateFromXml( xml );
 							menuResults.Add( menuResult );
 						}
 					}
