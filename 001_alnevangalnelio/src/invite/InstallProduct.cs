@@ -18,13 +18,9 @@ namespace alnevan.galnelio.invite
             return this;
         }
 
-        /// <summary>
-        /// The stored integer is cast to int, so a stored value beyond the int range does not
-        /// survive the cast intact.
-        /// </summary>
         public int Quantity()
         {
-            return (int)Properties.Int(Names.Quantity);
+            return Properties.Int(Names.Quantity);
         }
 
         public InstallProduct Quantity(int quantity)
