@@ -79,7 +79,7 @@ namespace alnevan.galnelio.signature.loader
           DateTime? signedOn = new DateTime?();
           if (!string.IsNullOrEmpty(recipientSigned))
             signedOn = convertToDateTime(recipientSigned);
-          string declineReason = (string)null;
+          string declineReason = null;
           XElement declineReasonElement = recipientStatusElement.Element(apiNamespace + "DeclineReason");
           if (declineReasonElement != null)
             declineReason = declineReasonElement.Value;
@@ -167,7 +167,7 @@ namespace alnevan.galnelio.signature.loader
         // gives 998 ms, staying under the 1000 ms limit of the DateTime constructor.
         int millisecond = (int) (new Decimal(999) * (seconds - (Decimal) second));
         DateTime dateTime = new DateTime(year, month, day, hour, minute, second, millisecond);
-        if (this._conversionTimeZone != (TimeZoneInfo) null)
+        if (this._conversionTimeZone != null)
         {
           // The offset is looked up for the parsed wall-clock value, so daylight-saving rules of
           // the chosen zone apply; subtracting it turns a time in that zone into UTC (a +02:00
