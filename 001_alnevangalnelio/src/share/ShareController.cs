@@ -30,15 +30,15 @@ namespace alnevan.galnelio.share
 
     public void StartShare( Share share, DataResultHandler<Share> dataResultHandler )
     {
-      Command command = new Command( PlatformFeature.Share, (Enum) ShareCommand.StartShare );
+      Command command = new Command( PlatformFeature.Share, ShareCommand.StartShare );
       ShareLoader shareLoader = new ShareLoader();
       // The share XML is sent as an XML-encoded string parameter, so it travels as text inside the
       // command.
       System.Xml.Linq.XElement xml = shareLoader.CreateXml( share );
       command.AddParameter( "Share", StringHelper.XmlEncode( xml.ToString() ) );
-      new CommandController( Settings, State ).ExecuteCommand( command, ( ExecuteResultHandler ) ( commandResult =>
+      new CommandController( Settings, State ).ExecuteCommand( command, ( commandResult =>
       {
-        DataResult<Share> dataResult = new DataResult<Share>( ( Result ) commandResult );
+        DataResult<Share> dataResult = new DataResult<Share>( commandResult );
         if ( commandResult.CompletedWithoutErrors )
         {
           // The server's returned Share replaces the captured share variable, and the handler
@@ -56,24 +56,24 @@ namespace alnevan.galnelio.share
       long newMappedPartitionEntityId, ResultHandler resultHandler )
     {
       System.Xml.Linq.XElement xml = new EntityLoader().CreateXml( entity );
-      Command command = new Command( PlatformFeature.Share, (Enum) ShareCommand.UpdateInboundShare );
+      Command command = new Command( PlatformFeature.Share, ShareCommand.UpdateInboundShare );
       command.AddParameter( "Entity", StringHelper.XmlEncode( xml.ToString() ) );
       // Partition entity ids are sent as their decimal string form.
       command.AddParameter( "OldMappedPartitionEntityId", oldMappedPartitionEntityId.ToString() );
       command.AddParameter( "NewMappedPartitionEntityId", newMappedPartitionEntityId.ToString() );
       new CommandController( Settings, State ).ExecuteCommand( command,
-        ( ExecuteResultHandler ) ( executeResult => this.processResult( executeResult, resultHandler ) ) );
+        ( executeResult => this.processResult( executeResult, resultHandler ) ) );
     }
 
     public void SaveShare( Share share, DataResultHandler<Share> dataResultHandler )
     {
-      Command command = new Command( PlatformFeature.Share, (Enum) ShareCommand.Save );
+      Command command = new Command( PlatformFeature.Share, ShareCommand.Save );
       ShareLoader shareLoader = new ShareLoader();
       System.Xml.Linq.XElement xml = shareLoader.CreateXml( share );
       command.AddParameter( "Share", StringHelper.XmlEncode( xml.ToString() ) );
-      new CommandController( Settings, State ).ExecuteCommand( command, ( ExecuteResultHandler ) ( commandResult =>
+      new CommandController( Settings, State ).ExecuteCommand( command, ( commandResult =>
       {
-        DataResult<Share> dataResult = new DataResult<Share>( ( Result ) commandResult );
+        DataResult<Share> dataResult = new DataResult<Share>( commandResult );
         if ( commandResult.CompletedWithoutErrors )
         {
           xml = commandResult.ResultXml.Element( (System.Xml.Linq.XName) "Share" );
@@ -91,18 +91,18 @@ namespace alnevan.galnelio.share
     public void RemoveShare( long shareId, ResultHandler resultHandler )
     {
       Command command = new Command( "Share.RemoveShare" );
-      command.AddParameter( "ShareId", (object) shareId );
+      command.AddParameter( "ShareId", shareId );
       new CommandController( Settings, State ).ExecuteCommand( command,
-        ( ExecuteResultHandler ) ( executeResult => this.processResult( executeResult, resultHandler ) ) );
+        ( executeResult => this.processResult( executeResult, resultHandler ) ) );
     }
 
     public void GetShare( long shareId, DataResultHandler<Share> dataResultHandler )
     {
-      Command command = new Command( PlatformFeature.Share, (Enum) ShareCommand.GetShare );
-      command.AddParameter( "ShareId", (object) shareId );
-      new CommandController( Settings, State ).ExecuteCommand( command, ( ExecuteResultHandler ) ( executeResult =>
+      Command command = new Command( PlatformFeature.Share, ShareCommand.GetShare );
+      command.AddParameter( "ShareId", shareId );
+      new CommandController( Settings, State ).ExecuteCommand( command, ( executeResult =>
       {
-        DataResult<Share> dataResult = new DataResult<Share>( ( Result ) executeResult );
+        DataResult<Share> dataResult = new DataResult<Share>( executeResult );
         if ( dataResult.CompletedWithoutErrors )
         {
           System.Xml.Linq.XElement element =
@@ -119,14 +119,14 @@ namespace alnevan.galnelio.share
     public void GetAppListsFromShares( string hostDomainKey, string partDomainKey, string hostAppName,
       DataResultHandler<List<ShareParticipantAppList>> dataResultHandler )
     {
-      Command command = new Command( PlatformFeature.Share, ( Enum ) ShareCommand.GetAppListsFromShares );
+      Command command = new Command( PlatformFeature.Share, ShareCommand.GetAppListsFromShares );
       command.AddParameter( "HostDomainKey", hostDomainKey );
       command.AddParameter( "PartDomainKey", partDomainKey );
       command.AddParameter( "HostAppName", hostAppName );
-      new CommandController( Settings, State ).ExecuteCommand( command, ( ExecuteResultHandler ) ( executeResult =>
+      new CommandController( Settings, State ).ExecuteCommand( command, ( executeResult =>
       {
         DataResult<List<ShareParticipantAppList>> dataResult =
-          new DataResult<List<ShareParticipantAppList>>( ( Result ) executeResult );
+          new DataResult<List<ShareParticipantAppList>>( executeResult );
         if ( dataResult.CompletedWithoutErrors )
         {
           System.Xml.Linq.XElement element =
@@ -150,13 +150,13 @@ namespace alnevan.galnelio.share
     public void GetDefaultPartitionIdForShareInviteTask( string hostDomainKey,
       long hostDomainPartitionId, string participantCompanyDomainKey, DataResultHandler<long> dataResultHandler )
     {
-      Command command = new Command( PlatformFeature.Share, (Enum) ShareCommand.GetDefaultPartitionIdForShareInviteTask );
+      Command command = new Command( PlatformFeature.Share, ShareCommand.GetDefaultPartitionIdForShareInviteTask );
       command.AddParameter( "HostDomainKey", hostDomainKey );
-      command.AddParameter( "HostDomainPartitionId", (object) hostDomainPartitionId );
+      command.AddParameter( "HostDomainPartitionId", hostDomainPartitionId );
       command.AddParameter( "ParticipantCompanyDomainKey", participantCompanyDomainKey );
-      new CommandController( Settings, State ).ExecuteCommand( command, ( ExecuteResultHandler ) ( commandResult =>
+      new CommandController( Settings, State ).ExecuteCommand( command, ( commandResult =>
       {
-        DataResult<long> dataResult = new DataResult<long>( ( Result ) commandResult );
+        DataResult<long> dataResult = new DataResult<long>( commandResult );
         if ( commandResult.CompletedWithoutErrors )
           dataResult.Result = long.Parse( commandResult.ResultXml.Value );
         this.processDataResult<long>( dataResult, dataResultHandler );
@@ -166,12 +166,12 @@ namespace alnevan.galnelio.share
     public void GetSharingConfiguration(string appName, long partitionId,
       DataResultHandler<SharingConfiguration> dataResultHandler)
     {
-      Command command = new Command( PlatformFeature.Share, (Enum) ShareCommand.GetSharingConfiguration );
+      Command command = new Command( PlatformFeature.Share, ShareCommand.GetSharingConfiguration );
       command.AddParameter("AppName", appName);
-      command.AddParameter("PartitionId", (object) partitionId);
-      new CommandController(Settings, State).ExecuteCommand(command, (ExecuteResultHandler) (commandResult =>
+      command.AddParameter("PartitionId", partitionId);
+      new CommandController(Settings, State).ExecuteCommand(command, (commandResult =>
       {
-        DataResult<SharingConfiguration> dataResult = new DataResult<SharingConfiguration>((Result) commandResult);
+        DataResult<SharingConfiguration> dataResult = new DataResult<SharingConfiguration>(commandResult);
         if (dataResult.CompletedWithoutErrors)
         {
           SharingConfigurationLoader configurationLoader = new SharingConfigurationLoader();
@@ -201,12 +201,12 @@ namespace alnevan.galnelio.share
     public void ResolveAppListForEntity(string hostDomainCode, long entityId,
       DataResultHandler<AppList> dataResultHandler)
     {
-      Command command = new Command(PlatformFeature.Share, (Enum) ShareCommand.ResolveAppListForEntity);
+      Command command = new Command(PlatformFeature.Share, ShareCommand.ResolveAppListForEntity);
       command.AddParameter("HostDomainCode", hostDomainCode);
-      command.AddParameter("EntityId", (object) entityId);
-      new CommandController(Settings, State).ExecuteCommand(command, (ExecuteResultHandler) (executeResult =>
+      command.AddParameter("EntityId", entityId);
+      new CommandController(Settings, State).ExecuteCommand(command, (executeResult =>
       {
-        DataResult<AppList> dataResult = new DataResult<AppList>((Result) executeResult);
+        DataResult<AppList> dataResult = new DataResult<AppList>(executeResult);
         // When the result has no AppList element, Result stays null.
         if (dataResult.CompletedWithoutErrors && executeResult.ResultXml.Element((System.Xml.Linq.XName) "AppList") != null)
           dataResult.Result = new AppListLoader().CreateFromXml(executeResult.ResultXml.Element((System.Xml.Linq.XName) "AppList"));
