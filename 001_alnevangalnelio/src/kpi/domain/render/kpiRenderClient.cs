@@ -36,8 +36,7 @@ public class kpiRenderClient : kpiClient
         var request = new FileRequest { ResourceGuid = fileGuid, DomainKey = Context.DomainKey, DomainShareId = Context.DomainShareId ?? "", SessionToken = Context.SessionToken };
         kpiRoute route = CreateDefaultRoute("v1/domains/render/media/mediaplayer/{p=p}");
         route.AddRouteValue("p", request.ToString());
-        var b  = CreateServiceCall(route).CreateUrl();
-        return b;
+        return CreateServiceCall(route).CreateUrl();
     }
 
     /// <summary>
