@@ -53,11 +53,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations
 		{
 			base.UpdateRotation(revertFirst);
 
-			ContentQuads = XfdfQuads.Select(q =>
-			{
-				var cq = new AnnotationQuad(RotationEngine.RotateXfdfPointsToContentPoints(q.ToList(), CanvasRect).ToArray());
-				return cq;
-			}).ToList();
+			ContentQuads = XfdfQuads.Select(q => new AnnotationQuad(RotationEngine.RotateXfdfPointsToContentPoints(q.ToList(), CanvasRect).ToArray())).ToList();
 		}
 
 		/// <summary>
@@ -67,11 +63,7 @@ namespace alnevan.galnelio.pdf.overlay.annotations
 		{
 			base.RevertRotation();
 
-			ContentQuads = XfdfQuads.Select(q =>
-			{
-				var cq = new AnnotationQuad(q.ToPointArray().FromXfdfToContentPoints(PageSize, CanvasRect));
-				return cq;
-			}).ToList();
+			ContentQuads = XfdfQuads.Select(q => new AnnotationQuad(q.ToPointArray().FromXfdfToContentPoints(PageSize, CanvasRect))).ToList();
 		}
 
 		/// <summary>
