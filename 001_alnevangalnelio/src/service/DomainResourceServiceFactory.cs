@@ -45,8 +45,7 @@ namespace alnevan.galnelio.service
 
         private static IDomainResourceService createResourceService(ServiceSettings serviceSettings)
         {
-            var service = new DomainResourceService(serviceSettings);
-            return service;
+            return new DomainResourceService(serviceSettings);
         }
     }
 } // service
