@@ -124,8 +124,8 @@ namespace alnevan.galnelio.hub.directive
                 return AttributedModifiedSuppressOptions.None;
             }
             // Only the first suppress option is used if several are present.
-            var sanao = executionOptions.FirstOrDefault(eo => eo is hub.definition.execution.SuppressAttributeNotificationsExecutionOption) as hub.definition.execution.SuppressAttributeNotificationsExecutionOption;
-            if (sanao == null)
+            var suppressOption = executionOptions.FirstOrDefault(eo => eo is hub.definition.execution.SuppressAttributeNotificationsExecutionOption) as hub.definition.execution.SuppressAttributeNotificationsExecutionOption;
+            if (suppressOption == null)
             {
                 return AttributedModifiedSuppressOptions.None;
             }
@@ -135,7 +135,7 @@ namespace alnevan.galnelio.hub.directive
             // a combined value with both bits set.
             foreach (var name in names)
             {
-                if (sanao.Properties.BoolOrDefault(name, false) == true)
+                if (suppressOption.Properties.BoolOrDefault(name, false) == true)
                 {
                     options |= (AttributedModifiedSuppressOptions) Enum.Parse(typeof(AttributedModifiedSuppressOptions), name);
                 }
