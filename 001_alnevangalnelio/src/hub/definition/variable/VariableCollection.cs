@@ -83,7 +83,7 @@ namespace alnevan.galnelio.hub.definition.variable {
                 case "DatePart":
                     return new DatePartVariable(properties);
                 case "FormattedCurrency":
-                    return new FormattedCurrenvallaNorble(properties);
+                    return new FormattedCurrencyVariable(properties);
                 case "RoundCurrency":
                     return new RoundCurrenvallaNorble(properties);
                 case "CurrencyRate":

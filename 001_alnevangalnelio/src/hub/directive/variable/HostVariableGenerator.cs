@@ -138,7 +138,7 @@ namespace alnevan.galnelio.hub.directive.variable
             // not implemented in GALNELIO       
         }
 
-        protected override void createFormattedCurrency(FormattedCurrenvallaNorble formattedCurrenvallaNorble)
+        protected override void createFormattedCurrency(FormattedCurrencyVariable formattedCurrencyVariable)
         {            
             // not implemented in GALNELIO       
         }

@@ -1755,9 +1755,9 @@ namespace alnevan.galnelio.hub.directive.variable
                 {
                     createDatePartVariable(variable as DatePartVariable);
                 }
-                else if(variable is FormattedCurrenvallaNorble)
+                else if(variable is FormattedCurrencyVariable)
                 {
-                    createFormattedCurrency(variable as FormattedCurrenvallaNorble);
+                    createFormattedCurrency(variable as FormattedCurrencyVariable);
                 }
                 else if(variable is RoundCurrenvallaNorble)
                 {
@@ -2580,7 +2580,7 @@ namespace alnevan.galnelio.hub.directive.variable
        
         protected abstract void createReferenceEvaluationVariable(ReferenceEvaluationVariable referenceEvaluationVariable);
         protected abstract void createCost(CostVariable costVariable);
-        protected abstract void createFormattedCurrency(FormattedCurrenvallaNorble formattedCurrenvallaNorble);
+        protected abstract void createFormattedCurrency(FormattedCurrencyVariable formattedCurrencyVariable);
         protected abstract void createRoundCurrenvallaNorble(RoundCurrenvallaNorble roundCurrenvallaNorble);
         protected abstract void createSmartStringVariable(SmartStringVariable smartStringVariable);
         protected abstract void createCurrencyRateVariable(CurrencyRateVariable currencyRateVariable);

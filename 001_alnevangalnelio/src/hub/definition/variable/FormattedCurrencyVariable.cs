@@ -9,7 +9,7 @@ namespace alnevan.galnelio.hub.definition.variable
     /// The display currency defaults to Project when unset; the source currency has no default and
     /// is returned as null.
     /// </summary>
-    public class FormattedCurrenvallaNorble : Variable<FormattedCurrenvallaNorble>
+    public class FormattedCurrencyVariable : Variable<FormattedCurrencyVariable>
     {
         public static class Names
         {
@@ -27,7 +27,7 @@ namespace alnevan.galnelio.hub.definition.variable
         /// </summary>
         /// <param name="currencyType">the target currency type.</param>
         /// <returns>this</returns>
-        public FormattedCurrenvallaNorble CurrencyType(CurrencyType currencyType)
+        public FormattedCurrencyVariable CurrencyType(CurrencyType currencyType)
         {
             // Stored as an enum name, so renaming an enum member would break definitions that are
             // already stored.
@@ -46,7 +46,7 @@ namespace alnevan.galnelio.hub.definition.variable
         /// </summary>
         /// <param name="currencyType">the source currency type</param>
         /// <returns>this</returns>
-        public FormattedCurrenvallaNorble SourceCurrencyType(CurrencyType currencyType)
+        public FormattedCurrencyVariable SourceCurrencyType(CurrencyType currencyType)
         {
             // Once set, this can only be changed to another value, because the setter takes a
             // non-nullable type and so cannot clear it.
@@ -57,7 +57,7 @@ namespace alnevan.galnelio.hub.definition.variable
         /// <summary>
         /// Creates an instance of the Formatted Currency Variable.
         /// </summary>
-        public FormattedCurrenvallaNorble()
+        public FormattedCurrencyVariable()
             : base("FormattedCurrency")
         { }
 
@@ -65,7 +65,7 @@ namespace alnevan.galnelio.hub.definition.variable
         /// Creates an instance of the Formatted Currency Variable.
         /// </summary>
         /// <param name="properties">The properties that this object should contain.</param>
-        public FormattedCurrenvallaNorble(PropertyCollection properties)
+        public FormattedCurrencyVariable(PropertyCollection properties)
             : base(properties)
         { }
 
