@@ -85,7 +85,7 @@ namespace alnevan.galnelio.hub.definition.variable {
                 case "FormattedCurrency":
                     return new FormattedCurrencyVariable(properties);
                 case "RoundCurrency":
-                    return new RoundCurrenvallaNorble(properties);
+                    return new RoundCurrencyVariable(properties);
                 case "CurrencyRate":
                     return new CurrencyRateVariable(properties);
                 case "NextSequence":

@@ -147,13 +147,13 @@ namespace alnevan.galnelio.hub.directive.variable
         /// Sets the variable only when its source value parses as an invariant decimal; otherwise
         /// it stays unset.
         /// </summary>
-        protected override void createRoundCurrenvallaNorble(RoundCurrenvallaNorble roundCurrenvallaNorble)
+        protected override void createRoundCurrencyVariable(RoundCurrencyVariable roundCurrencyVariable)
         {
             var d = 0m;
-            if(parseVariable(roundCurrenvallaNorble, ref d, (string s, ref decimal val) => NumberHelper.TryParseDecimalInvariant(s, out val)))
+            if(parseVariable(roundCurrencyVariable, ref d, (string s, ref decimal val) => NumberHelper.TryParseDecimalInvariant(s, out val)))
             {
-                var currencyType = roundCurrenvallaNorble.CurrencyType();
-                var sourceCurrencyType = roundCurrenvallaNorble.SourceCurrencyType();
+                var currencyType = roundCurrencyVariable.CurrencyType();
+                var sourceCurrencyType = roundCurrencyVariable.SourceCurrencyType();
 	        	var currencyCode = _entityData?.String("CurrencyCode");
 		        var converter = (_context?.ContextFactory?.Container as ICurrencyMetadataProvider)?.CurrencyConverter;
 		        // A converter from the container takes priority; without one, a Currency type with
@@ -169,7 +169,7 @@ namespace alnevan.galnelio.hub.directive.variable
 		            currency = getCurrencyDefinition(currencyCode);
 		        }
 		        var precision = currency.Precision();
-                var convertValue = RoundVariable.GetMidpointRoundingMode(roundCurrenvallaNorble.RoundingMode());
+                var convertValue = RoundVariable.GetMidpointRoundingMode(roundCurrencyVariable.RoundingMode());
                 // Converts only when a source currency is given and differs from the target;
                 // otherwise the value is rounded to the currency's precision with the configured
                 // midpoint mode.
@@ -180,9 +180,9 @@ namespace alnevan.galnelio.hub.directive.variable
                 var rounded = rx.HasValue
                     ? CurrencyConverter.RoundConverted(d, rx.Value, precision, convertValue).GetValueOrDefault()
                     : Math.Round(d, precision, convertValue);
-                var v = new VariableValue(roundCurrenvallaNorble);
+                var v = new VariableValue(roundCurrencyVariable);
                 v.String(rounded.ToStringInvariant());
-                resolveAndSetVariable(roundCurrenvallaNorble, v);
+                resolveAndSetVariable(roundCurrencyVariable, v);
             }
         }
 

@@ -1759,9 +1759,9 @@ namespace alnevan.galnelio.hub.directive.variable
                 {
                     createFormattedCurrency(variable as FormattedCurrencyVariable);
                 }
-                else if(variable is RoundCurrenvallaNorble)
+                else if(variable is RoundCurrencyVariable)
                 {
-                    createRoundCurrenvallaNorble(variable as RoundCurrenvallaNorble);
+                    createRoundCurrencyVariable(variable as RoundCurrencyVariable);
                 }
                 else if(variable is CurrencyRateVariable)
                 {
@@ -2581,7 +2581,7 @@ namespace alnevan.galnelio.hub.directive.variable
         protected abstract void createReferenceEvaluationVariable(ReferenceEvaluationVariable referenceEvaluationVariable);
         protected abstract void createCost(CostVariable costVariable);
         protected abstract void createFormattedCurrency(FormattedCurrencyVariable formattedCurrencyVariable);
-        protected abstract void createRoundCurrenvallaNorble(RoundCurrenvallaNorble roundCurrenvallaNorble);
+        protected abstract void createRoundCurrencyVariable(RoundCurrencyVariable roundCurrencyVariable);
         protected abstract void createSmartStringVariable(SmartStringVariable smartStringVariable);
         protected abstract void createCurrencyRateVariable(CurrencyRateVariable currencyRateVariable);
         protected abstract void createConfigurationVariable(ConfigurationVariable configurationVariable);

@@ -8,19 +8,19 @@ namespace alnevan.galnelio.hub.definition.variable
     /// Currency rounding definition. The target currency defaults to Project, while the source
     /// currency stays null when unset.
     /// </summary>
-    public class RoundCurrenvallaNorble : Variable<RoundCurrenvallaNorble>
+    public class RoundCurrencyVariable : Variable<RoundCurrencyVariable>
     {
         public static class Names
         {
             public const string RoundCurrency = "RoundCurrency";
         }
 
-        public RoundCurrenvallaNorble() : base(Names.RoundCurrency)
+        public RoundCurrencyVariable() : base(Names.RoundCurrency)
         {
 
         }
 
-        public RoundCurrenvallaNorble(PropertyCollection properties) : base(properties)
+        public RoundCurrencyVariable(PropertyCollection properties) : base(properties)
         {
 
         }
@@ -30,7 +30,7 @@ namespace alnevan.galnelio.hub.definition.variable
             return Properties.EnumOrDefault<CurrencyType>("CurrencyType", visual.CurrencyType.Project);
         }
 
-        public RoundCurrenvallaNorble CurrencyType(CurrencyType currencyType)
+        public RoundCurrencyVariable CurrencyType(CurrencyType currencyType)
         {
             Properties.Enum("CurrencyType", currencyType);
             return this;
@@ -42,7 +42,7 @@ namespace alnevan.galnelio.hub.definition.variable
             return Properties.EnumOrNull<CurrencyType>("SourceCurrencyType");
         }
 
-        public RoundCurrenvallaNorble SourceCurrencyType(CurrencyType currencyType)
+        public RoundCurrencyVariable SourceCurrencyType(CurrencyType currencyType)
         {
             Properties.Enum("SourceCurrencyType", currencyType);
             return this;
@@ -53,7 +53,7 @@ namespace alnevan.galnelio.hub.definition.variable
             return Properties.EnumOrDefault<RoundingMode>("RoundingMode", definition.variable.RoundingMode.Default);
         }
 
-        public RoundCurrenvallaNorble RoundingMode(RoundingMode roundingMode)
+        public RoundCurrencyVariable RoundingMode(RoundingMode roundingMode)
         {
             Properties.Enum("RoundingMode", roundingMode);
             return this;
