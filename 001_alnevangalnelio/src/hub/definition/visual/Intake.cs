@@ -363,7 +363,7 @@ public class Intake : Visual<Intake>, IBuild, IAddItemAction
     var visibleWhenProperties = Properties.Properties(Names.VisibleWhen);
     if (visibleWhenProperties != null)
     {
-      cag = new ConditionCollection(visibleWhenProperties);
+      _visibleWhenConditions = new ConditionCollection(visibleWhenProperties);
     }
 
     var documentSourceDefProprties = Properties.Properties(Names.DocumentSourceDefinition);

@@ -75,7 +75,7 @@ namespace alnevan.galnelio.hub.definition.visual
 
         // Backing collection for VisibleWhen. It stays null until a visibility condition is first
         // set or loaded.
-        protected ConditionCollection cag;
+        protected ConditionCollection _visibleWhenConditions;
         // Backing collection for EnabledWhen. It stays null until an enabled condition is first
         // set or loaded.
         protected ConditionCollection cah;
@@ -377,7 +377,7 @@ namespace alnevan.galnelio.hub.definition.visual
         {
             // Only the first condition is exposed. The setters keep at most one condition in the
             // collection.
-            return cag?.FirstOrDefault();
+            return _visibleWhenConditions?.FirstOrDefault();
         }
 
         /// <summary>
@@ -404,19 +404,19 @@ namespace alnevan.galnelio.hub.definition.visual
         {
             // Any earlier condition is cleared first, so the collection holds at most one. Passing
             // null leaves an empty collection if one exists; it is never set back to null.
-            cag?.Clear();
+            _visibleWhenConditions?.Clear();
 
             if (visibleWhen != null)
             {
-                if (cag == null)
+                if (_visibleWhenConditions == null)
                 {
                     // The collection is created lazily and backed by a new child property
                     // collection under the VisibleWhen key, so the condition serializes with the
                     // visual.
-                    cag = new ConditionCollection(Properties.New(Names.VisibleWhen));
+                    _visibleWhenConditions = new ConditionCollection(Properties.New(Names.VisibleWhen));
                 }
 
-                cag.Add(visibleWhen);
+                _visibleWhenConditions.Add(visibleWhen);
             }
         }
 
@@ -606,9 +606,9 @@ namespace alnevan.galnelio.hub.definition.visual
         // were never created are skipped.
         public virtual void AssuageConditions(EntityData entityData, Action<EntityData, IOrdered<Condition>, bool> assuager)
         {
-            if (cag != null)
+            if (_visibleWhenConditions != null)
             {
-                assuager(entityData, cag, true);
+                assuager(entityData, _visibleWhenConditions, true);
             }
             if (cah != null)
             {
@@ -675,7 +675,7 @@ namespace alnevan.galnelio.hub.definition.visual
             var visWProperties = Properties.Properties(Names.VisibleWhen);
             if (visWProperties != null)
             {
-                cag = new ConditionCollection(visWProperties);
+                _visibleWhenConditions = new ConditionCollection(visWProperties);
             }
 
             var enWProperties = Properties.Properties(Names.EnabledWhen);
