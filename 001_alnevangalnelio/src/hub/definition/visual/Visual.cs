@@ -78,7 +78,7 @@ namespace alnevan.galnelio.hub.definition.visual
         protected ConditionCollection _visibleWhenConditions;
         // Backing collection for EnabledWhen. It stays null until an enabled condition is first
         // set or loaded.
-        protected ConditionCollection cah;
+        protected ConditionCollection _enabledWhenConditions;
         protected ConditionCollection _requiredWhen;
         private Visual _parentContainer;
 
@@ -428,7 +428,7 @@ namespace alnevan.galnelio.hub.definition.visual
         [Bindable(true)]
         public Condition EnabledWhen()
         {
-            return cah?.FirstOrDefault();
+            return _enabledWhenConditions?.FirstOrDefault();
         }
 
         /// <summary>
@@ -455,16 +455,16 @@ namespace alnevan.galnelio.hub.definition.visual
         {
             // Same single-condition rule as SetVisibleWhen. Null clears the existing condition but
             // keeps the empty collection.
-            cah?.Clear();
+            _enabledWhenConditions?.Clear();
 
             if (enabledWhen != null)
             {
-                if (cah == null)
+                if (_enabledWhenConditions == null)
                 {
-                    cah = new ConditionCollection(Properties.New(Names.EnabledWhen));
+                    _enabledWhenConditions = new ConditionCollection(Properties.New(Names.EnabledWhen));
                 }
 
-                cah.Add(enabledWhen);
+                _enabledWhenConditions.Add(enabledWhen);
             }
         }
 
@@ -610,9 +610,9 @@ namespace alnevan.galnelio.hub.definition.visual
             {
                 assuager(entityData, _visibleWhenConditions, true);
             }
-            if (cah != null)
+            if (_enabledWhenConditions != null)
             {
-                assuager(entityData, cah, true);
+                assuager(entityData, _enabledWhenConditions, true);
             }
             if (_requiredWhen != null)
             {
@@ -681,7 +681,7 @@ namespace alnevan.galnelio.hub.definition.visual
             var enWProperties = Properties.Properties(Names.EnabledWhen);
             if (enWProperties != null)
             {
-                cah = new ConditionCollection(enWProperties);
+                _enabledWhenConditions = new ConditionCollection(enWProperties);
             }
 
             var reWProperties = Properties.Properties(Names.RequiredWhen);
