@@ -2736,17 +2736,17 @@ namespace alnevan.galnelio.hub.entity
             AttributeState startState = _currentChangeState;
             if (_nameToAttribute.TryGetValue(name, out AttributeData attributeData))
             {
-                EntityAttributeData asceiveAttributeData = attributeData as EntityAttributeData;
+                EntityAttributeData entityAttributeData = attributeData as EntityAttributeData;
 
-                _currentChangeState = asceiveAttributeData.ChangeState;
-                EntityData[] newValues = new EntityData[asceiveAttributeData.EntityDatas.Length];
-                for (int i = 0; i < asceiveAttributeData.EntityDatas.Length; i++)
+                _currentChangeState = entityAttributeData.ChangeState;
+                EntityData[] newValues = new EntityData[entityAttributeData.EntityDatas.Length];
+                for (int i = 0; i < entityAttributeData.EntityDatas.Length; i++)
                 {
-                    EntityData value = asceiveAttributeData.EntityDatas[i];
+                    EntityData value = entityAttributeData.EntityDatas[i];
                     newValues[i] = value == outOld ? inNew : value;
                 }
 
-                setEntityItems(name, newValues, asceiveAttributeData.States, compareInstances);
+                setEntityItems(name, newValues, entityAttributeData.States, compareInstances);
                 _currentChangeState = startState;
             }
             return this;
