@@ -178,10 +178,10 @@ namespace alnevan.galnelio.hub.definition.embeddedworksheet
                 _match = new EmbeddedWorksheetMappingMatch(matchProperties);
             }
 
-            property.PropertyCollection mapUntilperties = Properties.Properties(nameof(MapUntil));
-            if (mapUntilperties != null)
+            property.PropertyCollection mapUntilProperties = Properties.Properties(nameof(MapUntil));
+            if (mapUntilProperties != null)
             {
-                _mapUntilCondition = new ConditionCollection(mapUntilperties);
+                _mapUntilCondition = new ConditionCollection(mapUntilProperties);
             }
 
             property.PropertyCollection itemsCondition = Properties.Properties(nameof(ItemsCondition));
