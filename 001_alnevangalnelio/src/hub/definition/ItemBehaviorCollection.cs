@@ -7,11 +7,11 @@ namespace alnevan.galnelio.hub.definition
   /// </summary>
   public class ItemBehaviorCollection : PropertiedCollection<ItemBehavior>
   {
-    public ItemBehaviorCollection( string name ) : base( name, createSubbing ) { }
+    public ItemBehaviorCollection( string name ) : base( name, createItemBehavior ) { }
 
-    public ItemBehaviorCollection( PropertyCollection properties ) : base( properties, createSubbing ) { }
+    public ItemBehaviorCollection( PropertyCollection properties ) : base( properties, createItemBehavior ) { }
 
-    private static ItemBehavior createSubbing( PropertyCollection properties )
+    private static ItemBehavior createItemBehavior( PropertyCollection properties )
     {
       return new ItemBehavior( properties );
     }
