@@ -13,7 +13,7 @@ namespace alnevan.galnelio.hub.definition.visual
         public ItemsLayoutMode Mode()
         {
             // Reads as List when no mode is stored.
-            return (ItemsLayoutMode)Properties.EnumOrDefault<ItemsLayoutMode>(Names.Mode, ItemsLayoutMode.List);
+            return Properties.EnumOrDefault<ItemsLayoutMode>(Names.Mode, ItemsLayoutMode.List);
         }
 
         public ItemsLayout Mode(ItemsLayoutMode type)

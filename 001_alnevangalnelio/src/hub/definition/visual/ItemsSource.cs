@@ -64,7 +64,7 @@ namespace alnevan.galnelio.hub.definition.visual
         {
             // Reads as PathScope.Default when nothing is stored; the name is fully qualified
             // because this method shadows the enum type.
-            return (PathScope)Properties.EnumOrDefault<PathScope>(Names.PathScope, alnevan.galnelio.hub.definition.visual.PathScope.Default);
+            return Properties.EnumOrDefault<PathScope>(Names.PathScope, alnevan.galnelio.hub.definition.visual.PathScope.Default);
         }
 
         public ItemsSource PathScope(PathScope pathScope)
