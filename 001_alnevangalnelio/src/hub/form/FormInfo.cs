@@ -164,7 +164,7 @@ namespace alnevan.galnelio.hub.form
       /// </summary>
       public bool LoadDefaults()
       {
-         return (bool)(Properties.BoolOrDefault(Names.LoadDefaults) ?? true);
+         return Properties.BoolOrDefault(Names.LoadDefaults) ?? true;
       }
 
       public FormInfo LoadDefaults(bool loadDefaults)
@@ -179,7 +179,7 @@ namespace alnevan.galnelio.hub.form
       /// </summary>
       public bool ConflictPromptVisible()
       {
-         return (bool)(Properties.BoolOrDefault(Names.ConflictPromptVisible) ?? false);
+         return Properties.BoolOrDefault(Names.ConflictPromptVisible) ?? false;
       }
 
       public FormInfo ConflictPromptVisible(bool conflictPromptVisible)
