@@ -122,7 +122,7 @@ namespace alnevan.galnelio.hub.aspect
             if (_aspect.Directives().Any() && _contextProvider != null)
             {
                 var pathInfo = new HubPathInfo(resolveEntityDataHubPath(entityData), null, null);
-                using (var ctx = (IRuntimeDirectiveContext)_contextProvider.CreateContext<IRuntimeDirectiveContext>(_contextProvider, _metadataProvider, pathInfo,
+                using (var ctx = _contextProvider.CreateContext<IRuntimeDirectiveContext>(_contextProvider, _metadataProvider, pathInfo,
                                                                                                               string.Empty, entityData, entityData.PartitionId(), new[] { entityData }))
                 {
                     // The directives run without persistence, so their results remain only in
