@@ -1023,13 +1023,13 @@ namespace alnevan.galnelio.hub.directive.variable
                 {
                     // Skip and Take convert to int, so values above int.MaxValue overflow when
                     // cast.
-                    entityDatas = entityDatas.Skip((int)entitiesVariable.Skip().GetValueOrDefault()).ToArray();
+                    entityDatas = entityDatas.Skip(entitiesVariable.Skip().GetValueOrDefault()).ToArray();
                 }
 
                 // Fifth, Take
                 if (entitiesVariable.Take() != null)
                 {
-                    entityDatas = entityDatas.Take((int)entitiesVariable.Take().GetValueOrDefault()).ToArray();
+                    entityDatas = entityDatas.Take(entitiesVariable.Take().GetValueOrDefault()).ToArray();
                 }
             }
 
