@@ -291,14 +291,14 @@ namespace alnevan.galnelio.hub.entity.pack
             if (entityData._initialAccessLevel.HasValue)
             {
                 _packStream.WriteByte((byte)EntityDataAttribute._initialAccessLevel);
-                _packStream.WriteInt((int)entityData._initialAccessLevel.Value);
+                _packStream.WriteInt(entityData._initialAccessLevel.Value);
             }
 
             // _accessLevel
             if (entityData._accessLevel.HasValue)
             {
                 _packStream.WriteByte((byte)EntityDataAttribute._accessLevel);
-                _packStream.WriteInt((int)entityData._accessLevel.Value);
+                _packStream.WriteInt(entityData._accessLevel.Value);
             }
 
             // _hasRestrictedChildren
