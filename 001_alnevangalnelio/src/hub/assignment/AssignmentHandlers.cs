@@ -711,11 +711,11 @@ namespace alnevan.galnelio.hub.assignment
                     {
                         if (_resolve.IsInitialValue())
                         {
-                            toEntity.SetInitialExplicit(i => i.String(toPath, (string)fromEntity.String(fromPath)));
+                            toEntity.SetInitialExplicit(i => i.String(toPath, fromEntity.String(fromPath)));
                         }
                         else
                         {
-                            toEntity.String(toPath, (string)fromEntity.String(fromPath));
+                            toEntity.String(toPath, fromEntity.String(fromPath));
                         }
                         break;
                     }
