@@ -674,7 +674,7 @@ namespace alnevan.galnelio.hub.expression
                                         case FILECONTENTBASE64:
                                             // Files over the limit yield empty output and fall
                                             // back to DefaultValue, if set.
-                                            if((((long)fileInfo.Size + 2) / 3) * 4 <= MAXFILESIZEBASE64)
+                                            if(((fileInfo.Size + 2) / 3) * 4 <= MAXFILESIZEBASE64)
                                             {
                                                 var fileContent = context.GetFileContentByGuid(fileInfo.Guid);
                                                 // Null or empty content leaves output empty instead
