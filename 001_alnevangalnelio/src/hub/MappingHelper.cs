@@ -21,12 +21,11 @@ namespace alnevan.galnelio.hub
     {
         public static EntityDefAttribute ManufactureEntityDefAttribute(string path, EntityAttributeDataType dataType)
         {
-            var entityDefAttribute = new EntityDefAttribute()
+            return new EntityDefAttribute()
             {
                 Name = path,
                 DataType = dataType
             };
-            return entityDefAttribute;
         }
         public static void SetHubParent(EntityData entity, EntityData parentEntity)
         {
