@@ -443,22 +443,20 @@ namespace alnevan.galnelio.hub.definition.visual {
         /// Only UnitPrice lets the user type the unit price.
         /// </summary>
         public Condition getUnitPriceEditVisibleWhenCondition() {
-            var unitPriceCondition = new DataCondition()
+            return new DataCondition()
                 .Path(CostUnitEntryTypePath())
                 .ConditionType(DataConditionType.EqualTo)
                 .Value(CostUnitEntryType.UnitPrice.ToString());
-            return unitPriceCondition;
         }
 
         /// <summary>
         /// UnitPriceCalculated shows the unit price read-only, since it is derived from the total.
         /// </summary>
         public Condition getUnitPriceReadOnlyVisibleWhenCondition() {
-            var unitPriceCalcCondition = new DataCondition()
+            return new DataCondition()
                 .Path(CostUnitEntryTypePath())
                 .ConditionType(DataConditionType.EqualTo)
                 .Value(CostUnitEntryType.UnitPriceCalculated.ToString());
-            return unitPriceCalcCondition;
         }
 
         /// <summary>
@@ -487,11 +485,10 @@ namespace alnevan.galnelio.hub.definition.visual {
         /// A UnitPrice row shows the total read-only, as quantity times price.
         /// </summary>
         public Condition getTotalValueReadOnlyVisibleWhenCondition() {
-            var unitPriceCondition = new DataCondition()
+            return new DataCondition()
                 .Path(CostUnitEntryTypePath())
                 .ConditionType(DataConditionType.EqualTo)
                 .Value(CostUnitEntryType.UnitPrice.ToString());
-            return unitPriceCondition;
         }
 
         #endregion
