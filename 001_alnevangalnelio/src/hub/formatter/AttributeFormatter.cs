@@ -842,8 +842,7 @@ namespace alnevan.galnelio.hub.formatter
             // Only the first attribute of the first entity is shown. A null set throws, and a null
             // first attribute value yields an empty string.
             var entity = entitySet.FirstOrDefault();
-            var attributeValue = entity?.Attributes.FirstOrDefault()?.Value?.ToString() ?? string.Empty;
-            return attributeValue;
+            return entity?.Attributes.FirstOrDefault()?.Value?.ToString() ?? string.Empty;
         }
 
         #endregion
