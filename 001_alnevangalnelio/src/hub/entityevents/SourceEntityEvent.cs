@@ -47,8 +47,7 @@ namespace alnevan.galnelio.hub.entityevents
         public bool TrackAttributes()
         {
             // A missing TrackAttributes property reads as false, so tracking is opt-in.
-            var trackAttributes = Properties.BoolOrDefault(Names.TrackAttributes, false).GetValueOrDefault();
-            return trackAttributes;
+            return Properties.BoolOrDefault(Names.TrackAttributes, false).GetValueOrDefault();
         }
 
         /// <summary>
