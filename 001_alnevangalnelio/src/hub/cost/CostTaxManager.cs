@@ -150,8 +150,7 @@ namespace alnevan.galnelio.hub.cost
             
             if (!string.IsNullOrEmpty(defaultTaxRatePath))
             {
-                decimal defaultTaxRate = _documentEntityData.DecimalOrDefault(defaultTaxRatePath);
-                return defaultTaxRate;
+                return _documentEntityData.DecimalOrDefault(defaultTaxRatePath);
             }
 
             return 0M;
@@ -393,8 +392,7 @@ namespace alnevan.galnelio.hub.cost
 
         EntityData getCostItemIndex(EntityData itemEntityData)
         {
-            var costItemIndexEntityData = itemEntityData.Entity("CostItemIndex");
-            return costItemIndexEntityData;
+            return itemEntityData.Entity("CostItemIndex");
         }
 
         bool getItemCostItemIndexIsTaxItem(EntityData itemEntityData)
@@ -402,8 +400,7 @@ namespace alnevan.galnelio.hub.cost
             var costItemIndexEntityData = itemEntityData.Entity("CostItemIndex");
             if (costItemIndexEntityData != null)
             {
-                var isTaxItem = costItemIndexEntityData.BooleanOrDefault("IsTaxItem");
-                return isTaxItem;
+                return costItemIndexEntityData.BooleanOrDefault("IsTaxItem");
             }
             return false;
         }
