@@ -5,17 +5,17 @@ namespace alnevan.galnelio.hub.definition.visual
     public class ItemsGroupingFieldCollection : PropertiedCollection<ItemsGroupingField>
     {
         public ItemsGroupingFieldCollection(string name)
-            : base(name, createAggregate)
+            : base(name, createItemsGroupingField)
         { }
 
         public ItemsGroupingFieldCollection(PropertyCollection properties)
-            : base(properties, createAggregate)
+            : base(properties, createItemsGroupingField)
         { }
 
         /// <summary>
         /// Only "Sum" is recognized. Any other child name produces null.
         /// </summary>
-        private static ItemsGroupingField createAggregate(PropertyCollection properties)
+        private static ItemsGroupingField createItemsGroupingField(PropertyCollection properties)
         {
             switch (properties.PropertyName)
             {
