@@ -118,11 +118,11 @@ namespace alnevan.galnelio.hub.definition.visual.items
     public class ItemsAddCollection : PropertiedCollection<ItemsAdd>
     {
         /// <summary>
-        /// Items are built by createAssignment based on their property name.
+        /// Items are built by createItemsAdd based on their property name.
         /// </summary>
-        public ItemsAddCollection(string name) : base(name, createAssignment) { }
+        public ItemsAddCollection(string name) : base(name, createItemsAdd) { }
 
-        public ItemsAddCollection(PropertyCollection properties) : base(properties, createAssignment) { }
+        public ItemsAddCollection(PropertyCollection properties) : base(properties, createItemsAdd) { }
 
         /// <summary>
         /// Create Assignment
@@ -131,7 +131,7 @@ namespace alnevan.galnelio.hub.definition.visual.items
         /// <returns>
         /// ItemsAdd
         /// </returns>
-        private static ItemsAdd createAssignment(PropertyCollection properties)
+        private static ItemsAdd createItemsAdd(PropertyCollection properties)
         {
             switch (properties.PropertyName)
             {
