@@ -5,18 +5,18 @@ namespace alnevan.galnelio.hub.definition.directive.recurrence
 {
 	public class RecurrenceOperationCollection : PropertiedCollection<RecurrenceOperation>
 	{
-		public RecurrenceOperationCollection(string name) : base(name, createAssignment)
+		public RecurrenceOperationCollection(string name) : base(name, createRecurrenceOperation)
 		{
 		}
 
-		public RecurrenceOperationCollection(PropertyCollection properties) : base(properties, createAssignment)
+		public RecurrenceOperationCollection(PropertyCollection properties) : base(properties, createRecurrenceOperation)
 		{
 		}
 
 		/// <summary>
 		/// Maps a stored property name to its step type; only the reconcile name is known here.
 		/// </summary>
-		private static RecurrenceOperation createAssignment(PropertyCollection properties)
+		private static RecurrenceOperation createRecurrenceOperation(PropertyCollection properties)
 		{
 			switch (properties.PropertyName)
 			{
