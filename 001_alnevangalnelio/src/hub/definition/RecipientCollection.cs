@@ -5,18 +5,18 @@ namespace alnevan.galnelio.hub.definition
 {
 	public class RecipientCollection : PropertiedCollection<Recipient>
 	{
-		public RecipientCollection(string name) : base(name, createAssignment)
+		public RecipientCollection(string name) : base(name, createRecipient)
 		{
 		}
 
-		public RecipientCollection(PropertyCollection properties) : base(properties, createAssignment)
+		public RecipientCollection(PropertyCollection properties) : base(properties, createRecipient)
 		{
 		}
 
 		/// <summary>
 		/// Only property names "To" and "CC" map to a recipient type. Any other name yields null.
 		/// </summary>
-		private static Recipient createAssignment(PropertyCollection properties)
+		private static Recipient createRecipient(PropertyCollection properties)
 		{
 			switch (properties.PropertyName) {
 				case "To":
