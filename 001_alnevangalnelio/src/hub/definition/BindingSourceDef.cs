@@ -145,18 +145,18 @@ namespace alnevan.galnelio.hub.definition {
     }
 
     public class BindingSourceDefCollection : PropertiedCollection<BindingSourceDef> {
-        public BindingSourceDefCollection(string name) : base(name, createField) {
+        public BindingSourceDefCollection(string name) : base(name, createBindingSourceDef) {
 
         }
 
-        public BindingSourceDefCollection(PropertyCollection properties) : base(properties, createField) {
+        public BindingSourceDefCollection(PropertyCollection properties) : base(properties, createBindingSourceDef) {
 
         }
 
         /// <summary>
         /// Every child node becomes a plain BindingSourceDef whatever its property name is.
         /// </summary>
-        private static BindingSourceDef createField(PropertyCollection properties) {
+        private static BindingSourceDef createBindingSourceDef(PropertyCollection properties) {
             return new BindingSourceDef(properties);
         }
     }
