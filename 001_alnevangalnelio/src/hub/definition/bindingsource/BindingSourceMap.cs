@@ -69,11 +69,11 @@ namespace alnevan.galnelio.hub.definition.bindingsource {
     /// Every entry is rebuilt as a BindingSourceMap, whatever its stored name.
     /// </summary>
     public class BindingSourceMapCollection : PropertiedCollection<BindingSourceMap> {
-        public BindingSourceMapCollection(string name) : base(name, createField) { }
+        public BindingSourceMapCollection(string name) : base(name, createBindingSourceMap) { }
 
-        public BindingSourceMapCollection(PropertyCollection properties) : base(properties, createField) { }
+        public BindingSourceMapCollection(PropertyCollection properties) : base(properties, createBindingSourceMap) { }
 
-        private static BindingSourceMap createField(PropertyCollection properties) {
+        private static BindingSourceMap createBindingSourceMap(PropertyCollection properties) {
             return new BindingSourceMap(properties);
         }
     }
