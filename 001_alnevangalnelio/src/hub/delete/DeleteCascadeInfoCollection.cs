@@ -8,14 +8,14 @@ using alnevan.galnelio.property;
     public class DeleteCascadeInfoCollection : PropertiedCollection<DeleteCascadeInfo>
     {
         public DeleteCascadeInfoCollection(string name)
-            : base(name, createField)
+            : base(name, createDeleteCascadeInfo)
         {}
 
         public DeleteCascadeInfoCollection(PropertyCollection properties)
-            : base(properties, createField)
+            : base(properties, createDeleteCascadeInfo)
         {}
 
-        private static DeleteCascadeInfo createField(PropertyCollection properties)
+        private static DeleteCascadeInfo createDeleteCascadeInfo(PropertyCollection properties)
         {
             return new DeleteCascadeInfo(properties);
         }
