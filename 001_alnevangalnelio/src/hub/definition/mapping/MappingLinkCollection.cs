@@ -8,16 +8,16 @@ namespace alnevan.galnelio.hub.definition.mapping
    public class MappingLinkCollection : PropertiedCollection<MappingLink>
    {
       public MappingLinkCollection(string name)
-         : base(name, createMapping)
+         : base(name, createMappingLink)
       {
       }
 
       public MappingLinkCollection(PropertyCollection properties)
-         : base(properties, createMapping)
+         : base(properties, createMappingLink)
       {
       }
 
-      private static MappingLink createMapping(PropertyCollection properties)
+      private static MappingLink createMappingLink(PropertyCollection properties)
       {
          return new MappingLink(properties);
       }
