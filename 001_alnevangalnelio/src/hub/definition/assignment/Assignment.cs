@@ -166,7 +166,7 @@ namespace alnevan.galnelio.hub.definition.assignment {
                 return true;
             }
 
-            // bug 31632: we have SuppressModified in some workflows that caused an edit on the document.
+            // We have SuppressModified in some workflows that caused an edit on the document.
             // however, if this was crafted as an initial value-only type of assignment, SuppressModified 
             // should be honored.
             return Properties.BoolOrDefault("SuppressModified", false) ?? false;
