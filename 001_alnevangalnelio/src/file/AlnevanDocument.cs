@@ -170,17 +170,17 @@ namespace alnevan.galnelio.file
 		/// </summary>
 		public static void AddAttachment(this AlnevanDocument alnevanDocument, Reference reference, bool addMarkup = false)
 		{
-            // - 2012-04-01 - UJT-5248, added createDateTime, hasMarkup, and sourceFileItem, setting fields = null results in duplicated file uploads to the cloud
-			// - 2012-04-02 - GDBUG 14557, Added CreateDateTime to the Markup go back to basics from 8.3
+            // - 2012-04-01 - added createDateTime, hasMarkup, and sourceFileItem, setting fields = null results in duplicated file uploads to the cloud
+			// - 2012-04-02 - Added CreateDateTime to the Markup go back to basics from 8.3
 			AlnevanDocumentAttachment attachment;
 			if (addMarkup)
 			{
-// - 2012-04-02 - GDBUG 14955 Adding Attachments with Properties throws exception, because this is @id = 0 so parent.Add(content) fails, can only pass reference
+// - 2012-04-02 - Adding Attachments with Properties throws exception, because this is @id = 0 so parent.Add(content) fails, can only pass reference
 // - 2012-04-09 - @86 support - reverted back to referencing MarkupFile as that is how the server expects it
 				attachment = new AlnevanDocumentAttachment
 				{
 					AttachmentType = AlnevanDocumentAttachmentType.Reference.ToString(),
-                    // - 2012-04-02 - GDBUG 14955 Reverting back to 8.2.3? - Constructor FileItem does not work cause _entity is not serialized
+                    // - 2012-04-02 - Reverting back to 8.2.3? - Constructor FileItem does not work cause _entity is not serialized
                     FileItem = new FileItem
                     {
                         FileName = reference.SourceFile.MarkupFile.FileName,
@@ -198,11 +198,11 @@ namespace alnevan.galnelio.file
 			}
 			else
 			{
-// - 2012-04-02 - GDBUG 14955 Adding Attachments with Properties throws exception, because this is @id = 0 so parent.Add(content) fails, can only pass reference
+// - 2012-04-02 - Adding Attachments with Properties throws exception, because this is @id = 0 so parent.Add(content) fails, can only pass reference
 				attachment = new AlnevanDocumentAttachment
 				{
 					AttachmentType = AlnevanDocumentAttachmentType.Reference.ToString(),
-                    // - 2012-04-02 - GDBUG 14955 Reverting back to 8.2.3? - Constructor FileItem does not work cause _entity is not serialized
+                    // - 2012-04-02 - Reverting back to 8.2.3? - Constructor FileItem does not work cause _entity is not serialized
                     FileItem = new FileItem
                     {
                         FileName = reference.SourceFile.FileName,
