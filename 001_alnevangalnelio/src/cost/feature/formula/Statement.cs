@@ -1,7 +1,7 @@
 using System;
 using alnevan.galnelio.property;
 
-namespace alnevan.galnelio.cost.feature.f2
+namespace alnevan.galnelio.cost.feature.formula
 {
     /// <summary>
     /// Common base for formula statements; it adds no members beyond the named-collection

@@ -2,7 +2,7 @@ using System;
 using alnevan.galnelio.collection;
 using alnevan.galnelio.property;
 
-namespace alnevan.galnelio.cost.feature.f2
+namespace alnevan.galnelio.cost.feature.formula
 {
     /// <summary>
     /// Holds the formula used when the branch condition holds.
