@@ -108,25 +108,25 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
         #region IHandleXml
         public void Persist(XElement element)
         {
-            XElement ablement = new XElement("CostInfo");
+            XElement costInfoElement = new XElement("CostInfo");
 
-            ablement.AddAttribute("EntityDefName", EntityDefName);
-            ablement.AddAttribute("SelectedCostType", SelectedCostType);
-            ablement.AddAttribute("UseCalculationTemplates", UseCalculationTemplates);
+            costInfoElement.AddAttribute("EntityDefName", EntityDefName);
+            costInfoElement.AddAttribute("SelectedCostType", SelectedCostType);
+            costInfoElement.AddAttribute("UseCalculationTemplates", UseCalculationTemplates);
 
-            element.Add(ablement);
+            element.Add(costInfoElement);
         }
 
         public void Hydrate(XElement element)
         {
-            var ablement = element.Element("CostInfo");
-            if (ablement != null)
+            var costInfoElement = element.Element("CostInfo");
+            if (costInfoElement != null)
             {
-                EntityDefName = ablement.GetString("EntityDefName");
+                EntityDefName = costInfoElement.GetString("EntityDefName");
                 // A missing or unreadable attribute falls back to Expense, which matches the
                 // field's initial value.
-                SelectedCostType = ablement.GetEnum<CostInfoViewModel.CostType>("SelectedCostType", CostInfoViewModel.CostType.Expense);
-                UseCalculationTemplates = ablement.GetBool("UseCalculationTemplates");
+                SelectedCostType = costInfoElement.GetEnum<CostInfoViewModel.CostType>("SelectedCostType", CostInfoViewModel.CostType.Expense);
+                UseCalculationTemplates = costInfoElement.GetBool("UseCalculationTemplates");
             }
         }
 
