@@ -557,13 +557,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     ParentEntityDef = resolved.Item1,
                     CurrencyFormat = (RemoteWpf.CurrencyFormatType)CurrencyFormat,
                 };
-                foreach (var adpadtorAttribute in attributes)
+                foreach (var linkedAttribute in attributes)
                 {
-                    if (!message.Attributes.ContainsKey(adpadtorAttribute.Name))
+                    if (!message.Attributes.ContainsKey(linkedAttribute.Name))
                     {
-                        message.Attributes.Add(adpadtorAttribute.Name, ConvertAttributeDataType(adpadtorAttribute.DataType));
+                        message.Attributes.Add(linkedAttribute.Name, ConvertAttributeDataType(linkedAttribute.DataType));
                     }
-                    var subAttributeName = ObjectNameHelper.CreateCompositeObjectName(ObjectNameHelper.GetObjectNameFromCompositeName(message.AttributeName), adpadtorAttribute.Name);
+                    var subAttributeName = ObjectNameHelper.CreateCompositeObjectName(ObjectNameHelper.GetObjectNameFromCompositeName(message.AttributeName), linkedAttribute.Name);
                     if (!attribute.Attributes.Any(a => a.Name == subAttributeName))
                     {
                         attribute.Attributes.Add(new AttributeViewModel(new alnevan.galnelio.data.Select(subAttributeName, 1)));
