@@ -31,7 +31,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
         private bool _isEnabled = true;
         private bool _isDirty;
         private bool _isChildrenDirty;
-        protected string bse;
+        protected string _cachedDisplayName;
 
         public virtual string Name { get; set; }
 
@@ -164,13 +164,13 @@ namespace alnevan.resourcebuilder.kBuilder.Core
         public override string DisplayName {
             get
             {
-                if (string.IsNullOrEmpty(bse))
+                if (string.IsNullOrEmpty(_cachedDisplayName))
                 {
-                    // Caches Name into bse the first time it is read, so later changes to Name are
-                    // not picked up until bse is cleared.
-                    bse = Name;
+                    // Caches Name into _cachedDisplayName the first time it is read, so later
+                    // changes to Name are not picked up until _cachedDisplayName is cleared.
+                    _cachedDisplayName = Name;
                 }
-                var name = bse;
+                var name = _cachedDisplayName;
                 if (string.IsNullOrEmpty(name))
                 {
                     name = "(" + Properties.Resources.ResourceManager.GetString(GetType().Name) + ")";
@@ -200,9 +200,9 @@ namespace alnevan.resourcebuilder.kBuilder.Core
             }
             set
             {
-                if (value != bse)
+                if (value != _cachedDisplayName)
                 {
-                    bse = value;
+                    _cachedDisplayName = value;
                     OnDirtyChanged();
                 }
             }
