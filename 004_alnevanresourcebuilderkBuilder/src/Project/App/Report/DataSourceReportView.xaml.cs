@@ -251,10 +251,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     // Point every control bound to this in-memory object source back at the JSON
                     // data source with the same name. If there is no such JSON source, the
                     // controls are left with a null data source.
-                    var designatedXtraDataSourez = dataSources.FirstOrDefault(ds => ds is JsonDataSource json && json.Name == objectDataSource.Name);
+                    var designatedXtraDataSource = dataSources.FirstOrDefault(ds => ds is JsonDataSource json && json.Name == objectDataSource.Name);
                     foreach (var xtraDataSourceAssignable in DataSourceManager.GetDataSourceAssignablesByDataSource(report, ds, false))
                     {
-                        xtraDataSourceAssignable.DataSource = designatedXtraDataSourez;
+                        xtraDataSourceAssignable.DataSource = designatedXtraDataSource;
                     }
                     // Clear the object source after rebinding so its loaded rows do not end up in
                     // the saved layout.
