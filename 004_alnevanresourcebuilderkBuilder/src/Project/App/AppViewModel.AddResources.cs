@@ -510,8 +510,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App {
 
         private void AddField() {
             // The two pages are shown in this order as steps of one navigation dialog.
-            var viewModos = new ViewModel[] { IoC.Get<QuickActions.AddField.AddEntityAttributeViewModel>(), IoC.Get<QuickActions.AddField.OptionsViewModel>() };
-            var prompt = new NavigationPromptViewModel(this, viewModos) { Title = "Add Field" };
+            var viewModels = new ViewModel[] { IoC.Get<QuickActions.AddField.AddEntityAttributeViewModel>(), IoC.Get<QuickActions.AddField.OptionsViewModel>() };
+            var prompt = new NavigationPromptViewModel(this, viewModels) { Title = "Add Field" };
             IoC.Get<IWindowManager>().ShowDialog(prompt);
         }
     }
