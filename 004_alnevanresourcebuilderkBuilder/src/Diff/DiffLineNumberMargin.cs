@@ -56,7 +56,7 @@ public sealed class DiffLineNumberMargin : LineNumberMargin
                     var diff = _diffs[lineNumber];
                     // Filler rows keep their place in the editor but show no number, so the margin
                     // skips numbers where padding was inserted.
-                    if (diff is DiffPartLineViewModel pliner && pliner.IsPaddedLine)
+                    if (diff is DiffPartLineViewModel partLine && partLine.IsPaddedLine)
                     {
                         continue;
                     }
