@@ -140,9 +140,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
         public static IViewModelInfo GetInfo(Type type)
         {
-            IViewModelInfo info = _viewModelRegistry.FirstOrDefault(i => i.Type == type);
-
-            return info;
+            return _viewModelRegistry.FirstOrDefault(i => i.Type == type);
         }
 
         public static TBaseResourceViewModel Create(Type type) => Create(type, null);

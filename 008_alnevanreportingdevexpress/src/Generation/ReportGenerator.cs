@@ -591,7 +591,7 @@ namespace alnevan.reporting.devexpress.Generation
         /// </summary>
         private XRPictureBox createHeaderFooterBandImage(XtraReport report, string name, float top)
         {
-            var image = new XRPictureBox
+            return new XRPictureBox
             {
                 Name = name,
                 Sizing = ImageSizeMode.StretchImage,
@@ -603,8 +603,6 @@ namespace alnevan.reporting.devexpress.Generation
                 SizeF = new SizeF(report.PageWidth, 6),
                 ImageSource = new ImageSource(ImageProvider.ProvideImage(Resources.report_header_footer_band))
             };
-
-            return image;
         }
 
         private ReportGenerator addTableHeader(XtraReport report, LogInfo logInfo)

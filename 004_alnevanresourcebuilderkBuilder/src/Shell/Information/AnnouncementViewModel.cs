@@ -230,9 +230,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Information
 
                 JsonNode parsed = JsonNode.Parse(result);
 
-                string html = parsed["data"]["pages"]["single"]["render"].GetValue<string>();
-
-                return html;
+                return parsed["data"]["pages"]["single"]["render"].GetValue<string>();
             }
             catch { }
 

@@ -106,9 +106,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Action
         #region CreateInspectableObjectBuilder()
         protected override InspectableObjectBuilder CreateInspectableObjectBuilder()
         {
-            InspectableObjectBuilder builder = base.CreateInspectableObjectBuilder();
-
-            return builder;
+            return base.CreateInspectableObjectBuilder();
         }
         #endregion
     }

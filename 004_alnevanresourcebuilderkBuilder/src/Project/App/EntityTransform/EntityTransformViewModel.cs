@@ -428,8 +428,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityTransform
             // The copied resource is passed through the constructor, which rebuilds the script,
             // source, target and attribute map nodes from the copy.
             var clonedEntityTransform = new alnevan.galnelio.entity.EntityTransform(Resource);
-            var clonedResourceViewModel = new EntityTransformViewModel(clonedEntityTransform);
-            return clonedResourceViewModel;
+            return new EntityTransformViewModel(clonedEntityTransform);
         }
 
         #endregion

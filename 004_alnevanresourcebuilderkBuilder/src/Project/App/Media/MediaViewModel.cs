@@ -84,9 +84,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Media
 
         protected override InspectableObjectBuilder CreateInspectableObjectBuilder()
         {
-            var builder = base.CreateInspectableObjectBuilder();
-            
-            return builder;
+            return base.CreateInspectableObjectBuilder();
         }
 
         /// <summary>

@@ -337,9 +337,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                 return null;
             }
 
-            var ds = App?.DataSources.Select(ds => ds.Resource).FirstOrDefault(ds => ds.Name() == dataSourceName)
+            return App?.DataSources.Select(ds => ds.Resource).FirstOrDefault(ds => ds.Name() == dataSourceName)
                 ?? ApplicationService.GetResourcesForExternalReport(Report.Resource, a => a.DataSources()).Select(ds => ds.Resource).FirstOrDefault(ds => ds.Name() == dataSourceName);
-            return ds;
         }
 
         /// <summary>

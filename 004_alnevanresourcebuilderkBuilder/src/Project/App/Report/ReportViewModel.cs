@@ -1253,9 +1253,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
         {
             // The clone copies the resource with new keys. It gets no process, path or report id.
             var reportResource = new alnevan.galnelio.report.Report(this.Resource, copyKeys: false);
-            var reportVM = new ReportViewModel(reportResource);
-
-            return reportVM;
+            return new ReportViewModel(reportResource);
         }
 
         Task IHandle<RemoteWpf.ReportModifiedEventMessage>.HandleAsync(ReportModifiedEventMessage message, CancellationToken cancellationToken)

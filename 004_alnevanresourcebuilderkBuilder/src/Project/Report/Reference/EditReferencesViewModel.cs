@@ -127,11 +127,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Report.Reference
                     // Apps with entity schemas are exported locally and limited to those schemas;
                     // apps without them are exported with their dependencies.
                     var referenceId = solutionReader.IdForName(ResourceManager.Instance.ExternalApps, external.Name);
-                    var exportInfo = external.AppEntitySchemas is not null
+                    return external.AppEntitySchemas is not null
                         ? new ResourceExportInfo(referenceId, false, ResourceDefinitionScope.Local, round: true)
                                 .WithEntitySchemas(external.AppEntitySchemas.Schemas.Select(x => x.SchemaName().Data).ToList())
                         : new ResourceExportInfo(referenceId, false, ResourceDefinitionScope.Dependencies, round: true);
-                    return exportInfo;
                 })
                 .ToList();
 

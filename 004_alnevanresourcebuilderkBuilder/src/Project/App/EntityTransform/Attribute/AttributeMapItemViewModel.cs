@@ -146,8 +146,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityTransform.Attribute
             // Only the resource is copied. Passing the copy through the constructor recomputes the
             // label and builds a new script node for it.
             var clonedEntityTransformAttributeMapItem = new EntityTransformAttributeMapItem(Resource);
-            var clonedResourceViewModel = new AttributeMapItemViewModel(clonedEntityTransformAttributeMapItem);
-            return clonedResourceViewModel;
+            return new AttributeMapItemViewModel(clonedEntityTransformAttributeMapItem);
         }
 
         #endregion

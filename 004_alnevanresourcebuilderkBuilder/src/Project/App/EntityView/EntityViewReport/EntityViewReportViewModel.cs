@@ -151,8 +151,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.EntityView.EntityViewRepo
             // Only the resource is copied. Passing the copy through the constructor rebuilds the
             // Where collection from it, and the new parent is left for the caller to attach.
             var clonedEntityViewReport = new alnevan.galnelio.entity.EntityViewReport(Resource);
-            var clonedResourceViewModel = new EntityViewReportViewModel(clonedEntityViewReport);
-            return clonedResourceViewModel;
+            return new EntityViewReportViewModel(clonedEntityViewReport);
         }
 
         #endregion
