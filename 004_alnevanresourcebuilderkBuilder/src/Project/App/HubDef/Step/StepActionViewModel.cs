@@ -171,7 +171,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
 
         private void AddDirective()
         {
-            PromptSelectionViewModel<IViewModelInfo> input = new PromptSelectionViewModel<IViewModelInfo>((IEnumerable<IViewModelInfo>)ResourceRegistry<IResourceViewModel<DirectiveResource>, DirectiveResource>.GetTypes().OrderBy<IViewModelInfo, string>((Func<IViewModelInfo, string>)(vmi => vmi.DisplayName)))
+            PromptSelectionViewModel<IViewModelInfo> input = new PromptSelectionViewModel<IViewModelInfo>(ResourceRegistry<IResourceViewModel<DirectiveResource>, DirectiveResource>.GetTypes().OrderBy<IViewModelInfo, string>(vmi => vmi.DisplayName))
             {
                 DisplayMemberPath = "DisplayName"
             };
@@ -180,7 +180,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 return;
             // The directive view model is created without a resource or parent and is then added
             // to the Directives children.
-            IViewModel child = ((IViewModelInfo)input.SelectedItem).Create((object)null, (string)null);
+            IViewModel child = input.SelectedItem.Create(null, null);
             this.Directives.Children.Add(child);
         }
 
@@ -192,7 +192,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 return;
             // The new condition takes the same "Visible When" display name used when loading, and
             // assigning it adds it to the tree and the resource.
-            IResourceViewModel<ConditionResource> instance = (IResourceViewModel<ConditionResource>)input.SelectedType.Create((object)null, (string)null);
+            IResourceViewModel<ConditionResource> instance = (IResourceViewModel<ConditionResource>)input.SelectedType.Create(null, null);
             ((IHaveDisplayName)instance).DisplayName = "Visible When";
             this.VisibleWhen = instance;
         }
