@@ -114,10 +114,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 ExecuteAction = () => this.ParentViewModel.Children.Remove(this)
             });
             ResourceCollectionViewModel<IResourceViewModel<DirectiveResource>, DirectiveResource> resourceCollectionViewModel = new ResourceCollectionViewModel<IResourceViewModel<DirectiveResource>, DirectiveResource>("Directive.png", (IList<DirectiveResource>)this.Resource.Directives(), (Func<DirectiveResource, IResourceViewModel<DirectiveResource>>)(d => DirectiveViewModel.OnNewDirective(d)));
-            ((IHaveDisplayName)resourceCollectionViewModel).DisplayName = "Directives";
+            resourceCollectionViewModel.DisplayName = "Directives";
             // Directive order is kept as entered, so the collection is not re-sorted.
             resourceCollectionViewModel.IsSortedCollection = false;
-            this.Directives = (CollectionViewModel<IResourceViewModel<DirectiveResource>>)resourceCollectionViewModel;
+            this.Directives = resourceCollectionViewModel;
             this.Directives.TreeMenuItems.Add(new TreeItemMenuViewModel()
             {
                 Label = "Add Directive...",
