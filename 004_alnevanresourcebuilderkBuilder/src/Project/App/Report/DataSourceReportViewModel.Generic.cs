@@ -223,30 +223,30 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     case DateTimeDataStoreParameter dtdp:
                         dpvVm = new DateTimeDataStoreParameterValueViewModel(papVm) { Value = dtdp.DefaultValue() };
                         break;
-                    case DoubleDataStoreParameter srbp:
-                        dpvVm = new DoubleDataStoreParameterValueViewModel(papVm) { Value = srbp.DefaultValue() };
+                    case DoubleDataStoreParameter dp:
+                        dpvVm = new DoubleDataStoreParameterValueViewModel(papVm) { Value = dp.DefaultValue() };
                         break;
-                    case IntegerDataStoreParameter isbp:
-                        dpvVm = new IntegerDataStoreParameterValueViewModel(papVm) { Value = isbp.DefaultValue() };
+                    case IntegerDataStoreParameter ip:
+                        dpvVm = new IntegerDataStoreParameterValueViewModel(papVm) { Value = ip.DefaultValue() };
                         break;
-                    case TextDataStoreParameter tsbp:
-                        dpvVm = new TextDataStoreParameterValueViewModel(papVm) { Value = tsbp.DefaultValue() };
+                    case TextDataStoreParameter tp:
+                        dpvVm = new TextDataStoreParameterValueViewModel(papVm) { Value = tp.DefaultValue() };
                         break;
-                    case LookupDataStoreParameter stsbp:
+                    case LookupDataStoreParameter lp:
                         var lpv = new LookupDataStoreParameterValue();
-                        lpv.IsMultiValue(stsbp.AllowMultiple());
-                        lpv.LookupList(stsbp.LookupList());
-                        lpv.Value(stsbp.DefaultValue());
-                        dpvVm = new LookupDataStoreParameterValueViewModel(papVm, lpv) { IsOneToOne = !stsbp.AllowMultiple() };
+                        lpv.IsMultiValue(lp.AllowMultiple());
+                        lpv.LookupList(lp.LookupList());
+                        lpv.Value(lp.DefaultValue());
+                        dpvVm = new LookupDataStoreParameterValueViewModel(papVm, lpv) { IsOneToOne = !lp.AllowMultiple() };
 
                         break;
-                    case EntityDataStoreParameter entiBp:
+                    case EntityDataStoreParameter ep:
                         var epv = new EntityDataStoreParameterValue();
-                        epv.IsMultiValue(entiBp.AllowMultiple());
+                        epv.IsMultiValue(ep.AllowMultiple());
                         dpvVm = new EntityDataStoreParameterValueViewModel(papVm, epv)
                                     {
-                                        IsOneToOne = !entiBp.AllowMultiple(),
-                                        EntityDef = entiBp.EntityDef()
+                                        IsOneToOne = !ep.AllowMultiple(),
+                                        EntityDef = ep.EntityDef()
                                     }; break;
                 }
                 dpvVm.Name = parameter.Name();
