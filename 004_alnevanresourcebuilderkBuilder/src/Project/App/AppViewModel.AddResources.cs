@@ -70,8 +70,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App {
                 input => {
                     // Key comparison is exact and case-sensitive; returning false keeps the prompt
                     // open after the message.
-                    foreach (LabelViewModel mn in Labels) {
-                        if (mn.Key == input) {
+                    foreach (LabelViewModel label in Labels) {
+                        if (label.Key == input) {
                             Shell.ShowMessage("Input Invalid", "The entered label key already exists.", PackIconMaterialDesignKind.None);
                             return false;
                         }
