@@ -108,17 +108,17 @@ public sealed class FilterPromptViewModel : PromptViewModel, IFilterValuesProvid
 
         // Lookup values from every lookup list whose composite app-root and resource name matches
         // are merged, de-duplicated and sorted in natural order, so "2" comes before "10".
-        if (filterValueViewModel is LookupFilterValueViewModel grs)
+        if (filterValueViewModel is LookupFilterValueViewModel lookupFilterValueViewModel)
         {
             foreach (var lookupValue in shell.ApplicationService.GetAllResourcesForApp(ParentViewModel!.GetAncestorViewModel<AppViewModel>()!.Resource, app => app.LookupLists)
-                    .Where(ll => grs.LookupList == ObjectNameHelper.CreateCompositeObjectName(shell.ApplicationService.GetAppRootName(ll.App), ll.Resource.Name))
+                    .Where(ll => lookupFilterValueViewModel.LookupList == ObjectNameHelper.CreateCompositeObjectName(shell.ApplicationService.GetAppRootName(ll.App), ll.Resource.Name))
                     .SelectMany(lr => lr.Resource.Values)
                     .Select(lv => lv.Value)
                     .Distinct()
                     .OrderByNatural(s => s))
             {
                 // Values are appended to the existing list and never cleared here.
-                grs.Values.Add(lookupValue);
+                lookupFilterValueViewModel.Values.Add(lookupValue);
             }
         }
         else if (filterValueViewModel is EntityFilterValueViewModel entityFilterValueViewModel)
