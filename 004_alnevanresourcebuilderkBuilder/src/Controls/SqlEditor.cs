@@ -329,13 +329,11 @@ public class SqlEditor : TextEditor
 		byte[] sQL_Dark;
 		if (IoC.Get<IThemeManager>().CurrentTheme.Name == "Dark")
 		{
-			byte[] sQL_2 = Properties.Resources.SQL_Dark; 
-			sQL_Dark = sQL_2;
+			sQL_Dark = Properties.Resources.SQL_Dark;
 		}
 		else
 		{
-			byte[] sQL_2 = Properties.Resources.SQL_Light;
-			sQL_Dark = sQL_2;
+			sQL_Dark = Properties.Resources.SQL_Light;
 		}
 		using (MemoryStream input = new MemoryStream(sQL_Dark))
 		{
