@@ -326,16 +326,16 @@ public class SqlEditor : TextEditor
 	/// </summary>
 	private void UpdateHighlight()
 	{
-		byte[] sQL_Dark;
+		byte[] definitionBytes;
 		if (IoC.Get<IThemeManager>().CurrentTheme.Name == "Dark")
 		{
-			sQL_Dark = Properties.Resources.SQL_Dark;
+			definitionBytes = Properties.Resources.SQL_Dark;
 		}
 		else
 		{
-			sQL_Dark = Properties.Resources.SQL_Light;
+			definitionBytes = Properties.Resources.SQL_Light;
 		}
-		using (MemoryStream input = new MemoryStream(sQL_Dark))
+		using (MemoryStream input = new MemoryStream(definitionBytes))
 		{
 			using XmlReader reader = XmlReader.Create(input);
 			// Passing the shared manager lets the definition resolve references to other
