@@ -200,13 +200,13 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
 			}
 			else 
 			{
-				foreach (XElement element2 in entitiesElement.Elements())
+				foreach (XElement child in entitiesElement.Elements())
 				{
 					// Only AddEntity children are loaded; other element names are skipped.
-					if (element2.Name == "AddEntity")
+					if (child.Name == "AddEntity")
 					{
 						AddEntityViewModel entity = new AddEntityViewModel();
-						entity.Hydrate(element2);
+						entity.Hydrate(child);
 						Children.Add(entity);
                     }
 				}
