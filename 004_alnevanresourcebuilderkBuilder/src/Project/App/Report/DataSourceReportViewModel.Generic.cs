@@ -192,8 +192,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
             if (ProjectPromptViewModel == null)
             {
                 var _ = new alnevan.resourcebuilder.kBuilder.Shell.Environment.Environment();
-                var rp = await ApplicationService.GetUserEnvironments();
-                ProjectPromptViewModel = new ProjectPromptViewModel(App?.RootName, rp.Select(e => e.Name).OrderBy(s => s)) { IncludeProduction = true };
+                var userEnvironments = await ApplicationService.GetUserEnvironments();
+                ProjectPromptViewModel = new ProjectPromptViewModel(App?.RootName, userEnvironments.Select(e => e.Name).OrderBy(s => s)) { IncludeProduction = true };
             }
             Shell.ShowInput("Projects", null, null, null, ProjectPromptViewModel);
             return ProjectPromptViewModel.Accepted;
