@@ -67,7 +67,7 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
             // default status, or has a default but some status with an empty name. A type passes
             // only with at least one status, at least one default, and every name set. With no
             // item types at all, Any is false and moving on is allowed.
-            var cs = CostItemStatusConfigurations.Any(cs =>
+            var anyItemTypeFails = CostItemStatusConfigurations.Any(cs =>
             {
                 if (cs.StatusConfigurations.Any())
                 {
@@ -80,7 +80,7 @@ public class AddCostStatusConfigurationViewModel: ViewModel, ICanNavigationMoveN
 
                 return true;
             });
-            if (cs)
+            if (anyItemTypeFails)
             {
                 return false;
             }
