@@ -285,8 +285,7 @@ namespace alnevan.reporting.devexpress
 		#region IDisposable Support
 
 		/// <summary>
-		/// Disposes the data holders too, so after disposal this instance owns none of them; each
-		/// holder must implement IDisposable or the cast throws.
+		/// Disposes the data holders too, so after disposal this instance owns none of them.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
@@ -301,7 +300,7 @@ namespace alnevan.reporting.devexpress
 					{
 						foreach (var dataHolder in DataHolders)
 						{
-							((IDisposable)dataHolder).Dispose();
+							dataHolder.Dispose();
 						}
 					}
 				}

@@ -554,12 +554,12 @@ namespace alnevan.reporting.devexpress.Generation
                     // 60.
                     if (logo.Height > logo.Width)
                     {
-                        var heightScale = (float)_headerLogoSize / logo.Height;
+                        var heightScale = _headerLogoSize / logo.Height;
                         image.WidthF = heightScale * logo.Width;
                     }
                     else if (logo.Width > logo.Height)
                     {
-                        var widthScale = (float)_headerLogoSize / logo.Width;
+                        var widthScale = _headerLogoSize / logo.Width;
                         image.HeightF = widthScale * logo.Height;
                     }
                 }
