@@ -763,7 +763,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Approval
 			{
 				// The registry item creates the concrete document view model; it is added to the
 				// Documents node rather than to this node's own Children.
-				var o = (documentSelectionViewModel.SelectedItem.Create() as IViewModel);
+				var o = documentSelectionViewModel.SelectedItem.Create();
 				Documents.Children.Add(o);
 			}
 		}

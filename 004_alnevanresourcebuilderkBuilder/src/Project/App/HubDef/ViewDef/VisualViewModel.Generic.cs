@@ -715,7 +715,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
     var clipboardService = IoC.Get<ClipboardService>();
     // Single() throws unless the clipboard holds exactly one item, so this relies on CanPaste
     // having confirmed a single condition view model beforehand.
-    var paste = (ICloneableViewModel)clipboardService.Get<ICloneableViewModel>().Single();
+    var paste = clipboardService.Get<ICloneableViewModel>().Single();
     // The clipboard is emptied after reading, so each copied condition can be pasted only once.
     clipboardService.Clear();
 

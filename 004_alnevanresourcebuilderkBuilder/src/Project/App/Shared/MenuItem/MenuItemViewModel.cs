@@ -506,7 +506,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.MenuItem
 
         private void MoveUp()
         {
-            var viewModel = (CollectionViewModel<MenuItemViewModel>)GetParentViewModel<CollectionViewModel<MenuItemViewModel>>();
+            var viewModel = GetParentViewModel<CollectionViewModel<MenuItemViewModel>>();
             var index = viewModel.Children.IndexOf(this);
             // The bounds are guarded by CanMoveUp and CanMoveDown, which check the resource list,
             // so the view-model order is expected to match the resource order.
@@ -515,7 +515,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.MenuItem
 
         private void MoveDown()
         {
-            var viewModel = (CollectionViewModel<MenuItemViewModel>)GetParentViewModel<CollectionViewModel<MenuItemViewModel>>();
+            var viewModel = GetParentViewModel<CollectionViewModel<MenuItemViewModel>>();
             var index = viewModel.Children.IndexOf(this);
             // The bounds are guarded by CanMoveUp and CanMoveDown, which check the resource list,
             // so the view-model order is expected to match the resource order.
