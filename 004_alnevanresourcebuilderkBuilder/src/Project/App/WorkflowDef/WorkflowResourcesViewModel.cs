@@ -153,7 +153,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 				// read, so it always reflects the collections at the time of enumeration.
 				return 
 					Shell.ApplicationService
-						.GetAllResourcesForApp<DataSourceBase>(App.Resource, a => ((ResourceContainer)a).DataSources())
+						.GetAllResourcesForApp<DataSourceBase>(App.Resource, a => a.DataSources())
 						.Concat(
 							DataSources
 								.Select(d => new AppResource<DataSourceBase> { Resource = d.Resource, App = App.Resource })
@@ -181,7 +181,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 				// this app so their names carry this app's root name.
 				return 
 					Shell.ApplicationService
-						.GetAllResourcesForApp<ReportBase>(App.Resource, a => ((ResourceContainer)a).Reports())
+						.GetAllResourcesForApp<ReportBase>(App.Resource, a => a.Reports())
 						.Concat(
 							Reports
 								.Select(r => new AppResource<ReportBase> { Resource = r.Resource, App = App.Resource })
@@ -210,7 +210,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 				// extension.
 				return 
 					Shell.ApplicationService
-						.GetAllResourcesForApp<galnelio.script.Script>(App.Resource, a => ((ResourceContainer)a).Scripts)
+						.GetAllResourcesForApp<galnelio.script.Script>(App.Resource, a => a.Scripts)
 						.Concat(
 							Scripts
 								.Select(s => new AppResource<galnelio.script.Script> { Resource = s.Resource, App = App.Resource })
@@ -218,7 +218,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 						.Select(
 							s => ObjectNameHelper.CreateCompositeObjectName(
 								Shell.ApplicationService.GetAppRootName(s.App),
-								((AppResourceBase)s.Resource).Name
+								s.Resource.Name
 							)
 						)
 						.Distinct()
@@ -249,8 +249,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 			Children.Add(Actions);
 
 			// Data sources and reports go through ResourceRegistry so that each concrete subtype
-			// gets its matching view model. That is why these two are typed through interfaces and
-			// need casts to reach TreeMenuItems and Children.
+			// gets its matching view model.
 			DataSources = new ResourceCollectionViewModel<IResourceViewModel<DataSourceBase>, DataSourceBase>(
 				"DataSource.png",
 				Resource.DataSources(),
@@ -259,14 +258,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 			{
 				DisplayName = "Data Sources"
 			};
-			((ICollectionViewModel)DataSources).TreeMenuItems.Add(
+			DataSources.TreeMenuItems.Add(
 				new TreeItemMenuViewModel
 				{
 					Label = "Add Data Source...",
 					ExecuteAction = AddDataSource
 				}
 			);
-			Children.Add((IViewModel)DataSources);
+			Children.Add(DataSources);
 
 
 			EntityActionLists = new ResourceCollectionViewModel<EntityActionListViewModel, EntityActionList>(
@@ -386,14 +385,14 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 			{
 				DisplayName = "Reports"
 			};
-			((ICollectionViewModel)Reports).TreeMenuItems.Add(
+			Reports.TreeMenuItems.Add(
 				new TreeItemMenuViewModel
 				{
 					Label = "Add Report...",
 					ExecuteAction = AddReport
 				}
 			);
-			Children.Add((IViewModel)Reports);
+			Children.Add(Reports);
 
 			Scripts = new ResourceCollectionViewModel<ScriptViewModel, galnelio.script.Script>(
 				"Script.png",
@@ -583,7 +582,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 			{
 				var resourceViewModel = prompt.SelectedItem.Create(null, null);
 
-				((IViewModel)DataSources).Children.Add(resourceViewModel);
+				DataSources.Children.Add(resourceViewModel);
 			}
 		}
 
@@ -634,7 +633,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.WorkflowDef
 			{
 				var resourceViewModel = prompt.SelectedItem.Create(null, null);
 
-				((IViewModel)Reports).Children.Add(resourceViewModel);
+				Reports.Children.Add(resourceViewModel);
 			}
 		}
 

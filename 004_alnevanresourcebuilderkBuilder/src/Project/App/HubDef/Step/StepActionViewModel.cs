@@ -113,7 +113,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 CanExecuteAction = () => this.ParentViewModel.CanRemoveChild(this),
                 ExecuteAction = () => this.ParentViewModel.Children.Remove(this)
             });
-            ResourceCollectionViewModel<IResourceViewModel<DirectiveResource>, DirectiveResource> resourceCollectionViewModel = new ResourceCollectionViewModel<IResourceViewModel<DirectiveResource>, DirectiveResource>("Directive.png", (IList<DirectiveResource>)this.Resource.Directives(), (Func<DirectiveResource, IResourceViewModel<DirectiveResource>>)(d => DirectiveViewModel.OnNewDirective(d)));
+            ResourceCollectionViewModel<IResourceViewModel<DirectiveResource>, DirectiveResource> resourceCollectionViewModel = new ResourceCollectionViewModel<IResourceViewModel<DirectiveResource>, DirectiveResource>("Directive.png", this.Resource.Directives(), d => DirectiveViewModel.OnNewDirective(d));
             resourceCollectionViewModel.DisplayName = "Directives";
             // Directive order is kept as entered, so the collection is not re-sorted.
             resourceCollectionViewModel.IsSortedCollection = false;
@@ -123,7 +123,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 Label = "Add Directive...",
                 ExecuteAction = new System.Action(this.AddDirective)
             });
-            this.Children.Add((IViewModel)this.Directives);
+            this.Children.Add(this.Directives);
             // Rebuild the condition node from an existing resource so loaded definitions show it;
             // the setter then adds it to Children and writes the same resource back.
             if (this.Resource.VisibleWhen() != null)
@@ -155,7 +155,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step
                 foreach (object oldItem in e.OldItems)
                 {
                     if (oldItem == this.VisibleWhen)
-                        this.VisibleWhen = (IResourceViewModel<ConditionResource>)null;
+                        this.VisibleWhen = null;
                 }
             }
             base.OnChildrenChanged(e);
