@@ -34,18 +34,18 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Action
 		{
 			get
 			{
-				return ((AppResourceBase)base.Resource).Name;
+				return base.Resource.Name;
 			}
 			set
 			{
-				string text = ((AppResourceBase)base.Resource).Name;
+				string text = base.Resource.Name;
 				if (text != value)
 				{
 					if (!Core.ViewModel.Shell.ApplicationService.IsValidName(value))
 					{
 						throw new Exception("Invalid Name");
 					}
-					((AppResourceBase)base.Resource).Name = value;
+					base.Resource.Name = value;
 					DisplayName = value;
 
 					DirtyNotifyOfPropertyChange("Name");

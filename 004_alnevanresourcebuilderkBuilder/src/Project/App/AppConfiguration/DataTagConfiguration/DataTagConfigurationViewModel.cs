@@ -33,7 +33,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataTagC
 
 		public DataTagConfigurationViewModel(alnevan.galnelio.configuration.DataTagConfiguration dataTagConfiguration) : base(dataTagConfiguration)
 		{
-			DataTags = new ResourceCollectionViewModel<DataTag.DataTagViewModel, alnevan.galnelio.ui.DataTag>("DataTag.png", (IList<alnevan.galnelio.ui.DataTag>)base.Resource.DataTags, (alnevan.galnelio.ui.DataTag d) => new DataTag.DataTagViewModel(d))
+			DataTags = new ResourceCollectionViewModel<DataTag.DataTagViewModel, alnevan.galnelio.ui.DataTag>("DataTag.png", base.Resource.DataTags, (alnevan.galnelio.ui.DataTag d) => new DataTag.DataTagViewModel(d))
 			{
 				DisplayName = "Data Tags"
 			};

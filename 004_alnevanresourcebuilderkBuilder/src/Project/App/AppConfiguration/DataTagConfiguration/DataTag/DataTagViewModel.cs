@@ -24,11 +24,11 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataTagC
 		{
 			get
 			{
-				return ((AppResourceBase)base.Resource).Name;
+				return base.Resource.Name;
 			}
 			set
 			{
-				string text = ((AppResourceBase)base.Resource).Name;
+				string text = base.Resource.Name;
 				if (text != value)
 				{
 					// Throwing rejects the edit, so an invalid name never reaches the resource or
@@ -37,7 +37,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataTagC
 					{
 						throw new Exception("Invalid Name");
 					}
-					((AppResourceBase)base.Resource).Name = value;
+					base.Resource.Name = value;
 					// Keeps the tree caption in step with the resource name.
 					DisplayName = value;
 					DirtyNotifyOfPropertyChange("Name");
@@ -155,7 +155,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.AppConfiguration.DataTagC
 
 		public DataTagViewModel(alnevan.galnelio.ui.DataTag dataTag) : base(dataTag)
 		{
-			AttributeGroups = new ResourceCollectionViewModel<AttributeGroupReferenceViewModel, alnevan.galnelio.attributegroup.AttributeGroup>("AttributeGroup.png", (IList<alnevan.galnelio.attributegroup.AttributeGroup>)base.Resource.AttributeGroups, (alnevan.galnelio.attributegroup.AttributeGroup a) => new AttributeGroupReferenceViewModel(a))
+			AttributeGroups = new ResourceCollectionViewModel<AttributeGroupReferenceViewModel, alnevan.galnelio.attributegroup.AttributeGroup>("AttributeGroup.png", base.Resource.AttributeGroups, (alnevan.galnelio.attributegroup.AttributeGroup a) => new AttributeGroupReferenceViewModel(a))
 			{
 				DisplayName = "Attribute Groups"
 			};
