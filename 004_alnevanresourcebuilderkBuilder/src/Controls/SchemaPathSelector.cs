@@ -183,7 +183,7 @@ public sealed class SchemaPathSelector : Control
 	/// </summary>
 	public void Back()
 	{
-		ItemsSourceParent = ((DataSourceSchemaNodeViewModel)ItemsSourceParent).Parent;
+		ItemsSourceParent = ItemsSourceParent.Parent;
 	}
 
 	/// <summary>

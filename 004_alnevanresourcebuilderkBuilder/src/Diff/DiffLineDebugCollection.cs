@@ -36,7 +36,7 @@ internal class DiffLineDebugCollection<T> : IList<T> where T : DiffLineViewModel
         // Only appends are checked: each line's VirtualLine must be exactly one more than the last
         // line's, so rows stay contiguous. On a gap the attached debugger breaks, but the item is
         // still added. Insert and the indexer setter skip this check.
-        if (_items.Count > 0 && item.VirtualLine != ((DiffLineViewModel)this[_items.Count - 1]).VirtualLine + 1)
+        if (_items.Count > 0 && item.VirtualLine != this[_items.Count - 1].VirtualLine + 1)
         {
             System.Diagnostics.Debugger.Break();
         }

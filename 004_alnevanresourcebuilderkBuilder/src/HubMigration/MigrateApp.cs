@@ -1915,7 +1915,7 @@ namespace HubMigration
                 output = new AnyOfCondition();
                 foreach (var c in (PropertiedCollection<Condition>)input)
                 {
-                    ((PropertiedCollection<Condition>)output).Add(negate(c));
+                    output.Add(negate(c));
                 }
             }
             else if (input is AnyOfCondition)
@@ -1923,7 +1923,7 @@ namespace HubMigration
                 output = new AllOfCondition();
                 foreach (var c in (PropertiedCollection<Condition>)input)
                 {
-                    ((PropertiedCollection<Condition>)output).Add(negate(c));
+                    output.Add(negate(c));
                 }
             }
             else if (input is DataCondition)
@@ -2472,7 +2472,7 @@ namespace HubMigration
             if (!string.IsNullOrEmpty(control.DataSourceField))
                 fieldName = translateDataSourceFieldToPath(control.DataSourceField);
             if (!string.IsNullOrEmpty(control.Id?.Name))
-                ((Visual<TVisualToAdd>)field).Name(control.Id?.Name);
+                field.Name(control.Id?.Name);
             else if (!string.IsNullOrEmpty(fieldName))
                 field.Name(fieldName.Replace(".", ""));
 

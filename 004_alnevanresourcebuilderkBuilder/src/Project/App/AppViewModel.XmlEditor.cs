@@ -437,7 +437,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App
             if (promptView.Accepted)
             {
                 var dataSourceableViewModel = promptView.SelectedItem.Create(null, null);
-                ((IViewModel)DataSources).Children.Add(dataSourceableViewModel);
+                DataSources.Children.Add(dataSourceableViewModel);
             }
         }
 

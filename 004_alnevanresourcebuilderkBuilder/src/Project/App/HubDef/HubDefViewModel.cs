@@ -1775,7 +1775,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 		/// The clone gets a copy of the resource's properties. The parent argument is not used, and
 		/// child view models are not copied.
 		/// </summary>
-		ViewModel ICloneableViewModel.Clone( ViewModel parent ) => new HubDefViewModel( new alnevan.galnelio.hub.definition.HubDef( ( ( alnevan.galnelio.property.Propertied )Resource ).Properties.Clone() ) );
+		ViewModel ICloneableViewModel.Clone( ViewModel parent ) => new HubDefViewModel( new alnevan.galnelio.hub.definition.HubDef( Resource.Properties.Clone() ) );
 
 		#endregion
 

@@ -540,7 +540,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Cost
                 // The markup behaviour paths name the Items, Markups and SummaryGroups attributes
                 // and the CalculationTemplate on the generated entity, so those names must line up
                 // with the cost parent.
-                entityDefViewModel.Behaviors.PersistBehaviors.Add(new MarkupBehaviorViewModel(((PersistBehavior<MarkupBehavior>)new MarkupBehavior()).Name("Cost").Enabled(true).ItemsPath("Items").MarkupsPath("Markups").CalculationTemplate("CalculationTemplate").SummaryPath("SummaryGroups")));
+                entityDefViewModel.Behaviors.PersistBehaviors.Add(new MarkupBehaviorViewModel(new MarkupBehavior().Name("Cost").Enabled(true).ItemsPath("Items").MarkupsPath("Markups").CalculationTemplate("CalculationTemplate").SummaryPath("SummaryGroups")));
             }
 
             var tableViewModel = new TableViewModel(new Table { EntityDefName = ObjectNameHelper.CreateCompositeObjectName(application.App.Name, EntityName) });

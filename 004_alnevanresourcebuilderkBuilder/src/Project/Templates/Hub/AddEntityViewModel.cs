@@ -413,7 +413,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Hub
                     OwnerDeleteDeactivatesOwnerChildren = BooleanType.True,
                     IsSearchable = BooleanType.True
                 });
-            ((IViewModel)applicationInfoModel.App.EntityDefs).Children.Add(entityDef);
+            applicationInfoModel.App.EntityDefs.Children.Add(entityDef);
 
             // The table is tied to the entity definition through the composite name of the app and
             // the entity.

@@ -35,7 +35,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.ViewDef
         /// Explicit implementation so callers through IVisualViewModel get the resource as a plain
         /// Visual.
         /// </summary>
-        Visual IVisualViewModel.Resource => (Visual)base.Resource;
+        Visual IVisualViewModel.Resource => base.Resource;
 
         [Browsable(false)]
         public virtual bool VisualIsSelected

@@ -422,7 +422,7 @@ public abstract class VisualViewModel<TVisual> : VisualViewModel, IResourceViewM
     // operator.
     if (CanAddVisual()) {
       Visuals = new ResourceCollectionViewModel<IResourceViewModel<alnevan.galnelio.hub.definition.visual.Visual>,
-          alnevan.galnelio.hub.definition.visual.Visual>("Visual.png", (TVisual)Resource, OnNewVisual,
+          alnevan.galnelio.hub.definition.visual.Visual>("Visual.png", Resource, OnNewVisual,
           CanPasteVisualType)
         { DisplayName = "Visuals", IsSortedCollection = false };
 

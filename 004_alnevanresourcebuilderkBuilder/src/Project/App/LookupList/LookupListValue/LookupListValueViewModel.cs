@@ -168,7 +168,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.LookupList.LookupListValu
 		{
 			// The clone wraps a new copy of the resource, so edits to the clone leave this value
 			// unchanged.
-			return new LookupListValueViewModel(new alnevan.galnelio.entity.data.lookup.LookupListValue((alnevan.galnelio.entity.data.lookup.LookupListValue)Resource, false));
+			return new LookupListValueViewModel(new alnevan.galnelio.entity.data.lookup.LookupListValue(Resource, false));
 		}
 	}
 }

@@ -132,8 +132,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Log.ItemBehavior
         {
             return base.CreateInspectableObjectBuilder()
                 .WithCollapsibleGroup(GeneralCategory, g =>
-                    g.WithEditor(this, a => a.HubDef, new ComboBoxEditorViewModel<string, IEnumerable<string>>((ViewModel)this, () => HubDefList))
-                        .WithEditor(this, a => a.StartStep, new ComboBoxEditorViewModel<string, IEnumerable<string>>((ViewModel)this, () => StepList).IncludeEmpty())
+                    g.WithEditor(this, a => a.HubDef, new ComboBoxEditorViewModel<string, IEnumerable<string>>(this, () => HubDefList))
+                        .WithEditor(this, a => a.StartStep, new ComboBoxEditorViewModel<string, IEnumerable<string>>(this, () => StepList).IncludeEmpty())
                 );
         }
         private bool CanMoveDown()

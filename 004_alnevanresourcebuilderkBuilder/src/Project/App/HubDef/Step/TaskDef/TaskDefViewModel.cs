@@ -693,7 +693,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef.Step.TaskDef
             // The copy is built from a clone of the resource's properties, so editing it leaves
             // this task definition unchanged. The copy gets its own child view models from those
             // properties.
-            return new TaskDefViewModel(new alnevan.galnelio.hub.definition.TaskDef(((Propertied)Resource).Properties.Clone()));
+            return new TaskDefViewModel(new alnevan.galnelio.hub.definition.TaskDef(Resource.Properties.Clone()));
         }
 
         IEnumerable<TResource> IProvideResourcesViewModel.ProvideResources<TResource>()
