@@ -19,6 +19,7 @@ using alnevan.galnelio.collection;
 using alnevan.galnelio.common;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.culture;
+using alnevan.galnelio.data;
 using alnevan.galnelio.datasource;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
@@ -1052,7 +1053,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 			{
 				// Error code 1100 is reported as the platform being unavailable. Any other failure
 				// returns null.
-				if (result.Errors[0].Code == 1100)
+				if (result.Errors[0].Code == APIErrorCode.APIErrorGeneral)
 				{
 					throw new Error.PlatformNotAvailableException();
 				}
