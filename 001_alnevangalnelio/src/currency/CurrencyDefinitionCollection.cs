@@ -13,21 +13,21 @@ namespace alnevan.galnelio.currency
 		/// The default collection name matches CurrencyInfo's AvailableCurrencies key.
 		/// </summary>
 		public CurrencyDefinitionCollection() 
-			: base("CurrencyDefinitions", createField)
+			: base("CurrencyDefinitions", createCurrencyDefinition)
 		{
 		}
 
 		public CurrencyDefinitionCollection(String collectionName) 
-			: base(collectionName, createField)
+			: base(collectionName, createCurrencyDefinition)
 		{
 		}
 
         public CurrencyDefinitionCollection(PropertyCollection properties)
-            : base(properties, createField)
+            : base(properties, createCurrencyDefinition)
         {
         }
 
-		private static CurrencyDefinition createField(PropertyCollection properties)
+		private static CurrencyDefinition createCurrencyDefinition(PropertyCollection properties)
 		{
 			return new CurrencyDefinition(properties);
 		}

@@ -143,16 +143,16 @@ namespace alnevan.galnelio.currency
     }
 
     /// <summary>
-    /// Each stored entry is wrapped as a CurrencyRate through createField; the collection name is
+    /// Each stored entry is wrapped as a CurrencyRate through createCurrencyRate; the collection name is
     /// the storage key for the list.
     /// </summary>
     public class CurrencyRateCollection : PropertiedCollection<CurrencyRate>
     {
-        public CurrencyRateCollection() : base(Names.CurrencyRates, createField) { }
+        public CurrencyRateCollection() : base(Names.CurrencyRates, createCurrencyRate) { }
 
-        public CurrencyRateCollection(PropertyCollection properties) : base(properties, createField) { }
+        public CurrencyRateCollection(PropertyCollection properties) : base(properties, createCurrencyRate) { }
 
-        private static CurrencyRate createField(PropertyCollection properties)
+        private static CurrencyRate createCurrencyRate(PropertyCollection properties)
         {
             return new CurrencyRate(properties);
         }

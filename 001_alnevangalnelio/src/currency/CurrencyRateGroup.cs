@@ -102,16 +102,16 @@ namespace alnevan.galnelio.currency
     }
 
     /// <summary>
-    /// Entries are materialised as CurrencyRateGroup objects via createField; "CurrencyRateGroups"
+    /// Entries are materialised as CurrencyRateGroup objects via createCurrencyRateGroup; "CurrencyRateGroups"
     /// is the stored list key.
     /// </summary>
     public class CurrencyRateGroupCollection : PropertiedCollection<CurrencyRateGroup>
     {
-        public CurrencyRateGroupCollection() : base(Names.CurrencyRateGroups, createField) { }
+        public CurrencyRateGroupCollection() : base(Names.CurrencyRateGroups, createCurrencyRateGroup) { }
 
-        public CurrencyRateGroupCollection(PropertyCollection properties) : base(properties, createField) { }
+        public CurrencyRateGroupCollection(PropertyCollection properties) : base(properties, createCurrencyRateGroup) { }
 
-        private static CurrencyRateGroup createField(PropertyCollection properties)
+        private static CurrencyRateGroup createCurrencyRateGroup(PropertyCollection properties)
         {
             return new CurrencyRateGroup(properties);
         }

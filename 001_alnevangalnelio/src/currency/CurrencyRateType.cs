@@ -69,16 +69,16 @@ namespace alnevan.galnelio.currency
     }
 
     /// <summary>
-    /// Items are built as CurrencyRateType through createField under the list key
+    /// Items are built as CurrencyRateType through createCurrencyRateType under the list key
     /// "CurrencyRateTypes".
     /// </summary>
     public class CurrencyRateTypeCollection : PropertiedCollection<CurrencyRateType>
     {
-        public CurrencyRateTypeCollection() : base(Names.CurrencyRateTypes, createField) { }
+        public CurrencyRateTypeCollection() : base(Names.CurrencyRateTypes, createCurrencyRateType) { }
 
-        public CurrencyRateTypeCollection(PropertyCollection properties) : base(properties, createField) { }
+        public CurrencyRateTypeCollection(PropertyCollection properties) : base(properties, createCurrencyRateType) { }
 
-        private static CurrencyRateType createField(PropertyCollection properties)
+        private static CurrencyRateType createCurrencyRateType(PropertyCollection properties)
         {
             return new CurrencyRateType(properties);
         }
