@@ -46,17 +46,17 @@ namespace alnevan.galnelio.configuration
     }
 
     /// <summary>
-    /// Collection of credential entries built from property collections through createField.
+    /// Collection of credential entries built from property collections through createCredentialConfiguration.
     /// </summary>
     [Bindable(true)]
     public class CredentialConfigurationCollection : PropertiedCollection<CredentialConfiguration>
     {
         #region " Constructors "
-        public CredentialConfigurationCollection(String name) : base(name, createField) { }
-        public CredentialConfigurationCollection(PropertyCollection properties) : base(properties, createField) { }
+        public CredentialConfigurationCollection(String name) : base(name, createCredentialConfiguration) { }
+        public CredentialConfigurationCollection(PropertyCollection properties) : base(properties, createCredentialConfiguration) { }
         #endregion
 
-        private static CredentialConfiguration createField(PropertyCollection properties)
+        private static CredentialConfiguration createCredentialConfiguration(PropertyCollection properties)
         {
             return new CredentialConfiguration(properties);
         }
