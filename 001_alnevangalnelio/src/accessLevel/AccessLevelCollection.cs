@@ -8,16 +8,16 @@ namespace alnevan.galnelio.accessLevel
     public class AccessLevelCollection : PropertiedCollection<AccessLevelValue>
     {
         public AccessLevelCollection(string name)
-            : base(name, createAnnotation)
+            : base(name, createAccessLevelValue)
         {
         }
 
         public AccessLevelCollection(PropertyCollection properties)
-            : base(properties, createAnnotation)
+            : base(properties, createAccessLevelValue)
         {
         }
 
-        private static AccessLevelValue createAnnotation(PropertyCollection properties)
+        private static AccessLevelValue createAccessLevelValue(PropertyCollection properties)
         {
             return new AccessLevelValue(properties);
         }
