@@ -241,13 +241,13 @@ namespace alnevan.galnelio.annotations {
       Source(FileMarkupSource.PDFTron.ToString());
     }
 
-    protected AlnevanAnnotations(string name) : base(name, createStep) { }
-    public AlnevanAnnotations(PropertyCollection properties) : base(properties, createStep) { }
+    protected AlnevanAnnotations(string name) : base(name, createAlnevanAnnotationSet) { }
+    public AlnevanAnnotations(PropertyCollection properties) : base(properties, createAlnevanAnnotationSet) { }
 
     /// <summary>
     /// Only children named AlnevanAnnotationSet become set items. Every other child yields null.
     /// </summary>
-    private static AlnevanAnnotationSet createStep(PropertyCollection properties) {
+    private static AlnevanAnnotationSet createAlnevanAnnotationSet(PropertyCollection properties) {
       return properties.PropertyName == AlnevanAnnotationSet.Names.AlnevanAnnotationSet ? new AlnevanAnnotationSet(properties) : null;
     }
 
