@@ -10,15 +10,15 @@ namespace alnevan.galnelio.approvals
     /// <summary>
     /// The name argument is ignored and the collection is always named "ApprovalRoles".
     /// </summary>
-    public ApprovalConfigurationRoleCollection( string name ) : base( "ApprovalRoles", createApproval )
+    public ApprovalConfigurationRoleCollection( string name ) : base( "ApprovalRoles", createApprovalConfigurationRole )
     {
     }
 
-    public ApprovalConfigurationRoleCollection( PropertyCollection properties ) : base( properties, createApproval )
+    public ApprovalConfigurationRoleCollection( PropertyCollection properties ) : base( properties, createApprovalConfigurationRole )
     {
     }
 
-    private static ApprovalConfigurationRole createApproval( PropertyCollection properties )
+    private static ApprovalConfigurationRole createApprovalConfigurationRole( PropertyCollection properties )
     {
       return new ApprovalConfigurationRole( properties );
     }

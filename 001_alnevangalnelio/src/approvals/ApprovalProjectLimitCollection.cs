@@ -4,23 +4,23 @@ namespace alnevan.galnelio.approvals
 {
 	/// <summary>
 	/// Holds PartitionApprovalProjectLimit items, not ApprovalProjectLimit, because every stored
-	/// child is wrapped through createApprovalProjectLimit.
+	/// child is wrapped through createPartitionApprovalProjectLimit.
 	/// </summary>
 	public class ApprovalProjectLimitCollection : PropertiedCollection<PartitionApprovalProjectLimit>
 	{
 		/// <summary>
 		/// The name argument is ignored; the collection is always named "ApprovalProjectLimits".
 		/// </summary>
-		public ApprovalProjectLimitCollection(string name) : base("ApprovalProjectLimits", createApprovalProjectLimit)
+		public ApprovalProjectLimitCollection(string name) : base("ApprovalProjectLimits", createPartitionApprovalProjectLimit)
 		{
 		}
 
 		public ApprovalProjectLimitCollection(PropertyCollection properties) : base(properties,
-			createApprovalProjectLimit)
+			createPartitionApprovalProjectLimit)
 		{
 		}
 
-		private static PartitionApprovalProjectLimit createApprovalProjectLimit(PropertyCollection properties)
+		private static PartitionApprovalProjectLimit createPartitionApprovalProjectLimit(PropertyCollection properties)
 		{
 			return new PartitionApprovalProjectLimit(properties);
 		}

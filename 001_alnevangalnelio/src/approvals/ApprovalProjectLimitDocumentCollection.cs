@@ -10,15 +10,15 @@ namespace alnevan.galnelio.approvals
 		/// <summary>
 		/// The name argument is ignored; the collection is always named "Documents".
 		/// </summary>
-		public ApprovalProjectLimitDocumentCollection(string name) : base("Documents", createApproval)
+		public ApprovalProjectLimitDocumentCollection(string name) : base("Documents", createApprovalProjectLimitDocument)
 		{
 		}
 
-		public ApprovalProjectLimitDocumentCollection(PropertyCollection properties) : base(properties, createApproval)
+		public ApprovalProjectLimitDocumentCollection(PropertyCollection properties) : base(properties, createApprovalProjectLimitDocument)
 		{
 		}
 
-		private static ApprovalProjectLimitDocument createApproval(PropertyCollection properties)
+		private static ApprovalProjectLimitDocument createApprovalProjectLimitDocument(PropertyCollection properties)
 		{
 			return new ApprovalProjectLimitDocument(properties);
 		}

@@ -10,15 +10,15 @@ namespace alnevan.galnelio.approvals
 		/// <summary>
 		/// The name argument is ignored; the collection is always named "Approvers".
 		/// </summary>
-		public ApproverCollection(string name) : base("Approvers", createNameRole)
+		public ApproverCollection(string name) : base("Approvers", createApprover)
 		{
 		}
 
-		public ApproverCollection(PropertyCollection properties) : base(properties, createNameRole)
+		public ApproverCollection(PropertyCollection properties) : base(properties, createApprover)
 		{
 		}
 
-		private static Approver createNameRole(PropertyCollection properties)
+		private static Approver createApprover(PropertyCollection properties)
 		{
 			return new Approver(properties);
 		}
