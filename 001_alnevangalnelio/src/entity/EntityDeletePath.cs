@@ -53,10 +53,10 @@ namespace alnevan.galnelio.entity
     /// </summary>
     public class EntityDeletePathCollection : PropertiedCollection<EntityDeletePath>
     {
-        public EntityDeletePathCollection(string name) : base(name, createAttributeDefault) { }
-        public EntityDeletePathCollection(PropertyCollection properties) : base(properties, createAttributeDefault) { }
+        public EntityDeletePathCollection(string name) : base(name, createEntityDeletePath) { }
+        public EntityDeletePathCollection(PropertyCollection properties) : base(properties, createEntityDeletePath) { }
 
-        private static EntityDeletePath createAttributeDefault(PropertyCollection properties)
+        private static EntityDeletePath createEntityDeletePath(PropertyCollection properties)
         {
             return new EntityDeletePath(properties);
         }
