@@ -27,7 +27,7 @@ namespace alnevan.galnelio.import.appImport
         public CsvImport()
             : base("Import")
         {
-            // Marks the new import as CSV, so createFeature turns it back into a CsvImport when it
+            // Marks the new import as CSV, so createImport turns it back into a CsvImport when it
             // is reloaded from properties.
             Type(ImportType.Csv);
         }

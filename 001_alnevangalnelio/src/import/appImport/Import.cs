@@ -15,7 +15,7 @@ namespace alnevan.galnelio.import.appImport
         }
         /// <summary>
         /// Wraps an existing property collection. No type-specific subclass is chosen here. See
-        /// createFeature.
+        /// createImport.
         /// </summary>
         public Import(PropertyCollection properties) : base(properties)
         {
@@ -65,7 +65,7 @@ namespace alnevan.galnelio.import.appImport
         /// Swaps in the concrete subclass for the stored type. A CsvImport shares the same property
         /// collection. Other types are returned unchanged.
         /// </summary>
-        internal static Import createFeature(Import import)
+        internal static Import createImport(Import import)
         {
             if (import.Type() == ImportType.Csv)
             {

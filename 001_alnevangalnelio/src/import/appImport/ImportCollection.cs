@@ -36,8 +36,8 @@ namespace alnevan.galnelio.import.appImport
         private static Import createImport(PropertyCollection properties)
         {
             // Every Import is created here first and then promoted by type. New import types must
-            // be added to createFeature to get their subclass.
-            return Import.createFeature(new Import(properties));
+            // be added to Import.createImport to get their subclass.
+            return Import.createImport(new Import(properties));
         }
 
         #endregion private methods
