@@ -13,15 +13,15 @@ namespace alnevan.galnelio.navigation
             public static string AlnevanLinks = "AlnevanLinks";
         }
 
-        public AlnevanLinkCollection(string name) : base(name, createBehavior) { }
+        public AlnevanLinkCollection(string name) : base(name, createAlnevanLink) { }
 
-        public AlnevanLinkCollection(PropertyCollection properties) : base(properties, createBehavior) { }
+        public AlnevanLinkCollection(PropertyCollection properties) : base(properties, createAlnevanLink) { }
 
         /// <summary>
         /// An unknown property name yields null rather than a plain AlnevanLink, so a new link type
         /// must be added to this switch.
         /// </summary>
-        private static AlnevanLink createBehavior(PropertyCollection properties)
+        private static AlnevanLink createAlnevanLink(PropertyCollection properties)
         {
             switch (properties.PropertyName)
             {
