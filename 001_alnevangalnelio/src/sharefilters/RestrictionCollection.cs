@@ -8,15 +8,15 @@ namespace alnevan.galnelio.sharefilters
     /// </summary>
     public class RestrictionCollection : PropertiedCollection<Restriction>
     {
-        public RestrictionCollection(string name) : base(name, createAssignment) { }
+        public RestrictionCollection(string name) : base(name, createRestriction) { }
 
-        public RestrictionCollection(PropertyCollection properties) : base(properties, createAssignment) { }
+        public RestrictionCollection(PropertyCollection properties) : base(properties, createRestriction) { }
 
         /// <summary>
         /// Only "Company" maps to a type. Any other name yields null, so new restriction kinds must
         /// be added here to be loaded.
         /// </summary>
-        private static Restriction createAssignment(PropertyCollection properties)
+        private static Restriction createRestriction(PropertyCollection properties)
         {
             switch (properties.PropertyName)
             {

@@ -13,12 +13,12 @@ namespace alnevan.galnelio.sharefilters
     {
         #region constructors
 
-        public ShareFilterCollection(string name) : base(name, createField) { }
-        public ShareFilterCollection(PropertyCollection properties) : base(properties, createField) { }
+        public ShareFilterCollection(string name) : base(name, createShareFilter) { }
+        public ShareFilterCollection(PropertyCollection properties) : base(properties, createShareFilter) { }
 
         #endregion
 
-        private static ShareFilter createField(PropertyCollection properties)
+        private static ShareFilter createShareFilter(PropertyCollection properties)
         {
             return new ShareFilter(properties);
         }
