@@ -6,10 +6,10 @@ namespace alnevan.galnelio.sorting {
   /// collection is loaded.
   /// </summary>
   public class DefaultSortAttributeCollection : PropertiedCollection<DefaultSortAttribute> {
-    public DefaultSortAttributeCollection(string name) : base(name, createDefaultSort) { }
-    public DefaultSortAttributeCollection(PropertyCollection properties) : base(properties, createDefaultSort) { }
+    public DefaultSortAttributeCollection(string name) : base(name, createDefaultSortAttribute) { }
+    public DefaultSortAttributeCollection(PropertyCollection properties) : base(properties, createDefaultSortAttribute) { }
 
-    private static DefaultSortAttribute createDefaultSort(PropertyCollection properties) {
+    private static DefaultSortAttribute createDefaultSortAttribute(PropertyCollection properties) {
       return new DefaultSortAttribute(properties);
     }
   }
