@@ -10,10 +10,10 @@ namespace alnevan.galnelio.ui
 		/// <summary>
 		/// The factory rebuilds each stored child collection as a DataGridColumnsSetting.
 		/// </summary>
-		public DataGridColumnsSettings() : base("DataGridsSizes", createColumnSize) { }
-		public DataGridColumnsSettings(PropertyCollection properties) : base(properties, createColumnSize) { }
+		public DataGridColumnsSettings() : base("DataGridsSizes", createDataGridColumnsSetting) { }
+		public DataGridColumnsSettings(PropertyCollection properties) : base(properties, createDataGridColumnsSetting) { }
 
-		private static DataGridColumnsSetting createColumnSize(PropertyCollection properties)
+		private static DataGridColumnsSetting createDataGridColumnsSetting(PropertyCollection properties)
 		{
 			return new DataGridColumnsSetting(properties);
 		}
