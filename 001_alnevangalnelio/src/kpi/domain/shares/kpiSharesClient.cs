@@ -20,8 +20,7 @@ namespace alnevan.galnelio.kpi.domain.shares
             var route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/shares/list/{companyEntityId=companyEntityId}/{domainPartitionId=domainPartitionId}");
             route.AddRouteValue("companyEntityId", companyEntityId);
             route.AddRouteValue("domainPartitionId", domainPartitionId);
-            var result = await CreateServiceCall(route, 5).Get<List>();
-            return result;
+            return await CreateServiceCall(route, 5).Get<List>();
         }
 
         public async Task<bool> End(long shareId)
@@ -29,8 +28,7 @@ namespace alnevan.galnelio.kpi.domain.shares
             var route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/shares/{shareId}/end");
             route.AddRouteValue("shareId", shareId);
             // POST with no body; only the share id in the route selects the share.
-            var result = await CreateServiceCall(route, 5).Post<bool>();
-            return result;
+            return await CreateServiceCall(route, 5).Post<bool>();
         }
 
         public async Task<DataResult<Share>> Start(Share share)
@@ -38,8 +36,7 @@ namespace alnevan.galnelio.kpi.domain.shares
             // This route has no project segment, so the share data must carry what the service
             // needs.
             var route = CreateDefaultRoute("v1/domains/{domainKey}/shares/start");
-            var result = await CreateServiceCall(route, 5).Post<DataResult<Share>, Share>(share);
-            return result;
+            return await CreateServiceCall(route, 5).Post<DataResult<Share>, Share>(share);
         }
     }
 }

@@ -21,9 +21,7 @@ namespace alnevan.galnelio.kpi.domain.signature
             route.AddRouteValue("entityId", entityId.ToString());
             route.AddRouteValue("envelopeId", envelopeId);
 
-            var result = await CreateServiceCall(route, 5).Get<IEnumerable<EnvelopeStatus>>();
-
-            return result;
+            return await CreateServiceCall(route, 5).Get<IEnumerable<EnvelopeStatus>>();
         }
     }
 }

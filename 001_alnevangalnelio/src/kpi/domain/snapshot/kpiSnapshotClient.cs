@@ -21,16 +21,14 @@ namespace alnevan.galnelio.kpi.domain.snapshot
 		{
 			Context.ProjectId = projectId;
 			var route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/snapshot/licensed/get");
-			var result = await CreateServiceCall(route, 5).Get<bool>();
-			return result;
+			return await CreateServiceCall(route, 5).Get<bool>();
 		}
 
 		public async Task<SnapshotAppInfo[]> GetApps(long projectId)
 		{
 			Context.ProjectId = projectId;
 			var route = CreateDefaultRoute("v1/domains/{domainKey}projects/{projectId}/snapshot/apps/get");
-			var result = await CreateServiceCall(route, 5).Get<SnapshotAppInfo[]>();
-			return result;
+			return await CreateServiceCall(route, 5).Get<SnapshotAppInfo[]>();
 		}
 
 		public async Task<long[]> GetEntityIds(long projectId, long partitionId, string entityDef, string domainShareId = null)
@@ -43,8 +41,7 @@ namespace alnevan.galnelio.kpi.domain.snapshot
 			route.AddRouteValue("entityDef", entityDef);
 			route.AddRouteValue("partitionId", partitionId);
 
-			var result = await CreateServiceCall(route, 5).Get<long[]>();
-			return result;
+			return await CreateServiceCall(route, 5).Get<long[]>();
 		}
 
 		public async Task<Document[]> GetManifestDocuments(long projectId, long partitionId, string entityDef, IEnumerable<long> entityIds, string domainShareId = null)
@@ -59,8 +56,7 @@ namespace alnevan.galnelio.kpi.domain.snapshot
 			route.AddRouteValue("ids", string.Join(",", entityIds));
 			route.AddRouteValue("partitionId", partitionId);
 
-			var result = await CreateServiceCall(route, 5).Get<Document[]>();
-			return result;
+			return await CreateServiceCall(route, 5).Get<Document[]>();
 		}
 
 		/// <summary>
@@ -77,8 +73,7 @@ namespace alnevan.galnelio.kpi.domain.snapshot
 			route.AddRouteValue("skipEntities", skipEntities.ToString());
 			route.AddRouteValue("takeEntities", takeEntities.ToString());
 
-			var result = await CreateServiceCall(route, 5).Get<Tuple<int, Document[]>>();
-			return result;
+			return await CreateServiceCall(route, 5).Get<Tuple<int, Document[]>>();
 		}
 
 		/// <summary>

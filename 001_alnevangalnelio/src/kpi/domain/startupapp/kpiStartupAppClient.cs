@@ -19,15 +19,13 @@ namespace alnevan.galnelio.kpi.domain.startupapp
             var route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/startupapps/add");
             // The app is sent as the POST body; the bool is the service's answer, not a local
             // check.
-            var result = await CreateServiceCall(route, 5).Post<bool, StartupApp>(startupApp);
-            return result;
+            return await CreateServiceCall(route, 5).Post<bool, StartupApp>(startupApp);
         }
 
         public async Task<StartupAppCollection> List()
         {
             var route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/startupapps/list");
-            var result = await CreateServiceCall(route, 5).Get<StartupAppCollection>();
-            return result;
+            return await CreateServiceCall(route, 5).Get<StartupAppCollection>();
         }
 
         /// <summary>
@@ -37,8 +35,7 @@ namespace alnevan.galnelio.kpi.domain.startupapp
         public async Task<bool> Remove(StartupApp startupApp)
         {
             var route = CreateDefaultRoute("v1/domains/{domainKey}/projects/{projectId}/startupapps/remove");
-            var result = await CreateServiceCall(route, 5).Post<bool, StartupApp>(startupApp);
-            return result;
+            return await CreateServiceCall(route, 5).Post<bool, StartupApp>(startupApp);
         }
     }
 }
