@@ -61,8 +61,7 @@ namespace alnevan.galnelio.kpi.domain.internals.start
             {
                 return null;
             }
-            var clone = _configurationLoader.CreateFromXml(XElement.Parse(xml));
-            return clone;
+            return _configurationLoader.CreateFromXml(XElement.Parse(xml));
         }
 
         public AppConfigurationContainer AppConfiguration(AppConfiguration appConfiguration)

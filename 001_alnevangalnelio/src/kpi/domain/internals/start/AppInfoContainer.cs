@@ -50,8 +50,7 @@ namespace alnevan.galnelio.kpi.domain.internals.start
             {
                 return null;
             }
-            var clone = _appInfoLoader.CreateFromXml(XElement.Parse(xml));
-            return clone;
+            return _appInfoLoader.CreateFromXml(XElement.Parse(xml));
         }
 
         public AppInfoContainer AppInfo(AppInfo info)

@@ -38,8 +38,7 @@ namespace alnevan.galnelio.kpi.domain.internals.start
                 return null;
             }
             var xElement = XElement.Parse(xml);
-            var clone = _entitySetLoader.CreateFromXml(xElement);
-            return clone;
+            return _entitySetLoader.CreateFromXml(xElement);
         }
 
         public EntitySetContainer EntitySet(EntitySet entitySet)
