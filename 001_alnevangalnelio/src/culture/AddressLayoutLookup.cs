@@ -79,8 +79,7 @@ namespace alnevan.galnelio.culture
                 AddressLayoutField.Country
             };
 
-            var addressLayout = new AddressLayout(layoutOrder, cultureCode);
-            return addressLayout;
+            return new AddressLayout(layoutOrder, cultureCode);
         }
 
         private static AddressLayout createJapaneseAddressLayout(string cultureCode)
@@ -97,8 +96,7 @@ namespace alnevan.galnelio.culture
                 AddressLayoutField.Address2
             };
 
-            var addressLayout = new AddressLayout(layoutOrder, cultureCode);
-            return addressLayout;
+            return new AddressLayout(layoutOrder, cultureCode);
         }
     }
 }
