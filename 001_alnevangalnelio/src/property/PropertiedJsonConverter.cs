@@ -108,8 +108,7 @@ namespace alnevan.galnelio.property
             }
 
             // objectType must have a constructor taking a PropertyCollection.
-            var instance = InstanceFactory.CreateInstance<PropertyCollection>(objectType, result);
-            return instance;
+            return InstanceFactory.CreateInstance<PropertyCollection>(objectType, result);
         }
 
         readonly ConcurrentDictionary<Type, IPropertiedFactory> _factoryCache = new ConcurrentDictionary<Type, IPropertiedFactory>();

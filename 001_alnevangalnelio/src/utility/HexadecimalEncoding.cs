@@ -21,8 +21,7 @@ namespace alnevan.galnelio.utility
         public static string DecodeString(string hexString)
         {
             var inputBytes = Decode(hexString);
-            var outputString = Encoding.UTF8.GetString(inputBytes, 0, inputBytes.Length);
-            return outputString;
+            return Encoding.UTF8.GetString(inputBytes, 0, inputBytes.Length);
         }
 
         /// <summary>
