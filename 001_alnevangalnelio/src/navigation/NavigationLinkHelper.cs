@@ -58,8 +58,7 @@ namespace alnevan.galnelio.navigation
         public static string GenerateUrlLink(Int64 entityId, string domainCode, string environment, LinkType linkType = LinkType.Document)
         {
             string alnevanLink = GenerateLink(entityId, domainCode);
-            string url = EnvironmentEndPoints.LinkURL(environment, alnevanLink, linkType);
-            return url;
+            return EnvironmentEndPoints.LinkURL(environment, alnevanLink, linkType);
         }
 
         /// <summary>
@@ -94,16 +93,13 @@ namespace alnevan.galnelio.navigation
         public static string GenerateFileLink(Int64 entityId, string domainCode, string environment)
         {
             string alnevanLink = GenerateLink(entityId, domainCode);
-            string url = EnvironmentEndPoints.FileURL(environment, alnevanLink);
-
-            return url;
+            return EnvironmentEndPoints.FileURL(environment, alnevanLink);
         }
 
         public static string GenerateFolderLink(Int64 entityId, string domainCode, string environment)
         {
             string alnevanLink = GenerateLink(entityId, domainCode);
-            string url = EnvironmentEndPoints.FolderURL(environment, alnevanLink);
-            return url;
+            return EnvironmentEndPoints.FolderURL(environment, alnevanLink);
         }
 
         /// <summary>
@@ -176,9 +172,7 @@ namespace alnevan.galnelio.navigation
         public static string GenerateUrlPageLink(string pageName, string environment, params KeyValuePair<string, string>[] parameters)
         {
             string pageLink = GeneratePageLink(pageName, parameters);
-            string url = EnvironmentEndPoints.PageLinkURL(environment, pageLink);
-
-            return url;
+            return EnvironmentEndPoints.PageLinkURL(environment, pageLink);
         }
 
         /// <summary>
