@@ -116,8 +116,7 @@ namespace alnevan.galnelio.pdf.xelement
             double bay = a.Y - b.Y;
             double bcx = c.X - b.X;
             double bcy = c.Y - b.Y;
-            double crossProduct = (bax * bcy) - (bay * bcx);
-            return crossProduct;
+            return (bax * bcy) - (bay * bcx);
         }
 
         public static bool IsPointInPolygon(this IList<AlnevanPoint> points, AlnevanPoint testPoint)
@@ -353,9 +352,8 @@ namespace alnevan.galnelio.pdf.xelement
 
         public static List<AlnevanPoint> FromSemiColonSeparatedVerticesToPoints(this string vertices)
         {
-            var face = vertices.Split(';').Select(p =>
+            return vertices.Split(';').Select(p =>
                             p.ToDoubleArray()).Select(c => new AlnevanPoint(c[0], c[1])).ToList();
-            return face;
         }
 
         public static string ToCommaSeparatedString(this List<AnnotationQuad> quads)
