@@ -21,11 +21,9 @@ namespace alnevan.galnelio.service
 
         private string createServiceUri()
         {
-            string serviceUri = DomainResourceServiceFactory.ResolveDomainResourceUrl(this.ServiceSettings.Session.Session.ServiceVersion <= 1 ?
+            return DomainResourceServiceFactory.ResolveDomainResourceUrl(this.ServiceSettings.Session.Session.ServiceVersion <= 1 ?
                 string.Format("{0}/DomainResourceService.svc/", this.ServiceSettings.Session.CurrentDomainResourceUri) :
                 string.Format("{0}/domainresource/", this.ServiceSettings.Session.CurrentServiceUri));
-
-            return serviceUri;
         }
 
         private string createSessionStartUri(int fileCount)
