@@ -194,9 +194,7 @@ namespace alnevan.galnelio.crypto
 				RSACryptoServiceProvider csp = (RSACryptoServiceProvider)x509Certificate.PrivateKey;
 
 				// false selects PKCS#1 v1.5 padding, matching Pkcs1Encoding on the encrypt side.
-				var plaintext = csp.Decrypt(ciphertextData, false);
-
-				return plaintext;
+				return csp.Decrypt(ciphertextData, false);
 			}
             catch (Exception)
             {
