@@ -87,10 +87,10 @@ namespace alnevan.galnelio.app.loader
             XElement appFlowsXml = resourcesXML.Element("AppFlows");
             if (appFlowsXml != null)
             {
-                AppFlowLoader loader2 = new AppFlowLoader();
+                AppFlowLoader appFlowLoader = new AppFlowLoader();
                 // ToList materializes the loader's sequence so the container holds a concrete
                 // list, not a deferred query over the XML.
-                resourceContainer.AppFlows = loader2.CreateListFromXml(appFlowsXml).ToList();
+                resourceContainer.AppFlows = appFlowLoader.CreateListFromXml(appFlowsXml).ToList();
             }
 
             //
