@@ -140,11 +140,11 @@ namespace alnevan.galnelio.applist
           var dataResult = new DataResult<IEnumerable<AppList>>(commandResult);
           if (commandResult.CompletedWithoutErrors && commandResult.ResultXml != null)
           {
-            XElement appListsXml2 = commandResult.ResultXml.Element("AppLists");
-            if (appListsXml2 != null)
+            XElement returnedAppListsXml = commandResult.ResultXml.Element("AppLists");
+            if (returnedAppListsXml != null)
             {
               var appListLoader2 = new AppListLoader();
-              dataResult.Result = appListLoader2.CreateListFromXml(appListsXml2);
+              dataResult.Result = appListLoader2.CreateListFromXml(returnedAppListsXml);
             }
           }
           processDataResult(dataResult, dataResultHandler);
