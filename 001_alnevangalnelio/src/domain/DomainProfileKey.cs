@@ -67,15 +67,15 @@ namespace alnevan.galnelio.domain
                 return false;
             }
 
-            var key2 = obj as DomainProfileKey;
-            if (null == key2)
+            var other = obj as DomainProfileKey;
+            if (null == other)
             {
                 return false;
             }
 
-            return DomainKey == key2.DomainKey
-                   && DomainContactEntityId == key2.DomainContactEntityId
-                   && CommunityContactEntityId == key2.CommunityContactEntityId;
+            return DomainKey == other.DomainKey
+                   && DomainContactEntityId == other.DomainContactEntityId
+                   && CommunityContactEntityId == other.CommunityContactEntityId;
         }
 
         public override int GetHashCode()
