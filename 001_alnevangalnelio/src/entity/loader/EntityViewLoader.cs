@@ -58,19 +58,19 @@ namespace alnevan.galnelio.entity.loader
             {
                 foreach (var xml in reportsXml.Elements("Report"))
                 {
-                    var report2 = new EntityViewReport{Report = xml.GetString("Report")};
+                    var entityViewReport = new EntityViewReport{Report = xml.GetString("Report")};
                     var reportWhereXml = xml.Element("Where");
                     if (reportWhereXml != null)
                     {
-                        report2.Where = new ConditionalLoader().CreateListFromXml(reportWhereXml, true);
+                        entityViewReport.Where = new ConditionalLoader().CreateListFromXml(reportWhereXml, true);
                     }
-                    entityView.Reports.Add(report2);
+                    entityView.Reports.Add(entityViewReport);
                 }
             }
             else if (!string.IsNullOrEmpty(report))
             {
-                var report2 = new EntityViewReport { Report = report };
-                entityView.Reports.Add(report2);
+                var entityViewReport = new EntityViewReport { Report = report };
+                entityView.Reports.Add(entityViewReport);
             }
         }
 
