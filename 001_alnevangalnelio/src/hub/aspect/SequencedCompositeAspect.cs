@@ -203,12 +203,12 @@ namespace alnevan.galnelio.hub.aspect
             // component has a value.
             if (!setOnlyIfNotNull || resultingValue.HasValue)
             {
-                var attr1 = costUnitName + "TotalValue";
-                entityData.Currency(attr1, resultingValue);
-                var attr2 = costUnitName + "UnitValue";
-                entityData.Currency(attr2, resultingValue);
-                var attr3 = costUnitName + "Quantity";
-                entityData.Decimal(attr3, SELECTEDQUANTITY);
+                var totalValueAttribute = costUnitName + "TotalValue";
+                entityData.Currency(totalValueAttribute, resultingValue);
+                var unitValueAttribute = costUnitName + "UnitValue";
+                entityData.Currency(unitValueAttribute, resultingValue);
+                var quantityAttribute = costUnitName + "Quantity";
+                entityData.Decimal(quantityAttribute, SELECTEDQUANTITY);
             }
         }
 
