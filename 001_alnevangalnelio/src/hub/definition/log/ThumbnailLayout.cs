@@ -71,13 +71,13 @@ namespace alnevan.galnelio.hub.definition.log
         {
             base.onPropertiesSet();
 
-            var p = Properties.Properties("FileField");
-            if (p != null)
-                _fileField = new Field(p);
+            var fileFieldProperties = Properties.Properties("FileField");
+            if (fileFieldProperties != null)
+                _fileField = new Field(fileFieldProperties);
 
-            var p2 = Properties.Properties("ToolTipField");
-            if (p2 != null)
-                _toolTipField = new Field(p2);
+            var toolTipFieldProperties = Properties.Properties("ToolTipField");
+            if (toolTipFieldProperties != null)
+                _toolTipField = new Field(toolTipFieldProperties);
         }
     }
 }
