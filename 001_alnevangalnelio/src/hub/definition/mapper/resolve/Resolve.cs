@@ -73,9 +73,9 @@ namespace alnevan.galnelio.hub.definition.mapper.resolve
         protected override void onPropertiesSet()
         {
             base.onPropertiesSet();
-            var p = Properties.Properties(Names.From); if (p != null) _from = new ResolveFrom(p);
-            var p1 = Properties.Properties(Names.On); if (p1 != null) _on = new EntityOn(p1);
-            var p2 = Properties.Properties(Names.To); if (p2 != null) _to = new ResolveTo(p2);
+            var fromProperties = Properties.Properties(Names.From); if (fromProperties != null) _from = new ResolveFrom(fromProperties);
+            var onProperties = Properties.Properties(Names.On); if (onProperties != null) _on = new EntityOn(onProperties);
+            var toProperties = Properties.Properties(Names.To); if (toProperties != null) _to = new ResolveTo(toProperties);
         }
 
         /// <summary>
