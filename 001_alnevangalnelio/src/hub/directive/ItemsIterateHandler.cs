@@ -336,8 +336,8 @@ namespace alnevan.galnelio.hub.directive
             }
             else
             {
-                var e2 = ExpressionParser.Parse(entities).EvaluateToEntity(context, context.EntityDatas.FirstOrDefault());
-                foreach (EntityData entityData in e2)
+                var evaluatedEntities = ExpressionParser.Parse(entities).EvaluateToEntity(context, context.EntityDatas.FirstOrDefault());
+                foreach (EntityData entityData in evaluatedEntities)
                 {
                     userEntities.Add(entityData);
                 }
@@ -360,9 +360,9 @@ namespace alnevan.galnelio.hub.directive
                 }
                 else
                 {
-                    var e1 = entityData.ResolveEntities(path);
+                    var foundEntities = entityData.ResolveEntities(path);
 
-                    foreach (EntityData foundEntityData in e1)
+                    foreach (EntityData foundEntityData in foundEntities)
                     {
                         if (condition != null)
                         {
@@ -702,8 +702,8 @@ namespace alnevan.galnelio.hub.directive
             }
             else
             {
-                var e2 = ExpressionParser.Parse(entities).EvaluateToEntityDataModificationMetadata(context, context.EntityDataMetadatas.FirstOrDefault());
-                foreach (EntityDataMetadata entityData in e2)
+                var evaluatedEntities = ExpressionParser.Parse(entities).EvaluateToEntityDataModificationMetadata(context, context.EntityDataMetadatas.FirstOrDefault());
+                foreach (EntityDataMetadata entityData in evaluatedEntities)
                 {
                     userEntities.Add(entityData);
                 }
@@ -722,9 +722,9 @@ namespace alnevan.galnelio.hub.directive
                 }
                 else
                 {
-                    var e1 = entityDataMetadata.ResolveEntities(path);
+                    var foundEntities = entityDataMetadata.ResolveEntities(path);
 
-                    foreach (EntityDataMetadata foundEntityData in e1)
+                    foreach (EntityDataMetadata foundEntityData in foundEntities)
                     {
                         if (condition != null)
                         {
