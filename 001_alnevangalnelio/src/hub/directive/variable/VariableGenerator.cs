@@ -355,7 +355,7 @@ namespace alnevan.galnelio.hub.directive.variable
                         }
                     }
                     // A null delimiter (no record) makes String.Split split on whitespace.
-                    var split1 = value.Split(new[] { delimiter }, stringSplitOptions);
+                    var splitParts = value.Split(new[] { delimiter }, stringSplitOptions);
                     
                     var splitValue = string.Empty;
                     var splitIndex = split.Index();
@@ -380,13 +380,13 @@ namespace alnevan.galnelio.hub.directive.variable
                         } 
                         else if (splitIndexInt.Equals("Last")) 
                         {
-                            index = split1.Count() - 1;
+                            index = splitParts.Count() - 1;
                             found = true;
                         } 
                         else if (splitIndexInt.Equals("Count")) 
                         {
                             found = false;
-                            splitValue = split1.Count().ToString();
+                            splitValue = splitParts.Count().ToString();
                         } 
                         else if (int.TryParse(splitIndexInt, out index)) 
                         {
@@ -402,9 +402,9 @@ namespace alnevan.galnelio.hub.directive.variable
                     // A negative or too-large index yields "" rather than throwing. With "Last" on
                     // an empty result, index is -1, and that is caught by the lower bound
                     // check.
-                    if (found && index >= 0 && index < split1.Count()) 
+                    if (found && index >= 0 && index < splitParts.Count()) 
                     {
-                        splitValue = split1[index];
+                        splitValue = splitParts[index];
                     }
                     
                     stringVariableValue.String(splitValue);
