@@ -194,8 +194,8 @@ namespace alnevan.galnelio.hub.entity
                     // become refId stubs when seen before.
                     foreach (var entity in entities)
                     {
-                        var document2 = EntityDataJsonConverter.Convert(entity, context.EntityCache, context.SortAttributes, context.IgnoreAttributes);
-                        array.Add(document2);
+                        var entityDocument = EntityDataJsonConverter.Convert(entity, context.EntityCache, context.SortAttributes, context.IgnoreAttributes);
+                        array.Add(entityDocument);
                     }
                     document[attributeName] = array;
                     break;
@@ -301,14 +301,14 @@ namespace alnevan.galnelio.hub.entity
                 ElementNames.SqlId,
             };
 
-            foreach (var document2 in document)
+            foreach (var property in document)
             {
-                if (ignoreElements.Contains(document2.Key))
+                if (ignoreElements.Contains(property.Key))
                 {
                     continue;
                 }
 
-                switch (document2.Value.Type)
+                switch (property.Value.Type)
                 {
                     case JTokenType.Array:
 
@@ -316,51 +316,51 @@ namespace alnevan.galnelio.hub.entity
 
                         // Each array item must be an object. Every array, even an empty one,
                         // becomes an Entity attribute.
-                        foreach (var item in document2.Value.ToObject<JArray>())
+                        foreach (var item in property.Value.ToObject<JArray>())
                         {
-                            var entity2 = ConvertBack(item.ToObject<JObject>(), entityCache);
-                            entities.Add(entity2);
+                            var childEntity = ConvertBack(item.ToObject<JObject>(), entityCache);
+                            entities.Add(childEntity);
                         }
-                        entity.Add(document2.Key, entities.ToArray(), EntityAttributeDataItemState.CLEAR);
+                        entity.Add(property.Key, entities.ToArray(), EntityAttributeDataItemState.CLEAR);
                         break;
 
                     case JTokenType.Boolean:
-                        entity.Boolean(document2.Key, document2.Value.ToObject<bool?>());
+                        entity.Boolean(property.Key, property.Value.ToObject<bool?>());
                         break;
 
                     case JTokenType.Date:
                         // Json.NET may parse date strings as Date tokens. They are normalised to
                         // UTC here, so Date and Time values come back as DateTime in UTC.
-                        entity.DateTime(document2.Key, document2.Value.ToObject<DateTime?>() is DateTime dt ? (dt.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(dt, DateTimeKind.Utc) : dt.ToUniversalTime()) : (DateTime?)null);
+                        entity.DateTime(property.Key, property.Value.ToObject<DateTime?>() is DateTime dt ? (dt.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(dt, DateTimeKind.Utc) : dt.ToUniversalTime()) : (DateTime?)null);
                         break;
 
                     case JTokenType.Float:
                         // Every Float token becomes a Decimal, and JSON null values match no case
                         // and are skipped.
-                        entity.Decimal(document2.Key, document2.Value.ToObject<decimal?>());
+                        entity.Decimal(property.Key, property.Value.ToObject<decimal?>());
                         break;
 
                     case JTokenType.Guid:
-                        entity.Guid(document2.Key, document2.Value.ToObject<Guid?>());
+                        entity.Guid(property.Key, property.Value.ToObject<Guid?>());
                         break;
 
                     case JTokenType.Integer:
-                        entity.Integer(document2.Key, document2.Value.ToObject<long?>());
+                        entity.Integer(property.Key, property.Value.ToObject<long?>());
                         break;
 
                     case JTokenType.String:
-                        var value = document2.Value.ToObject<string>();
+                        var value = property.Value.ToObject<string>();
 
                         // "GUID(" has 5 characters and ")" has 1, so the inner text starts at
                         // index 5 and is Length - 6 long. A string that looks like the wrapper but
                         // does not parse stays a String.
                         if (value.StartsWith("GUID(") && value.EndsWith(")") && Guid.TryParse(value.Substring(5, value.Length - 6), out var guid))
                         {
-                            entity.Guid(document2.Key, guid);
+                            entity.Guid(property.Key, guid);
                         }
                         else
                         {
-                            entity.String(document2.Key, value);
+                            entity.String(property.Key, value);
                         }
                         break;
                 }
