@@ -128,24 +128,24 @@ namespace alnevan.galnelio.hub.entity
                 return 0;
             }
 
-            var other0 = other as GuidAttributeData;
+            var otherGuidData = other as GuidAttributeData;
 
-            if (Value == other0.Value)
+            if (Value == otherGuidData.Value)
             {
                 return 0;
             }
 
-            if (Value == null && other0.Value != null)
+            if (Value == null && otherGuidData.Value != null)
             {
                 return -1;
             }
 
-            if (Value != null && other0.Value == null)
+            if (Value != null && otherGuidData.Value == null)
             {
                 return 1;
             }
 
-            return Value.Value.CompareTo(other0.Value.Value);
+            return Value.Value.CompareTo(otherGuidData.Value.Value);
         }
 
         #endregion
