@@ -52,8 +52,8 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
             var raw = this.BaxXML.Element(BaseNames.Raw)?.Value;
             if (!string.IsNullOrEmpty(raw))
             {
-                var value2 = RawEncoding.FromHex(raw);
-                var flateDecode = PdfIndirectObject.FlateDecode(value2);
+                var rawBytes = RawEncoding.FromHex(raw);
+                var flateDecode = PdfIndirectObject.FlateDecode(rawBytes);
 
                 PdfByteArrayParser pdfParser = new PdfByteArrayParser(null, flateDecode, false);
                 PdfBase parseCosObjectFromPool = pdfParser.ParseNextItem();
