@@ -244,10 +244,10 @@ namespace alnevan.galnelio.hub.query
         {
             // Label is "HubDef-Name", falling back to the EntityDef when the query has no name; a
             // missing part leaves its side empty, e.g. "-Orders".
-            var s1 = this.HubDef()?.ToString();
-            var s2 = "-";
-            var s3 = this.Query()?.Name() ?? this.Query()?.EntityDef();
-            return s1 + s2 + s3;
+            var hubDefLabel = this.HubDef()?.ToString();
+            var separator = "-";
+            var queryLabel = this.Query()?.Name() ?? this.Query()?.EntityDef();
+            return hubDefLabel + separator + queryLabel;
         }
 
         public IOrdered<GroupingResult> GroupingResults()
