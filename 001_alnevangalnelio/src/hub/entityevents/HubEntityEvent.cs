@@ -80,9 +80,9 @@ namespace alnevan.galnelio.hub.entityevents {
     /// Uses the same two fields as Equals, so equal targets hash alike; throws if either is unset.
     /// </summary>
     public override int GetHashCode() {
-      var hashCode = AppName().GetHashCode();
-      var hashCode2 = Event().GetHashCode();
-      return hashCode + hashCode2;
+      var appNameHashCode = AppName().GetHashCode();
+      var eventHashCode = Event().GetHashCode();
+      return appNameHashCode + eventHashCode;
     }
   }
 }
