@@ -518,8 +518,8 @@ namespace alnevan.galnelio.pdf.xelement
             var vec = new AlnevanVector(size.Width, size.Height);
             var matrix = AlnevanMatrix.Identity;
             matrix.Scale(1.0 / scale, 1.0 / scale);
-            var vec2 = matrix.Transform(vec);
-            return new AlnevanSize(vec2.X, vec2.Y);
+            var unscaledVec = matrix.Transform(vec);
+            return new AlnevanSize(unscaledVec.X, unscaledVec.Y);
         }
 
         public static AlnevanSize Scale(this AlnevanSize size, double scale)
@@ -527,8 +527,8 @@ namespace alnevan.galnelio.pdf.xelement
             var vec = new AlnevanVector(size.Width, size.Height);
             var matrix = AlnevanMatrix.Identity;
             matrix.Scale(scale, scale);
-            var vec2 = matrix.Transform(vec);
-            return new AlnevanSize(vec2.X, vec2.Y);
+            var scaledVec = matrix.Transform(vec);
+            return new AlnevanSize(scaledVec.X, scaledVec.Y);
         }
 
         public static double Scale(this double input, double scale)
