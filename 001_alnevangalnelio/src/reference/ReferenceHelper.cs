@@ -147,8 +147,8 @@ namespace alnevan.galnelio.reference
 										referenceItem.PageCount = pageCount;
 										break;
 									case ReferencesColumnName.SizeInBytes:
-										var size2 = sourceEntityData.ResolveInteger(pathValue);
-										referenceItem.SizeInBytes = size2;
+										var sizeInBytes = sourceEntityData.ResolveInteger(pathValue);
+										referenceItem.SizeInBytes = sizeInBytes;
 										break;
 								}
 							}
