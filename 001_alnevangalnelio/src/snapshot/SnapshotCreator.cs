@@ -248,13 +248,13 @@ namespace alnevan.galnelio.snapshot
             // The manifest is written only after all downloads finish, so it reflects any renamed
             // file names.
             _onSnapshotItemCreated?.Invoke(manifestItem);
-            var path1 = pathShortener.ResolvePath(manifestPathKey, pathBase).FullPath;
-            await writeManifestAsync(snapshotManifest, path1, outputWriter);
+            var manifestPath = pathShortener.ResolvePath(manifestPathKey, pathBase).FullPath;
+            await writeManifestAsync(snapshotManifest, manifestPath, outputWriter);
             _onSnapshotItemCompleted?.Invoke(manifestItem);
-            var path2 = pathShortener.ResolvePath(projectPathKey, null);
+            var projectPath = pathShortener.ResolvePath(projectPathKey, null);
             // Skip(1) drops the leading timestamp segment added when the key was registered,
             // leaving only the shortened project parts.
-            itemFactory.ProjectPathParts = path2.FullPath.Split(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Skip(1).ToArray();
+            itemFactory.ProjectPathParts = projectPath.FullPath.Split(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Skip(1).ToArray();
         }
 
 
