@@ -24,16 +24,16 @@ namespace alnevan.galnelio.timezone.loader
             adjustment.DaylightDelta = adjustmentXml.GetTimeSpan("DaylightDelta");
 
             // Transitions are optional on read. A missing element leaves that property null.
-            var transitionXml1 = adjustmentXml.Element("DaylightTransitionStart");
-            if(transitionXml1 != null)
+            var transitionStartXml = adjustmentXml.Element("DaylightTransitionStart");
+            if(transitionStartXml != null)
             {
-                adjustment.DaylightTransitionStart = new AdjustmentTransitionLoader().CreateFromXml(transitionXml1);
+                adjustment.DaylightTransitionStart = new AdjustmentTransitionLoader().CreateFromXml(transitionStartXml);
             }
 
-            var transitionXml2 = adjustmentXml.Element("DaylightTransitionEnd");
-            if(transitionXml2 != null)
+            var transitionEndXml = adjustmentXml.Element("DaylightTransitionEnd");
+            if(transitionEndXml != null)
             {
-                adjustment.DaylightTransitionEnd = new AdjustmentTransitionLoader().CreateFromXml(transitionXml2);
+                adjustment.DaylightTransitionEnd = new AdjustmentTransitionLoader().CreateFromXml(transitionEndXml);
             }
             
         }
