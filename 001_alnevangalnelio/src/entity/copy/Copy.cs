@@ -125,30 +125,30 @@ namespace alnevan.galnelio.entity.copy
         protected override void onPropertiesSet()
         {
             base.onPropertiesSet();
-            PropertyCollection properties = Properties.Properties(Names.SetValues);
-            if (properties != null)
+            PropertyCollection setValuesProperties = Properties.Properties(Names.SetValues);
+            if (setValuesProperties != null)
             {
-                _setValues = new SetValues(properties);
+                _setValues = new SetValues(setValuesProperties);
             }
-            PropertyCollection properties2 = Properties.Properties(Names.Excludes);
-            if (properties2 != null)
+            PropertyCollection excludesProperties = Properties.Properties(Names.Excludes);
+            if (excludesProperties != null)
             {
-                _excludes = new Excludes(properties2);
+                _excludes = new Excludes(excludesProperties);
             }
-            PropertyCollection properties3 = Properties.Properties(Names.Includes);
-            if (properties3 != null)
+            PropertyCollection includesProperties = Properties.Properties(Names.Includes);
+            if (includesProperties != null)
             {
-                _includes = new Includes(properties3);
+                _includes = new Includes(includesProperties);
             }
-            PropertyCollection properties4 = Properties.Properties(Names.Sources);
-            if (properties4 != null)
+            PropertyCollection sourcesProperties = Properties.Properties(Names.Sources);
+            if (sourcesProperties != null)
             {
-                _sources = new Sources(properties4);
+                _sources = new Sources(sourcesProperties);
             }
-            PropertyCollection properties5 = Properties.Properties(Names.To);
-            if (properties5 != null)
+            PropertyCollection toProperties = Properties.Properties(Names.To);
+            if (toProperties != null)
             {
-                _to = new CopyTo(properties5);
+                _to = new CopyTo(toProperties);
             }
         }
 
