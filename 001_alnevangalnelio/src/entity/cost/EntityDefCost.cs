@@ -178,30 +178,30 @@ namespace alnevan.galnelio.entity.cost
         protected override void onPropertiesSet()
         {
             base.onPropertiesSet();
-            PropertyCollection properties = Properties.Properties(Names.Aspects);
-            if (properties != null)
+            PropertyCollection aspectsProperties = Properties.Properties(Names.Aspects);
+            if (aspectsProperties != null)
             {
-                _costAspects = new CostAspectCollection(properties);
+                _costAspects = new CostAspectCollection(aspectsProperties);
             }
-            PropertyCollection properties2 = Properties.Properties(Names.StatusSets);
-            if (properties2 != null)
+            PropertyCollection statusSetsProperties = Properties.Properties(Names.StatusSets);
+            if (statusSetsProperties != null)
             {
-                _statusSets = new EntityDefCostStatusSetCollection(properties2);
+                _statusSets = new EntityDefCostStatusSetCollection(statusSetsProperties);
             }
-            PropertyCollection properties3 = Properties.Properties(Names.Edit);
-            if (properties3 != null)
+            PropertyCollection editProperties = Properties.Properties(Names.Edit);
+            if (editProperties != null)
             {
-                _edit = new CostEdit(properties3);
+                _edit = new CostEdit(editProperties);
             }
-            PropertyCollection properties4 = Properties.Properties(Names.Tax);
-            if (properties4 != null)
+            PropertyCollection taxProperties = Properties.Properties(Names.Tax);
+            if (taxProperties != null)
             {
-                _tax = new EntityDefCostTax(properties4);
+                _tax = new EntityDefCostTax(taxProperties);
             }
-            PropertyCollection properties5 = Properties.Properties(Names.Behavior);
-            if (properties5 != null)
+            PropertyCollection behaviorProperties = Properties.Properties(Names.Behavior);
+            if (behaviorProperties != null)
             {
-                _costBehavior = new CostBehavior(properties5);
+                _costBehavior = new CostBehavior(behaviorProperties);
             }
         }
 
