@@ -175,10 +175,10 @@ public abstract class Directive : Propertied
     protected override void onPropertiesSet()
     {
         base.onPropertiesSet();
-        PropertyCollection condition1 = Properties.Properties("Condition");
-        if (condition1 != null)
+        PropertyCollection condition = Properties.Properties("Condition");
+        if (condition != null)
         {
-            this._conditions = new ConditionCollection(condition1);
+            this._conditions = new ConditionCollection(condition);
         }
         PropertyCollection scope = Properties.Properties("Scope");
         if (scope != null)

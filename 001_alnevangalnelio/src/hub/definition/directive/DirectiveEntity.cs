@@ -155,10 +155,10 @@ public class DirectiveEntity : Propertied, IBuild
     protected override void onPropertiesSet()
     {
         base.onPropertiesSet();
-        PropertyCollection attributes1 = Properties.Properties("Attributes");
-        if (attributes1 != null)
+        PropertyCollection attributes = Properties.Properties("Attributes");
+        if (attributes != null)
         {
-            _attributes = new PropertiedCollection<DirectiveEntityAttribute>(attributes1);
+            _attributes = new PropertiedCollection<DirectiveEntityAttribute>(attributes);
         }
         PropertyCollection directives = Properties.Properties("Directives");
         if (directives != null)

@@ -100,10 +100,10 @@ public class DirectiveSet : Propertied, IBuild, IDirectiveContainer
     protected override void onPropertiesSet()
     {
         base.onPropertiesSet();
-        PropertyCollection directives1 = Properties.Properties("Directives");
-        if (directives1 != null) 
+        PropertyCollection directives = Properties.Properties("Directives");
+        if (directives != null) 
         {
-            this._directives = new DirectiveCollection(directives1);
+            this._directives = new DirectiveCollection(directives);
         }
     }
 

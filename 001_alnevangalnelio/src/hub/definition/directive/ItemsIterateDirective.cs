@@ -284,13 +284,13 @@ namespace alnevan.galnelio.hub.definition.directive
 
             // Pre- and post-exit nodes use literal keys instead of Names entries; they must stay
             // equal to the keys used by the setters.
-            PropertyCollection conditions1 = Properties.Properties("PreExitCondition");
-            if (conditions1 != null)
-                _preExitConditions = new ConditionCollection(conditions1);
+            PropertyCollection preExitConditions = Properties.Properties("PreExitCondition");
+            if (preExitConditions != null)
+                _preExitConditions = new ConditionCollection(preExitConditions);
 
-            PropertyCollection conditions2 = Properties.Properties("PostExitCondition");
-            if (conditions2 != null)
-                _postExitConditions = new ConditionCollection(conditions2);
+            PropertyCollection postExitConditions = Properties.Properties("PostExitCondition");
+            if (postExitConditions != null)
+                _postExitConditions = new ConditionCollection(postExitConditions);
         }
 
         /// <summary>
