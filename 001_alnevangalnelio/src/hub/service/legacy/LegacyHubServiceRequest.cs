@@ -67,7 +67,7 @@ namespace alnevan.galnelio.hub.service.legacy
                 
                 serviceRequest.Post<LegacyPackedServiceCall<T>>().ContinueWith(new System.Action<System.Threading.Tasks.Task<LegacyPackedServiceCall<T>>>((System.Threading.Tasks.Task < LegacyPackedServiceCall<T>> t) =>
                 {
-                    LegacyServiceCall<T> result2;
+                    LegacyServiceCall<T> serviceCall;
 
                     long diffMs = (long)DateTime.Now.Subtract(start).TotalMilliseconds;
 
@@ -75,21 +75,21 @@ namespace alnevan.galnelio.hub.service.legacy
                     // error instead of throwing.
                     if (t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
                     {
-                        result2 = new LegacyServiceCall<T>(t.Result);
+                        serviceCall = new LegacyServiceCall<T>(t.Result);
                     }
                     else
                     {
-                        result2 = new LegacyServiceCall<T>();
-                        result2.AddError(new ErrorMessage(t.Exception != null ? t.Exception.Message : "Request was cancelled"));
+                        serviceCall = new LegacyServiceCall<T>();
+                        serviceCall.AddError(new ErrorMessage(t.Exception != null ? t.Exception.Message : "Request was cancelled"));
                     }
-                    result2.ControllerState = _controllerState;
+                    serviceCall.ControllerState = _controllerState;
 
                     // The handler runs only once the shared result processing calls back with the
                     // hub service result.
-                    processHubServiceResult(serviceRequest, result2, diffMs, serviceRequest.ContentLength(),
+                    processHubServiceResult(serviceRequest, serviceCall, diffMs, serviceRequest.ContentLength(),
                         delegate (HubServiceResult s)
                         {
-                            var r = new DataResult<LegacyServiceCall<T>>(result2);
+                            var r = new DataResult<LegacyServiceCall<T>>(serviceCall);
                             r.ControllerState = _controllerState;
                             resultHandler(r);
                         });
