@@ -143,9 +143,9 @@ namespace alnevan.galnelio.parameter
             }
             foreach (Parameter parameter in source)
             {
-                string value2 = parameter.Value;
+                string sourceValue = parameter.Value;
                 string parameterValue = GetParameterValue(parameter.Name);
-                if (value2 != parameterValue)
+                if (sourceValue != parameterValue)
                 {
                     return false;
                 }
