@@ -24,17 +24,17 @@ namespace alnevan.galnelio.pdf.fdfReading.Bax
             byte[] bytes = RawEncoding.FromHex(raw);
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                using (MemoryStream memoryStream2 = new MemoryStream(bytes))
+                using (MemoryStream compressedStream = new MemoryStream(bytes))
                 {
-                    memoryStream2.Position = 0L;
+                    compressedStream.Position = 0L;
                     // DeflateStream reads bare deflate data, so the two zlib header bytes are
                     // checked and skipped first. Any other start throws.
-                    if (memoryStream2.ReadByte() != 120 || memoryStream2.ReadByte() != 156)
+                    if (compressedStream.ReadByte() != 120 || compressedStream.ReadByte() != 156)
                     {
                         throw new Exception("Incorrect zlib header");
                     }
 
-                    using (DeflateStream deflateStream = new DeflateStream(memoryStream2, CompressionMode.Decompress, true))
+                    using (DeflateStream deflateStream = new DeflateStream(compressedStream, CompressionMode.Decompress, true))
                     {
                         deflateStream.CopyTo(memoryStream);
                     }
