@@ -202,18 +202,18 @@ namespace alnevan.galnelio.token
             if (characterIndex < data.Length - 2)
             {
                 // Get the character at this character index.
-                char temp = data[characterIndex];
+                char character = data[characterIndex];
 
                 // Grab the next before checking, self-only instance.
-                char temp2 = data[characterIndex + 1];
+                char nextCharacter = data[characterIndex + 1];
 
                 // Is this the preceding decoration mark for new propertied tokens? Return true.
-                if (temp == _atSign && temp2 == '[')
+                if (character == _atSign && nextCharacter == '[')
                 {
                     // Both branches of the end-token choice yield ']', so a propertied token
                     // always closes with a plain bracket.
-                    startToken = temp;
-                    endToken = temp2 == '[' ? ']' : ']';
+                    startToken = character;
+                    endToken = nextCharacter == '[' ? ']' : ']';
                     return true;
                 }
             }
