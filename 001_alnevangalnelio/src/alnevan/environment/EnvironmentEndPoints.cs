@@ -403,9 +403,9 @@ namespace alnevan.environment
 
             // Make sure not to reach URLs from other environments due to shared DNS
             var links = NamedEnvironments.EnvironmentSilos.SelectMany(o => o).ToList();
-            foreach (string link2 in links)
+            foreach (string envName in links)
             {
-                string launchUrl = LaunchUrl(link2);
+                string launchUrl = LaunchUrl(envName);
 
                 if (link.StartsWith(launchUrl, StringComparison.OrdinalIgnoreCase))
                 {
