@@ -114,39 +114,39 @@ namespace alnevan.galnelio.hub.mapping
             // Counts use the full resolved lists, not only pairs that passed conditions: 2 sources
             // and 3 targets give 3 and 2.
             if (!String.IsNullOrEmpty(outputDefinition.FromTargetCount())) {
-              foreach (var fromData2 in fromDatas)
+              foreach (var fromTarget in fromDatas)
               {
-                fromData2.Integer(outputDefinition.FromTargetCount(), toDatas.Count);
-                modifiedEntities.Add(fromData2);
+                fromTarget.Integer(outputDefinition.FromTargetCount(), toDatas.Count);
+                modifiedEntities.Add(fromTarget);
               }
             }
 
             if (!String.IsNullOrEmpty(outputDefinition.FromTotalExecutionCount()))
             {
               // The total execution count needs to appear on all modified entities 
-              foreach (var fromData2 in fromDatas)
+              foreach (var fromTarget in fromDatas)
               {
-                fromData2.Integer(outputDefinition.FromTotalExecutionCount(), mappingOutput.Value.ExecutionCount);
-                modifiedEntities.Add(fromData2);
+                fromTarget.Integer(outputDefinition.FromTotalExecutionCount(), mappingOutput.Value.ExecutionCount);
+                modifiedEntities.Add(fromTarget);
               }
             }
 
             if (!String.IsNullOrEmpty(outputDefinition.ToSourceCount()))
             {
-              foreach (var toData2 in toDatas)
+              foreach (var toTarget in toDatas)
               {
-                toData2.Integer(outputDefinition.ToSourceCount(), fromDatas.Count);
-                modifiedEntities.Add(toData2);
+                toTarget.Integer(outputDefinition.ToSourceCount(), fromDatas.Count);
+                modifiedEntities.Add(toTarget);
               }
             }
 
             if (!String.IsNullOrEmpty(outputDefinition.ToTotalExecutionCount()))
             {
               // The total execution count needs to appear on all modified entities 
-              foreach (var toData2 in toDatas)
+              foreach (var toTarget in toDatas)
               {
-                toData2.Integer(outputDefinition.ToTotalExecutionCount(), mappingOutput.Value.ExecutionCount);
-                modifiedEntities.Add(toData2);
+                toTarget.Integer(outputDefinition.ToTotalExecutionCount(), mappingOutput.Value.ExecutionCount);
+                modifiedEntities.Add(toTarget);
               }
             }
 
