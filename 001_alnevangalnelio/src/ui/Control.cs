@@ -301,9 +301,9 @@ namespace alnevan.galnelio.ui
             if (control._controls?.Any() == true)
             {
                 _controls = new List<Control>();
-                foreach (var control2 in control._controls)
+                foreach (var childControl in control._controls)
                 {
-                    _controls.Add(new Control(control2));
+                    _controls.Add(new Control(childControl));
                 }
             }
 
@@ -449,9 +449,9 @@ namespace alnevan.galnelio.ui
             if (control._hostHooks?.Any() == true)
             {
                 _hostHooks = new List<HostHook>();
-                foreach (var control2 in control._hostHooks)
+                foreach (var hostHook in control._hostHooks)
                 {
-                    _hostHooks.Add(new HostHook(control2));
+                    _hostHooks.Add(new HostHook(hostHook));
                 }
             }
 
