@@ -166,9 +166,9 @@ namespace alnevan.galnelio.ui
 			Parameters = new ParameterCollection();
 			if (dataGridSettings.Parameters != null)
 			{
-				foreach (Parameter item2 in dataGridSettings.Parameters)
+				foreach (Parameter parameter in dataGridSettings.Parameters)
 				{
-					Parameters.Add(new Parameter(item2));
+					Parameters.Add(new Parameter(parameter));
 				}
 			}
 			if (dataGridSettings.EditPanel != null)

@@ -70,9 +70,9 @@ namespace alnevan.galnelio.ui
 			}
 			if (dataSheetSettings.RowTemplates != null)
 			{
-				foreach (RowTemplate item2 in dataSheetSettings.RowTemplates)
+				foreach (RowTemplate rowTemplate in dataSheetSettings.RowTemplates)
 				{
-					RowTemplates.Add(new RowTemplate(item2));
+					RowTemplates.Add(new RowTemplate(rowTemplate));
 				}
 			}
 			// Panels, DefaultEntitySettings and permissions are each copied only when present, so
