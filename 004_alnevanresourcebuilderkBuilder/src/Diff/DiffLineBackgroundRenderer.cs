@@ -97,8 +97,8 @@ namespace alnevan.resourcebuilder.kBuilder.Diff
                     {
                         // Height is rounded up to a whole unit, for example 15.2 becomes 16, so
                         // adjacent rows leave no gap.
-                        var r2 = Math.Round(r.Height, 0, MidpointRounding.ToPositiveInfinity);
-                        drawingContext.DrawRectangle(background, null, new Rect(0, r.Top, textView.ActualWidth, r2));
+                        var roundedHeight = Math.Round(r.Height, 0, MidpointRounding.ToPositiveInfinity);
+                        drawingContext.DrawRectangle(background, null, new Rect(0, r.Top, textView.ActualWidth, roundedHeight));
                     }
                 }
             }
