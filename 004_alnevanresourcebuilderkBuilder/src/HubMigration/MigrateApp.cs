@@ -997,15 +997,15 @@ namespace HubMigration
 
                 if (control.Type == "AnchorSection")
                 {
-                    var section1 = new Section();
-                    section.Add(section1);
+                    var anchorSection = new Section();
+                    section.Add(anchorSection);
 
                     if (!string.IsNullOrWhiteSpace(control.HeaderLabel))
-                        section1.Label(control.HeaderLabel);
+                        anchorSection.Label(control.HeaderLabel);
                     if (!string.IsNullOrWhiteSpace(control.Id.Label))
-                        section1.LabelUpper(control.Id.Label);
+                        anchorSection.LabelUpper(control.Id.Label);
 
-                    populateChildControls(view, viewDef, control, section1);
+                    populateChildControls(view, viewDef, control, anchorSection);
 
                     continue;
                 }
