@@ -1263,12 +1263,12 @@ namespace alnevan.resourcebuilder.kBuilder.Project
                 {
                     // The copy is built from the source app's resource, then renamed and
                     // registered as a new, dirty app.
-                    var viewModel2 = new AppViewModel(new alnevan.galnelio.app.App(app.Resource, false));
-                    viewModel2.IsDirty = true;
-                    Apps.Children.Add(viewModel2);
-                    viewModel2.Name = name;
-                    viewModel2.TreeIsSelected = true;
-                    Shell.ApplicationService.AddApp(viewModel2);
+                    var copiedApp = new AppViewModel(new alnevan.galnelio.app.App(app.Resource, false));
+                    copiedApp.IsDirty = true;
+                    Apps.Children.Add(copiedApp);
+                    copiedApp.Name = name;
+                    copiedApp.TreeIsSelected = true;
+                    Shell.ApplicationService.AddApp(copiedApp);
                     IsDirty = true;
                 }
             }
