@@ -206,7 +206,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 				shell.Output("Publishing application(s) to the Application Repository...", true);
 				// Example: work item 42 with comment "Fix" gives "42: Fix". A work item id of 0 or
 				// less leaves the comment unchanged.
-				var comment2 = workItemId > 0 ? $"{workItemId}: {comment}" : comment;
+				var publishComment = workItemId > 0 ? $"{workItemId}: {comment}" : comment;
 				List<PublishedApp> result = null;
 				if (isGated)
 				{
@@ -218,7 +218,7 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 				}
 				else
 				{
-					result = await webServiceClient.Publish(null, comment2, projectId, apps.Select(a => new PublishApp(a.DevGroup, a.AppName, a.AppDefinition, a.priorRevision, a.sourceRevision)).ToList());
+					result = await webServiceClient.Publish(null, publishComment, projectId, apps.Select(a => new PublishApp(a.DevGroup, a.AppName, a.AppDefinition, a.priorRevision, a.sourceRevision)).ToList());
 					var sourceControlComment = new StringBuilder(comment);
 					sourceControlComment.AppendLine();
 					sourceControlComment.AppendLine();
