@@ -98,9 +98,9 @@ public sealed class SharpTreeNodeBehavior : Behavior<SharpTreeView>
 
 	private void UpdateBindings(DependencyPropertyChangedEventArgs e)
 	{
-		if (e.OldValue is INotifyCollectionChanged notifyCollectionChanged)
+		if (e.OldValue is INotifyCollectionChanged oldCollection)
 		{
-			notifyCollectionChanged.CollectionChanged -= Source_CollectionChanged;
+			oldCollection.CollectionChanged -= Source_CollectionChanged;
 		}
 		SharpTreeNode root = base.AssociatedObject.Root;
 		if (root != null)
@@ -112,9 +112,9 @@ public sealed class SharpTreeNodeBehavior : Behavior<SharpTreeView>
 			}
 			root.Children.Clear();
 		}
-		if (e.NewValue is INotifyCollectionChanged notifyCollectionChanged2)
+		if (e.NewValue is INotifyCollectionChanged newCollection)
 		{
-			notifyCollectionChanged2.CollectionChanged += Source_CollectionChanged;
+			newCollection.CollectionChanged += Source_CollectionChanged;
 		}
 	}
 
