@@ -1850,27 +1850,27 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 				return;
 			}
 
-			ConnectorNodeViewModel link2 = ( ConnectorNodeViewModel )link;
+			ConnectorNodeViewModel connector = ( ConnectorNodeViewModel )link;
 			// _isBuilding is held while the directive is added. Otherwise the resulting
 			// ViewModelChanged message would rebuild all links and discard the one being added
 			// here.
 			try
 			{
 				_isBuilding = true;
-				if( link2.Target != null )
+				if( connector.Target != null )
 				{
-					if( link2.ConnectedSource is CommandViewModel cm )
+					if( connector.ConnectedSource is CommandViewModel cm )
 					{
-						StepToDirectiveViewModel d = new StepToDirectiveViewModel( new StepToDirective().Step( link2.Target.Name ) );
+						StepToDirectiveViewModel d = new StepToDirectiveViewModel( new StepToDirective().Step( connector.Target.Name ) );
 						// The link's Source is replaced with the new directive so that removing
 						// the link later removes exactly this directive.
-						link2.Source = d;
+						connector.Source = d;
 						cm.Directives.Add( d );
 					}
-					else if( link2.ConnectedSource is OnEventViewModel oe )
+					else if( connector.ConnectedSource is OnEventViewModel oe )
 					{
-						StepToDirectiveViewModel d = new StepToDirectiveViewModel( new StepToDirective().Step( link2.Target.Name ) );
-						link2.Source = d;
+						StepToDirectiveViewModel d = new StepToDirectiveViewModel( new StepToDirective().Step( connector.Target.Name ) );
+						connector.Source = d;
 						oe.Directives.Add( d );
 					}
 					else
@@ -1909,16 +1909,16 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.HubDef
 			{
 				return true;
 			}
-			ConnectorNodeViewModel link2 = ( ConnectorNodeViewModel )link;
+			ConnectorNodeViewModel connector = ( ConnectorNodeViewModel )link;
 			// Deleting a link deletes the directive behind it, so the stored definition and the
 			// diagram stay in step. Only command and on-event sources carry such directives.
-			if( link2.ConnectedSource is CommandViewModel cm )
+			if( connector.ConnectedSource is CommandViewModel cm )
 			{
-				cm.Directives.Children.Remove( link2.Source );
+				cm.Directives.Children.Remove( connector.Source );
 			}
-			else if( link2.ConnectedSource is OnEventViewModel oe )
+			else if( connector.ConnectedSource is OnEventViewModel oe )
 			{
-				oe.Directives.Children.Remove( link2.Source );
+				oe.Directives.Children.Remove( connector.Source );
 			}
 			return _links.Remove( link );
 		}
