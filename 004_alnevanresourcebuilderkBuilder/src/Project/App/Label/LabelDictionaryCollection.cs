@@ -37,15 +37,15 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Label
             if (_labelDictionary.ContainsKey(item.Key))
             {
                 int index = 2;
-                int index2 = item.Key.LastIndexOf('_');
+                int underscoreIndex = item.Key.LastIndexOf('_');
 
                 int temp;
-                // index2 > 0 means a key that starts with '_' followed by digits, such as "_5", is
-                // not split and becomes "_5_2".
-                if (index2 > 0 && int.TryParse(item.Key.Substring(index2 + 1), out temp))
+                // underscoreIndex > 0 means a key that starts with '_' followed by digits, such as
+                // "_5", is not split and becomes "_5_2".
+                if (underscoreIndex > 0 && int.TryParse(item.Key.Substring(underscoreIndex + 1), out temp))
                 {
                     index = temp + 1;
-                    item.Key = item.Key.Substring(0, index2);
+                    item.Key = item.Key.Substring(0, underscoreIndex);
                 }
 
                 item.Key = $"{item.Key}_{index}";
