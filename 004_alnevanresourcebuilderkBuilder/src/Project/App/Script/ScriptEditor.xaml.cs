@@ -78,8 +78,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Script
                 IndentationSize = 4
             };
 
-            KeyGesture keyGesture1 = new KeyGesture(Key.F, ModifierKeys.Control);
-            this.InputBindings.Add(new InputBinding(new RelayCommand(o => Find()), keyGesture1));
+            KeyGesture keyGestureCtrlF = new KeyGesture(Key.F, ModifierKeys.Control);
+            this.InputBindings.Add(new InputBinding(new RelayCommand(o => Find()), keyGestureCtrlF));
 
             this.TextArea.TextEntering += textArea_TextEntering;
             this.TextArea.TextEntered += textArea_TextEntered;
