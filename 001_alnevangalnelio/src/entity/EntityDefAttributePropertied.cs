@@ -882,16 +882,16 @@ namespace alnevan.galnelio.entity
 			_defaultValues = Properties.Properties("DefaultValues")?.ToPropertiedCollection<DefaultValueBasePropertied>();
 			_calculatedSetting = Properties.Properties("CalculatedSetting")?.ToPropertiedCollection<CalculatedSettingPropertied>();
 			_dataFunctionParameters = Properties.Properties("DataFunctionParameters")?.ToPropertiedCollection<ParameterPropertied>();
-			// The pattern match keeps the nested set in _1 and builds the wrapper only when that
-			// set is non-null.
-			_dateDiff = Properties.Properties("DateDiff") is { } _1 ? new DateDiffExpression(_1) : null;
-			_timeDiff = Properties.Properties("TimeDiff") is { } _2 ? new TimeDiffExpression(_2) : null;
-			_attributePropagations = Properties.Properties("AttributePropagations") is { } _3 ? new PropagationCollection(_3) : null;
-			_attributeAggregate = Properties.Properties("AttributeAggregate") is { } _4 ? new AggregateDefCollection(_4) : null;
-			_itemDefaults = Properties.Properties("ItemDefaults") is { } _5 ? new AttributeDefaultCollection(_5) : null;
-			_attributeGroups = Properties.Properties("AttributeGroups") is { } _6 ? new AttributeGroupCollection(_6) : null;
-			_linked = Properties.Properties("Linked") is { } _7 ? new EntityDefAttributeLinked(_7) : null;
-			_query = Properties.Properties("Query") is { } _8 ? new EntityDefAttributeQuery(_8) : null;
+			// Each pattern match keeps the nested set in a local named after its key and builds the
+			// wrapper only when that set is non-null.
+			_dateDiff = Properties.Properties("DateDiff") is { } dateDiffProperties ? new DateDiffExpression(dateDiffProperties) : null;
+			_timeDiff = Properties.Properties("TimeDiff") is { } timeDiffProperties ? new TimeDiffExpression(timeDiffProperties) : null;
+			_attributePropagations = Properties.Properties("AttributePropagations") is { } attributePropagationsProperties ? new PropagationCollection(attributePropagationsProperties) : null;
+			_attributeAggregate = Properties.Properties("AttributeAggregate") is { } attributeAggregateProperties ? new AggregateDefCollection(attributeAggregateProperties) : null;
+			_itemDefaults = Properties.Properties("ItemDefaults") is { } itemDefaultsProperties ? new AttributeDefaultCollection(itemDefaultsProperties) : null;
+			_attributeGroups = Properties.Properties("AttributeGroups") is { } attributeGroupsProperties ? new AttributeGroupCollection(attributeGroupsProperties) : null;
+			_linked = Properties.Properties("Linked") is { } linkedProperties ? new EntityDefAttributeLinked(linkedProperties) : null;
+			_query = Properties.Properties("Query") is { } queryProperties ? new EntityDefAttributeQuery(queryProperties) : null;
 		}
 
 		// Before a build, every collection field is made non-null by creating an empty nested set
