@@ -125,7 +125,7 @@ namespace alnevan.galnelio.hub.definition.visual.items
         public ItemsAddCollection(PropertyCollection properties) : base(properties, createItemsAdd) { }
 
         /// <summary>
-        /// Create Assignment
+        /// Create ItemsAdd
         /// </summary>
         /// <param name="properties">The properties.</param>
         /// <returns>
