@@ -1021,8 +1021,8 @@ namespace alnevan.galnelio.hub.directive.variable
                 // Fourth, Skip
                 if (entitiesVariable.Skip() != null)
                 {
-                    // Skip and Take convert to int, so values above int.MaxValue overflow when
-                    // cast.
+                    // Skip and Take are read as int, so a stored value above int.MaxValue does
+                    // not parse and reads as unset.
                     entityDatas = entityDatas.Skip(entitiesVariable.Skip().GetValueOrDefault()).ToArray();
                 }
 
