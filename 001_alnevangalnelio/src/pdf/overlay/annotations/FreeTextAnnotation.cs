@@ -122,9 +122,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
 
             // The "rg" operator is checked second, so when both are present its color wins over
             // "RG".
-            if (_operations.FirstOrDefault(o => o.Operator == "rg") is PdfRgOperation texcolorO)
+            if (_operations.FirstOrDefault(o => o.Operator == "rg") is PdfRgOperation fillColorOperation)
             {
-                Color = texcolorO.Color;
+                Color = fillColorOperation.Color;
             }
 
 
@@ -241,9 +241,9 @@ namespace alnevan.galnelio.pdf.overlay.annotations
                 coN = new PdfRgOperation("rg", Color);
                 _operations.Add(coN);
             }
-            else if (coN is PdfRgOperation texcolorO)
+            else if (coN is PdfRgOperation fillColorOperation)
             {
-                texcolorO.Color = Color;
+                fillColorOperation.Color = Color;
             }
 
             var fKO = _operations.FirstOrDefault(o => o.Operator == "Tf");
