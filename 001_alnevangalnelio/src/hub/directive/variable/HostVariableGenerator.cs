@@ -210,10 +210,8 @@ namespace alnevan.galnelio.hub.directive.variable
                     }
                     // Passes when the entity is itself a work breakdown item or has a
                     // WorkBreakdownItem reference.
-                    if (workBreakdownItem != null && (workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem")) != null)
+                    if (workBreakdownItem != null && (workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem")) is EntityData wbItem)
                     {
-
-                        EntityData wbItem = workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem");
 
                         if (wbItem != null)
                         {
@@ -323,9 +321,8 @@ namespace alnevan.galnelio.hub.directive.variable
                         workBreakdownItem = matchedEntities.FirstOrDefault();
                     }
                     var total = 0m;
-                    if (workBreakdownItem != null && (workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem")) != null)
+                    if (workBreakdownItem != null && (workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem")) is EntityData wbItem)
                     {
-                        EntityData wbItem = workBreakdownItem.EntityDef() == "alnevan_WorkBreakdown.Item" ? workBreakdownItem : workBreakdownItem.Entity("WorkBreakdownItem");
                         if (wbItem != null)
                         {
                             foreach (var unit in costItemTotalVar.CostUnits().Split(','))
