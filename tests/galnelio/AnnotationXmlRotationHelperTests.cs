@@ -22,19 +22,13 @@ namespace Program.Tests.galnelio
         [Fact]
         public void FractionalCoordinatesAreTurnedWithDecimalPointsUnderACommaCulture()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
+            using (new CultureScope(new CultureInfo("de-DE")))
             {
                 var turned = new AnnotationXmlRotationHelper(
                     "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots><square page=\"0\" rect=\"10.5,20,110,80\" name=\"sq\"/></annots></xfdf>",
                     page(0), page(180)).UpdateAnnotations();
 
                 Assert.Equal("589.5,780,490,720", XElement.Parse(turned).Descendants(XName.Get("square", "http://ns.adobe.com/xfdf/")).Single().Attribute("rect").Value);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
             }
         }
     }

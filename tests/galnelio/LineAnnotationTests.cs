@@ -25,15 +25,9 @@ namespace Program.Tests.galnelio
                 "<line page=\"0\" rect=\"0,0,100,100\" start=\"5,6\" end=\"50,60\" name=\"l1\" color=\"#000000\" style=\"solid\" width=\"1\" creationdate=\"D:20240101000000Z\" IT=\"LineDimension\" contents=\"2.5 m\"/>" +
                 "</annots></xfdf>")[0];
             var line = new LineAnnotation(xfdfLine, new PageRotationEngine(new Page())) { LeaderLength = 2.5 };
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
+            using (new CultureScope(new CultureInfo("de-DE")))
             {
                 Assert.Equal("2.5", line.GenerateXElement(1).Attribute("leaderLength").Value);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
             }
         }
     }

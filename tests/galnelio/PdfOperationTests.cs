@@ -24,15 +24,9 @@ namespace Program.Tests.galnelio
         [Fact]
         public void AColourWithDecimalPointsIsReadAndWrittenAsSuchUnderACommaCulture()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
+            using (new CultureScope(new CultureInfo("de-DE")))
             {
                 Assert.Equal("0.5 0 1 rg", PdfOperationFactory.Parse("0.5 0 1 rg").ToString().Trim());
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
             }
         }
 

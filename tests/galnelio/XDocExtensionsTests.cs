@@ -10,21 +10,15 @@ namespace Program.Tests.galnelio
         [Fact]
         public void ADoubleIsReadInvariantlyUnderACommaCulture()
         {
-            var culture = CultureInfo.CurrentCulture;
             var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
             comma.NumberFormat.NumberDecimalSeparator = ",";
             comma.NumberFormat.NumberGroupSeparator = ".";
-            CultureInfo.CurrentCulture = comma;
-            try
+            using (new CultureScope(comma))
             {
                 var xml = new XElement("Font");
                 xml.SetValue("Size", 1.5);
 
                 Assert.Equal(1.5, xml.GetDouble("Size", 0));
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
             }
         }
     }

@@ -10,15 +10,9 @@ namespace Program.Tests.galnelio
         [Fact]
         public void ADateIsWrittenInTheGregorianCalendarUnderAThaiCulture()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-            try
+            using (new CultureScope(new CultureInfo("th-TH")))
             {
                 Assert.Equal("D:20240102030405Z", new DateTime(2024, 1, 2, 3, 4, 5, DateTimeKind.Utc).GetXfDfDateTimeString());
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
             }
         }
     }

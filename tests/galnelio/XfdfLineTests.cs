@@ -9,15 +9,9 @@ namespace Program.Tests.galnelio
         [Fact]
         public void ALeaderLengthWithADecimalPointIsReadAsSuchUnderACommaCulture()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
+            using (new CultureScope(new CultureInfo("de-DE")))
             {
                 Assert.Equal(2.5, new XfdfLine { LeaderLength = "2.5" }.LeaderLengthAsDouble);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
             }
         }
     }
