@@ -109,7 +109,7 @@ namespace Program.Tests.reporting
         }
 
         [Fact]
-        public void AMultiKeyLookupDefaultKeepsEveryKey()
+        public void AMultiKeyLookupDefaultKeepsEveryKeyOnceAlsoWhenItsListIsChanged()
         {
             // As the report's parameters prompt builds it: the default is set before the view
             // model is made, the mode in its initializer.
@@ -122,6 +122,11 @@ namespace Program.Tests.reporting
 
             Assert.Equal(new[] { "North", "West" }, lookup.SelectedValues.Select(v => v.KeyValue));
             Assert.Equal("North,West", lookup.Value);
+
+            // Changing the list loads the keys again; each stored key stays picked once.
+            lookup.LookupList = "Areas";
+
+            Assert.Equal("North,West", lookup.Value);
         }
 
         [Fact]
@@ -132,20 +137,6 @@ namespace Program.Tests.reporting
             entity.EntityDef = "Candidate";
 
             Assert.False(entity.IsBusy);
-        }
-
-        [Fact]
-        public void AMultiKeyLookupKeepsItsKeysOnceWhenItsListIsChanged()
-        {
-            var parameterValue = new LookupDataStoreParameterValue();
-            parameterValue.IsMultiValue(true);
-            parameterValue.LookupList("Regions");
-            parameterValue.Value("North,West");
-            var lookup = new LookupDataStoreParameterValueViewModel(new CountingProvider { LookupKeys = new[] { "North", "South", "West" } }, parameterValue) { IsOneToOne = false };
-
-            lookup.LookupList = "Areas";
-
-            Assert.Equal("North,West", lookup.Value);
         }
     }
 }
