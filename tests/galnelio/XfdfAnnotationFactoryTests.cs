@@ -10,16 +10,10 @@ namespace Program.Tests.galnelio
         [Fact]
         public void AFreetextKeepsItsTextAndInteriorColorWhenWrittenBackToXfdf()
         {
-            var factory = new XfdfAnnotationFactory();
-            var note = factory.ParseXfdf(
-                "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots>" +
-                "<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft1\" color=\"#000000\" TextColor=\"#FF0000\" interior-color=\"#00FF00\"><contents>Check</contents></freetext>" +
-                "</annots></xfdf>")[0];
-
-            XElement written = factory.CreateFromXfdf(note);
+            XElement written = roundTrip("<freetext page=\"0\" rect=\"10,20,110,80\" name=\"ft1\" color=\"#000000\" TextColor=\"#FF0000\" interior-color=\"#00FF00\"><contents>Check</contents></freetext>");
 
             Assert.Equal("#00FF00", written.Attribute("interior-color")?.Value);
-            var back = Assert.IsType<XfdfFreetext>(factory.CreateFromXElement(written));
+            var back = Assert.IsType<XfdfFreetext>(new XfdfAnnotationFactory().CreateFromXElement(written));
             Assert.Equal("#FF0000", back.TextColor);
             Assert.Equal("Check", back.Contents);
         }
