@@ -1,4 +1,3 @@
-using System;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.loader;
 using Xunit;

@@ -1,4 +1,3 @@
-using System;
 using alnevan.galnelio.entity;
 using Xunit;
 

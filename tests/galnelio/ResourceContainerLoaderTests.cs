@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.app;
 using alnevan.galnelio.app.loader;
