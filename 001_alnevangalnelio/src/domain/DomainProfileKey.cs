@@ -1,4 +1,5 @@
 using System;
+using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.domain
 {
@@ -80,14 +81,7 @@ namespace alnevan.galnelio.domain
 
         public override int GetHashCode()
         {
-            unchecked
-            {
-                int hash = 17;
-                hash = hash * 31 + (DomainKey == null ? 0 : DomainKey.GetHashCode());
-                hash = hash * 31 + DomainContactEntityId.GetHashCode();
-                hash = hash * 31 + CommunityContactEntityId.GetHashCode();
-                return hash;
-            }
+            return HashCodeHelper.Combine(DomainKey == null ? 0 : DomainKey.GetHashCode(), DomainContactEntityId.GetHashCode(), CommunityContactEntityId.GetHashCode());
         }
     }
 }
