@@ -151,15 +151,12 @@ namespace alnevan.galnelio.kpi.domain.apps.activities
                 }
             }
 
-            var entitiesAlreadyDone = new Stack<runEntity>(Enumerable.Reverse(entitiesPostOrder));
-
             // move pending extended attributes to the dictionary
-            while (entitiesAlreadyDone.Count > 0)
+            foreach (var thisEntity in entitiesPostOrder)
             {
-                // Popping follows post-order, so children are serialized into JTokens before
+                // Post-order puts children first, so they are serialized into JTokens before
                 // their parents. That way a parent's snapshot already holds its children's
                 // resolved attributes.
-                var thisEntity = entitiesAlreadyDone.Pop();
                 foreach (var pendingAttribute in thisEntity.pendingExtendedAttributes)
                 {
                     // A one-cardinality attribute stores its first entity as an object, and an
