@@ -38,16 +38,14 @@ namespace alnevan.galnelio.portableview
             this.AppName = configuration.AppName;
             this.PartitionId = configuration.PartitionId;
 
+            Items = new List<PortableViewTemplateConfigurationItem>();
+            if(configuration.Items != null && configuration.Items.Any())
             {
-                Items = new List<PortableViewTemplateConfigurationItem>();
-                if(configuration.Items != null && configuration.Items.Any())
+                foreach(PortableViewTemplateConfigurationItem item in configuration.Items)
                 {
-                    foreach(PortableViewTemplateConfigurationItem item in configuration.Items)
-                    {
-                        // Items are new objects but still share the same Template instance as the
-                        // source items.
-                        Items.Add(new PortableViewTemplateConfigurationItem(item, copyKeys));
-                    }
+                    // Items are new objects but still share the same Template instance as the
+                    // source items.
+                    Items.Add(new PortableViewTemplateConfigurationItem(item, copyKeys));
                 }
             }
         }
