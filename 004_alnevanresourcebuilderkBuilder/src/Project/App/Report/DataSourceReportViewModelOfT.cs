@@ -742,16 +742,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             // Zip entries are named after the file id, so the name without its
                             // extension is the key into imagesById.
                             var fileId = TypeHelper.ToInteger(Path.GetFileNameWithoutExtension(zipEntry.Name));
-                            System.Drawing.Image image = null;
-                            // The image is read from a copy of the entry that stays open, as GDI+
-                            // needs its stream for the image's lifetime.
-                            var imageStream = new MemoryStream();
-                            using (var entryStream = zipEntry.Open())
-                            {
-                                entryStream.CopyTo(imageStream);
-                            }
-                            imageStream.Position = 0;
-                            image = System.Drawing.Image.FromStream(imageStream);
+                            System.Drawing.Image image = ReadImage(zipEntry);
                             imagesById[fileId].ImageData = image;
                         }
                     }
@@ -777,14 +768,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                             var fileId = TypeHelper.ToInteger(Path.GetFileNameWithoutExtension(zipEntry.Name));
                             if (dataSourceHolder.ImageObjectsByFileId.TryGetValue(fileId, out var objectList))
                             {
-                                System.Drawing.Image image = null;
-                                var imageStream = new MemoryStream();
-                                using (var entryStream = zipEntry.Open())
-                                {
-                                    entryStream.CopyTo(imageStream);
-                                }
-                                imageStream.Position = 0;
-                                image = System.Drawing.Image.FromStream(imageStream);
+                                System.Drawing.Image image = ReadImage(zipEntry);
 
                                 foreach (dynamic obj in objectList)
                                 {
@@ -795,6 +779,21 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Report
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The image is read from a copy of the entry that stays open, as GDI+ needs its stream for
+        /// the image's lifetime.
+        /// </summary>
+        private static System.Drawing.Image ReadImage(ZipArchiveEntry zipEntry)
+        {
+            var imageStream = new MemoryStream();
+            using (var entryStream = zipEntry.Open())
+            {
+                entryStream.CopyTo(imageStream);
+            }
+            imageStream.Position = 0;
+            return System.Drawing.Image.FromStream(imageStream);
         }
 
         /// <summary>
