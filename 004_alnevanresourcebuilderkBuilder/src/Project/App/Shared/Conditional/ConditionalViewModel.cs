@@ -227,12 +227,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.Conditional
         /// </summary>
         private void AddConditional()
         {
-            // Resolved before the prompt; this rule's own nested collection receives the new rule.
-            var parent = Conditionals;
             var name = ViewModel.Shell.ShowInput("New Conditional", "Enter a name for the conditional:", "The name of the conditional is invalid.", n => ViewModel.Shell.ApplicationService.IsValidName(n));
             if (!String.IsNullOrEmpty(name))
             {
-                parent.Children.Add(new ConditionalViewModel(new alnevan.galnelio.condition.Conditional
+                Conditionals.Children.Add(new ConditionalViewModel(new alnevan.galnelio.condition.Conditional
                 {
                     Name = name
                 }));
