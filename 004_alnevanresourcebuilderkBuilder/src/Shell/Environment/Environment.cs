@@ -115,7 +115,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
                             continue;
                         }
                         var choice = new MfaPromptViewModel(mfas);
-                        if (mfas != null && mfas.Any())
+                        if (mfas.Any())
                         {
                             mfas.First().IsSelected = true; //default select first
                             // The type picker appears only when more than one method is offered; a
