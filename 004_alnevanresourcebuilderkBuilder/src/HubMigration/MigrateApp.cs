@@ -2129,7 +2129,7 @@ namespace HubMigration
                             // the same and a nested transform is named, the call recurses with
                             // both names as prefixes. For example, source "A" with target "A" and
                             // transform T maps T's attributes as "A.x" to "A.y".
-                            if (!string.IsNullOrEmpty(attributeMapItem.SourceAttribute?.Trim()) && attributeMapItem.SourceAttribute?.Trim() != attributeMapItem.TargetAttribute?.Trim())
+                            if (!string.IsNullOrWhiteSpace(attributeMapItem.SourceAttribute) && attributeMapItem.SourceAttribute?.Trim() != attributeMapItem.TargetAttribute?.Trim())
                             {
                                 var mapping = new Mapping();
                                 mapping.From(sourcePrefix + attributeMapItem.SourceAttribute);
