@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using alnevan.environment;
 using alnevan.galnelio;
+using alnevan.galnelio.account;
 using alnevan.galnelio.authentication;
 using alnevan.galnelio.common;
 using alnevan.galnelio.domain;
@@ -102,7 +103,7 @@ namespace alnevan.resourcebuilder.kBuilder.Shell.Environment
                 {
                     // Only codes 2013 and 2017 start the multi-factor path; any other error is
                     // just shown.
-                    if (error.Code == 2013 || error.Code == 2017)
+                    if (error.Code == AccountErrorCode.AccountErrorMfaRequired || error.Code == AccountErrorCode.AccountErrorMfaEnrollmentRequiredIfSelected)
                     {
                         var serviceUrl = EnvironmentEndPoints.ServiceUrl(environment);
                         // Returns null on any failure; with no choice list there is no method to
