@@ -25,26 +25,25 @@ namespace alnevan.galnelio.data.loader
 
 
         /// <summary>
-        /// Writes the fields as attributes, while CreateFromXml reads child elements, so output
-        /// from this method does not feed straight back into CreateFromXml. XAttribute throws on a
-        /// null value, so all four properties must be set.
+        /// Writes the fields as child elements, the form CreateFromXml reads; a null property is
+        /// written as an empty element.
         /// </summary>
         public XElement CreateXml(ColumnDef columnDef)
         {
             return new XElement("ColumnDef",
-                new XAttribute("Name", columnDef.Name),
-                new XAttribute("EntityDef", columnDef.EntityDef),
-                new XAttribute("Attribute", columnDef.Attribute),
-                new XAttribute("Label", columnDef.Label));
+                new XElement("Name", columnDef.Name),
+                new XElement("EntityDef", columnDef.EntityDef),
+                new XElement("Attribute", columnDef.Attribute),
+                new XElement("Label", columnDef.Label));
         }
 
         /// <summary>
-        /// The wrapper element is also named "ColumnDef", so its children share the same name as
-        /// the wrapper.
+        /// The wrapper element is named "ColumnDefs", the name readers look for, around one
+        /// "ColumnDef" element per column.
         /// </summary>
         public XElement CreateListXml(IEnumerable<ColumnDef> columnDefs)
         {
-            return new XElement("ColumnDef", columnDefs.Select(CreateXml));
+            return new XElement("ColumnDefs", columnDefs.Select(CreateXml));
         }
 
     }
