@@ -18,5 +18,16 @@ namespace Program.Tests.galnelio
             Assert.Equal(PartitionScope.App, back.PartitionScope);
             Assert.Equal("ViewOrders", back.Permission?.Name);
         }
+
+        [Fact]
+        public void AListOfSelectAutoNumbersIsWrappedInThePluralName()
+        {
+            var loader = new DataSourceSelectAutoNumberLoader();
+
+            var listXml = loader.CreateListXml(new[] { new DataSourceSelectAutoNumber { DataSourceName = "Orders", FullSelectPath = "Order.Number" } });
+
+            Assert.Equal("DataSourceSelectAutoNumbers", listXml.Name.LocalName);
+            Assert.Equal("Order.Number", Assert.Single(loader.CreateListFromXml(listXml)).FullSelectPath);
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace alnevan.galnelio.data.loader
     public class DataSourceSelectAutoNumberLoader : LoaderBase<DataSourceSelectAutoNumber>
     {
         public DataSourceSelectAutoNumberLoader()
-            : base(DataSourceXml.DataSourceSelectAutoNumber, "DataSourceSelectAutoNumber")
+            : base(DataSourceXml.DataSourceSelectAutoNumber, DataSourceSelectAutoNumberXml.DataSourceSelectAutoNumbers)
         {
         }
 
