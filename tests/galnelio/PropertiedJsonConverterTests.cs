@@ -1,3 +1,4 @@
+using alnevan.galnelio.datasource;
 using alnevan.galnelio.hub.definition.directive;
 using alnevan.galnelio.property;
 using Xunit;
@@ -13,6 +14,16 @@ namespace Program.Tests.galnelio
             var directive = "{\"Entity\":\"Project\",\"Disabled\":true}".ToPropertied<LockDirective>();
 
             Assert.True(directive.Disabled());
+        }
+
+        [Fact]
+        public void ADataSourceReferenceComesBackThroughTheBaseClassFactory()
+        {
+            var json = new DataSourceReference().Name("Orders").ToJson();
+
+            var back = json.ToPropertied<DataSourceBase>();
+
+            Assert.Equal("Orders", Assert.IsType<DataSourceReference>(back).Name());
         }
     }
 }

@@ -5,7 +5,7 @@ namespace alnevan.galnelio.datasource
     public class DataSourceFactory : IPropertiedFactory
     {
         /// <summary>
-        /// Only three kinds are recognised here; DataSourceReference and StaticDataSource return
+        /// The same kinds as DataSourceBase.Create are recognised here; StaticDataSource returns
         /// null from this factory.
         /// </summary>
         public Propertied? Create(PropertyCollection properties) => properties.PropertyName switch
@@ -13,6 +13,7 @@ namespace alnevan.galnelio.datasource
             "LegacyDataSource" => new LegacyDataSource(properties),
             "QueryDataSource" => new QueryDataSource(properties),
             "DataStoreDataSource" => new DataStoreDataSource(properties),
+            "DataSourceReference" => new DataSourceReference(properties),
             _ => null,
         };
     }
