@@ -1,4 +1,5 @@
 using System;
+using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.data;
 using alnevan.galnelio.timezone;
 using Xunit;
@@ -19,6 +20,17 @@ namespace Program.Tests.galnelio
 
             Assert.Equal(new DateTime(2024, 6, 1, 11, 0, 0), added);
             Assert.Equal(ten, DateHelper.BackoutDaylightSavings(zone, added));
+        }
+
+        [Fact]
+        public void ADateStoredAsTextIsConvertedToUtcWithoutThrowing()
+        {
+            var entity = new Entity("Sales.Order");
+            entity.AddAttribute(new EntityAttribute(EntityAttributeDataType.DateTime, "Due", "2024-06-01 10:00:00"));
+
+            DateHelper.ConvertEntityDateTimesToUTC(entity, null, new System.Collections.Generic.HashSet<Entity>());
+
+            Assert.Equal(new DateTime(2024, 6, 1, 10, 0, 0), entity.Attributes[0].Value);
         }
     }
 }

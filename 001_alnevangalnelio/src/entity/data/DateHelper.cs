@@ -115,15 +115,14 @@ namespace alnevan.galnelio.entity.data
                     && (ea.DataType == EntityAttributeDataType.DateTime || ea.DataType == EntityAttributeDataType.Time))
                 {
                     DateTime dateTime;
-                    // Values that do not parse are skipped, so the cast on the next line only runs
-                    // for values that parse.
+                    // Values that do not parse are skipped.
                     if (!DateTime.TryParse(ea.Value.ToString(), out dateTime))
                     {
                         continue;
                     }
-                    // This casts the stored object rather than using the parsed value, so a
-                    // parseable value that is not a boxed DateTime throws InvalidCastException.
-                    ea.Value = ConvertLocalDateTimeToUtc(session, (DateTime)ea.Value);
+                    // A stored DateTime is passed on as it is, keeping its kind and fraction of a
+                    // second; any other value, such as a string, is passed on as parsed.
+                    ea.Value = ConvertLocalDateTimeToUtc(session, ea.Value is DateTime storedDateTime ? storedDateTime : dateTime);
                 }
                 else if (ea.DataType == EntityAttributeDataType.Entity)
                 {
