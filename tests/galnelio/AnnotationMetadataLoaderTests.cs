@@ -21,5 +21,16 @@ namespace Program.Tests.galnelio
             Assert.Equal(new[] { "a2" }, back.RemovedAnnotations.Keys);
             Assert.Equal("Bob", back.RemovedAnnotations["a2"].Author);
         }
+
+        [Fact]
+        public void ACopyKeepsRemovedAnnotationsWhenNoActiveAnnotationIsLeft()
+        {
+            var metadata = new AnnotationMetadata();
+            metadata.RemovedAnnotations.Add("a2", new Annotation { Id = "a2", Author = "Bob" });
+
+            var copy = new AnnotationMetadata(metadata);
+
+            Assert.Equal("Bob", Assert.Single(copy.RemovedAnnotations).Value.Author);
+        }
     }
 }

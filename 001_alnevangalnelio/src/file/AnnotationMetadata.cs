@@ -27,7 +27,7 @@ namespace alnevan.galnelio.file
 		{
 			// this() runs first, so both dictionaries exist before the copy adds to them.
 			TimeStamp = annotationMetadata.TimeStamp;
-			if ( annotationMetadata.Annotations != null && annotationMetadata.Annotations.Any() )
+			if ( annotationMetadata.Annotations != null && ( annotationMetadata.Annotations.Any() || annotationMetadata.RemovedAnnotations.Any() ) )
 			{
 				foreach (KeyValuePair<string, Annotation> annotationPair in annotationMetadata.Annotations)
 				{
