@@ -15,9 +15,9 @@ namespace alnevan.galnelio.file.loader
             var key = entity.Key;
             if (key != null)
             {
-                // Both Id and PartitionId are set from key.Id.
+                // Id and PartitionId are set from the key's Id and PartitionId.
                 folder.Id = key.Id;
-                folder.PartitionId = key.Id;
+                folder.PartitionId = key.PartitionId;
             }
             foreach (var entityAttribute in entity.Attributes)
             {
