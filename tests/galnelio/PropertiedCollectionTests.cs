@@ -1,3 +1,4 @@
+using alnevan.galnelio.hub.command;
 using alnevan.galnelio.hub.definition.directive;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -15,6 +16,16 @@ namespace Program.Tests.galnelio
             directives.Definition = directives.Definition;
 
             Assert.Equal("Project", Assert.IsType<LockDirective>(Assert.Single(directives)).Entity());
+        }
+
+        [Fact]
+        public void ALoadedItemCommandsInfoGivesBackItsItemsCommandAsAnItemsCommand()
+        {
+            var info = new ItemCommandsInfo().EntityId(7).CommandInfo(new ItemsCommandInfo().ItemsPath("Lines"));
+
+            info.Definition = info.Definition;
+
+            Assert.Equal("Lines", Assert.IsType<ItemsCommandInfo>(Assert.Single(info.CommandInfos())).ItemsPath());
         }
     }
 }

@@ -52,10 +52,10 @@ public class ItemCommandsInfo : Propertied
 	{
 		base.onPropertiesSet();
 
-		// Unlike CommandInfoCollection, this generic collection has no factory mapping property
-		// names to items-command types.
+		// CommandInfoCollection maps each entry's property name to its command type, so items
+		// commands come back as ItemsCommandInfo.
 		if( Properties.Properties( Names.CommandInfos ) is PropertyCollection commandInfos )
-			_commandInfos = new( commandInfos );
+			_commandInfos = new CommandInfoCollection( commandInfos );
 	}
 
 	private class Names
