@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using alnevan.galnelio.hub.definition;
+using alnevan.galnelio.hub.definition.approval;
 using alnevan.galnelio.hub.definition.assignment;
 using alnevan.galnelio.hub.definition.directive.recurrence;
 using alnevan.galnelio.property;
@@ -66,6 +67,19 @@ namespace Program.Tests.galnelio
 
             Assert.Throws<DefinitionException>(() =>
                 new RecurrenceOperationCollection(PropertyCollection.Parse("<Operations><Rebuild /></Operations>")).ToList());
+        }
+
+        [Fact]
+        public void AnApprovalKeepsItsRevertCommentsAfterASaveAndReload()
+        {
+            var approval = new Approval().Name("Manager")
+                .RevertComments(new ApprovalSetting("RevertComments", "RevertText").Required(true));
+
+            var reloaded = new Approval { Definition = approval.Definition };
+
+            Assert.NotNull(reloaded.RevertComments());
+            Assert.True(reloaded.RevertComments().Required());
+            Assert.Equal("RevertText", reloaded.RevertComments().ApprovalTaskAttributeName());
         }
     }
 }

@@ -493,6 +493,13 @@ namespace alnevan.galnelio.hub.definition.approval
                 _declineComments = new ApprovalSetting(Names.DeclineTextAttributeName, Names.DeclineCommentsBindingSourceName, true, declineComments);
             }
 
+            PropertyCollection revertComments = Properties.Properties("RevertComments");
+            if (revertComments != null)
+            {
+                // Revert comments have no attribute name constant, so the stored one is kept.
+                _revertComments = new ApprovalSetting(revertComments.String("ApprovalTaskAttributeName"), revertComments);
+            }
+
             PropertyCollection references = Properties.Properties(Names.References);
             if (references != null)
             {
