@@ -5,6 +5,9 @@ using alnevan.galnelio.hub.definition;
 using alnevan.galnelio.hub.definition.approval;
 using alnevan.galnelio.hub.definition.assignment;
 using alnevan.galnelio.hub.definition.directive.recurrence;
+using alnevan.galnelio.hub.definition.import;
+using alnevan.galnelio.hub.definition.import.importer;
+using alnevan.galnelio.hub.definition.import.importer.custom;
 using alnevan.galnelio.property;
 using Xunit;
 using App = alnevan.galnelio.hub.definition.form.App;
@@ -80,6 +83,20 @@ namespace Program.Tests.galnelio
             Assert.NotNull(reloaded.RevertComments());
             Assert.True(reloaded.RevertComments().Required());
             Assert.Equal("RevertText", reloaded.RevertComments().ApprovalTaskAttributeName());
+        }
+
+        [Fact]
+        public void AnImportDefKeepsItsImporterConfigInputAfterASaveAndReload()
+        {
+            var importDef = new ImportDef("ImportDef").Name("Orders")
+                .Importer(new Importer().Config(new ImporterConfig("Config")
+                    .Input(new ImporterConfigInput("Input").Setting(new ImporterConfigSetting("Setting").Name("Delimiter").Value(";")))));
+
+            var reloaded = new ImportDef("ImportDef") { Definition = importDef.Definition };
+
+            var setting = Assert.Single(reloaded.Importer().Config().Input().Settings());
+            Assert.Equal("Delimiter", setting.Name());
+            Assert.Equal(";", setting.Value());
         }
     }
 }

@@ -102,8 +102,8 @@ namespace alnevan.galnelio.hub.definition.import
 		}
 		
 		/// <summary>
-		/// The setter keeps the Importer only in a field and never adds it to Properties. It is
-		/// restored from properties only by onPropertiesSet.
+		/// The setter keeps the Importer in a field and stores it under the Importer node, from which
+		/// onPropertiesSet restores it.
 		/// </summary>
 		[Bindable(true)]
 		public Importer Importer()
@@ -113,6 +113,7 @@ namespace alnevan.galnelio.hub.definition.import
 		public ImportDef Importer(Importer importer)
 		{
 			_importer = importer;
+			Properties.Properties(Names.Importer, importer?.Properties);
 			return this;	
 		}
 		

@@ -40,8 +40,8 @@ namespace alnevan.galnelio.hub.definition.import.importer
 
         public Importer Project(ProjectImporter projectImporter)
         {
-            // Only the field is replaced; the underlying properties are not changed.
             _projectImporter = projectImporter;
+            Properties.Properties(Names.Project, projectImporter?.Properties);
             return this;
         }
 
@@ -54,6 +54,7 @@ namespace alnevan.galnelio.hub.definition.import.importer
         public Importer SQL(SQLImporter sqlImporter)
         {
             _sqlImporter = sqlImporter;
+            Properties.Properties(Names.SQL, sqlImporter?.Properties);
             return this;
         }
 
@@ -78,6 +79,7 @@ namespace alnevan.galnelio.hub.definition.import.importer
         public Importer Config(ImporterConfig config)
         {
             _config = config;
+            Properties.Properties(Names.Config, config?.Properties);
             return this;
         }
 

@@ -28,6 +28,7 @@ namespace alnevan.galnelio.hub.definition.import.importer.custom
         public ImporterConfig Input(ImporterConfigInput input)
         {
             _input = input;
+            Properties.Properties("Input", input?.Properties);
             return this;
         }
 
