@@ -58,7 +58,7 @@ namespace alnevan.galnelio.hub.definition.legacy.operation
         /// copyKeys is passed through to the settings copy, so the caller decides whether the
         /// copied settings keep their keys.
         /// </summary>
-        public LegacyActivityBridgeOperation(LegacyActivityBridgeOperation activity, bool copyKeys)
+        public LegacyActivityBridgeOperation(LegacyActivityBridgeOperation activity, bool copyKeys) : base(activity)
         {
             Name = activity.Name;
             ActivityType = activity.ActivityType;
