@@ -8,6 +8,7 @@ using alnevan.galnelio.hub.definition.directive.recurrence;
 using alnevan.galnelio.hub.definition.import;
 using alnevan.galnelio.hub.definition.import.importer;
 using alnevan.galnelio.hub.definition.import.importer.custom;
+using alnevan.galnelio.hub.definition.log;
 using alnevan.galnelio.property;
 using Xunit;
 using App = alnevan.galnelio.hub.definition.form.App;
@@ -97,6 +98,15 @@ namespace Program.Tests.galnelio
             var setting = Assert.Single(reloaded.Importer().Config().Input().Settings());
             Assert.Equal("Delimiter", setting.Name());
             Assert.Equal(";", setting.Value());
+        }
+
+        [Fact]
+        public void AThumbnailLayoutWithNoStoredStretchReadsAsUniform()
+        {
+            var layout = new ThumbnailLayout(PropertyCollection.Parse("<ThumbnailLayout Size=\"Large\" />"));
+
+            Assert.Equal(ThumbnailSize.Large, layout.Size());
+            Assert.Equal(ThumbnailStretch.Uniform, layout.Stretch());
         }
     }
 }

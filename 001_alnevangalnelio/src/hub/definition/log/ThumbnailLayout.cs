@@ -40,7 +40,7 @@ namespace alnevan.galnelio.hub.definition.log
         public ThumbnailLayout Size(ThumbnailSize size) { Properties.String("Size", size.ToString()); return this; }
 
         [Bindable(true)]
-        public ThumbnailStretch Stretch() { return EnumHelper<ThumbnailStretch>.Parse(Properties.String("Stretch"), ThumbnailStretch.UniformToFill); }
+        public ThumbnailStretch Stretch() { return EnumHelper<ThumbnailStretch>.Parse(Properties.String("Stretch"), ThumbnailStretch.Uniform); }
         public ThumbnailLayout Stretch(ThumbnailStretch stretch) { Properties.String("Stretch", stretch.ToString()); return this; }
 
         [Bindable(true)]
