@@ -9,6 +9,7 @@ using alnevan.galnelio.hub.definition.import;
 using alnevan.galnelio.hub.definition.import.importer;
 using alnevan.galnelio.hub.definition.import.importer.custom;
 using alnevan.galnelio.hub.definition.log;
+using alnevan.galnelio.hub.definition.request;
 using alnevan.galnelio.property;
 using Xunit;
 using App = alnevan.galnelio.hub.definition.form.App;
@@ -107,6 +108,14 @@ namespace Program.Tests.galnelio
 
             Assert.Equal(ThumbnailSize.Large, layout.Size());
             Assert.Equal(ThumbnailStretch.Uniform, layout.Stretch());
+        }
+
+        [Fact]
+        public void ADocumentRequestWithNoStoredTypeReadsAsDocument()
+        {
+            var request = new alnevan.galnelio.hub.definition.request.Document().Name("Invoice");
+
+            Assert.Equal(RequestType.Document, request.Type());
         }
     }
 }

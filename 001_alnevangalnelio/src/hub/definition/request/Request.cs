@@ -31,9 +31,9 @@ namespace alnevan.galnelio.hub.definition.request
     }
 
     /// <summary>
-    /// An unset or unreadable type reads back as RequestType.Log.
+    /// An unset or unreadable type reads back as RequestType.Document.
     /// </summary>
-    public RequestType Type() => Properties.EnumOrDefault(Names.Type, RequestType.Log);
+    public RequestType Type() => Properties.EnumOrDefault(Names.Type, RequestType.Document);
 
     public Request Type(RequestType type)
     {
