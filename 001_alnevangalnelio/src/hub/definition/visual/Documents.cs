@@ -174,12 +174,12 @@ namespace alnevan.galnelio.hub.definition.visual
         }
 
         /// <summary>
-        /// Only the in-memory reference is set here; the Edit property node is read back in
-        /// onPropertiesSet.
+        /// Stores the edit under the Edit property node, which onPropertiesSet reads back.
         /// </summary>
         public Documents Edit(DocumentsEdit documentsEdit)
         {
             _documentsEdit = documentsEdit;
+            Properties.Properties(Names.Edit, documentsEdit?.Properties);
 
             return this;
         }
