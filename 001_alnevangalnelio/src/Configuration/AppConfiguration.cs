@@ -780,6 +780,7 @@ namespace alnevan.galnelio.configuration
       HideHubConfiguration = appConfiguration.HideHubConfiguration;
       HideTextExtraction = appConfiguration.HideTextExtraction;
       HideWorkflowConfiguration = appConfiguration.HideWorkflowConfiguration;
+      HideMediaConfiguration = appConfiguration.HideMediaConfiguration;
       DisplayAppImportsConfiguration = appConfiguration.DisplayAppImportsConfiguration;
       AllowRootItems = appConfiguration.AllowRootItems;
       HideFieldConfiguration = appConfiguration.HideFieldConfiguration;
@@ -805,6 +806,7 @@ namespace alnevan.galnelio.configuration
       AllowAnonymousFileAccess = appConfiguration.AllowAnonymousFileAccess;
       AnonymousFileExpiration = appConfiguration.AnonymousFileExpiration;
       AutoExpireOnUpdate = appConfiguration.AutoExpireOnUpdate;
+      DomainAllowsAnonymousFileAccess = appConfiguration.DomainAllowsAnonymousFileAccess;
       // This assigns the same list instance, so adding or removing groups on the copy also changes
       // the source.
       RestrictToGroups = appConfiguration.RestrictToGroups;
