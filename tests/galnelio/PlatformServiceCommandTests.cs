@@ -174,6 +174,22 @@ namespace Program.Tests.galnelio
         }
 
         [Fact]
+        public async Task ASavedNotificationConfigurationComesBackFromAGetForItsEntityDefinition()
+        {
+            var controller = new NotificationController(_settings, new ControllerState());
+            var configuration = new NotificationConfiguration { EntityDefName = "Sales.Order", TargetEntityId = 12 };
+            configuration.Key.PartitionId = 7;
+
+            var saved = await Reply<DataResult<NotificationConfiguration>>(h => controller.SaveNotificationConfiguration(configuration, null, r => h(r)));
+            var read = await Reply<DataResult<NotificationConfiguration>>(h => controller.GetNotificationConfiguration(7, "Sales.Order", r => h(r)));
+
+            Assert.True(saved.CompletedWithoutErrors);
+            Assert.True(read.CompletedWithoutErrors);
+            Assert.Equal("Sales.Order", read.Result.EntityDefName);
+            Assert.Equal(12, read.Result.TargetEntityId);
+        }
+
+        [Fact]
         public async Task AnErrorReplyOrAFailedPostReachesTheControllersErrorHandlerAndItsResult()
         {
             var handled = new List<Result>();

@@ -106,7 +106,7 @@ namespace alnevan.galnelio.configuration
 
         public void GetNotificationConfiguration(long partitionId, string entityDefName, DataResultHandler<NotificationConfiguration> dataResultHandler)
         {
-            Command command = new Command(alnevan.galnelio.common.PlatformFeature.Notification, NotificationCommand.ConfigureNotification);
+            Command command = new Command(alnevan.galnelio.common.PlatformFeature.Notification, NotificationCommand.Get);
 
             command.AddParameter("PartitionId", partitionId);
             command.AddParameter("EntityDefName", entityDefName);
