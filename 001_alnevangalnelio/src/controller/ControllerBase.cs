@@ -150,10 +150,22 @@ namespace alnevan.galnelio.controller
 			// parse the exception response, if it exists
 			if (! string.IsNullOrEmpty(ex.Response))
 			{
-				// Assumes the response is a JSON object; a non-object body makes deserialization
-				// throw out of this method.
-				var resultWrapper = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(ex.Response);
-				if (resultWrapper.ContainsKey("ExceptionMessage"))
+				// A body that is not a JSON object, such as plain text or an HTML error page, leaves
+				// the wrapper null; the exception message, which carries that body, is the detail then.
+				Dictionary<string, dynamic> resultWrapper = null;
+				try
+				{
+					resultWrapper = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(ex.Response);
+				}
+				catch (Newtonsoft.Json.JsonException)
+				{
+				}
+
+				if (resultWrapper == null)
+				{
+					errorDetail = ex.Message;
+				}
+				else if (resultWrapper.ContainsKey("ExceptionMessage"))
 				{
 					// "ExceptionMessage" wins over "message" when both are present; if neither
 					// exists the detail stays empty.
