@@ -43,12 +43,13 @@ namespace alnevan.galnelio.App.recurrence
         }
 
         /// <summary>
-        /// The argument is ignored; this only ensures an instance exists, backed by a node in this
-        /// item's store.
+        /// Keeps the given settings and stores their node under the "_internal" key that is read
+        /// back on reload; null clears both.
         /// </summary>
         public Recurrence Internal(RecurrenceInternal i)
         {
-            createInternal();
+            _internal = i;
+            Properties.Properties(Names.Internal, i?.Properties);
             return this;
         }
 
