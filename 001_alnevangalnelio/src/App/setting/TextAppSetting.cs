@@ -39,12 +39,13 @@ public class TextAppSetting : AppSetting<TextAppSetting>
     }
     
     /// <summary>
-    /// Only replaces the in-memory reference and writes nothing to Properties. Options set here are
-    /// therefore not reflected in the underlying property collection.
+    /// The options are copied into a group named "Options", stored under that key, so they are
+    /// read back when the setting is rebuilt from its properties. Null clears both.
     /// </summary>
     public TextAppSetting Options(TextAppSettingOptionCollection options)
     {
-        _options = options;
+        _options = options != null ? new TextAppSettingOptionCollection(new PropertyCollection(options.Properties, Names.Options)) : null;
+        Properties.Properties(Names.Options, _options?.Properties);
         
         return this;
     }
