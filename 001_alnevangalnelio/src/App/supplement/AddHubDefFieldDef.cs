@@ -17,20 +17,12 @@ namespace alnevan.galnelio.app.supplement
         public AddHubDefFieldDef(PropertyCollection properties) : base(properties) { }
 
         /// <summary>
-        /// Builds the list over Properties, then wraps each child property collection in a FieldDef
-        /// and appends it.
+        /// The list is built over Properties, which wraps every child property collection as a
+        /// FieldDef in stored order, so each child entry produces exactly one FieldDef.
         /// </summary>
         protected override void onPropertiesSet()
         {
             _fieldDefs = new PropertiedCollection<FieldDef>(Properties);
-
-            // Children are appended in stored order, so list positions match the stored sequence.
-            // An empty Properties leaves the list empty.
-            foreach (PropertyCollection item in Properties)
-            {
-                FieldDef fieldDef = new FieldDef(item);
-                _fieldDefs.Add(fieldDef);
-            }
         }
 
         internal class Names
