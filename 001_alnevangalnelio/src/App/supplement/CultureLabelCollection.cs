@@ -24,13 +24,12 @@ namespace alnevan.galnelio.app.supplement
         }
 
         /// <summary>
-        /// Unlike the other collections, a name that fails to parse is not skipped. Its children
-        /// are still added, with action None.
+        /// An empty group, or a name that is not a SupplementAction, is left untouched.
         /// </summary>
         private void addMultiple(PropertyCollection pc) {
             if (pc.Count == 0) return;
             SupplementAction action = SupplementAction.None;
-            SupplementAction.TryParse(pc.PropertyName, out action);
+            if (!SupplementAction.TryParse(pc.PropertyName, out action)) return;
             foreach (var p in pc)
                 Add(new CultureLabel(p).SupplementAction(action));
             Properties.Remove(pc);
