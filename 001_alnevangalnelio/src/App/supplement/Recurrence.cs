@@ -4,8 +4,7 @@ using alnevan.galnelio.property;
 namespace alnevan.galnelio.app.supplement
 {
     /// <summary>
-    /// Base for a recurrence change, named "Add" or "Copy"; the empty override of onPropertiesSet
-    /// skips the base setup.
+    /// Base for a recurrence change, named "Add" or "Copy".
     /// </summary>
     public abstract class Recurrence : Propertied
     {
@@ -51,7 +50,7 @@ namespace alnevan.galnelio.app.supplement
         }
         /// <summary>
         /// Stores the child's properties and caches the object; passing null clears both. The cache
-        /// is not rebuilt on load, so Internal() gives null after loading.
+        /// is rebuilt from the stored "Internal" child on load.
         /// </summary>
         public Recurrence Internal(RecurrenceInternal internal_param)
         {
@@ -79,6 +78,12 @@ namespace alnevan.galnelio.app.supplement
         }
         protected override void onPropertiesSet() 
         {
+            base.onPropertiesSet();
+            var p = Properties.Properties("Internal");
+            if (p != null)
+            {
+                _internal = new RecurrenceInternal(p);
+            }
         }
     }
 }

@@ -23,6 +23,7 @@ namespace alnevan.galnelio.app.supplement
 
         protected override void onPropertiesSet()
         {
+            base.onPropertiesSet();
             _recurrences = new PropertiedCollection<alnevan.galnelio.App.recurrence.Recurrence>(Properties);
         }
     }
