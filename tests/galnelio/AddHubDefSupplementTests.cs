@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Program.Tests.galnelio
 {
-    public class AddHubDefQueryTests
+    public class AddHubDefSupplementTests
     {
         [Fact]
         public void AStoredAddSupplementLoadsEachOfItsQueriesOnce()
@@ -16,6 +16,17 @@ namespace Program.Tests.galnelio
             var add = new AddHubDefQuery(stored);
 
             Assert.Equal(new[] { "Open", "Closed" }, add.Select(q => q.Name()));
+            Assert.Equal(2, stored.Count());
+        }
+
+        [Fact]
+        public void AStoredAddSupplementLoadsEachOfItsFieldDefinitionsOnce()
+        {
+            var stored = new PropertyCollection(XElement.Parse("<Add><FieldDef Name=\"Cost\" /><FieldDef Name=\"Date\" /></Add>"));
+
+            var add = new AddHubDefFieldDef(stored);
+
+            Assert.Equal(new[] { "Cost", "Date" }, add.Select(f => f.Name()));
             Assert.Equal(2, stored.Count());
         }
     }
