@@ -1,6 +1,7 @@
 using System.Linq;
 using alnevan.galnelio.hub.command;
 using alnevan.galnelio.hub.definition.visual;
+using alnevan.galnelio.hub.definition.visual.dynamic;
 using Xunit;
 
 namespace Program.Tests.galnelio
@@ -27,6 +28,21 @@ namespace Program.Tests.galnelio
             var reloaded = new Documents { Definition = documents.Definition };
 
             Assert.Equal("Rename", reloaded.Edit()?.Prompt()?.Label());
+        }
+
+        [Fact]
+        public void ADynamicLookupListsReuseAndCreateSurviveASaveAndReload()
+        {
+            var reuse = new Reuse();
+            reuse.Properties.String("Disabled", "True");
+            var create = new Create();
+            create.Properties.String("NamePath", "Name");
+            var lookup = new system_ConfigureDynamicLookupList().Reuse(reuse).Create(create);
+
+            var reloaded = new system_ConfigureDynamicLookupList { Definition = lookup.Definition };
+
+            Assert.Equal("True", reloaded.Reuse()?.Properties.String("Disabled"));
+            Assert.Equal("Name", reloaded.Create()?.Properties.String("NamePath"));
         }
     }
 }

@@ -79,7 +79,8 @@ public class system_ConfigureDynamicLookupList : Visual<system_ConfigureDynamicL
         {
             Properties.Remove(_reuse.Properties);
         }
-        _reuse = new Reuse(reuse!.Properties);
+        _reuse = reuse;
+        Properties.Properties("Reuse", reuse?.Properties);
         return this;
     }
 
@@ -91,7 +92,8 @@ public class system_ConfigureDynamicLookupList : Visual<system_ConfigureDynamicL
         {
             Properties.Remove(_create.Properties);
         }
-        _create = new Create(create!.Properties);
+        _create = create;
+        Properties.Properties("Create", create?.Properties);
         return this;
     }
 
