@@ -154,7 +154,7 @@ namespace alnevan.galnelio.hub.entity
                     // skipped entirely, including everything above them.
                     if(AttributeModifiedContext.Current?.DisabledEntityDefs?.Contains(parentEntityReference.Key.EntityDef()) != true)
                     {
-                        foreach (var parentAttributeData in parentEntityReference.Value)
+                        foreach (var parentAttributeData in parentEntityReference.Value.ToList())
                         {
                             if (parentEntityReference.Key._entityAttributeToName.TryGetValue(parentAttributeData, out var parentAttributeName))
                             {
