@@ -1,5 +1,6 @@
 using alnevan.galnelio.hub.command;
 using alnevan.galnelio.hub.definition.directive;
+using alnevan.galnelio.hub.itemaction;
 using Xunit;
 using Assert = Xunit.Assert;
 
@@ -26,6 +27,20 @@ namespace Program.Tests.galnelio
             info.Definition = info.Definition;
 
             Assert.Equal("Lines", Assert.IsType<ItemsCommandInfo>(Assert.Single(info.CommandInfos())).ItemsPath());
+        }
+
+        [Fact]
+        public void LoadedItemActionInfosKeepTheirQrCodeActions()
+        {
+            var actions = new ItemActionInfoCollection();
+            actions.Add(new GenerateQrCodeItemActionInfo());
+            actions.Add(new PrintQRCodeToPDFItemActionInfo());
+
+            var reloaded = new ItemActionInfoCollection(actions.Properties);
+
+            Assert.Collection(reloaded,
+                a => Assert.IsType<GenerateQrCodeItemActionInfo>(a),
+                a => Assert.IsType<PrintQRCodeToPDFItemActionInfo>(a));
         }
     }
 }

@@ -66,6 +66,10 @@ namespace alnevan.galnelio.hub.itemaction
           return new EmbeddedWorksheetSyncItemActionInfo(properties);
         case "ExportItemActionInfo":
           return new ExportItemActionInfo(properties);
+        case "GenerateQrCodeItemActionInfo":
+          return new GenerateQrCodeItemActionInfo(properties);
+        case "PrintQRCodeToPDFItemActionInfo":
+          return new PrintQRCodeToPDFItemActionInfo(properties);
         default:
           return null;
       }
