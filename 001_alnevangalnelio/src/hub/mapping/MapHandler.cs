@@ -97,7 +97,7 @@ namespace alnevan.galnelio.hub.mapping
         foreach (var target in mapTargets) {
           // Each pair is exposed on the thread as the current mapped entities for the duration of
           // its map call.
-          using (var mappedEntitiesContext = new MappedEntitiesContext(target.To, target.From)) {
+          using (var mappedEntitiesContext = new MappedEntitiesContext(target.From, target.To)) {
             map(context, target.From, target.To);
           }
         }
