@@ -1,5 +1,7 @@
 using alnevan.galnelio.hub.entity;
+using alnevan.galnelio.entity;
 using alnevan.galnelio.inflow;
+using alnevan.galnelio.inflow.loader;
 using Xunit;
 
 namespace Program.Tests.galnelio
@@ -17,6 +19,20 @@ namespace Program.Tests.galnelio
 
             Assert.Same(later, workingSet.EntityDataById[5]);
             Assert.Equal("b", Assert.Single(workingSet.WorkingSetInfoByEntityData).Value.Key);
+        }
+
+        [Fact]
+        public void ASavedWorkingSetReadsBackTheEntriesOfBothMaps()
+        {
+            var workingSet = new WorkingSet();
+            workingSet.AddEntry("sheet", new SourceItem { Key = "e" }, new Entity("Task", new EntityKey()), true);
+            workingSet.AddEntry("sheet", new SourceItem { Key = "d" }, new EntityData("Task", 7, 1, 1, 1, "dom"), true);
+            var loader = new WorkingSetLoader(null);
+
+            var back = loader.CreateFromXml(loader.CreateXml(workingSet));
+
+            Assert.Equal("e", Assert.Single(back.EntitiesByKey).Key);
+            Assert.Equal(7, back.EntityDataByKey["d"].Id());
         }
     }
 }

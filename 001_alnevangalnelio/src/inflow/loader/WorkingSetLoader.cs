@@ -23,12 +23,13 @@ namespace alnevan.galnelio.inflow.loader
         {
             workingSet.Name = workingSetXml.GetString(Xml.Name);
 
-            // Only the first WorkSetEntries element is read, with EntityIdentificationLoader, so
-            // entries written from WorkingSetInfoByEntityData are not read back by this method.
-            XElement workingSetEntriesXml = workingSetXml.Element(Xml.WorkingSetEntries);
-            if (workingSetEntriesXml != null)
+            // Both maps are read from their WorkSetEntries elements. An entry is told by its Entity
+            // element: EntityIdentificationLoader always writes EntityType, while
+            // HubEntityIdentificationLoader, which writes the entity data map, never does.
+            foreach (XElement workingSetEntriesXml in workingSetXml.Elements(Xml.WorkingSetEntries))
             {
                 EntityIdentificationLoader entityIdentificationLoader = new EntityIdentificationLoader(Session);
+                HubEntityIdentificationLoader hubEntityIdentificationLoader = new HubEntityIdentificationLoader(Session);
 
                 foreach (XElement workingSetEntryXml in workingSetEntriesXml.Elements(Xml.WorkingSetEntry))
                 {
@@ -50,7 +51,8 @@ namespace alnevan.galnelio.inflow.loader
                         XElement entityXml = workingSetEntryXml.Element(Xml.Entity);
                         if (entityXml != null)
                         {
-                            alnevan.galnelio.entity.Entity entity = entityIdentificationLoader.CreateFromXml(entityXml);
+                            bool isEntityData = entityXml.Attribute("EntityType") == null;
+                            alnevan.galnelio.entity.Entity entity = isEntityData ? new alnevan.galnelio.entity.Entity() : entityIdentificationLoader.CreateFromXml(entityXml);
                             long idLong = 0;
                             long parentIdLong = 0;
 
@@ -68,7 +70,14 @@ namespace alnevan.galnelio.inflow.loader
                                                                 Entity = entity
                                                             };
 
-                            workingSet.AddEntry(sourceName, sourceItem, entity, isPrimary);
+                            if (isEntityData)
+                            {
+                                workingSet.AddEntry(sourceName, sourceItem, hubEntityIdentificationLoader.CreateFromXml(entityXml), isPrimary);
+                            }
+                            else
+                            {
+                                workingSet.AddEntry(sourceName, sourceItem, entity, isPrimary);
+                            }
                         }
                     }
                 }
