@@ -3,13 +3,13 @@ using alnevan.galnelio.utility;
 namespace alnevan.galnelio.message.loader
 {
 	/// <summary>
-	/// It uses the same "Error" element names as ErrorMessageLoader and adds no fields beyond
-	/// Caption and Detail.
+	/// It uses the "Confirmation" and "Confirmations" element names that results are read with and
+	/// adds no fields beyond Caption and Detail.
 	/// </summary>
 	public class ConfirmationMessageLoader : MessageBaseLoader<ConfirmationMessage>
 	{
 		public ConfirmationMessageLoader()
-			: base("Error", "Error")
+			: base("Confirmation", "Confirmations")
 		{}
 	}
 }
