@@ -95,9 +95,10 @@ namespace alnevan.galnelio.scheduling.loader
         protected override void createFromXml(XElement scheduleXml,
                                               Schedule schedule)
         {
-            if (schedule.Key != null)
+            XElement keyElement = scheduleXml.Element("Key");
+            if (keyElement != null)
             {
-                scheduleXml.Add(new EntityKeyLoader(Session).CreateXml(schedule.Key));
+                schedule.Key = new EntityKeyLoader(Session).CreateFromXml(keyElement);
             }
 
             schedule.From = scheduleXml.GetDateTime("From");
@@ -121,10 +122,9 @@ namespace alnevan.galnelio.scheduling.loader
                                           XElement scheduleXml)
         {
 
-            XElement keyElement = scheduleXml.Element("Key");
-            if (keyElement != null)
+            if (schedule.Key != null)
             {
-                new EntityKeyLoader(Session).CreateFromXml(keyElement);
+                scheduleXml.Add(new EntityKeyLoader(Session).CreateXml(schedule.Key));
             }
    
             scheduleXml.SetValue("From", schedule.From);
