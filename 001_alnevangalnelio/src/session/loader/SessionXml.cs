@@ -49,7 +49,7 @@ namespace alnevan.galnelio.session.loader
         public const string ServiceVersion = "ServiceVersion";
         public const string InactivityLockMinutes = "InactivityLockMinutes";
         public const string InactivityExpireMinutes = "InactivityExpireMinutes";
-        public const string AbsoluteExpireMinutes = "AbsoluteLockMinutes";
+        public const string AbsoluteExpireMinutes = "AbsoluteExpireMinutes";
         public const string AbsoluteLockMinutes = "AbsoluteLockMinutes";
         public const string Username = "Username";
         public const string MinimumRequiredVersion = "MinimumRequiredVersion";
