@@ -11,6 +11,7 @@ using alnevan.galnelio.configuration;
 using alnevan.galnelio.controller;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
+using alnevan.galnelio.exchangelist;
 using alnevan.galnelio.file;
 using alnevan.galnelio.partition;
 using alnevan.galnelio.service;
@@ -220,6 +221,17 @@ namespace Program.Tests.galnelio
             var reassigned = await Reply<DataResult<TaskDelegateEntry>>(h => controller.ReassignTask(7, 9, false, "Please take over", r => h(r)));
 
             Assert.False(reassigned.CompletedWithoutErrors);
+        }
+
+        [Fact]
+        public async Task AnExchangeListErrorStillReachesTheHandler()
+        {
+            var controller = new ExchangeListController(new ControllerSettings(new ServiceSettings(_session), r => true), new ControllerState());
+
+            await _server.StopAsync();
+            var views = await Reply<DataResult<List<FileItem>>>(h => controller.GetExchangeViews(5, r => h(r)));
+
+            Assert.False(views.CompletedWithoutErrors);
         }
 
         [Fact]

@@ -49,9 +49,9 @@ namespace alnevan.galnelio.exchangelist
 					{
 						dataResult.Result = fileLoader.CreateListFromXml(filesResult).ToList();
 					}
-
-					processDataResult(dataResult, resultHandler);
 				}
+
+				processDataResult(dataResult, resultHandler);
 			});
 		}
 	}
