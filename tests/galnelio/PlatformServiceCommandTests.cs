@@ -13,6 +13,7 @@ using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.exchangelist;
 using alnevan.galnelio.file;
+using alnevan.galnelio.navigation;
 using alnevan.galnelio.partition;
 using alnevan.galnelio.service;
 using alnevan.galnelio.service.execute;
@@ -232,6 +233,21 @@ namespace Program.Tests.galnelio
             var views = await Reply<DataResult<List<FileItem>>>(h => controller.GetExchangeViews(5, r => h(r)));
 
             Assert.False(views.CompletedWithoutErrors);
+        }
+
+        [Fact]
+        public async Task ANavigationReplyWithoutItsResultOrWithAnErrorStillReachesTheHandler()
+        {
+            var controller = new NavigationController(new ControllerSettings(new ServiceSettings(_session), r => true), new ControllerState());
+
+            // The stand-in answers these gets with an empty reply, and with an error once it is gone.
+            var path = await Reply<DataResult<NavigationPathResult>>(h => controller.GetNavigationPath(new NavigationPathRequest(), r => h(r)));
+            await _server.StopAsync();
+            var link = await Reply<DataResult<NavigationLinkResult>>(h => controller.ResolveNavigateLink(new NavigationLinkRequest(), r => h(r)));
+
+            Assert.True(path.CompletedWithoutErrors);
+            Assert.Null(path.Result);
+            Assert.False(link.CompletedWithoutErrors);
         }
 
         [Fact]

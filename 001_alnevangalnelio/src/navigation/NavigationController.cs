@@ -18,8 +18,8 @@ namespace alnevan.galnelio.navigation
         public NavigationController(ControllerSettings settings, ControllerState controllerState) : base(settings,controllerState) { }
 
         /// <summary>
-        /// Asks the server where an entity lives. The handler is called only on success, and only
-        /// when the reply holds a NavigationPathResult element; on errors it is never called.
+        /// Asks the server where an entity lives. The handler is always called; Result is set only
+        /// on success when the reply holds a NavigationPathResult element.
         /// </summary>
         public void GetNavigationPath(NavigationPathRequest navigationPathRequest, DataResultHandler<NavigationPathResult> resultHandler)
         {
@@ -38,15 +38,16 @@ namespace alnevan.galnelio.navigation
 					{
                         NavigationPathResultLoader navigationPathResultLoader = new NavigationPathResultLoader();
 						dataResult.Result = navigationPathResultLoader.CreateFromXml(xelement);
-                        resultHandler(dataResult);
 					}
 				}
+
+				processDataResult(dataResult, resultHandler);
 			});
         }
 
         /// <summary>
-        /// Resolves a link on the server. As with GetNavigationPath, an error or a missing result
-        /// element leaves the handler uncalled, so callers cannot count on a callback.
+        /// Resolves a link on the server. As with GetNavigationPath, the handler is always called,
+        /// and an error or a missing result element leaves Result unset.
         /// </summary>
         public void ResolveNavigateLink(NavigationLinkRequest navigationLinkRequest, DataResultHandler<NavigationLinkResult> resultHandler)
         {
@@ -65,9 +66,10 @@ namespace alnevan.galnelio.navigation
 					{
                         NavigationLinkResultLoader navigationLinkResultLoader = new NavigationLinkResultLoader();
 						dataResult.Result = navigationLinkResultLoader.CreateFromXml(xelement);
-                        resultHandler(dataResult);
 					}
 				}
+
+				processDataResult(dataResult, resultHandler);
 			});
         }
     }
