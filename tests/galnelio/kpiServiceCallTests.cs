@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using alnevan.galnelio.diagnostics;
+using alnevan.galnelio.domain;
 using alnevan.galnelio.kpi;
 using alnevan.galnelio.kpi.account;
 using alnevan.galnelio.kpi.account.projects;
@@ -175,6 +176,16 @@ namespace Program.Tests.galnelio
             await new kpiNavigationClient(new kpiDomainClient(_context)).CreateAnonymousLinks(new long[] { 1, 2 }, false);
 
             Assert.Equal("/host/domains/acme/navigation/createAnonymousLinks?entityIds=1%2C2&combine=false", Assert.Single(_requests).PathAndQuery);
+        }
+
+        [Fact]
+        public async Task UpdatingOneOutOfOfficeSettingPutsItsDomainInTheRoute()
+        {
+            var configuration = new OutOfOfficeConfiguration { DomainProfileKey = new DomainProfileKey("acme", 5, 6) };
+
+            await new kpiAccountClient(_context).OutOfOffice().UpdateOutOfOfficeSettings(configuration);
+
+            Assert.StartsWith("/inernal/domains/acme/outofofficesettings/update", Assert.Single(_requests).PathAndQuery);
         }
     }
 }

@@ -45,8 +45,8 @@ namespace alnevan.galnelio.kpi.account.outofoffice
         /// <param name="domainProfileKey">Optional.</param>
         public async Task<bool> UpdateOutOfOfficeSettings(OutOfOfficeConfiguration outOfOfficeConfiguration, DomainProfileKey domainProfileKey = null)
         {
-            // The route also has {domainKey}, which is never set here.
             var route = CreateDefaultRoute("inernal/domains/{domainKey}/outofofficesettings/update/{domainProfileKey?}");
+            route.AddRouteValue("domainKey", outOfOfficeConfiguration.DomainProfileKey?.DomainKey);
             // A null profile key leaves the optional segment empty, so the route ends at "update".
             route.AddRouteValue("domainProfileKey", domainProfileKey?.ToString());
             
