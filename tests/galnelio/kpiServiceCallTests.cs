@@ -10,6 +10,7 @@ using alnevan.galnelio.kpi.account;
 using alnevan.galnelio.kpi.account.projects;
 using alnevan.galnelio.kpi.domain;
 using alnevan.galnelio.kpi.domain.navigation;
+using alnevan.galnelio.task;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -186,6 +187,16 @@ namespace Program.Tests.galnelio
             await new kpiAccountClient(_context).OutOfOffice().UpdateOutOfOfficeSettings(configuration);
 
             Assert.StartsWith("/inernal/domains/acme/outofofficesettings/update", Assert.Single(_requests).PathAndQuery);
+        }
+
+        [Fact]
+        public async Task ATaskViewIsAskedForByItsTaskId()
+        {
+            _reply = "{}";
+
+            await new kpiAccountClient(_context).Task().GetTaskView(new TaskViewRequest { AlnevanPersonTaskId = 41 });
+
+            Assert.Equal("/host/account/task/view/41", Assert.Single(_requests).PathAndQuery);
         }
     }
 }

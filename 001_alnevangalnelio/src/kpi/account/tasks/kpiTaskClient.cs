@@ -27,9 +27,8 @@ namespace alnevan.galnelio.kpi.account.tasks {
         }
 
         public async Task<DataResult<TaskViewResult>> GetTaskView(TaskViewRequest request) {
-            // The {alnevanPersonTaskId} placeholder is not filled here; it must be supplied by the
-            // request or the default route values.
             var route = CreateDefaultRoute("host/account/task/view/{alnevanPersonTaskId}");
+            route.AddRouteValue("alnevanPersonTaskId", request.AlnevanPersonTaskId);
             return await CreateServiceCall(route).Post<DataResult<TaskViewResult>, TaskViewRequest>(request);
         }
 
