@@ -198,5 +198,15 @@ namespace Program.Tests.galnelio
 
             Assert.Equal("/host/account/task/view/41", Assert.Single(_requests).PathAndQuery);
         }
+
+        [Fact]
+        public async Task AFailedMarkupListReachesTheCaller()
+        {
+            _status = 500;
+            _reply = "markups down";
+            _context.DomainKey = "acme";
+
+            await Assert.ThrowsAsync<kpiException>(() => new kpiDomainClient(_context).Markups().List(new[] { Guid.Empty }, list => { }));
+        }
     }
 }

@@ -18,19 +18,15 @@ namespace alnevan.galnelio.kpi.domain.markup
     {
         public kpiMarkupClient(kpiDomainClient parent) : base(parent) { }
  
-        /// <summary>
-        /// Fire-and-forget: returns before the response arrives and calls handler from the
-        /// continuation. If the request faults, reading cw.Result throws inside the continuation
-        /// and handler is not called.
-        /// </summary>
-        public void List(IEnumerable<Guid> fileGuidList, Action<markup.List> handler,bool onlyCurrentUser = false)
+        public async Task List(IEnumerable<Guid> fileGuidList, Action<markup.List> handler,bool onlyCurrentUser = false)
         {
             var serviceRoute = CreateDefaultRoute("host/domains/{domainKey}/files/markups/{currentUser}/list/{fileGuids=fileGuids}");
             serviceRoute.AddRouteValue("currentUser", onlyCurrentUser.ToString());
             // Several file guids go in one route segment joined by commas; an empty list gives an
             // empty segment.
             serviceRoute.AddRouteValue("fileGuids", string.Join(",", fileGuidList));
-            CreateServiceCall(serviceRoute).Get<markup.List>().ContinueWith((cw) => { handler(cw.Result); });
+            var markups = await CreateServiceCall(serviceRoute).Get<markup.List>();
+            handler(markups);
         }
         /// <summary>
         /// The markup metadata comes back as raw JSON text and is handed to handler without
