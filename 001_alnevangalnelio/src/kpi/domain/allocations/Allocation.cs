@@ -75,9 +75,7 @@ namespace alnevan.galnelio.kpi.domain.allocations
 
         public bool HasNonZeroAmounts()
         {
-            // A null Amount counts as nonzero because null != 0m, so an allocation with no amount
-            // always reports data.
-            return Amount != 0m ? true : Items?.Any(o => o.Amount != 0m) == true;
+            return Amount.GetValueOrDefault() != 0m ? true : Items?.Any(o => o.Amount.GetValueOrDefault() != 0m) == true;
         }
     }
 }

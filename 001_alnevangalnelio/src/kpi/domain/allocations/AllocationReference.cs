@@ -70,8 +70,7 @@ namespace alnevan.galnelio.kpi.domain.allocations
 
         public bool HasNonZeroAmounts()
         {
-            // A null Amount counts as nonzero, so this returns true whenever Amount is unset.
-            return Amount != 0m ? true : Items?.Any(o => o.Amount != 0m) == true;
+            return Amount.GetValueOrDefault() != 0m ? true : Items?.Any(o => o.Amount.GetValueOrDefault() != 0m) == true;
         }
 
         #endregion

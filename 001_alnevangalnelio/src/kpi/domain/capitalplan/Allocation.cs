@@ -47,16 +47,15 @@ namespace alnevan.galnelio.kpi.domain.capitalplan
         }
 
         /// <summary>
-        /// A null Amount is not 0, so it counts as non-zero. Items never yields null, so the null
-        /// check always passes.
+        /// A null Amount counts as 0. Items never yields null, so the null check always passes.
         /// </summary>
         public bool HasNonZeroAmounts()
         {
-            if (Amount == 0)
+            if (Amount.GetValueOrDefault() == 0)
             {
                 // With a total of 0, any non-zero item, negative ones included, still counts as
                 // data.
-                return Items?.Any(o => o.Amount != 0) ?? false;
+                return Items?.Any(o => o.Amount.GetValueOrDefault() != 0) ?? false;
             }
 
             return true;
