@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using alnevan.galnelio.controller;
 using alnevan.galnelio.diagnostics;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.kpi;
@@ -10,6 +11,8 @@ using alnevan.galnelio.kpi.account;
 using alnevan.galnelio.kpi.account.projects;
 using alnevan.galnelio.kpi.domain;
 using alnevan.galnelio.kpi.domain.navigation;
+using alnevan.galnelio.onboarding;
+using alnevan.galnelio.session;
 using alnevan.galnelio.task;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -21,8 +24,9 @@ using Xunit;
 namespace Program.Tests.galnelio
 {
     /// <summary>
-    /// Runs the kpi account clients against a small server on a free port of 127.0.0.1 that keeps
-    /// what each request carried and answers with what the test sets.
+    /// Runs the kpi account clients, and the controllers and services that post to the session's
+    /// service address, against a small server on a free port of 127.0.0.1 that keeps what each
+    /// request carried and answers with what the test sets.
     /// </summary>
     public class kpiServiceCallTests : IAsyncLifetime
     {
@@ -31,6 +35,7 @@ namespace Program.Tests.galnelio
         private readonly List<(string Method, string PathAndQuery, string Authorization, string ContentType, string Body, Dictionary<string, string> Headers)> _requests = new();
         private int _status = 200;
         private string _reply = "true";
+        private string _replyType;
 
         public async Task InitializeAsync()
         {
@@ -43,6 +48,7 @@ namespace Program.Tests.galnelio
                 _requests.Add((http.Request.Method, http.Features.Get<IHttpRequestFeature>().RawTarget, http.Request.Headers.Authorization, http.Request.ContentType, body,
                     http.Request.Headers.ToDictionary(h => h.Key, h => h.Value.ToString())));
                 http.Response.StatusCode = _status;
+                http.Response.ContentType = _replyType;
                 await http.Response.WriteAsync(_reply);
             });
             await _server.StartAsync();
@@ -207,6 +213,20 @@ namespace Program.Tests.galnelio
             _context.DomainKey = "acme";
 
             await Assert.ThrowsAsync<kpiException>(() => new kpiDomainClient(_context).Markups().List(new[] { Guid.Empty }, list => { }));
+        }
+
+        [Fact]
+        public async Task ASavedInvitationTemplateIsSentInTheBody()
+        {
+            _reply = "{}";
+            _replyType = "application/json";
+            var session = new SessionInstance(new Session { SessionToken = "tok-1", ServiceVersion = 2 }, new Domain { Key = "acme", ServiceUri = _context.ServiceUrl }, null);
+
+            await new InvitationTemplateController(new ControllerSettings(session), new ControllerState()).SaveInvitationTemplate(new InvitationTemplate().Name("Welcome"));
+
+            var request = Assert.Single(_requests);
+            Assert.StartsWith("/invitationTemplates/AddTemplate?", request.PathAndQuery);
+            Assert.Contains("Welcome", request.Body);
         }
     }
 }

@@ -39,6 +39,7 @@ namespace alnevan.galnelio.onboarding
         public async Task<InvitationTemplate> SaveInvitationTemplate(InvitationTemplate InvitationTemplate)
         {
             var serviceCall = getServiceCall(ServiceAction.AddTemplate);
+            await serviceCall.Data(InvitationTemplate);
             return await run(
                 () => serviceCall.Post<InvitationTemplate>());
         }
