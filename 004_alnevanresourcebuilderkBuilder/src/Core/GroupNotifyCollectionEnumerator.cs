@@ -40,7 +40,6 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
       // Empty collections are skipped by the recursive call.
       _currentEnumerator = _collections[_collectionIndex].GetEnumerator();
-      _currentEnumerator.Reset();
 
       return MoveNext();
     }
@@ -50,7 +49,6 @@ namespace alnevan.resourcebuilder.kBuilder.Core
     {
       // Throws when no collections were given.
       _currentEnumerator = _collections[0].GetEnumerator();
-      _currentEnumerator.Reset();
       _collectionIndex = 0;
     }
   }
