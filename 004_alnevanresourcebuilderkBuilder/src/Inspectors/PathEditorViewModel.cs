@@ -448,10 +448,10 @@ namespace alnevan.resourcebuilder.kBuilder.Inspectors
 
                     if (_parentPath != null)
                     {
-                        // The relative path runs first, then the parent path continues from
+                        // The parent path runs first, then the relative path continues from
                         // wherever it ended.
-                        ResolveRelativePath();
                         ResolveParentPath();
+                        ResolveRelativePath();
                     }
                     else if (_relativePath != null)
                     {
