@@ -101,17 +101,16 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Label
 
         int IList<alnevan.galnelio.culture.Label>.IndexOf(alnevan.galnelio.culture.Label item)
         {
-            // Returns a zero-based position by reference; an item that is not found gives Count -
-            // 1, not -1.
+            // Returns a zero-based position by reference; an item that is not found gives -1.
             int index = -1;
             foreach (var label in _labelDictionary.Values)
             {
                 index++;
                 if (label == item)
-                    break;
+                    return index;
             }
 
-            return index;
+            return -1;
         }
 
         void IList<alnevan.galnelio.culture.Label>.Insert(int index, alnevan.galnelio.culture.Label item)
