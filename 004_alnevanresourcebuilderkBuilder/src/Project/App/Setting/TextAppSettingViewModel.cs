@@ -3,8 +3,7 @@ using alnevan.resourcebuilder.kBuilder.Core;
 namespace alnevan.resourcebuilder.kBuilder.Project.App.Setting
 {
     /// <summary>
-    /// Text setting that exposes its default value as a bool, in the same way as the boolean
-    /// setting.
+    /// Text setting that exposes its default value as the stored text.
     /// </summary>
     public class TextAppSettingViewModel : AppSettingViewModel, ICloneableViewModel
     {
@@ -16,23 +15,17 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Setting
             }
         }
 
-        public bool Default
+        public string Default
         {
             get
             {
-                // Any stored text that is not a bool literal reads as false, and so does null.
-                if (bool.TryParse(Resource.DefaultValue(), out bool value))
-                    return value;
-
-                return false;
+                return Resource.DefaultValue();
             }
             set
             {
-                // Compares against the parsed value, so setting false over non-bool text is a
-                // no-op and the text is kept.
                 if (Default != value)
                 {
-                    Resource.DefaultValue(value.ToString());
+                    Resource.DefaultValue(value);
                     DirtyNotifyOfPropertyChange(nameof(Default));
                 }
             }
