@@ -211,9 +211,6 @@ namespace alnevan.resourcebuilder.kBuilder.Project.App.Shared.EntityAction
             if (!String.IsNullOrEmpty(name))
             {
                 MenuItem = new MenuItemViewModel(new alnevan.galnelio.ui.MenuItem() {Name = name});
-                // After adding, the "Add Menu Item..." entry is removed from the context menu
-                // altogether rather than just disabled; First throws if it is already gone.
-                TreeMenuItems.Remove(TreeMenuItems.First(m => m?.Name == "MenuItem"));
             }
         }
 
