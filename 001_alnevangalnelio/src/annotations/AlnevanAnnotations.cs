@@ -416,11 +416,9 @@ namespace alnevan.galnelio.annotations {
     /// Check for any stamp annotations and delete them
     /// </summary>
     public void RemoveStampAnnotations() {
-      // In collaboration mode this calls CleanClosedAnnotations on each set, so non-Open markups
-      // are removed per set, not stamp markups.
       if (CollaborationMode()) {
         foreach (AlnevanAnnotationSet set in this) {
-          set.CleanClosedAnnotations();
+          set.RemoveStampAnnotations();
         }
       }
       else {
