@@ -8,7 +8,8 @@ namespace alnevan.galnelio.annotations
 {
     /// <summary>
     /// Turns annotation coordinates in an XFDF document to follow page rotations, keeping the
-    /// parsed document between calls so several rotations build on each other.
+    /// parsed document, and advancing each turned page's rotation, between calls so several
+    /// rotations build on each other.
     /// </summary>
     public class MarkupsPageRotationHelper
     {
@@ -74,6 +75,7 @@ namespace alnevan.galnelio.annotations
                     pageInfo.Width() : pageInfo.Height();
 
                 _lengthByPageRotation.Add(pageInfo.Index(), length);
+                pageInfo.Rotation((RotationAngle)(((int)pageInfo.Rotation() + 1) % 4));
             }
             else
             {
@@ -81,6 +83,7 @@ namespace alnevan.galnelio.annotations
                 {
                     var length = oneInfo.Rotation() == RotationAngle.r90 || oneInfo.Rotation() == RotationAngle.r270 ? oneInfo.Width() : oneInfo.Height();
                     _lengthByPageRotation.Add(oneInfo.Index(), length);
+                    oneInfo.Rotation((RotationAngle)(((int)oneInfo.Rotation() + 1) % 4));
                 }
             }
 
@@ -107,6 +110,7 @@ namespace alnevan.galnelio.annotations
                 var length = pageInfo.Rotation() == RotationAngle.r90 || pageInfo.Rotation() == RotationAngle.r270 ?
                     pageInfo.Height() : pageInfo.Width();
                 _lengthByPageRotation.Add(pageInfo.Index(), length);
+                pageInfo.Rotation((RotationAngle)(((int)pageInfo.Rotation() + 3) % 4));
             }
             else
             {
@@ -114,6 +118,7 @@ namespace alnevan.galnelio.annotations
                 {
                     var length = oneInfo.Rotation() == RotationAngle.r90 || oneInfo.Rotation() == RotationAngle.r270 ? oneInfo.Height() : oneInfo.Width();
                     _lengthByPageRotation.Add(oneInfo.Index(), length);
+                    oneInfo.Rotation((RotationAngle)(((int)oneInfo.Rotation() + 3) % 4));
                 }
             }
 
@@ -139,12 +144,14 @@ namespace alnevan.galnelio.annotations
             {
                 var pageInfo = _pageInfos.FirstOrDefault(p => p.Index() == page);
                 _lengthByPageRotation.Add(pageInfo.Index(), 0);
+                pageInfo.Rotation((RotationAngle)(((int)pageInfo.Rotation() + 2) % 4));
             }
             else
             {
                 foreach (Page oneInfo in _pageInfos)
                 {
                     _lengthByPageRotation.Add(oneInfo.Index(), 0);
+                    oneInfo.Rotation((RotationAngle)(((int)oneInfo.Rotation() + 2) % 4));
                 }
             }
 
