@@ -94,8 +94,8 @@ namespace alnevan.galnelio.pdf.xelement
                string defaultFontSize = null;
                // Reads the point size from the "font" entry of the style string; for example,
                // "font:Arial 12pt" gives "12". When several font entries exist, the last one wins.
-               // DefaultStyle must not be null here.
-               foreach (var oneDS in DefaultStyle.Split(';'))
+               // A note without a default style has no font size.
+               foreach (var oneDS in (DefaultStyle ?? string.Empty).Split(';'))
                {
                   var keyValue = oneDS.Split(':');
                   if (keyValue.Length == 2 && keyValue[0].ToLower() == "font")
