@@ -1,6 +1,7 @@
 using System;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.entity.data;
+using alnevan.galnelio.session;
 using alnevan.galnelio.timezone;
 using Xunit;
 using TimeZone = alnevan.galnelio.timezone.TimeZone;
@@ -31,6 +32,27 @@ namespace Program.Tests.galnelio
             DateHelper.ConvertEntityDateTimesToUTC(entity, null, new System.Collections.Generic.HashSet<Entity>());
 
             Assert.Equal(new DateTime(2024, 6, 1, 10, 0, 0), entity.Attributes[0].Value);
+        }
+
+        [Fact]
+        public void AnEntityReachedFromTwoEntitiesOfTheSetIsConvertedToLocalTimeOnce()
+        {
+            var shared = new Entity("Sales.Line");
+            shared.AddAttribute(new EntityAttribute(EntityAttributeDataType.DateTime, "Due", new DateTime(2024, 6, 1, 10, 0, 0)));
+            var set = new EntitySet();
+            foreach (var name in new[] { "First", "Second" })
+            {
+                var lines = new EntitySet();
+                lines.AddEntity(shared);
+                var order = new Entity("Sales.Order");
+                order.AddAttribute(new EntityAttribute(EntityAttributeDataType.Entity, "Lines", lines));
+                set.AddEntity(order);
+            }
+            var session = new SessionInstance(new Session { TimeZone = new TimeZone { BaseUtcOffset = TimeSpan.FromHours(2) } }, null, null);
+
+            DateHelper.ConvertEntitySetDateTimesToLocal(set, session);
+
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 0, 0), shared.Attributes[0].Value);
         }
     }
 }

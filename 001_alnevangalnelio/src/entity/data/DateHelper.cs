@@ -27,27 +27,27 @@ namespace alnevan.galnelio.entity.data
 
         public static void ConvertEntitySetDateTimesToLocal(EntitySet entitySet, SessionInstance session)
         {
+            var processedEntities = new System.Collections.Generic.HashSet<Entity>();
             foreach (Entity entity in entitySet)
             {
-                var processedEntities = new System.Collections.Generic.HashSet<Entity>();
                 ConvertEntityDateTimesToLocal(entity, session, processedEntities);
             }
         }
 
         public static void ConvertEntitySetDateTimesToTimeZoneTime(EntitySet entitySet, TimeZone timeZone)
         {
+            var processedEntities = new System.Collections.Generic.HashSet<Entity>();
             foreach (Entity entity in entitySet)
             {
-                var processedEntities = new System.Collections.Generic.HashSet<Entity>();
                 ConvertEntityDateTimesToTimeZoneTime(entity, timeZone, processedEntities);
             }
         }
 
         public static void ConvertEntitySetDateTimesToTimeZoneTime(System.Collections.Generic.List<Entity> entities, TimeZone timeZone)
         {
+            var processedEntities = new System.Collections.Generic.HashSet<Entity>();
             foreach (Entity entity in entities)
             {
-                var processedEntities = new System.Collections.Generic.HashSet<Entity>();
                 ConvertEntityDateTimesToTimeZoneTime(entity, timeZone, processedEntities);
             }
         }
