@@ -31,6 +31,17 @@ namespace Program.Tests.galnelio
         }
 
         [Fact]
+        public void DocumentsIntakesSurviveReadingTheEntityIntakes()
+        {
+            var documents = new Documents().Intake(new Intake());
+            documents.EntityIntakes();
+
+            var reloaded = new Documents { Definition = documents.Definition };
+
+            Assert.Single(reloaded.Intakes());
+        }
+
+        [Fact]
         public void ADynamicLookupListsReuseAndCreateSurviveASaveAndReload()
         {
             var reuse = new Reuse();

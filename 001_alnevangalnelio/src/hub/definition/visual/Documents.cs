@@ -73,9 +73,8 @@ namespace alnevan.galnelio.hub.definition.visual
         {
             if (_intakes != null)
             {
-                // This collection gets a freshly created Intakes node rather than reusing the
-                // stored one.
-                IntakeCollection intakes = new IntakeCollection(Properties.New(Names.Intakes));
+                // This collection gets its own Intakes node, detached from the stored one.
+                IntakeCollection intakes = new IntakeCollection(Names.Intakes);
 
                 foreach (Intake intake in _intakes)
                 {
@@ -102,7 +101,7 @@ namespace alnevan.galnelio.hub.definition.visual
         {
             if (_intakes != null)
             {
-                IntakeCollection intakes = new IntakeCollection(Properties.New(Names.Intakes));
+                IntakeCollection intakes = new IntakeCollection(Names.Intakes);
 
                 foreach (Intake intake in _intakes)
                 {
