@@ -27,7 +27,7 @@ namespace alnevan.galnelio.hub.definition.mapper.resolve
         /// The value is stored as an enum and read back as OwnedResolveWithExistingType. Only
         /// values that parse as that type are returned.
         /// </summary>
-        public OwnedResolve WithExisting(ResolveFromSourceType? withExisting)
+        public OwnedResolve WithExisting(OwnedResolveWithExistingType? withExisting)
         {
             Properties.Enum(Names.WithExisting, withExisting);
             return this;
