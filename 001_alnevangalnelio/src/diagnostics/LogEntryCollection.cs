@@ -10,10 +10,7 @@ namespace alnevan.galnelio.diagnostics {
 		public LogEntryCollection()
 		: base(Names.LogEntries, LogEntry.Create) { }
 
-		/// <summary>
-		/// The properties argument is not passed to the base constructor.
-		/// </summary>
 		public LogEntryCollection(PropertyCollection properties)
-		: base(Names.LogEntries, LogEntry.Create) { }
+		: base(properties, LogEntry.Create) { }
 	}
 }
