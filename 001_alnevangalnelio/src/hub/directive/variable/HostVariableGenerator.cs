@@ -247,7 +247,7 @@ namespace alnevan.galnelio.hub.directive.variable
                     {
                         var activeCostUnitTotalVar = costVarItem as ActiveCostUnitTotalVariableItem;
 
-                        var defaultCostUnitName = string.Empty;
+                        var defaultCostUnitName = _context.GetActiveCostUnitName(workBreakdownItem);
 
                         if (!string.IsNullOrEmpty(activeCostUnitTotalVar.Entities()))
                         {

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using alnevan.galnelio.hub;
+using alnevan.galnelio.hub.condition;
+using alnevan.galnelio.hub.definition.variable;
+using alnevan.galnelio.hub.definition.variable.cost;
+using alnevan.galnelio.hub.directive.variable;
+using alnevan.galnelio.hub.entity;
+using Xunit;
+using Assert = Xunit.Assert;
+
+namespace Program.Tests.galnelio
+{
+    public class HostVariableGeneratorTests
+    {
+        [Fact]
+        public void AnActiveCostUnitTotalIsTheContextEntitysTotalForItsActiveUnit()
+        {
+            var item = new EntityData().Currency("BudgetTotalValue", 12.5m);
+            var context = MapHandlerTests.Fake<IRuntimeContext>.Make(name => name switch
+            {
+                "get_EntityDatas" => new[] { item },
+                "GetActiveCostUnitName" => "Budget",
+                _ => null,
+            });
+            var cost = new CostVariable();
+            cost.Add(new ActiveCostUnitTotalVariableItem().Name("Total"));
+            var values = new Dictionary<string, VariableValue>();
+
+            new HostVariableGenerator(context, item, new Variable[] { cost }).GenerateInto(values);
+
+            Assert.Equal("12.5", values["Total"].String());
+        }
+    }
+}
