@@ -33,13 +33,41 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
     private void CollectionChanged_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
-      // Args are passed on unchanged, so indices stay relative to the source collection, not the
-      // merged sequence.
-      CollectionChanged?.Invoke(this, e);
+      // Indices are shifted past the items of the collections before the sender, so they refer to
+      // the merged sequence.
+      CollectionChanged?.Invoke(this, OffsetArgs(sender, e));
 
       // Also publishes the change on the event aggregator for listeners not bound to this
       // collection.
       _eventAggregator.PublishOnCurrentThread(new GroupNotifyChangedEventMessage(e));
+    }
+
+
+    private NotifyCollectionChangedEventArgs OffsetArgs(object sender, NotifyCollectionChangedEventArgs e)
+    {
+      var offset = 0;
+      foreach (var collection in _collections)
+      {
+        if (collection == sender)
+          break;
+        foreach (var item in collection)
+          offset++;
+      }
+
+      int shift(int index) => index < 0 ? index : index + offset;
+      switch (e.Action)
+      {
+        case NotifyCollectionChangedAction.Add:
+          return new NotifyCollectionChangedEventArgs(e.Action, e.NewItems, shift(e.NewStartingIndex));
+        case NotifyCollectionChangedAction.Remove:
+          return new NotifyCollectionChangedEventArgs(e.Action, e.OldItems, shift(e.OldStartingIndex));
+        case NotifyCollectionChangedAction.Replace:
+          return new NotifyCollectionChangedEventArgs(e.Action, e.NewItems, e.OldItems, shift(e.OldStartingIndex));
+        case NotifyCollectionChangedAction.Move:
+          return new NotifyCollectionChangedEventArgs(e.Action, e.NewItems, shift(e.NewStartingIndex), shift(e.OldStartingIndex));
+        default:
+          return e;
+      }
     }
 
 
