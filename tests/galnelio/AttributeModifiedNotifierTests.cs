@@ -27,5 +27,23 @@ namespace Program.Tests.galnelio
 
             Assert.Contains("Line.Item.Code", names);
         }
+
+        [Fact]
+        public void ADirectParentOfADisabledEntityDefIsNotNotified()
+        {
+            var item = new EntityData();
+            var line = new EntityData().EntityDef("Sales.Line").Add("Item", item);
+            var order = new EntityData().Add("Line", line);
+            var names = new List<string>();
+            line.AddAttributeModified((sender, args) => names.Add(args.Path));
+            order.AddAttributeModified((sender, args) => names.Add(args.Path));
+
+            using (EntityData.SuppressAdditional(null, new[] { "Sales.Line" }))
+            {
+                item.String("Code", "A");
+            }
+
+            Assert.Empty(names);
+        }
     }
 }

@@ -116,7 +116,8 @@ namespace alnevan.galnelio.hub.entity
                             notified.Add(entityData);
                             if (parentEntityData._entityAttributeToName.TryGetValue(attributeData, out var parentAttributeName))
                             {
-                                if (shouldNotifyAttribute(parentAttributeName, forceNotification))
+                                if (shouldNotifyAttribute(parentAttributeName, forceNotification)
+                                    && AttributeModifiedContext.Current?.DisabledEntityDefs?.Contains(parentEntityData.EntityDef()) != true)
                                 {
                                     notifyModified(parentEntityData, path, parentAttributeName, attributeData, attributeModifiedEventArgs, ref notified, forceNotification);
                                 }
