@@ -37,10 +37,8 @@ namespace alnevan.galnelio.dictionary
 		/// </summary>
 		/// <param name="other"></param>
 		public MultiValueDictionary(MultiValueDictionary<TKey, TValue> other) {
-			// An empty or never-written source leaves the comparer uncopied, so later keys use
-			// default equality even if the source had a custom comparer.
+			_keyEqualityComparer = other._keyEqualityComparer;
 			if (other._data?.Count > 0) {
-				_keyEqualityComparer = other._keyEqualityComparer;
 				ensureDataCreated();
 				foreach (var keyValuePair in other._data) {
 					// Each value list is copied, so changes to one dictionary's lists do not show
