@@ -3,6 +3,7 @@ using System.Xml.Linq;
 
 using alnevan.galnelio.loader;
 using alnevan.galnelio.parameter.loader;
+using alnevan.galnelio.scheduling.loader;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.scheduling.executescript.loader
@@ -10,7 +11,7 @@ namespace alnevan.galnelio.scheduling.executescript.loader
     /// <summary>
     /// ScheduledItem loader.
     /// </summary>
-    public class ExecuteScriptScheduledItemLoader : LoaderBase<ExecuteScriptScheduledItem>
+    public class ExecuteScriptScheduledItemLoader : ScheduledItemLoader<ExecuteScriptScheduledItem>
     {
         /// <summary>
         /// Constructor.
@@ -28,8 +29,8 @@ namespace alnevan.galnelio.scheduling.executescript.loader
         protected override void createFromXml(XElement executeScriptScheduledItemXml,
                                               ExecuteScriptScheduledItem executeScriptScheduledItem)
         {
-            // Reads only script fields; this loader derives from LoaderBase directly, so key,
-            // schedules and run state are not handled here.
+            // Key, schedules and run state are read by the base loader, then the script fields.
+            base.createFromXml(executeScriptScheduledItemXml, executeScriptScheduledItem);
             executeScriptScheduledItem.ScriptName = executeScriptScheduledItemXml.GetString("ScriptName");
             XElement parametersElement = executeScriptScheduledItemXml.Element("Parameters");
             if (parametersElement != null)
@@ -48,6 +49,7 @@ namespace alnevan.galnelio.scheduling.executescript.loader
         protected override void createXml(ExecuteScriptScheduledItem executeScriptScheduledItem,
                                           XElement executeScriptScheduledItemXml)
         {
+            base.createXml(executeScriptScheduledItem, executeScriptScheduledItemXml);
             executeScriptScheduledItemXml.SetValue("ScriptName", executeScriptScheduledItem.ScriptName);
             // An empty collection writes no element, which reads back as the constructor's empty
             // collection.
