@@ -65,15 +65,15 @@ namespace alnevan.galnelio.configuration
         }
 
         /// <summary>
-        /// Copy constructor. The schedule's key is always copied whatever copyKeys says, and the
-        /// source schedule must not be null.
+        /// Copy constructor. The schedule's key follows copyKeys like the configuration's own, and
+        /// the source schedule must not be null.
         /// </summary>
         public WeatherConfiguration(WeatherConfiguration weatherConfiguration, bool copyKeys)
         {
             Key = (copyKeys && weatherConfiguration.Key != null) ? new EntityKey(weatherConfiguration.Key) : new EntityKey();
             PostalCode = weatherConfiguration.PostalCode;
             CountryCode = weatherConfiguration.CountryCode;
-            Schedule = new WeatherCollectionSchedule(weatherConfiguration.Schedule, true);
+            Schedule = new WeatherCollectionSchedule(weatherConfiguration.Schedule, copyKeys);
             IsEnabled = weatherConfiguration.IsEnabled;
             LastIntake = weatherConfiguration.LastIntake;
             EndDateExists = weatherConfiguration.EndDateExists;
