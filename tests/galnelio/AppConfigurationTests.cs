@@ -1,3 +1,4 @@
+using alnevan.galnelio.attributegroup;
 using alnevan.galnelio.configuration;
 using Xunit;
 
@@ -14,6 +15,17 @@ namespace Program.Tests.galnelio
 
             Assert.True(copy.HideMediaConfiguration);
             Assert.True(copy.DomainAllowsAnonymousFileAccess);
+        }
+
+        [Fact]
+        public void ACopyKeepsTheAttributeGroups()
+        {
+            var source = new AppConfiguration { AttributeGroupConfiguration = new AttributeGroupCollection("AttributeGroups") };
+            source.AttributeGroupConfiguration.Add(new AttributeGroup().Name("Dimensions"));
+
+            var copy = new AppConfiguration(source, false);
+
+            Assert.Equal("Dimensions", Assert.Single(copy.AttributeGroupConfiguration).Name());
         }
     }
 }

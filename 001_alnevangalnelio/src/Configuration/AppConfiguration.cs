@@ -838,6 +838,11 @@ namespace alnevan.galnelio.configuration
         }
       }
 
+      if (appConfiguration.AttributeGroupConfiguration != null)
+      {
+        AttributeGroupConfiguration = new AttributeGroupCollection(appConfiguration.AttributeGroupConfiguration.Properties.Clone());
+      }
+
       if (appConfiguration.DataViewConfiguration != null)
       {
         DataViewConfiguration = new DataViewConfiguration(appConfiguration.DataViewConfiguration, copyKeys);
