@@ -23,12 +23,10 @@ namespace alnevan.galnelio.workflow.loader
 
         #region Methods
 
-        /// <summary>
-        /// QueueId is written by createXml but never read here, so it does not survive a round trip
-        /// through this loader.
-        /// </summary>
         protected override void createFromXml( XElement workflowRequestXml, WorkflowRequest workflowRequest )
         {
+            workflowRequest.QueueId = workflowRequestXml.GetLong( "QueueId" );
+
             var contextXml = workflowRequestXml.Element( "WorkflowContext" );
             if ( contextXml != null )
             {
