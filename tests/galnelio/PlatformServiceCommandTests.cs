@@ -9,6 +9,7 @@ using alnevan.galnelio.app;
 using alnevan.galnelio.common;
 using alnevan.galnelio.configuration;
 using alnevan.galnelio.controller;
+using alnevan.galnelio.deletedlist;
 using alnevan.galnelio.domain;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.exchangelist;
@@ -233,6 +234,17 @@ namespace Program.Tests.galnelio
             var views = await Reply<DataResult<List<FileItem>>>(h => controller.GetExchangeViews(5, r => h(r)));
 
             Assert.False(views.CompletedWithoutErrors);
+        }
+
+        [Fact]
+        public async Task ADeletedListErrorStillReachesTheHandler()
+        {
+            var controller = new DeletedListController(new ControllerSettings(new ServiceSettings(_session), r => true), new ControllerState());
+
+            await _server.StopAsync();
+            var items = await Reply<DataResult<List<FileItem>>>(h => controller.GetDeletedListItemViews(5, r => h(r)));
+
+            Assert.False(items.CompletedWithoutErrors);
         }
 
         [Fact]

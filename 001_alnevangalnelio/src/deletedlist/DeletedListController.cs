@@ -21,8 +21,8 @@ namespace alnevan.galnelio.deletedlist
         }
 
         /// <summary>
-        /// The handler is called only when the command completes without errors; on error it is
-        /// never called.
+        /// The handler is always called; Result is set only on success when the reply holds a
+        /// "Files" element.
         /// </summary>
         public void GetDeletedListItemViews(long entityId, DataResultHandler<List<FileItem>> resultHandler)
         {
@@ -46,9 +46,9 @@ namespace alnevan.galnelio.deletedlist
                     {
                         result.Result = fileItemLoader.CreateListFromXml(filesElement).ToList();
                     }
-                                       
-                    processDataResult(result, resultHandler);
                 }
+
+                processDataResult(result, resultHandler);
             });
         }
     }
