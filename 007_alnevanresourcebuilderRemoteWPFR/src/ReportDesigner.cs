@@ -241,7 +241,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
         // nameHelper and compositeName are not used by the loop.
         var nameHelper = ObjectNameHelper.GetObjectNameFromCompositeName(generateEntityAttributes.AttributeName);
         var compositeName = ObjectNameHelper.CreateCompositeObjectName(nameHelper, attribute.Key);
-        if (!answerComponentDataSource.Columns.Contains(attribute.Key))
+        if (!answerComponentDataSource.Columns.Contains(attribute.Key.Replace(".", string.Empty)))
         {
           AddStiColumn(answerComponentDataSource, attribute.Value, attribute.Key);
         }
@@ -328,7 +328,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
       var dataSource = _designer!.Report.DataSources.Items.OfType<StiDataTableSource>().FirstOrDefault(i => i.Name == addEntityAttribute.DataSourceName);
       if (dataSource != null)
       {
-        if (!dataSource.Columns.Contains(addEntityAttribute.AttributeName))
+        if (!dataSource.Columns.Contains(addEntityAttribute.AttributeName.Replace(".", string.Empty)))
         {
           AddStiColumn(dataSource, addEntityAttribute.DataType, addEntityAttribute.AttributeName);
         }
