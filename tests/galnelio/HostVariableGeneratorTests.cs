@@ -30,5 +30,19 @@ namespace Program.Tests.galnelio
 
             Assert.Equal("12.5", values["Total"].String());
         }
+
+        [Fact]
+        public void ACostUnitSumAddsUpTheTotalsOfTheMatchedEntities()
+        {
+            var item = new EntityData().Currency("Total", 7.25m);
+            var context = MapHandlerTests.Fake<IRuntimeContext>.Make(_ => null);
+            var cost = new CostVariable();
+            cost.Add(new CostUnitSumVariableItem().Name("Sum").Entities("{EventSource}"));
+            var values = new Dictionary<string, VariableValue>();
+
+            new HostVariableGenerator(context, item, new Variable[] { cost }).GenerateInto(values);
+
+            Assert.Equal("7.25", values["Sum"].String());
+        }
     }
 }

@@ -293,9 +293,9 @@ namespace alnevan.galnelio.hub.directive.variable
                     var totalCost = 0m;
                     if (matchedEntities != null && matchedEntities.Count() > 0)
                     {
-                        foreach (var matchedEntity in new List<Entity>())
+                        foreach (var matchedEntity in matchedEntities)
                         {
-                            var total = matchedEntity.GetValueCurrency("Total", 0m);
+                            var total = matchedEntity.CurrencyOrDefault("Total", 0m);
                             totalCost += total;
                         }
                     }
