@@ -75,7 +75,7 @@ namespace alnevan.galnelio.annotations
                     pageInfo.Width() : pageInfo.Height();
 
                 _lengthByPageRotation.Add(pageInfo.Index(), length);
-                pageInfo.Rotation((RotationAngle)(((int)pageInfo.Rotation() + 1) % 4));
+                turn(pageInfo, 1);
             }
             else
             {
@@ -83,7 +83,7 @@ namespace alnevan.galnelio.annotations
                 {
                     var length = oneInfo.Rotation() == RotationAngle.r90 || oneInfo.Rotation() == RotationAngle.r270 ? oneInfo.Width() : oneInfo.Height();
                     _lengthByPageRotation.Add(oneInfo.Index(), length);
-                    oneInfo.Rotation((RotationAngle)(((int)oneInfo.Rotation() + 1) % 4));
+                    turn(oneInfo, 1);
                 }
             }
 
@@ -110,7 +110,7 @@ namespace alnevan.galnelio.annotations
                 var length = pageInfo.Rotation() == RotationAngle.r90 || pageInfo.Rotation() == RotationAngle.r270 ?
                     pageInfo.Height() : pageInfo.Width();
                 _lengthByPageRotation.Add(pageInfo.Index(), length);
-                pageInfo.Rotation((RotationAngle)(((int)pageInfo.Rotation() + 3) % 4));
+                turn(pageInfo, 3);
             }
             else
             {
@@ -118,7 +118,7 @@ namespace alnevan.galnelio.annotations
                 {
                     var length = oneInfo.Rotation() == RotationAngle.r90 || oneInfo.Rotation() == RotationAngle.r270 ? oneInfo.Height() : oneInfo.Width();
                     _lengthByPageRotation.Add(oneInfo.Index(), length);
-                    oneInfo.Rotation((RotationAngle)(((int)oneInfo.Rotation() + 3) % 4));
+                    turn(oneInfo, 3);
                 }
             }
 
@@ -144,14 +144,14 @@ namespace alnevan.galnelio.annotations
             {
                 var pageInfo = _pageInfos.FirstOrDefault(p => p.Index() == page);
                 _lengthByPageRotation.Add(pageInfo.Index(), 0);
-                pageInfo.Rotation((RotationAngle)(((int)pageInfo.Rotation() + 2) % 4));
+                turn(pageInfo, 2);
             }
             else
             {
                 foreach (Page oneInfo in _pageInfos)
                 {
                     _lengthByPageRotation.Add(oneInfo.Index(), 0);
-                    oneInfo.Rotation((RotationAngle)(((int)oneInfo.Rotation() + 2) % 4));
+                    turn(oneInfo, 2);
                 }
             }
 
@@ -162,6 +162,8 @@ namespace alnevan.galnelio.annotations
 
             return _rawData.ToString();
         }
+
+        static void turn(Page page, int quarterTurns) => page.Rotation((RotationAngle)(((int)page.Rotation() + quarterTurns) % 4));
 
         /// <summary>
         /// A null direction means a half turn; annotations with no or bad page attribute are

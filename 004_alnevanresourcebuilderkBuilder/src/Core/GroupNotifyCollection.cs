@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using System.Collections;
 using System.Collections.Specialized;
+using System.Linq;
 
 
 namespace alnevan.resourcebuilder.kBuilder.Core
@@ -45,14 +46,7 @@ namespace alnevan.resourcebuilder.kBuilder.Core
 
     private NotifyCollectionChangedEventArgs OffsetArgs(object sender, NotifyCollectionChangedEventArgs e)
     {
-      var offset = 0;
-      foreach (var collection in _collections)
-      {
-        if (collection == sender)
-          break;
-        foreach (var item in collection)
-          offset++;
-      }
+      var offset = _collections.TakeWhile(c => c != sender).Sum(c => c.Cast<object>().Count());
 
       int shift(int index) => index < 0 ? index : index + offset;
       switch (e.Action)
