@@ -960,6 +960,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                 Ref = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "EditAction"),
             });
 
+            appInfo.App.EntityActions.Add(entityAction);
+
             entityAction = new EntityActionViewModel(new EntityAction()
             {
                 Name = entityInfo.EntityName + "Delete",
@@ -974,6 +976,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             {
                 Ref = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "DeleteAction")
             });
+
+            appInfo.App.EntityActions.Add(entityAction);
 
             // The app's main menu item sits under the domain main menu and opens the app modally
             // by passing AppName.
