@@ -1646,7 +1646,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             entityListView.RefreshAction = new ActionViewModel(new galnelio.ui.action.Action()
             {
-                Ref = entityInfo.EntityName + "ListViewRefreshAction"
+                Ref = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "ListViewRefreshAction")
             });
 
             appInfo.App.Views.Add(entityListView);
