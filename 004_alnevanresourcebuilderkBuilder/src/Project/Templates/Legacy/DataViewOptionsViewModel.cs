@@ -1652,7 +1652,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             appInfo.App.Views.Add(entityListView);
 
             // The preview is a window that can be docked and resized. On load it reads the entity
-            // by the Id and PartitionId taken from the view parameters.
+            // by the EntityId and EntityPartitionId view parameters.
             var previewView = new ViewViewModel(new galnelio.ui.View
             {
                 Name = entityInfo.EntityName + "Preview"
@@ -1688,7 +1688,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             previewViewLoadAction.Action.Parameters.Add(new ParameterViewModel(new Parameter
             {
                 Name = "PartitionId",
-                Value = "{View.Parameters[PartitionId]}"
+                Value = "{View.Parameters[EntityPartitionId]}"
             }));
 
             previewView.LoadActions.Add(previewViewLoadAction);
