@@ -1729,6 +1729,10 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
 
             previewViewLayoutGrid.Controls.Add(anchorPanelControl);
 
+            previewView.Controls.Add(previewViewLayoutGrid);
+
+            appInfo.App.Views.Add(previewView);
+
             // Completing the selected template is the last step, so it runs only after the app
             // definition has been built.
             var templateInfo = this.GetParentViewModel<NavigationPromptViewModel>().GetChildren<TemplateSelectionViewModel>().First();
