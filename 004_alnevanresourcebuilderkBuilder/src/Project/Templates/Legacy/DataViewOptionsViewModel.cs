@@ -417,6 +417,8 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
                     .Width(4)));
             }
 
+            appInfo.App.AppConfigurations.Add(appConfiguration);
+
             var dataSource = new alnevan.galnelio.data.DataSource()
             {
                 Name = entityInfo.EntityName + "ListData",
