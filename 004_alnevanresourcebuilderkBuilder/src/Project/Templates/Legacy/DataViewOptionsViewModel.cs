@@ -1532,7 +1532,7 @@ namespace alnevan.resourcebuilder.kBuilder.Project.Templates.Legacy
             targetAction.Action = new ActionViewModel(new Action()
             {
                 TargetType = TargetType.Workspace,
-                Target = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "Edit"),
+                Target = ObjectNameHelper.CreateCompositeObjectName(appInfo.ApplicationName, entityInfo.EntityName + "EditView"),
                 Operation = Operation.Close,
                 Scope = TargetType.View,
             });
