@@ -27,5 +27,17 @@ namespace Program.Tests.galnelio
 
             Assert.Equal("Dimensions", Assert.Single(copy.AttributeGroupConfiguration).Name());
         }
+
+        [Fact]
+        public void AddingARestrictedGroupOnACopyLeavesTheSourceAlone()
+        {
+            var source = new AppConfiguration();
+            source.RestrictToGroups.Add(7);
+
+            var copy = new AppConfiguration(source, false);
+            copy.RestrictToGroups.Add(9);
+
+            Assert.Equal(new long[] { 7 }, source.RestrictToGroups);
+        }
     }
 }

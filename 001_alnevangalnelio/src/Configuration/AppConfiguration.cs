@@ -807,9 +807,8 @@ namespace alnevan.galnelio.configuration
       AnonymousFileExpiration = appConfiguration.AnonymousFileExpiration;
       AutoExpireOnUpdate = appConfiguration.AutoExpireOnUpdate;
       DomainAllowsAnonymousFileAccess = appConfiguration.DomainAllowsAnonymousFileAccess;
-      // This assigns the same list instance, so adding or removing groups on the copy also changes
-      // the source.
-      RestrictToGroups = appConfiguration.RestrictToGroups;
+      // The copy gets its own list, so adding or removing groups on it leaves the source alone.
+      RestrictToGroups = appConfiguration.RestrictToGroups == null ? null : new List<long>(appConfiguration.RestrictToGroups);
       RestrictToGroupsSet = appConfiguration.RestrictToGroupsSet;
 
       // Each auto-number is rebuilt rather than shared, so edits on the copy never reach the
