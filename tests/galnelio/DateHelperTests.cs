@@ -54,5 +54,16 @@ namespace Program.Tests.galnelio
 
             Assert.Equal(new DateTime(2024, 6, 1, 12, 0, 0), shared.Attributes[0].Value);
         }
+
+        [Fact]
+        public void ConvertingToZoneTimeKeepsTheMilliseconds()
+        {
+            var entity = new Entity("Sales.Order");
+            entity.AddAttribute(new EntityAttribute(EntityAttributeDataType.DateTime, "Due", new DateTime(2024, 6, 1, 10, 0, 0, 250)));
+
+            DateHelper.ConvertEntityDateTimesToTimeZoneTime(entity, new TimeZone { BaseUtcOffset = TimeSpan.FromHours(2) });
+
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 0, 0, 250), entity.Attributes[0].Value);
+        }
     }
 }

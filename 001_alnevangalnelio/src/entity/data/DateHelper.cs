@@ -83,9 +83,9 @@ namespace alnevan.galnelio.entity.data
                     {
                         continue;
                     }
-                    // The parsed value is passed on, not the stored object, so string values are
-                    // converted too.
-                    ea.Value = ConvertUtcDateTimeToLocal(timeZone, utcDate);
+                    // A stored DateTime is passed on as it is, keeping its kind and fraction of a
+                    // second; any other value, such as a string, is passed on as parsed.
+                    ea.Value = ConvertUtcDateTimeToLocal(timeZone, ea.Value is DateTime storedDateTime ? storedDateTime : utcDate);
                 }
                 else if (ea.DataType == EntityAttributeDataType.Entity)
                 {
@@ -157,7 +157,7 @@ namespace alnevan.galnelio.entity.data
                     {
                         continue;
                     }
-                    ea.Value = ConvertUtcDateTimeToLocal(session, utcDate);
+                    ea.Value = ConvertUtcDateTimeToLocal(session, ea.Value is DateTime storedDateTime ? storedDateTime : utcDate);
                 }
                 else if (ea.DataType == EntityAttributeDataType.Entity)
                 {
