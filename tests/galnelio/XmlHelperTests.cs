@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Linq;
 using alnevan.galnelio.utility;
 using Xunit;
@@ -14,6 +15,18 @@ namespace Program.Tests.galnelio
             var safe = XElement.Parse(xml.ToSafeString());
 
             Assert.Equal("a b", (string)safe.Element("Child"));
+        }
+
+        [Fact]
+        public void AWrittenDoubleReadsBackUnderACommaCulture()
+        {
+            var xml = new XElement("Font");
+            xml.SetValue("Size", 1.5);
+
+            using (new CultureScope(new CultureInfo("de-DE")))
+            {
+                Assert.Equal(1.5, xml.ToReader(true).GetDouble("Size"));
+            }
         }
     }
 }

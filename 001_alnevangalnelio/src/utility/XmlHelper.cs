@@ -155,9 +155,9 @@ namespace alnevan.galnelio.utility
             {
                 if (!(string.IsNullOrEmpty(doubleString)))
                 {
-                    // Double.Parse uses the current culture, so "1.5" may fail where the decimal
-                    // separator is a comma, and then the default is returned.
-                    result = Double.Parse(doubleString);
+                    // Read in XML's culture-free form, as a double attribute is written, so "1.5"
+                    // reads the same whatever the current culture.
+                    result = XmlConvert.ToDouble(doubleString);
                 }
             }
             catch
