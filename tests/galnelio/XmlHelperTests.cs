@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Xml.Linq;
 using alnevan.galnelio.utility;
@@ -26,6 +27,18 @@ namespace Program.Tests.galnelio
             using (new CultureScope(new CultureInfo("de-DE")))
             {
                 Assert.Equal(1.5, xml.ToReader(true).GetDouble("Size"));
+            }
+        }
+
+        [Fact]
+        public void AWrittenDateReadsBackUnderADayFirstCulture()
+        {
+            var xml = new XElement("File");
+            xml.SetValue("Created", new DateTime(2009, 6, 5, 13, 45, 30));
+
+            using (new CultureScope(new CultureInfo("en-GB")))
+            {
+                Assert.Equal(new DateTime(2009, 6, 5, 13, 45, 30), xml.ToReader(true).GetDateTime("Created", DateTime.MinValue));
             }
         }
     }

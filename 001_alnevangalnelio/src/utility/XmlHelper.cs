@@ -100,8 +100,8 @@ namespace alnevan.galnelio.utility
         public static DateTime GetDateTime(this XmlReader xmlReader, string attributeName, DateTime defaultValue)
         {
             var result = defaultValue;
-            // A missing, empty or unparsable attribute gives the default; parsing uses the current
-            // culture's date format.
+            // A missing, empty or unparsable attribute gives the default; parsing uses the
+            // invariant date format that date attributes are written in.
             if (string.IsNullOrEmpty(attributeName))
             {
                 return result;
@@ -114,7 +114,7 @@ namespace alnevan.galnelio.utility
                 {
                     // The attribute is read a second time here rather than reusing the value
                     // checked above.
-                    result = DateTime.Parse(xmlReader.GetAttribute(attributeName));
+                    result = DateTime.Parse(xmlReader.GetAttribute(attributeName), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             catch
