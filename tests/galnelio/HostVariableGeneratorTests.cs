@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using alnevan.galnelio.entity;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.condition;
+using alnevan.galnelio.hub.context;
+using alnevan.galnelio.hub.definition.directive;
 using alnevan.galnelio.hub.definition.variable;
 using alnevan.galnelio.hub.definition.variable.cost;
 using alnevan.galnelio.hub.directive.variable;
@@ -43,6 +46,32 @@ namespace Program.Tests.galnelio
             new HostVariableGenerator(context, item, new Variable[] { cost }).GenerateInto(values);
 
             Assert.Equal("7.25", values["Sum"].String());
+        }
+
+        [Fact]
+        public void ACostItemTotalAddsTheMatchedEntitysCostForItsActiveUnitOutsideTheListedUnits()
+        {
+            var item = new EntityData().Id(5);
+            var cost = new Entity("Sales.Order", new EntityKey { Id = 5 });
+            cost.SetValueCurrency("CostProjectedTotal", 4.5m);
+            var context = MapHandlerTests.Fake<IRuntimeDirectiveContext>.Make(name => name switch
+            {
+                "get_EntityDatas" => new[] { item },
+                "GetActiveCostUnitName" => "CostProjected",
+                "ExecuteDataSource" => new[] { cost },
+                "Query" => new EntityData[0],
+                _ => null,
+            });
+            var costVariable = new CostVariable();
+            costVariable.Add(new CostItemTotalVariableItem().Name("Total").CostUnits("CostOriginal").Entities("{EventSource}"));
+            var values = new Dictionary<string, VariableValue>();
+
+            using (new VariableDataOptimizerScope(context, new[] { item }, new Directive[] { new VariablesDirective { costVariable } }))
+            {
+                new HostVariableGenerator(context, item, new Variable[] { costVariable }).GenerateInto(values);
+            }
+
+            Assert.Equal("4.5", values["Total"].String());
         }
     }
 }

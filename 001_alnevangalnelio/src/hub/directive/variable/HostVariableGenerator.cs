@@ -337,9 +337,10 @@ namespace alnevan.galnelio.hub.directive.variable
                     }
                     if (matchedEntities != null)
                     {
-                        var costs = new List<Entity>();
-                        var contacts = new List<long>();
-                        var currencyCodes = new List<string>();
+                        var contacts = matchedEntities.Select(e => e.Id()).ToList();
+                        var costs = VariableDataOptimizerScope.Current?.GetEntities(costItemTotalVar, contacts);
+                        var costUnits = costItemTotalVar.CostUnits().Split(',');
+                        var currencyCodes = matchedEntities.Select(e => _context.GetActiveCostUnitName(e)).Where(u => !costUnits.Contains(u)).Distinct().ToList();
 
                         if (matchedEntities != null)
                         {
