@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using alnevan.galnelio.currency;
 using alnevan.galnelio.entity;
 using alnevan.galnelio.hub;
 using alnevan.galnelio.hub.condition;
@@ -72,6 +73,36 @@ namespace Program.Tests.galnelio
             }
 
             Assert.Equal("4.5", values["Total"].String());
+        }
+
+        [Fact]
+        public void ASegmentValueChosenByLabelIsTheSegmentAtTheLabelsOrdinal()
+        {
+            var item = new EntityData().Add("WorkBreakdownItem", new EntityData().String("ItemKey", "A|B|C"));
+            var context = MapHandlerTests.Fake<IRuntimeContext>.Make(name => name == "get_EntityDatas" ? new[] { item } : null);
+            var cost = new CostVariable();
+            cost.Add(new WorkBreakdownSegmentValueVariableItem().Name("Phase").Segment(new WorkBreakdownSegmentParameters().Label("Phase")));
+            var values = new Dictionary<string, VariableValue>();
+
+            using (new SegmentHub())
+            {
+                new HostVariableGenerator(context, item, new Variable[] { cost }).GenerateInto(values);
+            }
+
+            Assert.Equal("B", values["Phase"].String());
+        }
+
+        private class SegmentHub : HubInstance
+        {
+            public SegmentHub() : base("acme") { }
+            public override int GetWorkBreakdownSegmentOrdinalByLabel(long partitionId, string segmentLabel) => segmentLabel == "Phase" ? 2 : 0;
+            public override bool EvaluatePlatformCondition(Condition condition, ConditionEvaluatorContext context) => false;
+            public override string EvaluateDataTagConditionValue(DataTagCondition dataTagCondition, ConditionEvaluatorContext context) => null;
+            protected override EntityData loadForFill(EntityData entityData, IEnumerable<FillInclusion> fillInclusions) => null;
+            public override bool ShouldInvolve(EntityData parentEntity, string attributeName, EntityData childEntity) => false;
+            public override ICompiledEntityDef GetEntityDef(string entityDefName) => null;
+            public override CurrencyDefinition GetCurrencyDefinition(string currencyCode) => null;
+            public override EntityData GetWorkBreakdownSegmentConfiguration(long partitionId) => null;
         }
     }
 }

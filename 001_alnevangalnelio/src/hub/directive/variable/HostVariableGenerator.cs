@@ -15,6 +15,7 @@ using alnevan.galnelio.hub.definition.visual;
 using alnevan.galnelio.hub.entity;
 using alnevan.galnelio.hub.expression;
 using alnevan.galnelio.hub.query;
+using alnevan.galnelio.threading;
 using alnevan.galnelio.utility;
 
 namespace alnevan.galnelio.hub.directive.variable
@@ -373,8 +374,8 @@ namespace alnevan.galnelio.hub.directive.variable
                         // fails on a null entity.
                         var partId = workBreakdownItem.PartitionId();
 
-                        // Every segment label resolves to 1 before its ordinal is read.
-                        seg.Segment().Resolve(label => 1);
+                        // A segment label resolves to its ordinal through the hub for this partition.
+                        seg.Segment().Resolve(label => ThreadContext<HubInstance>.Current.GetWorkBreakdownSegmentOrdinalByLabel(partId, label));
                         var ordinal = seg.Segment().ResolvedOrdinal();
 
                         var wbi = workBreakdownItem.Entity("WorkBreakdownItem");
