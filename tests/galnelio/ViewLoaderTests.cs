@@ -1,4 +1,5 @@
 using alnevan.galnelio.blockscript;
+using alnevan.galnelio.data;
 using alnevan.galnelio.script;
 using alnevan.galnelio.ui;
 using alnevan.galnelio.ui.loader;
@@ -30,6 +31,16 @@ namespace Program.Tests.galnelio
 
             Assert.NotNull(xml.Element("ScriptImports").Element("Import"));
             Assert.NotNull(xml.Element("BlockScriptImports").Element("Import"));
+        }
+
+        [Fact]
+        public void TheDataSourceComesBackThroughSaveAndLoad()
+        {
+            var loader = new ViewLoader();
+
+            var view = loader.CreateFromXml(loader.CreateXml(new View { DataSource = new DataSource { Name = "Orders" } }));
+
+            Assert.Equal("Orders", view.DataSource.Name);
         }
     }
 }

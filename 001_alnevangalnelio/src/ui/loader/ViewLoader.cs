@@ -39,7 +39,7 @@ namespace alnevan.galnelio.ui.loader
         private static TitleLoader _titleLoader;
         /// <summary>
         /// _dataLoader and _dataSourceLoader are separate instances of the same type. The first
-        /// reads the DataSources list and the second reads the single DataSourceName entry.
+        /// reads the DataSources list and the second reads the single DataSource entry.
         /// </summary>
         private static DataSourceLoader _dataLoader;
         private static ReuseLoader _reuseLoader;
@@ -208,9 +208,8 @@ namespace alnevan.galnelio.ui.loader
 
             view.HeaderStyle = _styleLoader.CreateFromParentXml(viewXml, "HeaderStyle");
             view.Style = _styleLoader.CreateFromParentXml(viewXml, "Style");
-            // The data source is read from DataSourceName but written as a DataSource element, so
-            // the read and write names differ.
-            view.DataSource = _dataSourceLoader.CreateFromParentXml(viewXml, "DataSourceName");
+            // The data source is read under the same DataSource name it is written with.
+            view.DataSource = _dataSourceLoader.CreateFromParentXml(viewXml, "DataSource");
             view.Menu = _menuLoader.CreateFromParentXml(viewXml, "Menu");
             view.ModalMenu = _menuLoader.CreateFromParentXml(viewXml, "ModalMenu");
 
