@@ -42,5 +42,17 @@ namespace Program.Tests.galnelio
 
             Assert.Equal("Orders", view.DataSource.Name);
         }
+
+        [Fact]
+        public void ViewMenusComeBackThroughSaveAndLoad()
+        {
+            var loader = new ViewLoader();
+            var saved = new View();
+            saved.ViewMenus.Add(new ViewMenu { Name = "Tools", Menu = new Menu { Label = "Tools" } });
+
+            var view = loader.CreateFromXml(loader.CreateXml(saved));
+
+            Assert.Equal("Tools", Assert.Single(view.ViewMenus).Name);
+        }
     }
 }

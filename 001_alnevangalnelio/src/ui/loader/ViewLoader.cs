@@ -216,8 +216,7 @@ namespace alnevan.galnelio.ui.loader
             XElement viewMenusXml = viewXml.Element(XName.Get("ViewMenus"));
             if (viewMenusXml != null)
             {
-                // The parsed menus are not stored on the view.
-                _viewMenuLoader.CreateListFromXml(viewMenusXml);
+                view.ViewMenus = _viewMenuLoader.CreateListFromXml(viewMenusXml);
             }
 
             XElement titlesXml = viewXml.Element(XName.Get("Titles"));
