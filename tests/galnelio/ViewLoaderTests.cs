@@ -54,5 +54,15 @@ namespace Program.Tests.galnelio
 
             Assert.Equal("Tools", Assert.Single(view.ViewMenus).Name);
         }
+
+        [Fact]
+        public void AStyleComesBackThroughSaveAndLoad()
+        {
+            var loader = new ViewLoader();
+
+            var view = loader.CreateFromXml(loader.CreateXml(new View { Style = new Style { Background = "Red" } }));
+
+            Assert.Equal("Red", view.Style.Background);
+        }
     }
 }

@@ -313,7 +313,7 @@ namespace alnevan.galnelio.ui.loader
             viewXml.SetValue(XName.Get("Label"), view.Id.Label);
             viewXml.SetValue(XName.Get("IsWindow"), view.IsWindow, true);
             viewXml.SetValue(XName.Get("Title"), view.Title);
-            viewXml.SetValue(XName.Get("Style"), view.Style);
+            viewXml.SetValue(XName.Get("Style"), view.Style?.Ref);
             viewXml.SetValue(XName.Get("ConfigurationEnabled"), view.ConfigurationEnabled, false);
 
             // This flag is only written when true, so a false value is simply omitted.
