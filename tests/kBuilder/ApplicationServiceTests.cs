@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.Threading.Tasks;
 using alnevan.resourcebuilder.kBuilder.Services;
 using Xunit;
@@ -18,6 +20,21 @@ namespace Program.Tests.kBuilder
 
             var failure = await Assert.ThrowsAsync<NullReferenceException>(() => save);
             Assert.Contains(nameof(ApplicationService.SaveApp), failure.StackTrace);
+        }
+
+        /// <summary>
+        /// Publishing an app opened from a file sends prior revision 0; the repository's version
+        /// conflict is first given to AutoResolveConflict, with no workspace copy to merge into.
+        /// </summary>
+        [Fact]
+        public async Task AConflictOfAnAppWithNoWorkspaceCopyIsLeftForThePrompt()
+        {
+            var service = new ApplicationService();
+            var container = new CompositionContainer();
+            container.ComposeExportedValue(new WorkspaceService());
+            container.SatisfyImportsOnce(service);
+
+            Assert.False(await service.AutoResolveConflict("Orders", "alnevan_Main", 0, 1));
         }
     }
 }

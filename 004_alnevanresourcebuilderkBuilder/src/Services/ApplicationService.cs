@@ -440,6 +440,12 @@ namespace alnevan.resourcebuilder.kBuilder.Services
 		public async Task<bool> AutoResolveConflict(string appName, string devGroup, long revisionId, long latestRevisionId)
 		{
 			var workspaceDefinition = await WorkspaceService.GetWorkspaceDefinitionAsync(devGroup, appName);
+			// An app opened from a file has no workspace copy to merge into, so its conflict is
+			// left unresolved for the caller to offer.
+			if (workspaceDefinition is null)
+			{
+				return false;
+			}
 			string baseContent = (await GetAppDefinitionAsync(appName, devGroup, revisionId))?.Content;
 			string latestContent = (await GetAppDefinitionAsync(appName, devGroup, latestRevisionId))?.Content;
 
