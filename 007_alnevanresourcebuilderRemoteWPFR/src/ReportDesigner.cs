@@ -225,14 +225,12 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
     {
       var dataSourceName = ObjectNameHelper.DequalifyIfNecessary(generateEntityAttributes.LinkedEntityDefName);
 
-      // The name is looked up with the "alnevan_" prefix stripped, but in GenerateDataSource the
-      // source is created under the full name, so the two can differ.
-      dataSourceName = dataSourceName.Replace("alnevan_", string.Empty);
-
+      // As in GenerateDataSource, the source is named by the full name and only its name in
+      // source has the "alnevan_" prefix stripped.
       var answerComponentDataSource = _designer!.Report.DataSources.Items.OfType<StiDataTableSource>().FirstOrDefault(ds => ds.Name == dataSourceName);
       if (answerComponentDataSource is null)
       {
-        answerComponentDataSource = new StiDataTableSource("Result." + dataSourceName, dataSourceName, dataSourceName);
+        answerComponentDataSource = new StiDataTableSource("Result." + dataSourceName.Replace("alnevan_", string.Empty), dataSourceName, dataSourceName);
         _designer.Report.DataSources.Add(answerComponentDataSource);
       }
 
