@@ -191,7 +191,7 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
 
     /// <summary>
     /// MainWindowHandle is the host window that dialogs get parented to. Content that fails to
-    /// parse still leaves an empty report loaded, and sets _isLoaded.
+    /// parse leaves an empty report shown but clears _isLoaded, so the host keeps its report.
     /// </summary>
     async Task IHandle<LoadReportEventMessage>.HandleAsync(LoadReportEventMessage message, CancellationToken cancellationToken)
     {
@@ -214,7 +214,13 @@ namespace alnevan.resourcebuilder.RemoteWPF.RemoteReportProcess
         {
           report.LoadFromString(content);
         }
-        catch { }
+        catch
+        {
+          // Cleared before the empty report is shown, so no refresh sends it back over the host's.
+          _isLoaded = false;
+          _designer!.Report = report;
+          return;
+        }
       }
 
       _designer!.Report = report;
