@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Program.Tests.kBuilder
 {
+    [Collection("kBuilder workspace")]
     public class ApplicationServiceTests
     {
         /// <summary>

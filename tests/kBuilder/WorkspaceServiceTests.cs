@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Program.Tests.kBuilder
 {
+    [Collection("kBuilder workspace")]
     public class WorkspaceServiceTests
     {
         [Fact]
